@@ -33,7 +33,7 @@ namespace beeAnalyzer
     {
         // The annual analysis' profit factor: the aggregate annual grid's fourth column (BackTestReport_Annual.cs:
         // Period, NetProfit, PercGain, ProfictFactor, ...).
-        internal static double Ⴈ<T>(T item, int key1, int key2) where T : AnnualAnalysisMarketToMarket => item.ProfictFactor;
+        internal static double GetProfictFactor<T>(T item, int key1, int key2) where T : AnnualAnalysisMarketToMarket => item.ProfictFactor;
     }
 
     public partial class MyNTreeNode_AGGREGATE
@@ -58,7 +58,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_ChartDotNet
     {
         // The annotation's line width: the twin DrawAnnotation sets LineWidth = 2 before the shadow offset 2.
-        internal static void ႤႳ<T>(T annotation, int value, char key1, int key2) where T : Annotation
+        internal static void SetLineWidth<T>(T annotation, int value, char key1, int key2) where T : Annotation
         {
             annotation.LineWidth = value;
         }
@@ -67,14 +67,14 @@ namespace beeAnalyzer
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
         // The chart area's axes recalculated (the equity report's RefreshChart, before it repaints the chart).
-        internal static void ႤႳ<T>(T area, char key1, int key2) where T : ChartArea => area.RecalculateAxesScale();
+        internal static void RecalculateAxesScale<T>(T area, char key1, int key2) where T : ChartArea => area.RecalculateAxesScale();
     }
 
     public partial class BackTestReportBase_Signal
     {
         // The culture's decimal digits (the measure report's GetNumDig, as its twins' numdig read
         // NumberFormat.NumberDecimalDigits).
-        internal static int Ⴐ<T>(T format, char key1, int key2) => ((NumberFormatInfo)(object)format).NumberDecimalDigits;
+        internal static int GetNumberDecimalDigits<T>(T format, char key1, int key2) => ((NumberFormatInfo)(object)format).NumberDecimalDigits;
     }
 
     public partial class Tools
@@ -91,13 +91,13 @@ namespace ႷႷ
     internal sealed partial class ႼႷ
     {
         // The annual analysis' period (the grid's first column; its only text).
-        internal static string Ⴃ<T>(T item, int key1, char key2) where T : AnnualAnalysisMarketToMarket => item.Period;
+        internal static string GetPeriod<T>(T item, int key1, char key2) where T : AnnualAnalysisMarketToMarket => item.Period;
     }
 
     internal sealed partial class ႼႨ
     {
         // A grid panel's name (the plain twin BackTestReport_Monthly names its period panel right after taking it).
-        internal static void Ⴃ<T0, T1>(T0 panel, T1 name, char key1, int key2) where T0 : GridPanel
+        internal static void SetName<T0, T1>(T0 panel, T1 name, char key1, int key2) where T0 : GridPanel
         {
             panel.Name = (string)(object)name;
         }
@@ -106,7 +106,7 @@ namespace ႷႷ
     internal sealed partial class ႼႥ
     {
         // An annotation's tag (the GANTT report copies the annotations that carry one).
-        internal static object Ⴀ<T>(T element, int key1, char key2) where T : ChartElement => element.Tag;
+        internal static object GetTag<T>(T element, int key1, char key2) where T : ChartElement => element.Tag;
     }
 
     internal sealed partial class ႼႭ

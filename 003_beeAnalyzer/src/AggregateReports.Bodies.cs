@@ -272,7 +272,7 @@ namespace beeAnalyzer
         internal static void ႰႥ(int a, int b) { }
 
         // a grid container's element collection (the caller casts it to CustomCollection<GridElement> and indexes it)
-        internal static object ႰႭ<T0>(T0 container, int a, int b) where T0 : GridContainer => container.Rows;
+        internal static object GetRows<T0>(T0 container, int a, int b) where T0 : GridContainer => container.Rows;
     }
 
     public partial class BackTestReport_AGGREGATE_Monthly
@@ -368,25 +368,25 @@ namespace beeAnalyzer
     {
         private void InitializeComponent()
         {
-            ႥႣ(new MyNRichTextLabel());
-            ႥႨ(new MyNRichTextLabel());
-            ႥႭ(new MySuperGrid());
-            ႥႰ(new MySuperGrid());
-            ႠႣ(new DevComponents.DotNetBar.Controls.ReflectionLabel());
-            ႠႤ(new DevComponents.DotNetBar.Controls.ReflectionLabel());
-            ႠႨ(new DevComponents.DotNetBar.SuperTabControl());
-            ႭႰ(new DevComponents.DotNetBar.SuperTabItem());
-            ႠႭ(new DevComponents.DotNetBar.SuperTabControlPanel());
-            ႥႤႨ(new DevComponents.DotNetBar.SuperTabItem());
-            ႥႤႤ(new DevComponents.DotNetBar.SuperTabControlPanel());
-            ႼႰ(new DevComponents.DotNetBar.SuperTabItem());
-            ႼႨ(new DevComponents.DotNetBar.SuperTabControlPanel());
-            ႥႤႣ(new DevComponents.DotNetBar.PanelEx());
-            ႼႭ(new DevComponents.DotNetBar.PanelEx());
-            ႠႰ(new DevComponents.DotNetBar.PanelEx());
-            ႭႭ(new DevComponents.DotNetBar.Controls.ProgressBarX());
-            ႥႤႰ(new beeUI.beeTableLayoutPanel());
-            ႥႤႭ(new beeUI.beeTableLayoutPanel());
+            SetlblViewRicco_LastXYears(new MyNRichTextLabel());
+            SetlblViewRicco_Total(new MyNRichTextLabel());
+            SettableAggregate_1min(new MySuperGrid());
+            SettableAggregate(new MySuperGrid());
+            SetlblTotalWinning(new DevComponents.DotNetBar.Controls.ReflectionLabel());
+            SetlblTotalLossing(new DevComponents.DotNetBar.Controls.ReflectionLabel());
+            SetSuperTabControl1(new DevComponents.DotNetBar.SuperTabControl());
+            SetSuperTabItem2(new DevComponents.DotNetBar.SuperTabItem());
+            SetSuperTabControlPanel2(new DevComponents.DotNetBar.SuperTabControlPanel());
+            SetSuperTabItem1(new DevComponents.DotNetBar.SuperTabItem());
+            SetSuperTabControlPanel1(new DevComponents.DotNetBar.SuperTabControlPanel());
+            SetSuperTabItem3(new DevComponents.DotNetBar.SuperTabItem());
+            SetSuperTabControlPanel3(new DevComponents.DotNetBar.SuperTabControlPanel());
+            SetPanelEx1(new DevComponents.DotNetBar.PanelEx());
+            SetPanelEx2(new DevComponents.DotNetBar.PanelEx());
+            SetpanelLeft(new DevComponents.DotNetBar.PanelEx());
+            SetProgressBar1(new DevComponents.DotNetBar.Controls.ProgressBarX());
+            SetTopTablePanel(new beeUI.beeTableLayoutPanel());
+            SetTablePanelContainer(new beeUI.beeTableLayoutPanel());
             Controls.Add(lblViewRicco_LastXYears);
             Controls.Add(lblViewRicco_Total);
             Controls.Add(tableAggregate_1min);

@@ -41,10 +41,10 @@ namespace beeAnalyzer
         // constructor); the three other controls are the ones the load handler (.6.cs) hides next to the
         // scroll bar sizes, as its twins (BackTestReport_AGGREGATE_CHARTS_ChartDotNet.vb.cs Button3_Click)
         // hide their buttons: all three are hidden there, which is which is not pinned
-        internal Control ႠႣ() => ButtonX2;
-        internal Control ႠႷ() => Button1;
-        internal Control ႠႤ() => ButtonX1;
-        internal Control ႠႰ() => Button2;
+        internal Control GetButtonX2() => ButtonX2;
+        internal Control GetButton1() => Button1;
+        internal Control GetButtonX1() => ButtonX1;
+        internal Control GetButton2() => Button2;
 
         // the drawing buttons unchecked before the colour change / save step (as the twin
         // BackTestReport_ChartDotNet_SingleNewMeasure.DrawButtons.cs ButtonXColorPicker_SelectedColorChanged calls
@@ -104,7 +104,7 @@ namespace beeAnalyzer
 
             // an axis' zoom reset of 100 steps (the twin, BackTestReport_AGGREGATE_GANTT.ChartMenu.cs ResetZoom,
             // writes ScaleView.ZoomReset(100))
-            internal static void Ⴗ<T0>(T0 view, int steps, int a, int b) where T0 : AxisScaleView
+            internal static void ZoomReset<T0>(T0 view, int steps, int a, int b) where T0 : AxisScaleView
             {
                 view.ZoomReset(steps);
             }
@@ -113,7 +113,7 @@ namespace beeAnalyzer
         public partial class TagPerLegendAggregateChart
         {
             // the selection's start, compared with its end (BackTestReport_Time.ႭႣ) to tell a click from a range
-            internal static double Ⴗ<T0>(T0 args, int a, char b) where T0 : CursorEventArgs => args.NewSelectionStart;
+            internal static double GetNewSelectionStart<T0>(T0 args, int a, char b) where T0 : CursorEventArgs => args.NewSelectionStart;
         }
     }
 
@@ -130,8 +130,8 @@ namespace beeAnalyzer
         internal FieldsHolder MyAggregateBackTest => ww;
         internal List<BackTestResults> MyBackTestResultsCollection => _MyBackTestResultsCollection;
         internal beeAnalyzerUI Controlli_Agg_ => _Controlli_Agg_;
-        internal Control Widget_TabUcGenericGraph3 => ႥႷ();
-        internal Control ႥႷ() => BtnShareLinkHITO;
+        internal Control Widget_TabUcGenericGraph3 => GetBtnShareLinkHITO();
+        internal Control GetBtnShareLinkHITO() => BtnShareLinkHITO;
 
         internal partial class FieldsHolder
         {
@@ -176,7 +176,7 @@ namespace beeAnalyzer
 
         // ZeroIsBad: bad when the value is at or below zero (the ZeroIsGood branch beside it compares
         // late-bound with Operators.ConditionalCompareObjectGreaterEqual(Value, 0, false))
-        internal static bool ႰႭ<T0, T1>(T0 value, T1 zero, bool textCompare, char a, int b)
+        internal static bool ConditionalCompareObjectLessEqual<T0, T1>(T0 value, T1 zero, bool textCompare, char a, int b)
         {
             return Microsoft.VisualBasic.CompilerServices.Operators.ConditionalCompareObjectLessEqual(value, zero, textCompare);
         }
@@ -185,7 +185,7 @@ namespace beeAnalyzer
         {
             // a point shown only for open trades (twin: BackTestReport_ChartDotNet.11.cs,
             // Points[index].IsEmpty = !OpenTradesFlags[index])
-            internal static void Ⴜ<T0>(T0 point, bool isEmpty, int a, char b) where T0 : DataPoint
+            internal static void SetIsEmpty<T0>(T0 point, bool isEmpty, int a, char b) where T0 : DataPoint
             {
                 point.IsEmpty = isEmpty;
             }
@@ -195,24 +195,24 @@ namespace beeAnalyzer
         {
             // a colour's luminance, 0..255 (the plain twin, BackTestReport_AGGREGATE_GANTT.PrePaint.cs, calls
             // calneVo.Extensions.Luminance on the Metro canvas colour)
-            internal static int Ⴀ(Color color, char a, int b) => calneVo.Extensions.Luminance(color);
+            internal static int Luminance(Color color, char a, int b) => calneVo.Extensions.Luminance(color);
         }
     }
 
     public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari
     {
         // a colour drop-down's selected colour
-        internal static void ႤႥ<T0>(T0 dropDown, Color color, int a, char b) where T0 : ColorPickerDropDown
+        internal static void SetSelectedColor<T0>(T0 dropDown, Color color, int a, char b) where T0 : ColorPickerDropDown
         {
             dropDown.SelectedColor = color;
         }
 
         // the default report template when no template file is loaded (beeAnalyzerUI.ChartTemplates.cs; CompleteReport makes
         // it with ReportGeneralTemplate.Get_Default_ReportGeneralTemplate_brameDor())
-        internal static ReportGeneralTemplate ႷႳ(int a, int b) => ReportGeneralTemplate.Get_Default_ReportGeneralTemplate_brameDor();
+        internal static ReportGeneralTemplate Get_Default_ReportGeneralTemplate_brameDor(int a, int b) => ReportGeneralTemplate.Get_Default_ReportGeneralTemplate_brameDor();
 
         // the column header's row height (the plain pieces beside it set ColumnHeader.RowHeight = 21)
-        internal static void ႷႷ<T0>(T0 header, int height, char a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumnHeader
+        internal static void SetRowHeight<T0>(T0 header, int height, char a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumnHeader
         {
             header.RowHeight = height;
         }
@@ -221,7 +221,7 @@ namespace beeAnalyzer
         {
             // the colour's text for the rich label's colour token (Tools.Formatting.cs: the template's colour token is
             // replaced with it); by ref: an instance member of Color giving text, its name
-            internal static string Ⴃ(ref Color webTag, char a, char b) => webTag.Name;
+            internal static string GetName(ref Color webTag, char a, char b) => webTag.Name;
         }
 
         // the report's chart (the window applies loaded settings to it)
@@ -291,7 +291,7 @@ namespace beeAnalyzer
         }
 
         // a chart's titles (the caller adds one and sets [0].Text)
-        internal static TitleCollection ႰႠ<T0>(T0 chart, int a, char b) where T0 : Chart => chart.Titles;
+        internal static TitleCollection GetTitles<T0>(T0 chart, int a, char b) where T0 : Chart => chart.Titles;
 
         public partial class TagPerPoints
         {
@@ -308,13 +308,13 @@ namespace beeAnalyzer
         internal sealed partial class ႣႷႨႨ
         {
             // a component disposed (Inizializza creates a grid only to dispose it)
-            internal static void Ⴓ<T0>(T0 component, int a, int b) where T0 : System.ComponentModel.Component
+            internal static void Dispose<T0>(T0 component, int a, int b) where T0 : System.ComponentModel.Component
             {
                 component.Dispose();
             }
 
             // a chart's annotations (the caller enumerates and clears them)
-            internal static AnnotationCollection ႳႳ<T0>(T0 chart, int a, char b) where T0 : Chart => chart.Annotations;
+            internal static AnnotationCollection GetAnnotations<T0>(T0 chart, int a, char b) where T0 : Chart => chart.Annotations;
         }
     }
 
@@ -333,19 +333,19 @@ namespace beeAnalyzer
     public partial class BackTestReportBase_Aggregate
     {
         // the bar manager's layout (CopyDockLayout copies it to the clipboard)
-        internal static string ႷႥ<T0>(T0 manager, int a, int b) where T0 : DotNetBarManager => manager.LayoutDefinition;
+        internal static string GetLayoutDefinition<T0>(T0 manager, int a, int b) where T0 : DotNetBarManager => manager.LayoutDefinition;
     }
 
     public partial class FORM_AggregateChart_GANTT_Settings
     {
         // a series' border width (twin: BackTestReport_ChartDotNet.11.cs sets BorderWidth = 3 at this step)
-        internal static void ႳႷ<T0>(T0 series, int width, int a, int b) where T0 : DataPointCustomProperties
+        internal static void SetBorderWidth<T0>(T0 series, int width, int a, int b) where T0 : DataPointCustomProperties
         {
             series.BorderWidth = width;
         }
 
         // the report template saved to the file (ReportGeneralTemplate.Save_inFile: true on success, with its message)
-        internal static bool ႤႭ<T0, T1>(T1 template, T0 fileName, ref string message, int a, int b) where T0 : class where T1 : ReportGeneralTemplate
+        internal static bool Save_inFile<T0, T1>(T1 template, T0 fileName, ref string message, int a, int b) where T0 : class where T1 : ReportGeneralTemplate
         {
             return template.Save_inFile((string)(object)fileName, ref message);
         }
@@ -358,17 +358,17 @@ namespace beeAnalyzer
         // the annual row's second figure (BackTestReport_AGGREGATE_Annual.Designer.cs): the row reads the period, this,
         // PercGain, the profit factor, the trades and the percent profitable (the other proxies of the row,
         // AggregateCalls.Missing.cs); the one AnnualAnalysisMarketToMarket figure left is NetProfit
-        internal static double ႭႷ<T0>(T0 item, int a, int b) where T0 : fenviLin.TradingObjects.AnnualAnalysisMarketToMarket => item.NetProfit;
+        internal static double GetNetProfit<T0>(T0 item, int a, int b) where T0 : fenviLin.TradingObjects.AnnualAnalysisMarketToMarket => item.NetProfit;
 
         // two references compared (the resource classes build their manager when it is still null)
         internal static bool ႭႣ<T0, T1>(T0 first, T1 second, int a, int b) => ReferenceEquals(first, second);
 
         // a chart area's secondary Y axis (the designer's "AxisY2 Settings" block, whose plain lines set
         // chartArea1.AxisY2.TitleForeColor next)
-        internal static Axis ႭႰ<T0>(T0 area, char a, int b) where T0 : ChartArea => area.AxisY2;
+        internal static Axis GetAxisY2<T0>(T0 area, char a, int b) where T0 : ChartArea => area.AxisY2;
 
         // a title added to the collection
-        internal static void ႭႭ<T0, T1>(T0 titles, T1 text, int a, char b) where T0 : TitleCollection where T1 : class
+        internal static void Add<T0, T1>(T0 titles, T1 text, int a, char b) where T0 : TitleCollection where T1 : class
         {
             titles.Add((string)(object)text);
         }

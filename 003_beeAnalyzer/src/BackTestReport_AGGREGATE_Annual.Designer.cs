@@ -111,7 +111,7 @@ namespace beeAnalyzer
             //
             // Label_Tab2
             //
-            FORM_AggregateChart_GANTT_Settings.ႳႭ<System.Windows.Forms.Control>(Label_Tab2, beeAnalyzer.My.Resources.AggregateComparisonColumns.Ⴄ('í', 200), 57, '5');
+            FORM_AggregateChart_GANTT_Settings.SetBackColor<System.Windows.Forms.Control>(Label_Tab2, beeAnalyzer.My.Resources.AggregateComparisonColumns.Ⴄ('í', 200), 57, '5');
             Label_Tab2.BackgroundStyle.CornerType = eCornerType.Square;
             Label_Tab2.Dock = DockStyle.Fill;
             Label_Tab2.Font = new System.Drawing.Font(BackTestReport_Summary.ႳႷ(531608178, 0, 4L), 15.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
@@ -129,7 +129,7 @@ namespace beeAnalyzer
             //
             // Label_Tab1
             //
-            FORM_AggregateChart_GANTT_Settings.ႳႭ<System.Windows.Forms.Control>(Label_Tab1, beeAnalyzer.My.Resources.AggregateComparisonColumns.Ⴄ('¥', 128), 927, 'Γ');
+            FORM_AggregateChart_GANTT_Settings.SetBackColor<System.Windows.Forms.Control>(Label_Tab1, beeAnalyzer.My.Resources.AggregateComparisonColumns.Ⴄ('¥', 128), 927, 'Γ');
             Label_Tab1.BackgroundStyle.CornerType = eCornerType.Square;
             Label_Tab1.Dock = DockStyle.Fill;
             Label_Tab1.Font = new System.Drawing.Font(BackTestReport_Summary.ႳႷ(531608183, 5, 15L), 15.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
@@ -352,17 +352,17 @@ namespace beeAnalyzer
                 }
                 else
                 {
-                    percGain = global::ႷႷ.ႼႥ.Ⴗ(BackTestReport_Monthly.ႭႤ(item.PercGain, 'ȷ', 'ɑ'), Informative.Ⴈ(6, 1284034453, null), DoubleToStringNaNSymbol.NA);
+                    percGain = global::ႷႷ.ႼႥ.DoubleToString(BackTestReport_Monthly.ႭႤ(item.PercGain, 'ȷ', 'ɑ'), Informative.Ⴈ(6, 1284034453, null), DoubleToStringNaNSymbol.NA);
                 }
 
                 GridRow row = new GridRow(new object[]
                 {
-                    MyNTreeNode_AGGREGATE.Ⴓ<string>(global::ႷႷ.ႼႷ.Ⴃ<AnnualAnalysisMarketToMarket>(item, 385, 'Ǟ'), 'Ή', 947),
-                    global::ႷႷ.ႼႥ.Ⴗ(FORM_AggregateChart_CHARTS_Settings.ႭႷ<AnnualAnalysisMarketToMarket>(item, 252, 140), Informative.Ⴈ(6, 1284034453, null), DoubleToStringNaNSymbol.NA),
+                    MyNTreeNode_AGGREGATE.Ⴓ<string>(global::ႷႷ.ႼႷ.GetPeriod<AnnualAnalysisMarketToMarket>(item, 385, 'Ǟ'), 'Ή', 947),
+                    global::ႷႷ.ႼႥ.DoubleToString(FORM_AggregateChart_CHARTS_Settings.GetNetProfit<AnnualAnalysisMarketToMarket>(item, 252, 140), Informative.Ⴈ(6, 1284034453, null), DoubleToStringNaNSymbol.NA),
                     percGain,
-                    global::ႷႷ.ႼႥ.Ⴗ(MyNTreeNode_RootAggregate.Ⴈ<AnnualAnalysisMarketToMarket>(item, 134, 147), Informative.Ⴈ(0, 1284034451, null), DoubleToStringNaNSymbol.NA),
+                    global::ႷႷ.ႼႥ.DoubleToString(MyNTreeNode_RootAggregate.GetProfictFactor<AnnualAnalysisMarketToMarket>(item, 134, 147), Informative.Ⴈ(0, 1284034451, null), DoubleToStringNaNSymbol.NA),
                     (int)Tools.ႨႥ(MyNTreeNode_Signal.Ⴐ<AnnualAnalysisMarketToMarket>(item, 'Ǟ', 442), 'χ', 982),
-                    global::ႷႷ.ႼႥ.Ⴗ(MyNTreeNode_Signal.Ⴐ<AnnualAnalysisMarketToMarket>(item, '̮', 843), Informative.Ⴈ(0, 1284034451, null), DoubleToStringNaNSymbol.NA)
+                    global::ႷႷ.ႼႥ.DoubleToString(MyNTreeNode_Signal.Ⴐ<AnnualAnalysisMarketToMarket>(item, '̮', 843), Informative.Ⴈ(0, 1284034451, null), DoubleToStringNaNSymbol.NA)
                 });
                 BackTestReport_ChartDotNet_SingleNewMeasure.TagPerPoints.Ⴓ<GridElement, object>(row, item, 893, '̽');
                 SuperGrid_Tab1.PrimaryGrid.Rows.Add(row);
@@ -482,11 +482,11 @@ namespace beeAnalyzer
         {
             grid.HScrollBar.Appearance = eScrollBarAppearance.ApplicationScroll;
             grid.VScrollBar.Appearance = eScrollBarAppearance.ApplicationScroll;
-            BackTestReport_AGGREGATE_GANTT.TagPerPoints.Ⴗ<BorderPattern>(global::ႷႷ.ႼႠ.Ⴐ<VisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(BackTestReportBase_Signal.Ⴓ<GridPanel>(panel, 313, 341), 15, 74), 'ɧ', 546), DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None, 521, 579);
+            BackTestReport_AGGREGATE_GANTT.TagPerPoints.SetAll<BorderPattern>(global::ႷႷ.ႼႠ.GetBorderPattern<VisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(BackTestReportBase_Signal.Ⴓ<GridPanel>(panel, 313, 341), 15, 74), 'ɧ', 546), DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None, 521, 579);
             panel.GridLines = DevComponents.DotNetBar.SuperGrid.GridLines.Both;
-            BackTestReport_Summary_Piramiding.ႷႤ<GridPanelVisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(global::ႷႷ.ႼႭ.Ⴀ<SuperGridControl>(grid, 'Z', 125), 478, 411), DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None, 'Ϗ', 950);
-            BackTestReport_AGGREGATE_SingleNewMeasure.TagPerPoints.Ⴈ<GridPanelVisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(global::ႷႷ.ႼႭ.Ⴀ<SuperGridControl>(grid, 'ǡ', 454), 363, 302), DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None, 754, 727);
-            MyCommand.Ⴐ<GridPanelVisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(global::ႷႷ.ႼႭ.Ⴀ<SuperGridControl>(grid, 'ȯ', 520), 888, 829), DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None, 530, 573);
+            BackTestReport_Summary_Piramiding.ႷႤ<GridPanelVisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(global::ႷႷ.ႼႭ.GetDefaultVisualStyles<SuperGridControl>(grid, 'Z', 125), 478, 411), DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None, 'Ϗ', 950);
+            BackTestReport_AGGREGATE_SingleNewMeasure.TagPerPoints.SetVerticalLinePattern<GridPanelVisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(global::ႷႷ.ႼႭ.GetDefaultVisualStyles<SuperGridControl>(grid, 'ǡ', 454), 363, 302), DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None, 754, 727);
+            MyCommand.SetHeaderHLinePattern<GridPanelVisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(global::ႷႷ.ႼႭ.GetDefaultVisualStyles<SuperGridControl>(grid, 'ȯ', 520), 888, 829), DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None, 530, 573);
             panel.RowHeaderWidth = 40;
             panel.RowHeaderIndexOffset = 1;
             panel.ColumnHeader.RowHeight = 21;

@@ -10,13 +10,13 @@ public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity : BackTestRepor
 	public void SetNumberDimension(GraphDimensions GraphDimensions)
 	{
 		// Any GraphDimensions value other than zero turns 3D on; zero means flat.
-		ႭႰ().ChartAreas[0].Area3DStyle.Enable3D = GraphDimensions != 0;
+		GetEquityChart().ChartAreas[0].Area3DStyle.Enable3D = GraphDimensions != 0;
 		_CurrentChartDimension = GraphDimensions;
 	}
 
 	public void SalvaImmagine(string FileNamen)
 	{
-		ႭႰ().SaveImage(FileNamen, ChartImageFormat.Png);
+		GetEquityChart().SaveImage(FileNamen, ChartImageFormat.Png);
 	}
 
 	public void StampaImmagineChart()
@@ -29,10 +29,10 @@ public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity : BackTestRepor
 			topMostChanged = true;
 			MyUiController.ChangeTopMostUIStatus();
 		}
-		ႭႰ().Printing.PrintDocument.DefaultPageSettings.Landscape = true;
+		GetEquityChart().Printing.PrintDocument.DefaultPageSettings.Landscape = true;
 		// PrintPreview blocks until the preview closes, so topmost is restored only after the user
 		// is done.
-		ႭႰ().Printing.PrintPreview();
+		GetEquityChart().Printing.PrintPreview();
 		if (topMostChanged)
 		{
 			MyUiController.ChangeTopMostUIStatus();
@@ -45,7 +45,7 @@ public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity : BackTestRepor
 
 	private void PropertiesButton_Click(object sender, EventArgs e)
 	{
-		new MyPropertygridFormAdvanced(ႭႰ()).Show();
+		new MyPropertygridFormAdvanced(GetEquityChart()).Show();
 	}
 
 	private void Chart_DoubleClick(object sender, EventArgs e)
@@ -58,14 +58,14 @@ public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity : BackTestRepor
 
 	private void BackTestReport_AGGREGATE_ChartDotNet_Equity_Load(object sender, EventArgs e)
 	{
-		ႭႰ().ChartAreas[0].AxisX.ScrollBar.Size = 20.0;
-		ႭႰ().ChartAreas[0].AxisY.ScrollBar.Size = 20.0;
-		ႠႷ().Visible = false;
-		ႠႤ().Visible = false;
-		ႠႰ().Visible = false;
-		Tools.Ⴀ(ႭႰ(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings, false);
-		Tools.Chart_Insert_TradeMarkTitle(ႭႰ(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings.Text_color, true, "", 20);
-		Tools.ႨႤ(ႭႰ());
+		GetEquityChart().ChartAreas[0].AxisX.ScrollBar.Size = 20.0;
+		GetEquityChart().ChartAreas[0].AxisY.ScrollBar.Size = 20.0;
+		GetButton1().Visible = false;
+		GetButtonX1().Visible = false;
+		GetButton2().Visible = false;
+		Tools.Ⴀ(GetEquityChart(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings, false);
+		Tools.Chart_Insert_TradeMarkTitle(GetEquityChart(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings.Text_color, true, "", 20);
+		Tools.ႨႤ(GetEquityChart());
 	}
 
 	private void Chart_MouseDown(object sender, MouseEventArgs e)
@@ -75,21 +75,21 @@ public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity : BackTestRepor
 		{
 			return;
 		}
-		HitTestResult hit = ႭႰ().HitTest(e.X, e.Y);
+		HitTestResult hit = GetEquityChart().HitTest(e.X, e.Y);
 		if (hit.ChartElementType == ChartElementType.PlottingArea | hit.ChartElementType == ChartElementType.Gridlines)
 		{
-			ႭႰ().ChartAreas[0].CursorX.IsUserEnabled = true;
-			ႭႰ().ChartAreas[0].CursorY.IsUserEnabled = true;
-			ႭႰ().ChartAreas[0].CursorX.SetCursorPixelPosition(e.Location, false);
-			ႭႰ().ChartAreas[0].CursorY.SetCursorPixelPosition(e.Location, false);
+			GetEquityChart().ChartAreas[0].CursorX.IsUserEnabled = true;
+			GetEquityChart().ChartAreas[0].CursorY.IsUserEnabled = true;
+			GetEquityChart().ChartAreas[0].CursorX.SetCursorPixelPosition(e.Location, false);
+			GetEquityChart().ChartAreas[0].CursorY.SetCursorPixelPosition(e.Location, false);
 			return;
 		}
 		// Moving both cursors to double.MinValue takes them out of view, so a click outside the
 		// plot clears the crosshair before the cursors are turned off.
-		ႭႰ().ChartAreas[0].CursorX.Position = double.MinValue;
-		ႭႰ().ChartAreas[0].CursorY.Position = double.MinValue;
-		ႭႰ().ChartAreas[0].CursorX.IsUserEnabled = false;
-		ႭႰ().ChartAreas[0].CursorY.IsUserEnabled = false;
+		GetEquityChart().ChartAreas[0].CursorX.Position = double.MinValue;
+		GetEquityChart().ChartAreas[0].CursorY.Position = double.MinValue;
+		GetEquityChart().ChartAreas[0].CursorX.IsUserEnabled = false;
+		GetEquityChart().ChartAreas[0].CursorY.IsUserEnabled = false;
 		// An exception from a legend entry's action is logged and swallowed, so a failing action
 		// never breaks chart mouse handling.
 		try

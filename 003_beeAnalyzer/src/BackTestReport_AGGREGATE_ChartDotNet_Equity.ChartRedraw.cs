@@ -34,14 +34,14 @@ namespace beeAnalyzer
                             // annotations of the batch are still restored.
                             try
                             {
-                                ႭႰ().Annotations.Add(_temp);
+                                GetEquityChart().Annotations.Add(_temp);
                             }
                             catch (Exception _ex)
                             {
                                 ProjectData.SetProjectError(_ex);
                                 ProjectData.ClearProjectError();
                                 _temp.Name = "";
-                                ႭႰ().Annotations.Add(_temp);
+                                GetEquityChart().Annotations.Add(_temp);
                             }
                         }
                     }
@@ -77,7 +77,7 @@ namespace beeAnalyzer
             _annotation.Tag = (object)new TagPerChartAnnotation() { IsPersonalDrawingAnnotation = true };
             // The annotation must be in the chart's collection before BeginPlacement, since
             // placement takes place on that chart.
-            ႭႰ().Annotations.Add(_objMyPointAnnotation as PolylineAnnotation);
+            GetEquityChart().Annotations.Add(_objMyPointAnnotation as PolylineAnnotation);
             (_objMyPointAnnotation as PolylineAnnotation).BeginPlacement();
             ႷႰ = true;
         }
@@ -111,7 +111,7 @@ namespace beeAnalyzer
 
             // Copies into a separate list before clearing, because Annotations.Clear would
             // otherwise leave the stored batch without its items.
-            foreach (var _temp_loopVariable in ႭႰ().Annotations)
+            foreach (var _temp_loopVariable in GetEquityChart().Annotations)
             {
                 _temp = _temp_loopVariable;
                 _allList.Add(_temp as Annotation);
@@ -119,7 +119,7 @@ namespace beeAnalyzer
             // An empty batch is still stored when the chart has no annotations, so one undo click
             // can consume a batch that restores nothing.
             RedoAnnotationList.Add(_allList as List<Annotation>);
-            ႭႰ().Annotations.Clear();
+            GetEquityChart().Annotations.Clear();
             ႷႰ = false;
         }
         #endregion
@@ -133,8 +133,8 @@ namespace beeAnalyzer
         public override void RefreshTemplate()
         {
             RedrawChart();
-            Tools.Ⴀ(ႭႰ(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings, false);
-            Tools.Chart_Insert_TradeMarkTitle(ႭႰ(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings.Text_color, true, "PORTFOLIO EQUITY CURVE", 20);
+            Tools.Ⴀ(GetEquityChart(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings, false);
+            Tools.Chart_Insert_TradeMarkTitle(GetEquityChart(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings.Text_color, true, "PORTFOLIO EQUITY CURVE", 20);
         }
 
 
@@ -144,10 +144,10 @@ namespace beeAnalyzer
             Save_Icon_UnChecked_inFile(ႷႥ);
 
             // Aggiunge legenda
-            ႭႰ().Legends[0].CustomItems.Clear();
-            ႭႰ().Legends[0].CellColumns.Clear();
+            GetEquityChart().Legends[0].CustomItems.Clear();
+            GetEquityChart().Legends[0].CellColumns.Clear();
 
-            var _legend = ႭႰ().Legends[0];
+            var _legend = GetEquityChart().Legends[0];
             _legend.TextWrapThreshold = 0;
             _legend.LegendStyle = LegendStyle.Table;
             _legend.TitleSeparator = LegendSeparatorStyle.Line;

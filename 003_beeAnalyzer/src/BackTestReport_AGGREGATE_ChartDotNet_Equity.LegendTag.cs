@@ -61,44 +61,44 @@ namespace beeAnalyzer
 
 		private void ResetZoom()
 		{
-			TagPerPoints.Ⴗ<AxisScaleView>(My.MyComputer.Ⴈ<Axis>(global::ႷႷ.ႼႷ.Ⴗ<ChartArea>(FORM_AggregateChart_SettingsForm.ႤႷ<Chart>(ႭႰ(), 697, 709)[0], 306, 315), 'ɤ', 533), 100, 554, 608);
-			TagPerPoints.Ⴗ<AxisScaleView>(My.MyComputer.Ⴈ<Axis>(BackTestReport_Analysis.ႣႣ<ChartArea>(FORM_AggregateChart_SettingsForm.ႤႷ<Chart>(ႭႰ(), 905, 1013)[0], 279, 'Ś'), '\n', 123), 100, 766, 692);
+			TagPerPoints.ZoomReset<AxisScaleView>(My.MyComputer.GetScaleView<Axis>(global::ႷႷ.ႼႷ.Ⴗ<ChartArea>(FORM_AggregateChart_SettingsForm.GetChartAreas<Chart>(GetEquityChart(), 697, 709)[0], 306, 315), 'ɤ', 533), 100, 554, 608);
+			TagPerPoints.ZoomReset<AxisScaleView>(My.MyComputer.GetScaleView<Axis>(BackTestReport_Analysis.GetAxisY<ChartArea>(FORM_AggregateChart_SettingsForm.GetChartAreas<Chart>(GetEquityChart(), 905, 1013)[0], 279, 'Ś'), '\n', 123), 100, 766, 692);
 			// NaN for both ends clears the X-cursor selection, so no highlighted range stays after
 			// the zoom is reset.
-			ႭႰ().ChartAreas[0].CursorX.SelectionStart = double.NaN;
-			ႭႰ().ChartAreas[0].CursorX.SelectionEnd = double.NaN;
+			GetEquityChart().ChartAreas[0].CursorX.SelectionStart = double.NaN;
+			GetEquityChart().ChartAreas[0].CursorX.SelectionEnd = double.NaN;
 			// The reset control is hidden here and shown again only by Chart_SelectionRangeChanged
 			// when a non-empty range is selected.
-			ႠႣ().Visible = false;
+			GetButtonX2().Visible = false;
 		}
 
 		private void ResetZoom_Click(object sender, EventArgs e)
 		{
-			TagPerPoints.Ⴗ<AxisScaleView>(My.MyComputer.Ⴈ<Axis>(global::ႷႷ.ႼႷ.Ⴗ<ChartArea>(FORM_AggregateChart_SettingsForm.ႤႷ<Chart>(ႭႰ(), 1007, 915)[0], 771, 778), 'Ñ', 160), 100, 501, 447);
-			TagPerPoints.Ⴗ<AxisScaleView>(My.MyComputer.Ⴈ<Axis>(BackTestReport_Analysis.ႣႣ<ChartArea>(FORM_AggregateChart_SettingsForm.ႤႷ<Chart>(ႭႰ(), 446, 450)[0], 189, 'ð'), 'ȁ', 624), 100, 158, 212);
-			ႭႰ().ChartAreas[0].CursorX.SelectionStart = double.NaN;
-			ႭႰ().ChartAreas[0].CursorX.SelectionEnd = double.NaN;
-			ႠႣ().Visible = false;
+			TagPerPoints.ZoomReset<AxisScaleView>(My.MyComputer.GetScaleView<Axis>(global::ႷႷ.ႼႷ.Ⴗ<ChartArea>(FORM_AggregateChart_SettingsForm.GetChartAreas<Chart>(GetEquityChart(), 1007, 915)[0], 771, 778), 'Ñ', 160), 100, 501, 447);
+			TagPerPoints.ZoomReset<AxisScaleView>(My.MyComputer.GetScaleView<Axis>(BackTestReport_Analysis.GetAxisY<ChartArea>(FORM_AggregateChart_SettingsForm.GetChartAreas<Chart>(GetEquityChart(), 446, 450)[0], 189, 'ð'), 'ȁ', 624), 100, 158, 212);
+			GetEquityChart().ChartAreas[0].CursorX.SelectionStart = double.NaN;
+			GetEquityChart().ChartAreas[0].CursorX.SelectionEnd = double.NaN;
+			GetButtonX2().Visible = false;
 		}
 
 		private void Chart_SelectionRangeChanged(object sender, CursorEventArgs e)
 		{
 			// A selection whose start and end compare equal is a plain click, not a range, so the
 			// reset control stays as it is.
-			if (TagPerLegendAggregateChart.Ⴗ<CursorEventArgs>(e, 741, 'ʢ') == BackTestReport_Time.ႭႣ<CursorEventArgs>(e, 'ϫ', 'ϻ'))
+			if (TagPerLegendAggregateChart.GetNewSelectionStart<CursorEventArgs>(e, 741, 'ʢ') == BackTestReport_Time.ႭႣ<CursorEventArgs>(e, 'ϫ', 'ϻ'))
 			{
 				return;
 			}
-			ႠႣ().Visible = true;
+			GetButtonX2().Visible = true;
 		}
 
 		private void RefreshChart(object sender, EventArgs e)
 		{
-			BackTestReport_ChartDotNet_SingleNewMeasure.ႤႳ<ChartArea>(FORM_AggregateChart_SettingsForm.ႤႷ<Chart>(ႭႰ(), 441, 453)[0], 'ɺ', 556);
+			BackTestReport_ChartDotNet_SingleNewMeasure.RecalculateAxesScale<ChartArea>(FORM_AggregateChart_SettingsForm.GetChartAreas<Chart>(GetEquityChart(), 441, 453)[0], 'ɺ', 556);
 			// Invalidate queues a repaint and Update forces it to happen now, so the chart redraws
 			// before this handler returns.
-			ႭႰ().Invalidate();
-			ႭႰ().Update();
+			GetEquityChart().Invalidate();
+			GetEquityChart().Update();
 		}
 
 		internal static CultureInfo GetCurrentCulture()

@@ -129,7 +129,7 @@ namespace beeAnalyzer
 				colorDropDown.SubItemsExpandWidth = 14;
 				colorDropDown.Text = global::ႷႷ.ႼႠ.Ⴀ(1376381198, 5, typeof(BackTestReport_OrdersStats));
 				BackTestReport_AGGREGATE_Weekly.ႣႼ<ColorPickerDropDown>(colorDropDown, false, '\u001F', 7);
-				BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႥ<ColorPickerDropDown>(colorDropDown, beeAnalyzer.My.Resources.AggregateComparisonColumns.Ⴄ('ϖ', 1008), 300, 'Ū');
+				BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.SetSelectedColor<ColorPickerDropDown>(colorDropDown, beeAnalyzer.My.Resources.AggregateComparisonColumns.Ⴄ('ϖ', 1008), 300, 'Ū');
 				// Sets the picker's initial image from its current colour. The change handler
 				// refreshes this same image whenever the colour changes.
 				colorDropDown.Image = Tools.GetImageColorForDD(colorDropDown);
@@ -185,13 +185,13 @@ namespace beeAnalyzer
 			}
 			ႭႣ.Image = Tools.GetImageColorForDD(ႭႣ);
 			// The single | evaluates both calls even when the first one already returns true.
-			if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ႭႥ.Ⴅ, 617, 520) | BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ey, 792, 889))
+			if (BackTestReport_AGGREGATE_Daily.GetChecked<ButtonItem>(ႭႥ.Ⴅ, 617, 520) | BackTestReport_AGGREGATE_Daily.GetChecked<ButtonItem>(ey, 792, 889))
 			{
 				ႥႤ();
-				if (ႭႰ().Annotations.Count > 0)
+				if (GetEquityChart().Annotations.Count > 0)
 				{
-					BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႭႰ().Annotations[ႭႰ().Annotations.Count - 1], 774, '̯');
-					ႭႰ().Annotations.Remove(ႭႰ().Annotations[ႭႰ().Annotations.Count - 1]);
+					BackTestReport_ChartDotNet.ႣႷႨႥ.EndPlacement<Annotation>(GetEquityChart().Annotations[GetEquityChart().Annotations.Count - 1], 774, '̯');
+					GetEquityChart().Annotations.Remove(GetEquityChart().Annotations[GetEquityChart().Annotations.Count - 1]);
 				}
 			}
 			// This flag is cleared on every colour change that gets past the null guard, whether

@@ -187,8 +187,8 @@ namespace beeAnalyzer
             // The checked and unchecked legend tags are built once and then shared through static
             // members of TagPerLegendAggregateChart, so the most recently constructed report
             // decides what every aggregate legend uses.
-            ex = BackTestReport_Trades.TagPerCell.ႠႰ<string, string>(beeAnalyzer.My.Resources.Icon_Resource.ႣႤ('Ϥ', 981), BackTestresult_Example.Ⴀ(1975284974, 7, 8, 15), '˙', 659);
-            ႷႥ = BackTestReport_Trades.TagPerCell.ႠႰ<string, string>(beeAnalyzer.My.Resources.Icon_Resource.ႣႤ('Ƨ', 406), global::ႷႷ.ႼႠ.Ⴀ(1376381983, 2, typeof(TagPerLegendAggregateChart.TipoDiAzione)), 'ɓ', 537);
+            ex = BackTestReport_Trades.TagPerCell.Combine<string, string>(beeAnalyzer.My.Resources.Icon_Resource.ႣႤ('Ϥ', 981), BackTestresult_Example.Ⴀ(1975284974, 7, 8, 15), '˙', 659);
+            ႷႥ = BackTestReport_Trades.TagPerCell.Combine<string, string>(beeAnalyzer.My.Resources.Icon_Resource.ႣႤ('Ƨ', 406), global::ႷႷ.ႼႠ.Ⴀ(1376381983, 2, typeof(TagPerLegendAggregateChart.TipoDiAzione)), 'ɓ', 537);
             TagPerLegendAggregateChart._file_Checked = ex;
             TagPerLegendAggregateChart._file_UnChecked = ႷႥ;
             // Layout is suspended while label handlers are attached across the whole control tree,

@@ -30,18 +30,18 @@ namespace beeAnalyzer
         }
 
         // Obfuscation proxy its callers name (the keys are ignored): clears the Visual Basic error state.
-        internal static void ႰႣ(int key1, int key2)
+        internal static void ClearProjectError(int key1, int key2)
         {
             Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
         }
 
-        internal static bool ႰႤ<T>(T button, int key1, int key2) where T : DevComponents.DotNetBar.ButtonItem
+        internal static bool GetChecked<T>(T button, int key1, int key2) where T : DevComponents.DotNetBar.ButtonItem
         {
             return button.Checked;
         }
 
         // its one caller (the weekly report's designer) passes the panel first, then its tab
-        internal static void ႰႰ<T0, T1>(T1 panel, T0 tab, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperTabItem where T1 : DevComponents.DotNetBar.SuperTabControlPanel
+        internal static void SetTabItem<T0, T1>(T1 panel, T0 tab, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperTabItem where T1 : DevComponents.DotNetBar.SuperTabControlPanel
         {
             panel.TabItem = tab;
         }

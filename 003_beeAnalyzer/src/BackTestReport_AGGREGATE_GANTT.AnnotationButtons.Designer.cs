@@ -10,13 +10,13 @@ namespace beeAnalyzer
     {
         private void PrimaryAnnotationButton_Click(object sender, EventArgs e)
         {
-            if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(_DrawSeriePolylineToolStripMenuItem, 454, 423))
+            if (BackTestReport_AGGREGATE_Daily.GetChecked<ButtonItem>(_DrawSeriePolylineToolStripMenuItem, 454, 423))
             {
                 beeAnalyzer.My.MyApplication.Ⴃ<ButtonItem>(_DrawSeriePolylineToolStripMenuItem, false, '͓', '̑');
-                if (ႥႳ().Annotations.Count > 0)
+                if (GetMyChart().Annotations.Count > 0)
                 {
-                    BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 896, 'Ω');
-                    ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    BackTestReport_ChartDotNet.ႣႷႨႥ.EndPlacement<Annotation>(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1], 896, 'Ω');
+                    GetMyChart().Annotations.Remove(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
                 }
                 ev = false;
                 return;
@@ -25,15 +25,15 @@ namespace beeAnalyzer
             if (ev)
             {
                 ev = false;
-                BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 999, 'ώ');
-                if (ႥႳ().Annotations.Count > 0)
-                    ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
-                if (ႥႳ().Annotations.Count > 0)
+                BackTestReport_ChartDotNet.ႣႷႨႥ.EndPlacement<Annotation>(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1], 999, 'ώ');
+                if (GetMyChart().Annotations.Count > 0)
+                    GetMyChart().Annotations.Remove(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
+                if (GetMyChart().Annotations.Count > 0)
                 {
                     List<Annotation> annotationCopyBefore = new List<Annotation>();
-                    annotationCopyBefore.Add(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    annotationCopyBefore.Add(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
                     RedoAnnotationList.Add(annotationCopyBefore);
-                    ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    GetMyChart().Annotations.Remove(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
                 }
             }
 
@@ -44,13 +44,13 @@ namespace beeAnalyzer
 
         private void SecondaryAnnotationButton_Click(object sender, EventArgs e)
         {
-            if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ww._DrawSeriesAnnotationToolStripMenuItem, 955, 986))
+            if (BackTestReport_AGGREGATE_Daily.GetChecked<ButtonItem>(ww._DrawSeriesAnnotationToolStripMenuItem, 955, 986))
             {
                 beeAnalyzer.My.MyApplication.Ⴃ<ButtonItem>(ww._DrawSeriesAnnotationToolStripMenuItem, false, '\u0010', 'R');
-                if (ႥႳ().Annotations.Count > 0)
+                if (GetMyChart().Annotations.Count > 0)
                 {
-                    BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 302, 'ć');
-                    ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    BackTestReport_ChartDotNet.ႣႷႨႥ.EndPlacement<Annotation>(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1], 302, 'ć');
+                    GetMyChart().Annotations.Remove(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
                 }
                 ev = false;
                 return;
@@ -59,15 +59,15 @@ namespace beeAnalyzer
             if (ev)
             {
                 ev = false;
-                BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 277, 'ļ');
-                if (ႥႳ().Annotations.Count > 0)
-                    ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
-                if (ႥႳ().Annotations.Count > 0)
+                BackTestReport_ChartDotNet.ႣႷႨႥ.EndPlacement<Annotation>(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1], 277, 'ļ');
+                if (GetMyChart().Annotations.Count > 0)
+                    GetMyChart().Annotations.Remove(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
+                if (GetMyChart().Annotations.Count > 0)
                 {
                     List<Annotation> annotationCopyBefore = new List<Annotation>();
-                    annotationCopyBefore.Add(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    annotationCopyBefore.Add(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
                     RedoAnnotationList.Add(annotationCopyBefore);
-                    ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    GetMyChart().Annotations.Remove(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
                 }
             }
 
@@ -86,50 +86,50 @@ namespace beeAnalyzer
         {
             List<Annotation> annotationCopy = new List<Annotation>();
 
-            int lastIndex = ႥႳ().Annotations.Count - 1;
+            int lastIndex = GetMyChart().Annotations.Count - 1;
             for (int i = 0; i <= lastIndex; i++)
             {
-                Annotation actualAnnotation = ႥႳ().Annotations[i];
-                if (BackTestReport_Weekly.ႨႳ<object>(InformativaPersonalizzata.Ⴍ<object>(global::ႷႷ.ႼႥ.Ⴀ<ChartElement>(actualAnnotation, 196, '\u008C'), 95, 6), 328, 'Ā'))
+                Annotation actualAnnotation = GetMyChart().Annotations[i];
+                if (BackTestReport_Weekly.ႨႳ<object>(InformativaPersonalizzata.Ⴍ<object>(global::ႷႷ.ႼႥ.GetTag<ChartElement>(actualAnnotation, 196, '\u008C'), 95, 6), 328, 'Ā'))
                 {
                     annotationCopy.Add(actualAnnotation);
                 }
             }
 
-            ႥႳ().Annotations.SuspendUpdates();
+            GetMyChart().Annotations.SuspendUpdates();
             foreach (Annotation elem in annotationCopy)
-                ႥႳ().Annotations.Remove(elem);
+                GetMyChart().Annotations.Remove(elem);
 
-            if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ww._DrawSeriesAnnotationToolStripMenuItem, 132, 229) | BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(_DrawSeriePolylineToolStripMenuItem, 224, 129))
+            if (BackTestReport_AGGREGATE_Daily.GetChecked<ButtonItem>(ww._DrawSeriesAnnotationToolStripMenuItem, 132, 229) | BackTestReport_AGGREGATE_Daily.GetChecked<ButtonItem>(_DrawSeriePolylineToolStripMenuItem, 224, 129))
             {
                 UncheckAnnotationButtons();
-                if (ႥႳ().Annotations.Count > 0)
-                    BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 915, 'κ');
+                if (GetMyChart().Annotations.Count > 0)
+                    BackTestReport_ChartDotNet.ႣႷႨႥ.EndPlacement<Annotation>(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1], 915, 'κ');
             }
             if (ev)
             {
-                if (ႥႳ().Annotations.Count > 0)
-                    ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
-                if (ႥႳ().Annotations.Count > 0)
+                if (GetMyChart().Annotations.Count > 0)
+                    GetMyChart().Annotations.Remove(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
+                if (GetMyChart().Annotations.Count > 0)
                 {
                     List<Annotation> annotationCopyBefore = new List<Annotation>();
-                    annotationCopyBefore.Add(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    annotationCopyBefore.Add(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
                     RedoAnnotationList.Add(annotationCopyBefore);
-                    ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    GetMyChart().Annotations.Remove(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
                 }
             }
-            else if (ႥႳ().Annotations.Count > 0)
+            else if (GetMyChart().Annotations.Count > 0)
             {
                 List<Annotation> annotationCopyBefore = new List<Annotation>();
-                annotationCopyBefore.Add(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                annotationCopyBefore.Add(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
                 RedoAnnotationList.Add(annotationCopyBefore);
-                ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                GetMyChart().Annotations.Remove(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
             }
 
             ev = false;
             foreach (Annotation elem in annotationCopy)
-                ႥႳ().Annotations.Add(elem);
-            ႥႳ().Annotations.ResumeUpdates();
+                GetMyChart().Annotations.Add(elem);
+            GetMyChart().Annotations.ResumeUpdates();
         }
     }
 }

@@ -5,17 +5,17 @@ public partial class BackTestReport_AGGREGATE_GANTT : BackTestReportBase_Aggrega
 
 	private void Chart_CursorSelectionChanged(object sender, System.Windows.Forms.DataVisualization.Charting.CursorEventArgs e)
 	{
-		if (BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴗ<System.Windows.Forms.DataVisualization.Charting.CursorEventArgs>(e, 980, 'Γ') != BackTestReport_Time.ႭႣ<System.Windows.Forms.DataVisualization.Charting.CursorEventArgs>(e, '˗', 'ˇ')) {
-			((System.Windows.Forms.Control)ႥႷ()).Visible = true;
+		if (BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNewSelectionStart<System.Windows.Forms.DataVisualization.Charting.CursorEventArgs>(e, 980, 'Γ') != BackTestReport_Time.ႭႣ<System.Windows.Forms.DataVisualization.Charting.CursorEventArgs>(e, '˗', 'ˇ')) {
+			((System.Windows.Forms.Control)GetBtnShareLinkHITO()).Visible = true;
 		}
 	}
 	public void ResetChart()
 	{
 		ႭႳ();
-		ႥႳ().Series.Clear();
-		BackTestReport_Analysis.ႣႣ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(ႥႳ().ChartAreas[0], 533, 'ɘ').StripLines.Clear();
-		ႥႳ().ChartAreas[0].AxisX.StripLines.Clear();
-		ႥႳ().Titles.Clear();
+		GetMyChart().Series.Clear();
+		BackTestReport_Analysis.GetAxisY<System.Windows.Forms.DataVisualization.Charting.ChartArea>(GetMyChart().ChartAreas[0], 533, 'ɘ').StripLines.Clear();
+		GetMyChart().ChartAreas[0].AxisX.StripLines.Clear();
+		GetMyChart().Titles.Clear();
 	}
 	private void NoOp_Handler(object sender, System.EventArgs e)
 	{

@@ -44,7 +44,7 @@ namespace beeAnalyzer
 			ww.Ⴓ = AggreateSummaryNode as MyNTreeNode;
             ww.Ⴍ = ListaNodiDeireport as Dictionary<BackTestResults, MyNTreeNode>;
 
-			if (BackTestReport_Weekly.ႨႳ<object>(global::ႷႷ.ႼႨ.Ⴗ<CompleteReport>(MyUiController._mybaktestReportUI.MyReportCompleto, 685, 668)._GANTT_MyGanttFunctions, 173, 'å'))
+			if (BackTestReport_Weekly.ႨႳ<object>(global::ႷႷ.ႼႨ.GetMyReportGeneralTemplate<CompleteReport>(MyUiController._mybaktestReportUI.MyReportCompleto, 685, 668)._GANTT_MyGanttFunctions, 173, 'å'))
 			{
 				MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._GANTT_MyGanttFunctions = (Gantt_Functions)Gantt_Functions.GetDefault;
 			}

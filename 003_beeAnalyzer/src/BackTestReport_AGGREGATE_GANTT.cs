@@ -132,7 +132,7 @@ namespace beeAnalyzer
                 ButtonColors.SubItemsExpandWidth = 14;
                 ButtonColors.Text = global::ႷႷ.ႼႠ.Ⴀ(1376381195, 0, typeof(BackTestReport_Analysis));
                 BackTestReport_AGGREGATE_Weekly.ႣႼ(ButtonColors, false, 'Ͽ', 999);
-                BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႥ(ButtonColors, beeAnalyzer.My.Resources.AggregateComparisonColumns.Ⴄ('Ĉ', 302), 299, 'ŭ');
+                BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.SetSelectedColor(ButtonColors, beeAnalyzer.My.Resources.AggregateComparisonColumns.Ⴄ('Ĉ', 302), 299, 'ŭ');
                 // The picker's icon is drawn from its current selection; it is redrawn in
                 // SelectedColorChanged each time the colour changes.
                 ButtonColors.Image = Tools.GetImageColorForDD(ButtonColors);
@@ -190,18 +190,18 @@ namespace beeAnalyzer
                 // The report is redrawn first, so the annotation taken below is the one added by
                 // this redraw.
                 ႠႣ();
-                System.Windows.Forms.DataVisualization.Charting.AnnotationCollection annotations = ႥႳ().Annotations;
+                System.Windows.Forms.DataVisualization.Charting.AnnotationCollection annotations = GetMyChart().Annotations;
                 // The collection is indexed at Count - 1 with no check, so an empty collection
                 // makes this throw ArgumentOutOfRangeException; the check further down runs only
                 // after this access.
                 int num = annotations.Count;
                 System.Windows.Forms.DataVisualization.Charting.Annotation k = annotations[num - 1];
-                BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ(k, 306, 'ě');
+                BackTestReport_ChartDotNet.ႣႷႨႥ.EndPlacement(k, 306, 'ě');
                 // After the call above, the last annotation is removed again when one exists; with
                 // three annotations, the one at index 2 is dropped.
-                if (ႥႳ().Annotations.Count > 0)
+                if (GetMyChart().Annotations.Count > 0)
                 {
-                    ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    GetMyChart().Annotations.Remove(GetMyChart().Annotations[GetMyChart().Annotations.Count - 1]);
                 }
             } else {
                 ev = false;

@@ -318,24 +318,24 @@ namespace beeAnalyzer
             b = MyAggregatePerfomanceReport._Lazy_Liste_MonthlyPeriodAnalysisAnalysi.Value;
             SuperGrid_ScrollBarInit(SuperGrid_cumulative);
             SuperGrid_ScrollBarInit(MySuperGrid1);
-            GridPanel_Init(BackTestReport_Monthly.ႣႷႨႳ.Ⴄ<SuperGridControl>(SuperGrid_cumulative, 755, 651));
+            GridPanel_Init(BackTestReport_Monthly.ႣႷႨႳ.GetPrimaryGrid<SuperGridControl>(SuperGrid_cumulative, 755, 651));
             // This panel is kept in obj because it is set up here, reinitialised below and then
             // filled with the summary after the columns exist.
-            DevComponents.DotNetBar.SuperGrid.GridPanel obj = (DevComponents.DotNetBar.SuperGrid.GridPanel)BackTestReport_Monthly.ႣႷႨႳ.Ⴄ<SuperGridControl>(MySuperGrid1, 667, 739);
-            global::ႷႷ.ႼႨ.Ⴃ<DevComponents.DotNetBar.SuperGrid.GridPanel, string>(obj, Informative.Ⴈ(8, 1284034201, null), 'ȩ', 616);
-            GridPanel_Init(BackTestReport_Monthly.ႣႷႨႳ.Ⴄ<SuperGridControl>(MySuperGrid1, 881, 777));
-            GridPanel_Init(BackTestReport_Monthly.ႣႷႨႳ.Ⴄ<SuperGridControl>(SuperGrid_incremental, 45, 85));
+            DevComponents.DotNetBar.SuperGrid.GridPanel obj = (DevComponents.DotNetBar.SuperGrid.GridPanel)BackTestReport_Monthly.ႣႷႨႳ.GetPrimaryGrid<SuperGridControl>(MySuperGrid1, 667, 739);
+            global::ႷႷ.ႼႨ.SetName<DevComponents.DotNetBar.SuperGrid.GridPanel, string>(obj, Informative.Ⴈ(8, 1284034201, null), 'ȩ', 616);
+            GridPanel_Init(BackTestReport_Monthly.ႣႷႨႳ.GetPrimaryGrid<SuperGridControl>(MySuperGrid1, 881, 777));
+            GridPanel_Init(BackTestReport_Monthly.ႣႷႨႳ.GetPrimaryGrid<SuperGridControl>(SuperGrid_incremental, 45, 85));
             SuperGridControl_Init();
             // This must run before the two Aggrega_Monthly_Analysis_Grid calls. Columns added
             // afterwards would miss the per-column fonts.
             CreateColumnMonthlyAnalysis();
-            Aggrega_Monthly_Analysis_Grid(SuperGrid_cumulative, BackTestReport_Monthly.ႣႷႨႳ.Ⴄ<SuperGridControl>(SuperGrid_cumulative, 750, 662));
-            Aggrega_Monthly_Analysis_Grid(MySuperGrid1, BackTestReport_Monthly.ႣႷႨႳ.Ⴄ<SuperGridControl>(MySuperGrid1, 596, 556));
+            Aggrega_Monthly_Analysis_Grid(SuperGrid_cumulative, BackTestReport_Monthly.ႣႷႨႳ.GetPrimaryGrid<SuperGridControl>(SuperGrid_cumulative, 750, 662));
+            Aggrega_Monthly_Analysis_Grid(MySuperGrid1, BackTestReport_Monthly.ႣႷႨႳ.GetPrimaryGrid<SuperGridControl>(MySuperGrid1, 596, 556));
             // This uses the same panel captured in obj, so it sees the columns just created and
             // styled.
             Aggrega_Monthly_Analysis_Summary(obj);
             // The grid tab item is removed from its tab strip before it is disposed.
-            MyPropertygridFormAdvanced.Ⴗ<SubItemsCollection, BaseItem>(BackTestReport_Time.ႤႷ<DevComponents.DotNetBar.SuperTabControl>(STabItem_Stats, 154, 'É'), STabItem_Grid, 726, 698);
+            MyPropertygridFormAdvanced.Remove<SubItemsCollection, BaseItem>(BackTestReport_Time.ႤႷ<DevComponents.DotNetBar.SuperTabControl>(STabItem_Stats, 154, 'É'), STabItem_Grid, 726, 698);
             // After Dispose the property is cleared, so later access yields null instead of a
             // disposed item.
             STabItem_Grid.Dispose();
@@ -351,7 +351,7 @@ namespace beeAnalyzer
 
         private void SuperGrid_ScrollBarInit(MySuperGrid MySuper_Grid)
         {
-            RibbonTabDrawingButton.Ⴄ<ScrollBarAdv>(beeAnalyzer.My.Resources.Icon_Resource.Ⴜ<SuperGridControl>(MySuper_Grid, 'ȱ', 'ȷ'), eScrollBarAppearance.ApplicationScroll, 533, 617);
+            RibbonTabDrawingButton.SetAppearance<ScrollBarAdv>(beeAnalyzer.My.Resources.Icon_Resource.GetHScrollBar<SuperGridControl>(MySuper_Grid, 'ȱ', 'ȷ'), eScrollBarAppearance.ApplicationScroll, 533, 617);
             // The vertical scrollbar is set directly on the grid so both bars share the
             // application appearance.
             MySuper_Grid.VScrollBar.Appearance = eScrollBarAppearance.ApplicationScroll;
@@ -363,13 +363,13 @@ namespace beeAnalyzer
         /// </summary>
         private void Aggrega_Monthly_Analysis_Grid(MySuperGrid MySuper_Grid_GridVerticale, DevComponents.DotNetBar.SuperGrid.GridPanel obj)
         {
-            RibbonTabDrawingButton.Ⴄ<ScrollBarAdv>(beeAnalyzer.My.Resources.Icon_Resource.Ⴜ<SuperGridControl>(MySuper_Grid_GridVerticale, '˜', '˚'), eScrollBarAppearance.ApplicationScroll, 19, 111);
-            RibbonTabDrawingButton.Ⴄ<ScrollBarAdv>(global::ႷႷ.ႼႥ.Ⴅ<SuperGridControl>(MySuper_Grid_GridVerticale, 545, 563), eScrollBarAppearance.ApplicationScroll, 62, 66);
-            BackTestReport_AGGREGATE_GANTT.TagPerPoints.Ⴗ<BorderPattern>(global::ႷႷ.ႼႠ.Ⴐ<DevComponents.DotNetBar.SuperGrid.Style.VisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(BackTestReportBase_Signal.Ⴓ<DevComponents.DotNetBar.SuperGrid.GridPanel>(obj, 668, 752), 469, 400), '#', 102), LinePattern.None, 914, 984);
-            MyPropertygridForm.Ⴓ<DevComponents.DotNetBar.SuperGrid.GridPanel>(obj, DevComponents.DotNetBar.SuperGrid.GridLines.Both, 106, 106);
-            BackTestReport_Summary_Piramiding.ႷႤ<GridPanelVisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(global::ႷႷ.ႼႭ.Ⴀ<SuperGridControl>(MySuper_Grid_GridVerticale, 'Ŭ', 331), 836, 769), LinePattern.None, 'Ā', 377);
-            BackTestReport_AGGREGATE_SingleNewMeasure.TagPerPoints.Ⴈ<GridPanelVisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(global::ႷႷ.ႼႭ.Ⴀ<SuperGridControl>(MySuper_Grid_GridVerticale, 'ϣ', 964), 339, 278), LinePattern.None, 25, 60);
-            MyCommand.Ⴐ<GridPanelVisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(global::ႷႷ.ႼႭ.Ⴀ<SuperGridControl>(MySuper_Grid_GridVerticale, 'ś', 380), 908, 969), LinePattern.None, 412, 435);
+            RibbonTabDrawingButton.SetAppearance<ScrollBarAdv>(beeAnalyzer.My.Resources.Icon_Resource.GetHScrollBar<SuperGridControl>(MySuper_Grid_GridVerticale, '˜', '˚'), eScrollBarAppearance.ApplicationScroll, 19, 111);
+            RibbonTabDrawingButton.SetAppearance<ScrollBarAdv>(global::ႷႷ.ႼႥ.GetVScrollBar<SuperGridControl>(MySuper_Grid_GridVerticale, 545, 563), eScrollBarAppearance.ApplicationScroll, 62, 66);
+            BackTestReport_AGGREGATE_GANTT.TagPerPoints.SetAll<BorderPattern>(global::ႷႷ.ႼႠ.GetBorderPattern<DevComponents.DotNetBar.SuperGrid.Style.VisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(BackTestReportBase_Signal.Ⴓ<DevComponents.DotNetBar.SuperGrid.GridPanel>(obj, 668, 752), 469, 400), '#', 102), LinePattern.None, 914, 984);
+            MyPropertygridForm.SetGridLines<DevComponents.DotNetBar.SuperGrid.GridPanel>(obj, DevComponents.DotNetBar.SuperGrid.GridLines.Both, 106, 106);
+            BackTestReport_Summary_Piramiding.ႷႤ<GridPanelVisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(global::ႷႷ.ႼႭ.GetDefaultVisualStyles<SuperGridControl>(MySuper_Grid_GridVerticale, 'Ŭ', 331), 836, 769), LinePattern.None, 'Ā', 377);
+            BackTestReport_AGGREGATE_SingleNewMeasure.TagPerPoints.SetVerticalLinePattern<GridPanelVisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(global::ႷႷ.ႼႭ.GetDefaultVisualStyles<SuperGridControl>(MySuper_Grid_GridVerticale, 'ϣ', 964), 339, 278), LinePattern.None, 25, 60);
+            MyCommand.SetHeaderHLinePattern<GridPanelVisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(global::ႷႷ.ႼႭ.GetDefaultVisualStyles<SuperGridControl>(MySuper_Grid_GridVerticale, 'ś', 380), 908, 969), LinePattern.None, 412, 435);
             // Row header width is 40 pixels, room for the row numbers shown below.
             obj.RowHeaderWidth = 40;
             // An offset of 1 makes row headers count from 1, so the first row shows 1 rather than

@@ -11,18 +11,18 @@ namespace beeAnalyzer{
 			ReportChart.ChartAreas.Clear();
 
 			ChartArea area = new ChartArea();
-			global::ႷႷ.ႼႨ.Ⴅ<ChartArea3DStyle>(BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.Ⴓ<ChartArea>(area, 565, 523), true, 'Ϛ', 982);
-			BackTestReport_ChartDotNet.TagPerPoints.Ⴜ<ChartArea3DStyle>(BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.Ⴓ<ChartArea>(area, 524, 562), LightStyle.Realistic, 259, 276);
-			ChartDataTableHelper.Ⴗ<ChartArea>(area, global::beeAnalyzer.My.MyApplication.Ⴍ(131, 131, 131, '_', 3), 'ˍ', 'ʚ');
-			BackTestReport_Analysis.ႣႷ<ChartArea>(area, ChartImageAlignmentStyle.BottomLeft, 387, 409);
-			ChartDataTableHelper.Ⴐ<ChartArea>(area, ChartImageWrapMode.Unscaled, '\u0379', 792);
-			BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႼ<ChartArea, string>(area, BackTestReport_Summary.ႳႷ(531607700, 5, 0L), 694, 'ʬ');
+			global::ႷႷ.ႼႨ.SetEnable3D<ChartArea3DStyle>(BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.GetArea3DStyle<ChartArea>(area, 565, 523), true, 'Ϛ', 982);
+			BackTestReport_ChartDotNet.TagPerPoints.SetLightStyle<ChartArea3DStyle>(BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.GetArea3DStyle<ChartArea>(area, 524, 562), LightStyle.Realistic, 259, 276);
+			ChartDataTableHelper.SetBackColor<ChartArea>(area, global::beeAnalyzer.My.MyApplication.FromArgb(131, 131, 131, '_', 3), 'ˍ', 'ʚ');
+			BackTestReport_Analysis.SetBackImageAlignment<ChartArea>(area, ChartImageAlignmentStyle.BottomLeft, 387, 409);
+			ChartDataTableHelper.SetBackImageWrapMode<ChartArea>(area, ChartImageWrapMode.Unscaled, '\u0379', 792);
+			BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.SetName<ChartArea, string>(area, BackTestReport_Summary.ႳႷ(531607700, 5, 0L), 694, 'ʬ');
 			ReportChart.ChartAreas.Add(area);
 
 			Series series = new Series();
-			beeAnalyzer.My.Resources.Images.Ⴐ<Series, string>(series, BackTestReport_Summary.ႳႷ(531607705, 8, 15L), 288, 'ŏ');
-			BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴃ<Series, string>(series, BackTestReportBase_Aggregate.Ⴓ(null, 286985280, 6), 263, 289);
-			global::ႷႷ.ႼႥ.Ⴓ<Series, string>(series, global::ႷႷ.ႼႠ.Ⴀ(1376381507, 0, typeof(beeAnalyzerUI.ႣႷႤႭ)), 402, 'ƈ');
+			beeAnalyzer.My.Resources.Images.SetChartArea<Series, string>(series, BackTestReport_Summary.ႳႷ(531607705, 8, 15L), 288, 'ŏ');
+			BackTestReport_ChartDotNet.ႣႷႨႥ.SetLegend<Series, string>(series, BackTestReportBase_Aggregate.Ⴓ(null, 286985280, 6), 263, 289);
+			global::ႷႷ.ႼႥ.SetName<Series, string>(series, global::ႷႷ.ႼႠ.Ⴀ(1376381507, 0, typeof(beeAnalyzerUI.ႣႷႤႭ)), 402, 'ƈ');
 			ReportChart.Series.Add(series);
 
 			if (ReportChart.Series.Count > 1)

@@ -17,11 +17,11 @@ namespace beeAnalyzer
 		public void DrawAnnotation(bool IsFreeDrawPlacement)
 		{
 			PolylineAnnotation annotation = new PolylineAnnotation();
-			AggregateComparisonColumns.Ⴜ<Annotation>(annotation, controller.Graphs.Ⴅ<ColorPickerDropDown>(AnnotationColorPicker, 174, '\u009F'), 748, 668);
-			BackTestReport_ChartDotNet.ႤႳ<Annotation>(annotation, 2, '̼', 822);
+			AggregateComparisonColumns.Ⴜ<Annotation>(annotation, controller.Graphs.GetSelectedColor<ColorPickerDropDown>(AnnotationColorPicker, 174, '\u009F'), 748, 668);
+			BackTestReport_ChartDotNet.SetLineWidth<Annotation>(annotation, 2, '̼', 822);
 			BackTestReportBase_Signal.Ⴄ<Annotation>(annotation, 2, 'ϻ', 'Ϻ');
 			MyNTreeNode_AGGREGATE.Ⴄ<Annotation>(annotation, true, 594, 'ȷ');
-			controller.ႣႷႼႣ.Ⴅ<Annotation>(annotation, true, 269, 306);
+			controller.ႣႷႼႣ.SetAllowResizing<Annotation>(annotation, true, 269, 306);
 			MyNTreeNode_AGGREGATE.Ⴄ<Annotation>(annotation, true, 13, 'k');
 			annotation.IsFreeDrawPlacement = IsFreeDrawPlacement;
 			// The annotation has to be in the chart's collection before BeginPlacement, so it is
@@ -36,11 +36,11 @@ namespace beeAnalyzer
 		/// </summary>
 		private void FreeDrawButton_Click(object sender, EventArgs e)
 		{
-			if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ႣႷ.Ⴜ, 285, 380))
+			if (BackTestReport_AGGREGATE_Daily.GetChecked<ButtonItem>(ႣႷ.Ⴜ, 285, 380))
 			{
 				DrawAnnotation(IsFreeDrawPlacement: true);
 			}
-			if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ႣႷ.ႷႰ, 725, 692))
+			if (BackTestReport_AGGREGATE_Daily.GetChecked<ButtonItem>(ႣႷ.ႷႰ, 725, 692))
 			{
 				DrawAnnotation(IsFreeDrawPlacement: false);
 			}
@@ -54,13 +54,13 @@ namespace beeAnalyzer
 			// The annotations are copied into a new list before Clear, so the redo entry keeps
 			// them after the chart's collection is emptied.
 			List<Annotation> removedAnnotations = new List<Annotation>();
-			foreach (Annotation annotation in BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.ႳႳ<Chart>(Chart(), 26, '\u0006'))
+			foreach (Annotation annotation in BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.GetAnnotations<Chart>(Chart(), 26, '\u0006'))
 			{
 				removedAnnotations.Add(annotation);
 			}
 			// One redo entry is added per clear, even when the chart had no annotations.
 			RedoAnnotationList.Add(removedAnnotations);
-			BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.ႳႳ<Chart>(Chart(), 279, 'ċ').Clear();
+			BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.GetAnnotations<Chart>(Chart(), 279, 'ċ').Clear();
 			ႣႷ.Ⴃ = false;
 		}
 
@@ -119,7 +119,7 @@ namespace beeAnalyzer
 
 		private int GetNumDig()
 		{
-			int num = BackTestReportBase_Signal.Ⴐ<NumberFormatInfo>(ChartDataTableHelper.Ⴀ<CultureInfo>(BackTestReport_AGGREGATE_ChartDotNet_Equity.ႣႰ(664, 645), 999, 989), '\u0092', 192);
+			int num = BackTestReportBase_Signal.GetNumberDecimalDigits<NumberFormatInfo>(ChartDataTableHelper.GetNumberFormat<CultureInfo>(BackTestReport_AGGREGATE_ChartDotNet_Equity.ႣႰ(664, 645), 999, 989), '\u0092', 192);
 			// The digit count is clamped to 0..15, so 20 becomes 15 and -1 becomes 0.
 			if (num > 15)
 			{

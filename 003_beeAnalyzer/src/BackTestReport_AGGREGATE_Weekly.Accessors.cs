@@ -15,45 +15,45 @@ namespace beeAnalyzer
     // name is not pinned (nothing reads them by name): they follow the order of their properties.
     public partial class BackTestReport_AGGREGATE_Weekly
     {
-        internal void ႥႣ(MyNRichTextLabel value) { lblViewRicco_LastXYears = value; }
-        internal void ႥႨ(MyNRichTextLabel value) { lblViewRicco_Total = value; }
-        internal void ႥႭ(MySuperGrid value) { tableAggregate_1min = value; }
-        internal void ႥႰ(MySuperGrid value) { tableAggregate = value; }
-        internal void ႠႣ(ReflectionLabel value) { lblTotalWinning = value; }
-        internal void ႠႤ(ReflectionLabel value) { lblTotalLossing = value; }
-        internal void ႠႨ(SuperTabControl value) { SuperTabControl1 = value; }
-        internal void ႭႰ(SuperTabItem value) { SuperTabItem2 = value; }
-        internal void ႠႭ(SuperTabControlPanel value) { SuperTabControlPanel2 = value; }
-        internal void ႥႤႨ(SuperTabItem value) { SuperTabItem1 = value; }
-        internal void ႥႤႤ(SuperTabControlPanel value) { SuperTabControlPanel1 = value; }
-        internal void ႼႰ(SuperTabItem value) { SuperTabItem3 = value; }
-        internal void ႼႨ(SuperTabControlPanel value) { SuperTabControlPanel3 = value; }
-        internal void ႥႤႣ(PanelEx value) { PanelEx1 = value; }
-        internal void ႼႭ(PanelEx value) { PanelEx2 = value; }
-        internal void ႠႰ(PanelEx value) { panelLeft = value; }
-        internal void ႭႭ(ProgressBarX value) { ProgressBar1 = value; }
-        internal void ႥႤႰ(beeUI.beeTableLayoutPanel value) { TopTablePanel = value; }
-        internal void ႥႤႭ(beeUI.beeTableLayoutPanel value) { TablePanelContainer = value; }
+        internal void SetlblViewRicco_LastXYears(MyNRichTextLabel value) { lblViewRicco_LastXYears = value; }
+        internal void SetlblViewRicco_Total(MyNRichTextLabel value) { lblViewRicco_Total = value; }
+        internal void SettableAggregate_1min(MySuperGrid value) { tableAggregate_1min = value; }
+        internal void SettableAggregate(MySuperGrid value) { tableAggregate = value; }
+        internal void SetlblTotalWinning(ReflectionLabel value) { lblTotalWinning = value; }
+        internal void SetlblTotalLossing(ReflectionLabel value) { lblTotalLossing = value; }
+        internal void SetSuperTabControl1(SuperTabControl value) { SuperTabControl1 = value; }
+        internal void SetSuperTabItem2(SuperTabItem value) { SuperTabItem2 = value; }
+        internal void SetSuperTabControlPanel2(SuperTabControlPanel value) { SuperTabControlPanel2 = value; }
+        internal void SetSuperTabItem1(SuperTabItem value) { SuperTabItem1 = value; }
+        internal void SetSuperTabControlPanel1(SuperTabControlPanel value) { SuperTabControlPanel1 = value; }
+        internal void SetSuperTabItem3(SuperTabItem value) { SuperTabItem3 = value; }
+        internal void SetSuperTabControlPanel3(SuperTabControlPanel value) { SuperTabControlPanel3 = value; }
+        internal void SetPanelEx1(PanelEx value) { PanelEx1 = value; }
+        internal void SetPanelEx2(PanelEx value) { PanelEx2 = value; }
+        internal void SetpanelLeft(PanelEx value) { panelLeft = value; }
+        internal void SetProgressBar1(ProgressBarX value) { ProgressBar1 = value; }
+        internal void SetTopTablePanel(beeUI.beeTableLayoutPanel value) { TopTablePanel = value; }
+        internal void SetTablePanelContainer(beeUI.beeTableLayoutPanel value) { TablePanelContainer = value; }
 
-        internal MyNRichTextLabel ႥႥ() { return lblViewRicco_LastXYears; }
-        internal MyNRichTextLabel ႥႠ() { return lblViewRicco_Total; }
-        internal MySuperGrid ႥႷ() { return tableAggregate_1min; }
-        internal MySuperGrid ႥႳ() { return tableAggregate; }
-        internal ReflectionLabel ႠႥ() { return lblTotalWinning; }
-        internal ReflectionLabel ႥႼ() { return lblTotalLossing; }
-        internal SuperTabControl ႠႠ() { return SuperTabControl1; }
-        internal SuperTabItem ႭႳ() { return SuperTabItem2; }
-        internal SuperTabControlPanel ႠႷ() { return SuperTabControlPanel2; }
-        internal SuperTabItem ႥႤႠ() { return SuperTabItem1; }
-        internal SuperTabControlPanel ႼႼ() { return SuperTabControlPanel1; }
-        internal SuperTabItem ႼႳ() { return SuperTabItem3; }
-        internal SuperTabControlPanel ႭႼ() { return SuperTabControlPanel3; }
-        internal PanelEx ႥႤႥ() { return PanelEx1; }
-        internal PanelEx ႼႷ() { return PanelEx2; }
-        internal PanelEx ႠႳ() { return panelLeft; }
-        internal ProgressBarX ႭႨ() { return ProgressBar1; }
-        internal beeUI.beeTableLayoutPanel ႥႤႳ() { return TopTablePanel; }
-        internal beeUI.beeTableLayoutPanel ႥႤႷ() { return TablePanelContainer; }
+        internal MyNRichTextLabel GetlblViewRicco_LastXYears() { return lblViewRicco_LastXYears; }
+        internal MyNRichTextLabel GetlblViewRicco_Total() { return lblViewRicco_Total; }
+        internal MySuperGrid GettableAggregate_1min() { return tableAggregate_1min; }
+        internal MySuperGrid GettableAggregate() { return tableAggregate; }
+        internal ReflectionLabel GetlblTotalWinning() { return lblTotalWinning; }
+        internal ReflectionLabel GetlblTotalLossing() { return lblTotalLossing; }
+        internal SuperTabControl GetSuperTabControl1() { return SuperTabControl1; }
+        internal SuperTabItem GetSuperTabItem2() { return SuperTabItem2; }
+        internal SuperTabControlPanel GetSuperTabControlPanel2() { return SuperTabControlPanel2; }
+        internal SuperTabItem GetSuperTabItem1() { return SuperTabItem1; }
+        internal SuperTabControlPanel GetSuperTabControlPanel1() { return SuperTabControlPanel1; }
+        internal SuperTabItem GetSuperTabItem3() { return SuperTabItem3; }
+        internal SuperTabControlPanel GetSuperTabControlPanel3() { return SuperTabControlPanel3; }
+        internal PanelEx GetPanelEx1() { return PanelEx1; }
+        internal PanelEx GetPanelEx2() { return PanelEx2; }
+        internal PanelEx GetpanelLeft() { return panelLeft; }
+        internal ProgressBarX GetProgressBar1() { return ProgressBar1; }
+        internal beeUI.beeTableLayoutPanel GetTopTablePanel() { return TopTablePanel; }
+        internal beeUI.beeTableLayoutPanel GetTablePanelContainer() { return TablePanelContainer; }
     }
     // The fields the properties of BackTestReport_AGGREGATE_Weekly.cs wrap that no piece
     // declares, typed by their properties: the grid tableAggregate wraps (Ⴓ), and the holder Ⴜ (its own type is in no

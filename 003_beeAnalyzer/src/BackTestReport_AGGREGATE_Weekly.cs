@@ -250,11 +250,11 @@ namespace beeAnalyzer
         {
             grid.HScrollBar.Appearance = eScrollBarAppearance.ApplicationScroll;
             grid.VScrollBar.Appearance = eScrollBarAppearance.ApplicationScroll;
-            BackTestReport_AGGREGATE_GANTT.TagPerPoints.Ⴗ<BorderPattern>(global::ႷႷ.ႼႠ.Ⴐ<VisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(BackTestReportBase_Signal.Ⴓ<GridPanel>(panel, 959, 979), 440, 509), '\u01EF', 426), LinePattern.None, 990, 916);
+            BackTestReport_AGGREGATE_GANTT.TagPerPoints.SetAll<BorderPattern>(global::ႷႷ.ႼႠ.GetBorderPattern<VisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(BackTestReportBase_Signal.Ⴓ<GridPanel>(panel, 959, 979), 440, 509), '\u01EF', 426), LinePattern.None, 990, 916);
             panel.GridLines = GridLines.Both;
-            BackTestReport_Summary_Piramiding.ႷႤ<GridPanelVisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(global::ႷႷ.ႼႭ.Ⴀ<SuperGridControl>(grid, '\u0161', 326), 384, 453), LinePattern.None, '\u015B', 290);
-            BackTestReport_AGGREGATE_SingleNewMeasure.TagPerPoints.Ⴈ<GridPanelVisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(global::ႷႷ.ႼႭ.Ⴀ<SuperGridControl>(grid, '\u01F3', 468), 804, 865), LinePattern.None, 902, 931);
-            MyCommand.Ⴐ<GridPanelVisualStyle>(TagPerLegendChart.Ⴃ<DefaultVisualStyles>(global::ႷႷ.ႼႭ.Ⴀ<SuperGridControl>(grid, '\u03A2', 901), 607, 538), LinePattern.None, 473, 502);
+            BackTestReport_Summary_Piramiding.ႷႤ<GridPanelVisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(global::ႷႷ.ႼႭ.GetDefaultVisualStyles<SuperGridControl>(grid, '\u0161', 326), 384, 453), LinePattern.None, '\u015B', 290);
+            BackTestReport_AGGREGATE_SingleNewMeasure.TagPerPoints.SetVerticalLinePattern<GridPanelVisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(global::ႷႷ.ႼႭ.GetDefaultVisualStyles<SuperGridControl>(grid, '\u01F3', 468), 804, 865), LinePattern.None, 902, 931);
+            MyCommand.SetHeaderHLinePattern<GridPanelVisualStyle>(TagPerLegendChart.GetGridPanelStyle<DefaultVisualStyles>(global::ႷႷ.ႼႭ.GetDefaultVisualStyles<SuperGridControl>(grid, '\u03A2', 901), 607, 538), LinePattern.None, 473, 502);
 
             panel.RowHeaderWidth = 40;
             // With an offset of 1, row headers count from 1 instead of 0.
@@ -327,7 +327,7 @@ namespace beeAnalyzer
         private void CalculateAggregated()
         {
             InitComboSuperGrid(tableAggregate);
-            ႥႥႳ(BackTestReport_Monthly.ႣႷႨႳ.Ⴄ<SuperGridControl>(tableAggregate, 98, 26));
+            ႥႥႳ(BackTestReport_Monthly.ႣႷႨႳ.GetPrimaryGrid<SuperGridControl>(tableAggregate, 98, 26));
             ႥႥႭ(true, false);
             InitializeSuperGridPrimaryGrid(tableAggregate, tableAggregate.PrimaryGrid);
         }
@@ -339,7 +339,7 @@ namespace beeAnalyzer
         private void btnCalculateAggregated_Click_1min()
         {
             InitComboSuperGrid(tableAggregate);
-            ႥႥႰ(BackTestReport_Monthly.ႣႷႨႳ.Ⴄ<SuperGridControl>(tableAggregate, 1021, 901));
+            ႥႥႰ(BackTestReport_Monthly.ႣႷႨႳ.GetPrimaryGrid<SuperGridControl>(tableAggregate, 1021, 901));
             ႥႥႭ(true, true);
             InitializeSuperGridPrimaryGrid(tableAggregate, tableAggregate.PrimaryGrid);
         }

@@ -27,17 +27,17 @@ namespace beeAnalyzer
             control.MouseMove += (MouseEventHandler)(object)handler;
         }
 
-        internal static void ႣႷ<T>(T area, System.Windows.Forms.DataVisualization.Charting.ChartImageAlignmentStyle value, int key1, int key2) where T : System.Windows.Forms.DataVisualization.Charting.ChartArea
+        internal static void SetBackImageAlignment<T>(T area, System.Windows.Forms.DataVisualization.Charting.ChartImageAlignmentStyle value, int key1, int key2) where T : System.Windows.Forms.DataVisualization.Charting.ChartArea
         {
             area.BackImageAlignment = value;
         }
 
-        internal static DevComponents.DotNetBar.ElementStyle ႣႨ<T>(T control, char key1, char key2) where T : DevComponents.DotNetBar.Controls.ControlWithBackgroundStyle
+        internal static DevComponents.DotNetBar.ElementStyle GetBackgroundStyle<T>(T control, char key1, char key2) where T : DevComponents.DotNetBar.Controls.ControlWithBackgroundStyle
         {
             return control.BackgroundStyle;
         }
 
-        internal static void ႣႰ<T>(T element, System.Drawing.Color color, int key1, char key2) where T : System.Windows.Forms.DataVisualization.Charting.DataPointCustomProperties
+        internal static void SetColor<T>(T element, System.Drawing.Color color, int key1, char key2) where T : System.Windows.Forms.DataVisualization.Charting.DataPointCustomProperties
         {
             element.Color = color;
         }

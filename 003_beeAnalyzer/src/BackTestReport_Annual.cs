@@ -24,7 +24,7 @@ namespace beeAnalyzer
         }
 
         // Obfuscation proxy its callers name (the trailing keys are ignored).
-        internal static bool ႤႷ<T>(T item, char key1, int key2) where T : DevComponents.DotNetBar.SwitchButtonItem
+        internal static bool GetValue<T>(T item, char key1, int key2) where T : DevComponents.DotNetBar.SwitchButtonItem
         {
             return item.Value;
         }

@@ -29,7 +29,7 @@ namespace beeAnalyzer
     // its pieces give it.
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
-        internal MyChart ႨႣ() => chart;
+        internal MyChart Getchart() => chart;
         internal MyChart mChartNetChart => chart;
         internal MyChart VisuChart => chart;
     }
@@ -50,7 +50,7 @@ namespace beeAnalyzer
     // pieces give it.
     public partial class BackTestReport_AGGREGATE_GANTT
     {
-        internal MyChart ႥႳ() => MyChart;
+        internal MyChart GetMyChart() => MyChart;
         internal MyChart Crt2D => MyChart;
         internal MyChart _Graficochart => MyChart;
 
@@ -170,7 +170,7 @@ namespace beeAnalyzer
             internal System.Collections.Generic.List<string> Ⴗ;
         }
 
-        internal MyChart ႭႰ() => EquityChart;
+        internal MyChart GetEquityChart() => EquityChart;
         internal MyChart Chart1 => EquityChart;
         internal MyChart ChartMiniReport => EquityChart;
         internal MyChart Get_MyChart() => EquityChart;

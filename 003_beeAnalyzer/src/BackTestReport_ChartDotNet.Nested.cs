@@ -119,7 +119,7 @@ namespace beeAnalyzer
             /// </summary>
             internal double PrimaryPercent1(TradingObjects.Trade a)
             {
-                return global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_Monthly.ႭႤ(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 1, 21) / BaseCapital * 100d, 'ɺ', 'Ȝ'), 4);
+                return global::ႷႷ.ႼႥ.Round(BackTestReport_Monthly.ႭႤ(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 1, 21) / BaseCapital * 100d, 'ɺ', 'Ȝ'), 4);
             }
 
             /// <summary>
@@ -128,7 +128,7 @@ namespace beeAnalyzer
             /// </summary>
             internal double SecondaryPercent1(TradingObjects.Trade a)
             {
-                return global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_Monthly.ႭႤ(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 101, '\u0011') / BaseCapital, 'ƛ', 'ǽ') * 100d, 4);
+                return global::ႷႷ.ႼႥ.Round(BackTestReport_Monthly.ႭႤ(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 101, '\u0011') / BaseCapital, 'ƛ', 'ǽ') * 100d, 4);
             }
 
             /// <summary>
@@ -141,15 +141,15 @@ namespace beeAnalyzer
                 string primaryLabel = Informative.Ⴈ(2, 1284039822, null);
                 // This is the same formula as PrimaryPercent1 but without the inner call, so the
                 // value shown in the hover can differ from the plotted one.
-                double primary = global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 611, 631) / BaseCapital * 100d, 4);
+                double primary = global::ႷႷ.ႼႥ.Round(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 611, 631) / BaseCapital * 100d, 4);
                 string primaryText = controller.Graphs.Ⴃ<string>(ref primary, BackTestReport_Summary.ႳႷ(531608570, 6, 10L), 907, 'ΐ');
                 string secondaryLabel = BackTestReport_AGGREGATE_Weekly.ႣႣ(4, null, 12, 1061743104);
-                double secondary = global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 327, 'ĳ') / BaseCapital * 100d, 4);
+                double secondary = global::ႷႷ.ႼႥ.Round(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 327, 'ĳ') / BaseCapital * 100d, 4);
                 string secondaryText = controller.Graphs.Ⴃ<string>(ref secondary, BackTestReport_Summary.ႳႷ(531608571, 7, 0L), 257, 'Ě');
                 string numberLabel = global::ႷႷ.ႼႠ.Ⴀ(1376374171, 1, typeof(ChartType));
-                string numberText = global::ႷႷ.ႼႠ.ႷႳ<TradingObjects.Trade>(a, 490, 416).ToString();
+                string numberText = global::ႷႷ.ႼႠ.GetTradeNum<TradingObjects.Trade>(a, 490, 416).ToString();
                 string entryLabel = Informative.Ⴈ(4, 1284041292, null);
-                DateTime entryDate = global::ႷႷ.ႼႷ.Ⴜ<TradingObjects.Trade>(a, 967, 960);
+                DateTime entryDate = global::ႷႷ.ႼႷ.GetStartDate<TradingObjects.Trade>(a, 967, 960);
                 string entryText = BackTestReport_AGGREGATE_Daily.ႰႷ<string>(ref entryDate, BackTestresult_Example.Ⴀ(1975276928, 19, 2, 10), 49, 121);
                 string exitLabel = BackTestReport_Summary.ႳႷ(531601374, 6, 15L);
                 // The exit date is formatted straight from EndDate. An invalid format string
@@ -160,28 +160,28 @@ namespace beeAnalyzer
 
             internal double PrimaryPercent2(TradingObjects.Trade a)
             {
-                return global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_Monthly.ႭႤ(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 511, 491) / BaseCapital * 100d, '̺', '͜'), 4);
+                return global::ႷႷ.ႼႥ.Round(BackTestReport_Monthly.ႭႤ(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 511, 491) / BaseCapital * 100d, '̺', '͜'), 4);
             }
 
             internal double SecondaryPercent2(TradingObjects.Trade a)
             {
                 // The multiply by 100 happens after the inner call, as in SecondaryPercent1.
-                return global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_Monthly.ႭႤ(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 667, '˯') / BaseCapital, 'ƈ', 'Ǯ') * 100d, 4);
+                return global::ႷႷ.ႼႥ.Round(BackTestReport_Monthly.ႭႤ(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 667, '˯') / BaseCapital, 'ƈ', 'Ǯ') * 100d, 4);
             }
 
             internal BackTestReport_ChartDotNet.TagPerPoints PointTag2(TradingObjects.Trade a)
             {
                 string primaryLabel = Informative.Ⴈ(5, 1284039817, null);
-                double primary = global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 33, 53) / BaseCapital * 100d, 4);
+                double primary = global::ႷႷ.ႼႥ.Round(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 33, 53) / BaseCapital * 100d, 4);
                 string primaryText = controller.Graphs.Ⴃ<string>(ref primary, BackTestReport_Summary.ႳႷ(531608573, 1, 9L), 34, '9');
                 string secondaryLabel = BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 21, 1061743105);
                 // Multiplied by 100 directly here, with no inner call, unlike SecondaryPercent2.
-                double secondary = global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 859, '̯') / BaseCapital * 100d, 4);
+                double secondary = global::ႷႷ.ႼႥ.Round(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 859, '̯') / BaseCapital * 100d, 4);
                 string secondaryText = controller.Graphs.Ⴃ<string>(ref secondary, BackTestReport_Summary.ႳႷ(531608574, 2, 14L), 903, 'Μ');
                 string numberLabel = global::ႷႷ.ႼႠ.Ⴀ(1376374174, 4, typeof(BackTestReport_ChartDotNet.s));
-                string numberText = global::ႷႷ.ႼႠ.ႷႳ<TradingObjects.Trade>(a, 948, 1022).ToString();
+                string numberText = global::ႷႷ.ႼႠ.GetTradeNum<TradingObjects.Trade>(a, 948, 1022).ToString();
                 string entryLabel = Informative.Ⴈ(7, 1284041295, null);
-                DateTime entryDate = global::ႷႷ.ႼႷ.Ⴜ<TradingObjects.Trade>(a, 144, 151);
+                DateTime entryDate = global::ႷႷ.ႼႷ.GetStartDate<TradingObjects.Trade>(a, 144, 151);
                 string entryText = BackTestReport_AGGREGATE_Daily.ႰႷ<string>(ref entryDate, BackTestresult_Example.Ⴀ(1975276932, 7, 6, 6), 957, 1013);
                 string exitLabel = BackTestReport_Summary.ႳႷ(531601375, 7, 12L);
                 string exitText = a.EndDate.ToString(BackTestresult_Example.Ⴀ(1975276938, 11, 8, 15));
@@ -190,26 +190,26 @@ namespace beeAnalyzer
 
             internal double PrimaryPercent3(TradingObjects.Trade a)
             {
-                return global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_Monthly.ႭႤ(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 839, 851) / BaseCapital * 100d, 'β', 'ϔ'), 4);
+                return global::ႷႷ.ႼႥ.Round(BackTestReport_Monthly.ႭႤ(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 839, 851) / BaseCapital * 100d, 'β', 'ϔ'), 4);
             }
 
             internal double SecondaryPercent3(TradingObjects.Trade a)
             {
-                return global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_Monthly.ႭႤ(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 55, 'C') / BaseCapital, 'a', '\u0007') * 100d, 4);
+                return global::ႷႷ.ႼႥ.Round(BackTestReport_Monthly.ႭႤ(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 55, 'C') / BaseCapital, 'a', '\u0007') * 100d, 4);
             }
 
             internal BackTestReport_ChartDotNet.TagPerPoints PointTag3(TradingObjects.Trade a)
             {
                 string primaryLabel = Informative.Ⴈ(0, 1284039820, null);
-                double primary = global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 886, 866) / BaseCapital * 100d, 4);
+                double primary = global::ႷႷ.ႼႥ.Round(BackTestReport_Trades.TagPerCell.ႠႣ<TradingObjects.Trade>(a, 886, 866) / BaseCapital * 100d, 4);
                 string primaryText = controller.Graphs.Ⴃ<string>(ref primary, BackTestReport_Summary.ႳႷ(531608568, 4, 3L), 161, 'º');
                 string secondaryLabel = BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 31, 1061743105);
-                double secondary = global::ႷႷ.ႼႥ.Ⴈ(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 778, ';') / BaseCapital * 100d, 4);
+                double secondary = global::ႷႷ.ႼႥ.Round(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴓ<TradingObjects.Trade>(a, 778, ';') / BaseCapital * 100d, 4);
                 string secondaryText = controller.Graphs.Ⴃ<string>(ref secondary, BackTestReport_Summary.ႳႷ(531608569, 5, 12L), 585, 'ɒ');
                 string numberLabel = global::ႷႷ.ႼႠ.Ⴀ(1376374172, 6, typeof(GraphDimensions));
-                string numberText = global::ႷႷ.ႼႠ.ႷႳ<TradingObjects.Trade>(a, 284, 342).ToString();
+                string numberText = global::ႷႷ.ႼႠ.GetTradeNum<TradingObjects.Trade>(a, 284, 342).ToString();
                 string entryLabel = Informative.Ⴈ(7, 1284041295, null);
-                DateTime entryDate = global::ႷႷ.ႼႷ.Ⴜ<TradingObjects.Trade>(a, 173, 170);
+                DateTime entryDate = global::ႷႷ.ႼႷ.GetStartDate<TradingObjects.Trade>(a, 173, 170);
                 string entryText = BackTestReport_AGGREGATE_Daily.ႰႷ<string>(ref entryDate, BackTestresult_Example.Ⴀ(1975276935, 12, 5, 0), 917, 989);
                 string exitLabel = BackTestReport_Summary.ႳႷ(531601369, 1, 14L);
                 string exitText = a.EndDate.ToString(BackTestresult_Example.Ⴀ(1975276928, 27, 2, 5));

@@ -162,7 +162,7 @@ namespace beeAnalyzer
                     {
                         if (GetChart().Annotations.Count > 0)
                         {
-                            ႣႷႨႥ.Ⴅ<Annotation>(GetChart().Annotations[GetChart().Annotations.Count - 1], 236, 'Å');
+                            ႣႷႨႥ.EndPlacement<Annotation>(GetChart().Annotations[GetChart().Annotations.Count - 1], 236, 'Å');
                             GetChart().Annotations.Remove(GetChart().Annotations[GetChart().Annotations.Count - 1]);
                         }
 
@@ -352,7 +352,7 @@ namespace beeAnalyzer
             MyPropertygridForm.Ⴈ<Chart>(GetChart(), 1010, 1015);
             object args = AnalyzerUI;
             fk.Ⴅ = args as beeAnalyzerUI;
-            object args1 = BackTestReport_Trades.TagPerCell.ႠႰ<string, string>(My.Resources.Icon_Resource.ႣႤ('#', 18), BackTestresult_Example.Ⴀ(1975284965, 7, 3, 10), '͌', 774);
+            object args1 = BackTestReport_Trades.TagPerCell.Combine<string, string>(My.Resources.Icon_Resource.ႣႤ('#', 18), BackTestresult_Example.Ⴀ(1975284965, 7, 3, 10), '͌', 774);
             fk.Ⴗ = args1 as string;
             Ⴀ = Path.Combine(My.Resources.Icon_Resource.ႣႤ('ɠ', 593), global::ႷႷ.ႼႠ.Ⴀ(1376381980, 1, typeof(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints)));
             // These are static fields, so every report instance shares the last values assigned.

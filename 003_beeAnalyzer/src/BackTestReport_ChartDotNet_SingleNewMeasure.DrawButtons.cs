@@ -61,10 +61,10 @@ namespace beeAnalyzer
             if (ႰႳ.Checked | ႰႣ.Checked)
             {
                 UncheckDrawButtons();
-                if (ႨႣ().Annotations.Count > 0)
+                if (Getchart().Annotations.Count > 0)
                 {
-                    ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
-                    ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    Getchart().Annotations[Getchart().Annotations.Count - 1].EndPlacement();
+                    Getchart().Annotations.Remove(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                 }
             }
 
@@ -99,10 +99,10 @@ namespace beeAnalyzer
             if (ႰႣ.Checked)
             {
                 ႰႣ.Checked = false;
-                if (ႨႣ().Annotations.Count > 0)
+                if (Getchart().Annotations.Count > 0)
                 {
-                    ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
-                    ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    Getchart().Annotations[Getchart().Annotations.Count - 1].EndPlacement();
+                    Getchart().Annotations.Remove(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                 }
 
                 ႰႥ = false;
@@ -114,18 +114,18 @@ namespace beeAnalyzer
             if (ႰႥ)
             {
                 ႰႥ = false;
-                ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
-                if (ႨႣ().Annotations.Count > 0)
+                Getchart().Annotations[Getchart().Annotations.Count - 1].EndPlacement();
+                if (Getchart().Annotations.Count > 0)
                 {
-                    ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    Getchart().Annotations.Remove(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                 }
 
-                if (ႨႣ().Annotations.Count > 0)
+                if (Getchart().Annotations.Count > 0)
                 {
                     var removedAnnotations = new List<Annotation>();
-                    removedAnnotations.Add(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    removedAnnotations.Add(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                     RedoAnnotationList.Add(removedAnnotations);
-                    ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    Getchart().Annotations.Remove(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                 }
             }
 
@@ -141,10 +141,10 @@ namespace beeAnalyzer
             if (ႰႳ.Checked)
             {
                 ႰႳ.Checked = false;
-                if (ႨႣ().Annotations.Count > 0)
+                if (Getchart().Annotations.Count > 0)
                 {
-                    ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
-                    ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    Getchart().Annotations[Getchart().Annotations.Count - 1].EndPlacement();
+                    Getchart().Annotations.Remove(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                 }
 
                 ႰႥ = false;
@@ -154,18 +154,18 @@ namespace beeAnalyzer
             if (ႰႥ)
             {
                 ႰႥ = false;
-                ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
-                if (ႨႣ().Annotations.Count > 0)
+                Getchart().Annotations[Getchart().Annotations.Count - 1].EndPlacement();
+                if (Getchart().Annotations.Count > 0)
                 {
-                    ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    Getchart().Annotations.Remove(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                 }
 
-                if (ႨႣ().Annotations.Count > 0)
+                if (Getchart().Annotations.Count > 0)
                 {
                     var removedAnnotations = new List<Annotation>();
-                    removedAnnotations.Add(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    removedAnnotations.Add(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                     RedoAnnotationList.Add(removedAnnotations);
-                    ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    Getchart().Annotations.Remove(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                 }
             }
 
@@ -190,28 +190,28 @@ namespace beeAnalyzer
             if (ႰႳ.Checked | ႰႣ.Checked)
             {
                 UncheckDrawButtons();
-                if (ႨႣ().Annotations.Count > 0)
+                if (Getchart().Annotations.Count > 0)
                 {
-                    ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
+                    Getchart().Annotations[Getchart().Annotations.Count - 1].EndPlacement();
                 }
 
                 // Here the in-progress note is dropped only when the flag is set, unlike the
                 // colour and draw-button handlers.
-                if (ႰႥ && ႨႣ().Annotations.Count > 0)
+                if (ႰႥ && Getchart().Annotations.Count > 0)
                 {
-                    ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    Getchart().Annotations.Remove(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                 }
             }
 
-            if (ႨႣ().Annotations.Count > 0)
+            if (Getchart().Annotations.Count > 0)
             {
                 // Each undo step is kept as a list holding one annotation, so redo restores whole
                 // steps.
                 var removedAnnotations = new List<Annotation>();
-                removedAnnotations.Add(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                removedAnnotations.Add(Getchart().Annotations[Getchart().Annotations.Count - 1]);
                 RedoAnnotationList.Add(removedAnnotations);
                 // The note is saved for redo before it is removed from the chart.
-                ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                Getchart().Annotations.Remove(Getchart().Annotations[Getchart().Annotations.Count - 1]);
             }
 
             ႰႥ = false;

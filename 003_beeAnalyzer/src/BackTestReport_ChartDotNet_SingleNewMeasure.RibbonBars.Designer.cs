@@ -15,7 +15,7 @@ namespace beeAnalyzer
             var _tmp_List_DotNetBar_RibbonBar_0_ = new List<DevComponents.DotNetBar.RibbonBar>();
             var _tmp_RibbonBar_1_ = new DevComponents.DotNetBar.RibbonBar();
             var _tmp_TagPerRibbonBar_2_ = new TagPerRibbonBar() { IsPersonalizzed = true };
-            Tools.Ⴃ<object, System.Windows.Forms.Control>(_tmp_RibbonBar_1_, _tmp_TagPerRibbonBar_2_, ')', 102);
+            Tools.SetTag<object, System.Windows.Forms.Control>(_tmp_RibbonBar_1_, _tmp_TagPerRibbonBar_2_, ')', 102);
             MyNRichTextLabel.ႷႷ(_tmp_RibbonBar_1_, true, 'Ȉ', 578);
 
             DevComponents.DotNetBar.ButtonItem _tmp_ButtonItem_5_;
@@ -23,13 +23,13 @@ namespace beeAnalyzer
             {
                 _tmp_ButtonItem_5_ = new DevComponents.DotNetBar.ButtonItem();
                 (_tmp_ButtonItem_5_).Click += ႥႠ;
-                BackTestReport_OrdersStats.ႤႣ(_tmp_ButtonItem_5_, DevComponents.DotNetBar.eImagePosition.Top, 673, '˭');
+                BackTestReport_OrdersStats.SetImagePosition(_tmp_ButtonItem_5_, DevComponents.DotNetBar.eImagePosition.Top, 673, '˭');
                 (_tmp_ButtonItem_5_).Name = BackTestresult_Example.Ⴀ(1975285323, 19, 6, 7);
                 BackTestReport_Monthly.ႭႠ(_tmp_ButtonItem_5_, 14, 866, '̄');
-                BackTestresult_Example.ႭႭ(_tmp_ButtonItem_5_, BackTestReport_Summary.ႳႳ(0, 1568490305, typeof(MyNTreeNode_RootAggregate)), 882, 888);
+                BackTestresult_Example.SetText(_tmp_ButtonItem_5_, BackTestReport_Summary.ႳႳ(0, 1568490305, typeof(MyNTreeNode_RootAggregate)), 882, 888);
                 ႰႣ = _tmp_ButtonItem_5_;
                 (_tmp_ButtonItem_5_).Image = MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestresult_Example.Ⴀ(1975284862, 26, 2, 6)];
-                BackTestReport_Aggregate_Summary.ႷႤ(_tmp_ButtonItem_5_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_Summary.ႳႷ(531607693, 3, 11L)], 325, 342);
+                BackTestReport_Aggregate_Summary.SetImage(_tmp_ButtonItem_5_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_Summary.ႳႷ(531607693, 3, 11L)], 325, 342);
             }
             else
             {
@@ -42,12 +42,12 @@ namespace beeAnalyzer
                 _tmp_ButtonItem_6_ = new DevComponents.DotNetBar.ButtonItem();
                 ႰႳ = _tmp_ButtonItem_6_;
                 (_tmp_ButtonItem_6_).Click += ႥႷ;
-                BackTestReport_OrdersStats.ႤႣ(_tmp_ButtonItem_6_, DevComponents.DotNetBar.eImagePosition.Top, 650, 'ˆ');
+                BackTestReport_OrdersStats.SetImagePosition(_tmp_ButtonItem_6_, DevComponents.DotNetBar.eImagePosition.Top, 650, 'ˆ');
                 (_tmp_ButtonItem_6_).Name = global::ႷႷ.ႼႠ.Ⴀ(1376381411, 8, typeof(controller));
                 BackTestReport_Monthly.ႭႠ(_tmp_ButtonItem_6_, 14, 570, 'ɜ');
-                BackTestresult_Example.ႭႭ(_tmp_ButtonItem_6_, global::ႷႷ.ႼႠ.Ⴀ(1376381391, 1, typeof(controller)), 502, 508);
+                BackTestresult_Example.SetText(_tmp_ButtonItem_6_, global::ႷႷ.ႼႠ.Ⴀ(1376381391, 1, typeof(controller)), 502, 508);
                 (_tmp_ButtonItem_6_).Image = MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_AGGREGATE_Weekly.ႣႣ(7, null, 16, 1061736436)];
-                BackTestReport_Aggregate_Summary.ႷႤ(_tmp_ButtonItem_6_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestresult_Example.Ⴀ(1975284808, 5, 4, 12)], 600, 587);
+                BackTestReport_Aggregate_Summary.SetImage(_tmp_ButtonItem_6_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestresult_Example.Ⴀ(1975284808, 5, 4, 12)], 600, 587);
             }
             else
             {
@@ -60,12 +60,12 @@ namespace beeAnalyzer
                 _tmp_ButtonItem_7_ = new DevComponents.DotNetBar.ButtonItem();
                 Ⴅ.Ⴗ = _tmp_ButtonItem_7_;
                 Ⴅ.Ⴗ.Click += ႥႭ;
-                BackTestReport_OrdersStats.ႤႣ(_tmp_ButtonItem_7_, DevComponents.DotNetBar.eImagePosition.Top, 302, 'Ţ');
+                BackTestReport_OrdersStats.SetImagePosition(_tmp_ButtonItem_7_, DevComponents.DotNetBar.eImagePosition.Top, 302, 'Ţ');
                 (_tmp_ButtonItem_7_).Name = global::ႷႷ.ႼႠ.Ⴀ(1376381849, 2, typeof(TagPerChartAnnotation));
                 BackTestReport_Monthly.ႭႠ(_tmp_ButtonItem_7_, 14, 33, 'G');
-                BackTestresult_Example.ႭႭ(_tmp_ButtonItem_7_, global::ႷႷ.ႼႠ.Ⴀ(1376381925, 1, typeof(beeAnalyzerUI.ႣႷႨႰ)), 471, 477);
+                BackTestresult_Example.SetText(_tmp_ButtonItem_7_, global::ႷႷ.ႼႠ.Ⴀ(1376381925, 1, typeof(beeAnalyzerUI.ႣႷႨႰ)), 471, 477);
                 (_tmp_ButtonItem_7_).Image = MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_AGGREGATE_Weekly.ႣႣ(8, null, 8, 1061736443)];
-                BackTestReport_Aggregate_Summary.ႷႤ(_tmp_ButtonItem_7_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestresult_Example.Ⴀ(1975284812, 26, 0, 8)], 337, 322);
+                BackTestReport_Aggregate_Summary.SetImage(_tmp_ButtonItem_7_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestresult_Example.Ⴀ(1975284812, 26, 0, 8)], 337, 322);
             }
             else
             {
@@ -78,12 +78,12 @@ namespace beeAnalyzer
                 _tmp_ButtonItem_8_ = new DevComponents.DotNetBar.ButtonItem();
                 ႰႠ = _tmp_ButtonItem_8_;
                 (_tmp_ButtonItem_8_).Click += ႥႰ;
-                BackTestReport_OrdersStats.ႤႣ(_tmp_ButtonItem_8_, DevComponents.DotNetBar.eImagePosition.Top, 947, 'Ͽ');
+                BackTestReport_OrdersStats.SetImagePosition(_tmp_ButtonItem_8_, DevComponents.DotNetBar.eImagePosition.Top, 947, 'Ͽ');
                 (_tmp_ButtonItem_8_).Name = BackTestReport_AGGREGATE_Weekly.ႣႣ(0, null, 11, 1061735682);
                 BackTestReport_Monthly.ႭႠ(_tmp_ButtonItem_8_, 14, 908, 'Ϫ');
-                BackTestresult_Example.ႭႭ(_tmp_ButtonItem_8_, BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 13, 1061735723), 205, 199);
+                BackTestresult_Example.SetText(_tmp_ButtonItem_8_, BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 13, 1061735723), 205, 199);
                 (_tmp_ButtonItem_8_).Image = MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_Summary.ႳႳ(6, 1568489778, typeof(controller.ah))];
-                BackTestReport_Aggregate_Summary.ႷႤ(_tmp_ButtonItem_8_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[Informative.Ⴈ(5, 1284033646, null)], 650, 665);
+                BackTestReport_Aggregate_Summary.SetImage(_tmp_ButtonItem_8_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[Informative.Ⴈ(5, 1284033646, null)], 650, 665);
             }
             else
             {
@@ -96,12 +96,12 @@ namespace beeAnalyzer
                 _tmp_ButtonItem_14_ = new DevComponents.DotNetBar.ButtonItem();
                 ႰႤ = _tmp_ButtonItem_14_;
                 (_tmp_ButtonItem_14_).Click += ႥႨ;
-                BackTestReport_OrdersStats.ႤႣ(_tmp_ButtonItem_14_, DevComponents.DotNetBar.eImagePosition.Top, 827, 'ͷ');
+                BackTestReport_OrdersStats.SetImagePosition(_tmp_ButtonItem_14_, DevComponents.DotNetBar.eImagePosition.Top, 827, 'ͷ');
                 (_tmp_ButtonItem_14_).Name = global::ႷႷ.ႼႠ.Ⴀ(1376381377, 8, typeof(Tools));
                 BackTestReport_Monthly.ႭႠ(_tmp_ButtonItem_14_, 14, 444, 'ǚ');
-                BackTestresult_Example.ႭႭ(_tmp_ButtonItem_14_, global::ႷႷ.ႼႠ.Ⴀ(1376381227, 7, typeof(MyPropertygridForm)), 902, 908);
+                BackTestresult_Example.SetText(_tmp_ButtonItem_14_, global::ႷႷ.ႼႠ.Ⴀ(1376381227, 7, typeof(MyPropertygridForm)), 902, 908);
                 (_tmp_ButtonItem_14_).Image = MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[Informative.Ⴈ(8, 1284033644, null)];
-                BackTestReport_Aggregate_Summary.ႷႤ(_tmp_ButtonItem_14_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_AGGREGATE_Weekly.ႣႣ(0, null, 16, 1061735718)], 437, 422);
+                BackTestReport_Aggregate_Summary.SetImage(_tmp_ButtonItem_14_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_AGGREGATE_Weekly.ႣႣ(0, null, 16, 1061735718)], 437, 422);
             }
             else
             {
@@ -114,12 +114,12 @@ namespace beeAnalyzer
                 _tmp_ButtonItem_15_ = new DevComponents.DotNetBar.ButtonItem();
                 Ⴅ.Ⴓ = _tmp_ButtonItem_15_;
                 (_tmp_ButtonItem_15_).Click += ႥႳ;
-                BackTestReport_OrdersStats.ႤႣ(_tmp_ButtonItem_15_, DevComponents.DotNetBar.eImagePosition.Top, 807, 'ͫ');
+                BackTestReport_OrdersStats.SetImagePosition(_tmp_ButtonItem_15_, DevComponents.DotNetBar.eImagePosition.Top, 807, 'ͫ');
                 (_tmp_ButtonItem_15_).Name = Informative.Ⴈ(4, 1284033613, null);
                 BackTestReport_Monthly.ႭႠ(_tmp_ButtonItem_15_, 14, 6, '`');
-                BackTestresult_Example.ႭႭ(_tmp_ButtonItem_15_, Informative.Ⴈ(5, 1284033713, null), 735, 725);
+                BackTestresult_Example.SetText(_tmp_ButtonItem_15_, Informative.Ⴈ(5, 1284033713, null), 735, 725);
                 (_tmp_ButtonItem_15_).Image = MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_Summary.ႳႷ(531608095, 7, 11L)];
-                BackTestReport_Aggregate_Summary.ႷႤ(_tmp_ButtonItem_15_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_Summary.ႳႳ(6, 1568489762, typeof(ChartTAG))], 1021, 1006);
+                BackTestReport_Aggregate_Summary.SetImage(_tmp_ButtonItem_15_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_Summary.ႳႳ(6, 1568489762, typeof(ChartTAG))], 1021, 1006);
             }
             else
             {
@@ -132,12 +132,12 @@ namespace beeAnalyzer
                 _tmp_ColorPickerDropDown_16_ = new DevComponents.DotNetBar.ColorPickerDropDown();
                 ႭႨ = _tmp_ColorPickerDropDown_16_;
                 RibbonTabDrawingButton.Ⴐ<System.EventHandler, DevComponents.DotNetBar.ColorPickerDropDown>(ႭႨ, new System.EventHandler(ႨႤ), 88, 59);
-                BackTestReport_OrdersStats.ႤႣ<DevComponents.DotNetBar.ButtonItem>(_tmp_ColorPickerDropDown_16_, DevComponents.DotNetBar.eImagePosition.Top, 828, 'Ͱ');
+                BackTestReport_OrdersStats.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(_tmp_ColorPickerDropDown_16_, DevComponents.DotNetBar.eImagePosition.Top, 828, 'Ͱ');
                 (_tmp_ColorPickerDropDown_16_).Name = global::ႷႷ.ႼႠ.Ⴀ(1376381203, 4, typeof(BackTestReport_Settings));
                 BackTestReport_Monthly.ႭႠ<DevComponents.DotNetBar.ButtonItem>(_tmp_ColorPickerDropDown_16_, 14, 295, 'Ł');
-                BackTestresult_Example.ႭႭ<DevComponents.DotNetBar.ButtonItem, string>(_tmp_ColorPickerDropDown_16_, global::ႷႷ.ႼႠ.Ⴀ(1376381198, 5, typeof(beeAnalyzerUI.ႣႷႨႣ)), 779, 769);
+                BackTestresult_Example.SetText<DevComponents.DotNetBar.ButtonItem, string>(_tmp_ColorPickerDropDown_16_, global::ႷႷ.ႼႠ.Ⴀ(1376381198, 5, typeof(beeAnalyzerUI.ႣႷႨႣ)), 779, 769);
                 BackTestReport_AGGREGATE_Weekly.ႣႼ(_tmp_ColorPickerDropDown_16_, false, 'Ǿ', 486);
-                BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႥ(_tmp_ColorPickerDropDown_16_, beeAnalyzer.My.Resources.AggregateComparisonColumns.Ⴄ('!', 7), 1000, 'ή');
+                BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.SetSelectedColor(_tmp_ColorPickerDropDown_16_, beeAnalyzer.My.Resources.AggregateComparisonColumns.Ⴄ('!', 7), 1000, 'ή');
                 (_tmp_ColorPickerDropDown_16_).Image = ႨႼ();
             }
             else
@@ -146,13 +146,13 @@ namespace beeAnalyzer
             }
 
             var _tmp_ButtonItem_17_ = new DevComponents.DotNetBar.ButtonItem();
-            BackTestReport_OrdersStats.ႤႣ(_tmp_ButtonItem_17_, DevComponents.DotNetBar.eImagePosition.Top, 994, 'ή');
+            BackTestReport_OrdersStats.SetImagePosition(_tmp_ButtonItem_17_, DevComponents.DotNetBar.eImagePosition.Top, 994, 'ή');
             (_tmp_ButtonItem_17_).Name = global::ႷႷ.ႼႠ.Ⴀ(1376381299, 0, typeof(BackTestReport_ChartDotNet.s));
             BackTestReport_Monthly.ႭႠ(_tmp_ButtonItem_17_, 14, 959, 'ϙ');
-            BackTestresult_Example.ႭႭ(_tmp_ButtonItem_17_, global::ႷႷ.ႼႠ.Ⴀ(1376381289, 4, typeof(BackTestReport_Trades)), 23, 29);
+            BackTestresult_Example.SetText(_tmp_ButtonItem_17_, global::ႷႷ.ႼႠ.Ⴀ(1376381289, 4, typeof(BackTestReport_Trades)), 23, 29);
             (_tmp_ButtonItem_17_).Image = MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[Informative.Ⴈ(2, 1284033709, null)];
-            BackTestReport_Aggregate_Summary.ႷႤ(_tmp_ButtonItem_17_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_AGGREGATE_Weekly.ႣႣ(4, null, 27, 1061735628)], 512, 531);
-            MyPropertygridFormAdvanced.Ⴜ(_tmp_ButtonItem_17_, 872, 865).AddRange(new DevComponents.DotNetBar.BaseItem[] { _tmp_ButtonItem_5_, _tmp_ButtonItem_6_, _tmp_ButtonItem_7_ });
+            BackTestReport_Aggregate_Summary.SetImage(_tmp_ButtonItem_17_, MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_AGGREGATE_Weekly.ႣႣ(4, null, 27, 1061735628)], 512, 531);
+            MyPropertygridFormAdvanced.GetSubItems(_tmp_ButtonItem_17_, 872, 865).AddRange(new DevComponents.DotNetBar.BaseItem[] { _tmp_ButtonItem_5_, _tmp_ButtonItem_6_, _tmp_ButtonItem_7_ });
 
             (_tmp_RibbonBar_1_).BackgroundMouseOverStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             (_tmp_RibbonBar_1_).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;

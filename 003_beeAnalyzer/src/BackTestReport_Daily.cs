@@ -30,12 +30,12 @@ namespace beeAnalyzer
             return "";
         }
 
-        internal static string ႭႠ<T0, T1>(T0 text1, T1 text2, int key1, int key2)
+        internal static string Concat<T0, T1>(T0 text1, T1 text2, int key1, int key2)
         {
             return string.Concat(text1, text2);
         }
 
-        internal static DevComponents.DotNetBar.SubItemsCollection ႭႤ<T>(T item, int key1, int key2) where T : DevComponents.DotNetBar.BaseItem
+        internal static DevComponents.DotNetBar.SubItemsCollection GetSubItems<T>(T item, int key1, int key2) where T : DevComponents.DotNetBar.BaseItem
         {
             return item.SubItems;
         }

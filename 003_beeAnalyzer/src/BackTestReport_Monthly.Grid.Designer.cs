@@ -34,10 +34,10 @@ public partial class BackTestReport_Monthly : BackTestReportBase_Signal
 	{
 		try
 		{
-			if (BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.Ⴜ<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 303, 'ċ'), 734, '˾') > -1
-				&& a.Count >= BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.Ⴜ<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 210, 'ö'), 53, '\u0015'))
+			if (BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.GetIndex<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 303, 'ċ'), 734, '˾') > -1
+				&& a.Count >= BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.GetIndex<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 210, 'ö'), 53, '\u0015'))
 			{
-				Monthly_PeriodAnalysis_MarketToMarket dtMonthly_Period_MarketToMarket = (Monthly_PeriodAnalysis_MarketToMarket)((CustomCollection<GridElement>)BackTestReport_AGGREGATE_SingleNewMeasure.ႰႭ<GridContainer>(BackTestReport_Monthly.ႣႷႨႳ.Ⴄ<SuperGridControl>(ႥႳ(), 569, 577), 34, 26))[BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.Ⴜ<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 415, 'ƻ'), 344, 'Ÿ')].Tag;
+				Monthly_PeriodAnalysis_MarketToMarket dtMonthly_Period_MarketToMarket = (Monthly_PeriodAnalysis_MarketToMarket)((CustomCollection<GridElement>)BackTestReport_AGGREGATE_SingleNewMeasure.GetRows<GridContainer>(BackTestReport_Monthly.ႣႷႨႳ.GetPrimaryGrid<SuperGridControl>(ႥႳ(), 569, 577), 34, 26))[BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.GetIndex<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 415, 'ƻ'), 344, 'Ÿ')].Tag;
 				AssegnaMicrochart((eMicroChartType)3, Informative.Ⴈ(3, 1284034288, null), (eMicroChartTextPosition)3, (IList<double>)dtMonthly_Period_MarketToMarket._EquityPoint, dtMonthly_Period_MarketToMarket._EquityPoint_tootlTip);
 			}
 		}
@@ -52,13 +52,13 @@ public partial class BackTestReport_Monthly : BackTestReportBase_Signal
 	{
 		try
 		{
-			if (BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.Ⴜ<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 157, '¹'), 676, 'ʄ') > -1
-				&& b.Count >= BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.Ⴜ<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 825, '̝'), 295, 'ć'))
+			if (BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.GetIndex<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 157, '¹'), 676, 'ʄ') > -1
+				&& b.Count >= BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.GetIndex<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 825, '̝'), 295, 'ć'))
 			{
-				object proprieta = BackTestReport_ChartDotNet_SingleNewMeasure.ႤႠ<string>(BackTestReport_ChartDotNet_SingleNewMeasure.TagPerPoints.ႨႰ<Monthly_PeriodAnalysis_MarketToMarket>((Monthly_PeriodAnalysis_MarketToMarket)BackTestReport_Settings.ႳႼ<GridElement>(((CustomCollection<GridElement>)BackTestReport_AGGREGATE_SingleNewMeasure.ႰႭ<GridContainer>(BackTestReport_Monthly.ႣႷႨႳ.Ⴄ<SuperGridControl>(ႥႳ(), 955, 963), 972, 1012))[BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.Ⴜ<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 303, 'ċ'), 21, '5')], 'ɸ', 587), 242, 182), new char[1] { '/' }, 134, 151);
-				DateTime range1 = new DateTime(controller.Graphs.Ⴈ<string>(((string[])proprieta)[2], 793, 815), controller.Graphs.Ⴈ<string>(((string[])proprieta)[0], 119, 65), controller.Graphs.Ⴈ<string>(((string[])proprieta)[1], 796, 810));
-				DateTime range2 = MyGridPanel.Ⴐ(ref range1, 1, 'ɑ', 'Ɏ');
-				DateTime range = BackTestReport_ChartDotNet.ႣႷႨႥ.ႨႠ(ref range2, -1d, 1006, 942);
+				object proprieta = BackTestReport_ChartDotNet_SingleNewMeasure.Split<string>(BackTestReport_ChartDotNet_SingleNewMeasure.TagPerPoints.ႨႰ<Monthly_PeriodAnalysis_MarketToMarket>((Monthly_PeriodAnalysis_MarketToMarket)BackTestReport_Settings.GetTag<GridElement>(((CustomCollection<GridElement>)BackTestReport_AGGREGATE_SingleNewMeasure.GetRows<GridContainer>(BackTestReport_Monthly.ႣႷႨႳ.GetPrimaryGrid<SuperGridControl>(ႥႳ(), 955, 963), 972, 1012))[BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.GetIndex<GridContainer>(BackTestReport_AGGREGATE_Weekly.ႷႣ<GridRowEventArgs>(s, 303, 'ċ'), 21, '5')], 'ɸ', 587), 242, 182), new char[1] { '/' }, 134, 151);
+				DateTime range1 = new DateTime(controller.Graphs.ToInteger<string>(((string[])proprieta)[2], 793, 815), controller.Graphs.ToInteger<string>(((string[])proprieta)[0], 119, 65), controller.Graphs.ToInteger<string>(((string[])proprieta)[1], 796, 810));
+				DateTime range2 = MyGridPanel.AddMonths(ref range1, 1, 'ɑ', 'Ɏ');
+				DateTime range = BackTestReport_ChartDotNet.ႣႷႨႥ.AddSeconds(ref range2, -1d, 1006, 942);
 				if (!BackTestReport_Weekly.ႨႳ<object>(base.MyNode, 794, '͒') && base.MyNode is MyNTreeNode_Signal)
 				{
 					BackTestReport_Trades trades = (BackTestReport_Trades)((MyNTreeNode_Signal)(object)base.MyNode)._MyNTreeNode_RootSignal.Open_Report_Trades();
@@ -102,31 +102,31 @@ public partial class BackTestReport_Monthly : BackTestReportBase_Signal
 		GridColumn column5 = new GridColumn();
 		GridColumn column6 = new GridColumn();
 
-		MyNTreeNode_RootAggregate.Ⴍ<GridColumn, string>(column1, Informative.Ⴈ(5, 1284034548, null), 'ȸ', 633);
-		BackTestReport_ChartDotNet.ႭႷ<string, GridColumn>(column1, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႷ<string>(Informative.Ⴈ(4, 1284034549, null), 604, 'Ȅ'), 227, 'Å');
-		MyChart.Ⴀ<GridColumn>(column1, 70, 'ͭ', 851);
-		BackTestReport_OrdersStats.ႤႳ<GridColumn, Type>(column1, typeof(GridLabelXEditControl), 'Ǿ', 393);
+		MyNTreeNode_RootAggregate.SetHeaderText<GridColumn, string>(column1, Informative.Ⴈ(5, 1284034548, null), 'ȸ', 633);
+		BackTestReport_ChartDotNet.SetName<string, GridColumn>(column1, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႷ<string>(Informative.Ⴈ(4, 1284034549, null), 604, 'Ȅ'), 227, 'Å');
+		MyChart.SetWidth<GridColumn>(column1, 70, 'ͭ', 851);
+		BackTestReport_OrdersStats.SetEditorType<GridColumn, Type>(column1, typeof(GridLabelXEditControl), 'Ǿ', 393);
 		BackTestReport_Aggregate_Summary.ႷႰ<GridColumn>(column1, (ColumnAutoSizeMode)7, 'ϕ', 936);
 
-		MyNTreeNode_RootAggregate.Ⴍ<GridColumn, string>(column2, BackTestReport_Summary.ႳႳ(5, 1568489487, typeof(BackTestReport_AGGREGATE_SingleNewMeasure.TagPerPoints)), '̭', 876);
-		BackTestReport_ChartDotNet.ႭႷ<string, GridColumn>(column2, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႷ<string>(Informative.Ⴈ(8, 1284034445, null), 712, 'ʐ'), 431, 'Ɖ');
-		MyChart.Ⴀ<GridColumn>(column2, 100, 'Ǡ', 478);
-		BackTestReport_OrdersStats.ႤႳ<GridColumn, Type>(column2, typeof(GridLabelXEditControl), 'ȟ', 616);
-		BackTestReport_Time.ႤႳ<CellVisualStyle>(((VisualStyles<CellVisualStyle>)Tools.ႨႷ<GridColumn>(column2, 'ɛ', 'ɬ')).Default, (Alignment)5, 'ʽ', 'ˌ');
+		MyNTreeNode_RootAggregate.SetHeaderText<GridColumn, string>(column2, BackTestReport_Summary.ႳႳ(5, 1568489487, typeof(BackTestReport_AGGREGATE_SingleNewMeasure.TagPerPoints)), '̭', 876);
+		BackTestReport_ChartDotNet.SetName<string, GridColumn>(column2, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႷ<string>(Informative.Ⴈ(8, 1284034445, null), 712, 'ʐ'), 431, 'Ɖ');
+		MyChart.SetWidth<GridColumn>(column2, 100, 'Ǡ', 478);
+		BackTestReport_OrdersStats.SetEditorType<GridColumn, Type>(column2, typeof(GridLabelXEditControl), 'ȟ', 616);
+		BackTestReport_Time.ႤႳ<CellVisualStyle>(((VisualStyles<CellVisualStyle>)Tools.GetCellStyles<GridColumn>(column2, 'ɛ', 'ɬ')).Default, (Alignment)5, 'ʽ', 'ˌ');
 		BackTestReport_Aggregate_Summary.ႷႰ<GridColumn>(column2, (ColumnAutoSizeMode)7, '̉', 884);
 
-		MyNTreeNode_RootAggregate.Ⴍ<GridColumn, string>(column3, BackTestReportBase_Aggregate.Ⴓ(null, 286985416, 7), 'J', 11);
-		BackTestReport_ChartDotNet.ႭႷ<string, GridColumn>(column3, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႷ<string>(BackTestReportBase_Aggregate.Ⴓ(null, 286985411, 1), 514, 'ɚ'), 863, '\u0379');
-		MyChart.Ⴀ<GridColumn>(column3, 70, 'ȁ', 575);
-		BackTestReport_OrdersStats.ႤႳ<GridColumn, Type>(column3, typeof(GridProgressBarXEditControl), 'ɇ', 560);
-		BackTestReport_Time.ႤႳ<CellVisualStyle>(((VisualStyles<CellVisualStyle>)Tools.ႨႷ<GridColumn>(column3, 'ŕ', 'Ţ')).Default, (Alignment)5, '&', 'W');
+		MyNTreeNode_RootAggregate.SetHeaderText<GridColumn, string>(column3, BackTestReportBase_Aggregate.Ⴓ(null, 286985416, 7), 'J', 11);
+		BackTestReport_ChartDotNet.SetName<string, GridColumn>(column3, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႷ<string>(BackTestReportBase_Aggregate.Ⴓ(null, 286985411, 1), 514, 'ɚ'), 863, '\u0379');
+		MyChart.SetWidth<GridColumn>(column3, 70, 'ȁ', 575);
+		BackTestReport_OrdersStats.SetEditorType<GridColumn, Type>(column3, typeof(GridProgressBarXEditControl), 'ɇ', 560);
+		BackTestReport_Time.ႤႳ<CellVisualStyle>(((VisualStyles<CellVisualStyle>)Tools.GetCellStyles<GridColumn>(column3, 'ŕ', 'Ţ')).Default, (Alignment)5, '&', 'W');
 		BackTestReport_Aggregate_Summary.ႷႰ<GridColumn>(column3, (ColumnAutoSizeMode)7, 'Ɗ', 503);
 
-		MyNTreeNode_RootAggregate.Ⴍ<GridColumn, string>(column4, global::ႷႷ.ႼႠ.Ⴀ(1376381644, 7, typeof(My.Resources.Resources)), '̱', 880);
-		BackTestReport_ChartDotNet.ႭႷ<string, GridColumn>(column4, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႷ<string>(global::ႷႷ.ႼႠ.Ⴀ(1376381502, 5, typeof(BackTestReportBase.f)), 617, 'ȱ'), 606, 'ɸ');
-		MyChart.Ⴀ<GridColumn>(column4, 70, 'ļ', 258);
-		BackTestReport_OrdersStats.ႤႳ<GridColumn, Type>(column4, typeof(GridLabelXEditControl), 'ʤ', 723);
-		((VisualStyles<CellVisualStyle>)Tools.ႨႷ<GridColumn>(column4, 'ə', 'ɮ')).Default.Alignment = (Alignment)5;
+		MyNTreeNode_RootAggregate.SetHeaderText<GridColumn, string>(column4, global::ႷႷ.ႼႠ.Ⴀ(1376381644, 7, typeof(My.Resources.Resources)), '̱', 880);
+		BackTestReport_ChartDotNet.SetName<string, GridColumn>(column4, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႷ<string>(global::ႷႷ.ႼႠ.Ⴀ(1376381502, 5, typeof(BackTestReportBase.f)), 617, 'ȱ'), 606, 'ɸ');
+		MyChart.SetWidth<GridColumn>(column4, 70, 'ļ', 258);
+		BackTestReport_OrdersStats.SetEditorType<GridColumn, Type>(column4, typeof(GridLabelXEditControl), 'ʤ', 723);
+		((VisualStyles<CellVisualStyle>)Tools.GetCellStyles<GridColumn>(column4, 'ə', 'ɮ')).Default.Alignment = (Alignment)5;
 		column4.AutoSizeMode = (ColumnAutoSizeMode)7;
 
 		column5.HeaderText = Informative.Ⴈ(4, 1284034538, null);

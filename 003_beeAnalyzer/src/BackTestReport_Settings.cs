@@ -27,7 +27,7 @@ namespace beeAnalyzer
             return value.ToString((string)(object)format);
         }
 
-        internal static object ႳႼ<T>(T element, char key1, int key2) where T : DevComponents.DotNetBar.SuperGrid.GridElement
+        internal static object GetTag<T>(T element, char key1, int key2) where T : DevComponents.DotNetBar.SuperGrid.GridElement
         {
             return element.Tag;
         }

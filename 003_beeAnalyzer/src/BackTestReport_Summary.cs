@@ -161,7 +161,7 @@ namespace beeAnalyzer
             // later in this constructor would get none.
             Assegna_ALL_HandlerAControlliLabel(this);
             FORM_AggregateChart_GANTT_Settings.ႳႠ<Control>(this, 921, 943);
-            FORM_AggregateChart_SettingsForm.ႳႰ<object, BindingSource>(ႳႷႳ(), this.MyStrategyPerformanceReport, 748, 667);
+            FORM_AggregateChart_SettingsForm.SetDataSource<object, BindingSource>(ႳႷႳ(), this.MyStrategyPerformanceReport, 748, 667);
             BackTestReport_ChartDotNet_SingleNewMeasure.ႠႤ<BindingSource>(ႳႷႳ(), '\u009B', 186);
             // The tab strip background takes a single colour, the current style's canvas colour,
             // so it follows the active colour scheme and shows no gradient.

@@ -404,7 +404,7 @@ namespace beeAnalyzer
             MyChart.Ⴄ<System.Windows.Forms.Control>(this, 'Ş', 302);
             Assegna_ALL_HandlerAControlliLabel(this);
             FORM_AggregateChart_GANTT_Settings.ႳႠ<System.Windows.Forms.Control>(this, 318, 264);
-            FORM_AggregateChart_SettingsForm.ႳႰ<object, System.Windows.Forms.BindingSource>(ႥႷ(), this.MyStrategyPerformanceReport, 812, 859);
+            FORM_AggregateChart_SettingsForm.SetDataSource<object, System.Windows.Forms.BindingSource>(ႥႷ(), this.MyStrategyPerformanceReport, 812, 859);
             BackTestReport_ChartDotNet_SingleNewMeasure.ႠႤ<System.Windows.Forms.BindingSource>(ႥႷ(), '&', 7);
             BackTestReport_AGGREGATE_Weekly.ႷႠ<DevComponents.DotNetBar.SuperTabControl>(ႨႳႨ(), 702, 691).Background.Colors = new System.Drawing.Color[]
             {

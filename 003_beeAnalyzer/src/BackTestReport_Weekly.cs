@@ -30,12 +30,12 @@ namespace beeAnalyzer
             return value == null;
         }
 
-        internal static void ႤႨ<T>(T ex, char key1, int key2) where T : System.Exception
+        internal static void SetProjectError<T>(T ex, char key1, int key2) where T : System.Exception
         {
             Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
         }
 
-        internal static void ႤႥ<T>(T grid, System.Drawing.Color color, char key1, char key2) where T : System.Windows.Forms.DataVisualization.Charting.Grid
+        internal static void SetLineColor<T>(T grid, System.Drawing.Color color, char key1, char key2) where T : System.Windows.Forms.DataVisualization.Charting.Grid
         {
             grid.LineColor = color;
         }

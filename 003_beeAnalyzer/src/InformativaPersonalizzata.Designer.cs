@@ -213,20 +213,20 @@ namespace beeAnalyzer
             InitializeComponent();
             IDisposable icon = Tools.ႥႨ(BackTestReport_AGGREGATE_ChartDotNet_Equity.ႣႠ<Bitmap>(beeAnalyzer.My.Resources.Icon_Resource.ႠႳ(), 558, 521), '\u001E', 77);
             this.Icon = icon as Icon;
-            ႷႷ.ႼႥ.Ⴜ<Form>(this, FormStartPosition.CenterScreen, 'ś', 292);
+            ႷႷ.ႼႥ.SetStartPosition<Form>(this, FormStartPosition.CenterScreen, 'ś', 292);
             Label1.Text = Informativa;
             this.Text = "Informativa";
         }
 
         private void Button1_Click(object sender, EventArgs e)
         {
-            beeAnalyzer.My.Resources.Images.Ⴈ(this, 228, 193);
+            beeAnalyzer.My.Resources.Images.Close(this, 228, 193);
         }
 
         private void AdjustMinimumSize(object sender, EventArgs e)
         {
             Size size = beeAnalyzer.My.Resources.Resources.ႨႣ<Form>(this, 255, 219);
-            int width = ႷႷ.ႼႥ.ႷႰ(beeAnalyzer.My.Resources.Immagini.Ⴈ(ref size, 857, '̌'), 500, 897, 'ϼ');
+            int width = ႷႷ.ႼႥ.Max(beeAnalyzer.My.Resources.Immagini.GetWidth(ref size, 857, '̌'), 500, 897, 'ϼ');
             size = beeAnalyzer.My.Resources.Resources.ႨႣ<Form>(this, 452, 480);
             int height = Math.Max(size.Height, 140);
             base.Size = new Size(width, height);

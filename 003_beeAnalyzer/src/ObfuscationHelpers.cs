@@ -11,21 +11,21 @@ namespace beeAnalyzer
             // the not-a-number placeholder a statistic holds until it is computed
             internal static double GetValue(int key1, int key2) => fenviLin.Tools.GetNotANumberDouble();
 
-            internal static double Ⴅ(int key1, int key2) => fenviLin.Tools.GetNotANumberDouble();
+            internal static double GetNotANumberDouble(int key1, int key2) => fenviLin.Tools.GetNotANumberDouble();
         }
     }
 
     public partial class FORM_AggregateChart_GANTT_Settings
     {
         // the "no date" placeholder a date statistic holds until it is computed
-        internal static DateTime ႳႰ(int key1, char key2) => fenviLin.Tools.GetNotANumberDATETIME();
+        internal static DateTime GetNotANumberDATETIME(int key1, char key2) => fenviLin.Tools.GetNotANumberDATETIME();
     }
 
     public partial class BackTestReport_ChartDotNet
     {
         public partial class TagPerPoints
         {
-            internal static string Ⴓ<T0, T1, T2>(T0 first, T1 second, T2 third, char key1, char key2) => string.Concat(first, second, third);
+            internal static string Concat<T0, T1, T2>(T0 first, T1 second, T2 third, char key1, char key2) => string.Concat(first, second, third);
         }
     }
 

@@ -46,7 +46,7 @@ namespace beeAnalyzer
     public partial class MySuperGrid
     {
         // The resource class's assembly (the resource manager is built on it).
-        internal static Assembly Ⴄ<T>(T type, int key1, char key2) where T : Type => type.Assembly;
+        internal static Assembly GetAssembly<T>(T type, int key1, char key2) where T : Type => type.Assembly;
 
         // Not pinned by any caller: a grid property set by the trades report's constructor.
         internal void SetPropertyValue(object property, bool value) { }
@@ -55,7 +55,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_OrdersStats
     {
         // A control's text (the window's ribbon bars get their decoded titles).
-        internal static void ႤႥ<T0, T1>(T0 control, T1 text, int key1, char key2) where T0 : Control
+        internal static void SetText<T0, T1>(T0 control, T1 text, int key1, char key2) where T0 : Control
         {
             control.Text = (string)(object)text;
         }
@@ -64,7 +64,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
         // A bar's text (the window's report bars get their decoded titles).
-        internal static void ႠႰ<T0, T1>(T1 bar, T0 text, char key1, char key2) where T1 : Control
+        internal static void SetText<T0, T1>(T1 bar, T0 text, char key1, char key2) where T1 : Control
         {
             bar.Text = (string)(object)text;
         }
@@ -90,7 +90,7 @@ namespace beeAnalyzer
     public partial class MyNTreeNode_Signal
     {
         // The panel's column header (its style is set next).
-        internal static GridColumnHeader Ⴃ<T>(T panel, int key1, int key2) where T : GridPanel => panel.ColumnHeader;
+        internal static GridColumnHeader GetColumnHeader<T>(T panel, int key1, int key2) where T : GridPanel => panel.ColumnHeader;
     }
 
     public partial class MyNTreeNode_RootSignal
@@ -112,7 +112,7 @@ namespace beeAnalyzer.My.Resources
     {
         // The grid's horizontal scroll bar (its twin in BackTestReport_AGGREGATE_Monthly.SuperGrid_ScrollBarInit sets the
         // vertical one directly).
-        internal static ScrollBarAdv Ⴜ<T>(T grid, char key1, char key2) where T : SuperGridControl => grid.HScrollBar;
+        internal static ScrollBarAdv GetHScrollBar<T>(T grid, char key1, char key2) where T : SuperGridControl => grid.HScrollBar;
     }
 }
 
@@ -120,8 +120,8 @@ namespace ႷႷ
 {
     internal sealed partial class ႼႥ
     {
-        // The grid's other scroll bar, the vertical one (Icon_Resource.Ⴜ gives the horizontal one).
-        internal static DevComponents.DotNetBar.ScrollBarAdv Ⴅ<T>(T grid, int key1, int key2) where T : DevComponents.DotNetBar.SuperGrid.SuperGridControl => grid.VScrollBar;
+        // The grid's other scroll bar, the vertical one (Icon_Resource.GetHScrollBar gives the horizontal one).
+        internal static DevComponents.DotNetBar.ScrollBarAdv GetVScrollBar<T>(T grid, int key1, int key2) where T : DevComponents.DotNetBar.SuperGrid.SuperGridControl => grid.VScrollBar;
     }
 
     internal sealed partial class ႼႨ

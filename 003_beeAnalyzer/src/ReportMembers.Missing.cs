@@ -99,7 +99,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
         // The date parts of a period key split on the separators given ('/': the row handler reads year, month, day).
-        internal static object ႤႠ<T>(T text, char[] separators, int key1, int key2) => ((string)(object)text).Split(separators);
+        internal static object Split<T>(T text, char[] separators, int key1, int key2) => ((string)(object)text).Split(separators);
 
         // Not pinned by any caller: the measure chart ribbon's button and combo handlers (hooked in GetRibbonBars), the
         // colour picker's image, and the panel's text compared with a decoded name.
@@ -117,7 +117,7 @@ namespace beeAnalyzer
     public partial class Tools
     {
         // A control's Tag set (the ribbon bar gets its TagPerRibbonBar).
-        internal static void Ⴃ<T0, T1>(T1 control, T0 tag, char key1, int key2) where T1 : Control
+        internal static void SetTag<T0, T1>(T1 control, T0 tag, char key1, int key2) where T1 : Control
         {
             control.Tag = tag;
         }
@@ -135,7 +135,7 @@ namespace beeAnalyzer
     public partial class MyPropertygridFormAdvanced
     {
         // A button's sub items (the measure chart's menu button gets its three buttons).
-        internal static SubItemsCollection Ⴜ(ButtonItem button, int key1, int key2) => button.SubItems;
+        internal static SubItemsCollection GetSubItems(ButtonItem button, int key1, int key2) => button.SubItems;
     }
 
     public partial class MyNRichTextLabel

@@ -48,12 +48,12 @@ namespace beeAnalyzer
     // of their properties (BtnApri, BtnAggiungi), as there.
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
-        internal void ႨႨ(MyChart value) { chart = value; }
-        internal void ႭႰ(Button value) { BtnUpdateGraphSignal = value; }
-        internal void ႨႠ(DevComponents.DotNetBar.ButtonX value) { BtnApri = value; }
-        internal void ႨႭ(DevComponents.DotNetBar.ButtonX value) { BtnAggiungi = value; }
-        internal Button ႭႳ() { return BtnUpdateGraphSignal; }
-        internal DevComponents.DotNetBar.ButtonX ႭႼ() { return BtnApri; }
-        internal DevComponents.DotNetBar.ButtonX ႨႷ() { return BtnAggiungi; }
+        internal void Setchart(MyChart value) { chart = value; }
+        internal void SetBtnUpdateGraphSignal(Button value) { BtnUpdateGraphSignal = value; }
+        internal void SetBtnApri(DevComponents.DotNetBar.ButtonX value) { BtnApri = value; }
+        internal void SetBtnAggiungi(DevComponents.DotNetBar.ButtonX value) { BtnAggiungi = value; }
+        internal Button GetBtnUpdateGraphSignal() { return BtnUpdateGraphSignal; }
+        internal DevComponents.DotNetBar.ButtonX GetBtnApri() { return BtnApri; }
+        internal DevComponents.DotNetBar.ButtonX GetBtnAggiungi() { return BtnAggiungi; }
     }
 }

@@ -15,7 +15,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari
     {
         // the chart's series
-        internal static SeriesCollection ႤႰ<T0>(T0 chart, char a, int b)
+        internal static SeriesCollection GetSeries<T0>(T0 chart, char a, int b)
         {
             return ((Chart)(object)chart).Series;
         }
@@ -24,12 +24,12 @@ namespace beeAnalyzer
     public partial class BackTestReport_Aggregate_Summary
     {
         // the button's image (the buttons that get one image get it through this proxy)
-        internal static void ႷႤ(ButtonItem button, Image image, int a, int b)
+        internal static void SetImage(ButtonItem button, Image image, int a, int b)
         {
             button.Image = image;
         }
 
-        internal static void ႷႤ<T0, T1>(T1 button, T0 image, int a, int b)
+        internal static void SetImage<T0, T1>(T1 button, T0 image, int a, int b)
         {
             ((ButtonItem)(object)button).Image = (Image)(object)image;
         }
@@ -38,7 +38,7 @@ namespace beeAnalyzer
     public partial class TagPerLegendChart
     {
         // the grid panel style of the grid's default styles
-        internal static GridPanelVisualStyle Ⴃ<T0>(T0 styles, int a, int b)
+        internal static GridPanelVisualStyle GetGridPanelStyle<T0>(T0 styles, int a, int b)
         {
             return ((DefaultVisualStyles)(object)styles).GridPanelStyle;
         }
@@ -51,7 +51,7 @@ namespace beeAnalyzer
         public partial class TagPerPoints
         {
             // the area's 3D style
-            internal static ChartArea3DStyle Ⴓ<T0>(T0 area, int a, int b)
+            internal static ChartArea3DStyle GetArea3DStyle<T0>(T0 area, int a, int b)
             {
                 return ((ChartArea)(object)area).Area3DStyle;
             }
@@ -63,7 +63,7 @@ namespace beeAnalyzer
         public partial class TagPerPoints
         {
             // the 3D style's light
-            internal static void Ⴜ<T0>(T0 style, LightStyle light, int a, int b)
+            internal static void SetLightStyle<T0>(T0 style, LightStyle light, int a, int b)
             {
                 ((ChartArea3DStyle)(object)style).LightStyle = light;
             }
@@ -80,25 +80,25 @@ namespace beeAnalyzer
     internal sealed partial class ChartDataTableHelper
     {
         // the area's back colour
-        internal static void Ⴗ<T0>(T0 area, Color color, char a, char b)
+        internal static void SetBackColor<T0>(T0 area, Color color, char a, char b)
         {
             ((ChartArea)(object)area).BackColor = color;
         }
 
         // how the area's back image is laid out
-        internal static void Ⴐ<T0>(T0 area, ChartImageWrapMode mode, char a, int b)
+        internal static void SetBackImageWrapMode<T0>(T0 area, ChartImageWrapMode mode, char a, int b)
         {
             ((ChartArea)(object)area).BackImageWrapMode = mode;
         }
 
         // the culture's number format
-        internal static System.Globalization.NumberFormatInfo Ⴀ<T0>(T0 culture, int a, int b)
+        internal static System.Globalization.NumberFormatInfo GetNumberFormat<T0>(T0 culture, int a, int b)
         {
             return ((System.Globalization.CultureInfo)(object)culture).NumberFormat;
         }
 
         // the label's text
-        internal static void Ⴃ<T0, T1>(T1 label, T0 text, int a, int b)
+        internal static void SetText<T0, T1>(T1 label, T0 text, int a, int b)
         {
             ((LabelX)(object)label).Text = (string)(object)text;
         }
@@ -132,7 +132,7 @@ namespace beeAnalyzer
     // through the same proxies).
     public partial class Tools
     {
-        internal static void ႨႰ<T0>(T0 axis, bool autoFit, char a, int b)
+        internal static void SetIsLabelAutoFit<T0>(T0 axis, bool autoFit, char a, int b)
         {
             ((Axis)(object)axis).IsLabelAutoFit = autoFit;
         }
@@ -140,7 +140,7 @@ namespace beeAnalyzer
 
     public partial class BackTestReportBase_Aggregate
     {
-        internal static void Ⴜ<T0, T1>(T0 labelStyle, T1 font, int a, int b)
+        internal static void SetFont<T0, T1>(T0 labelStyle, T1 font, int a, int b)
         {
             ((LabelStyle)(object)labelStyle).Font = (Font)(object)font;
         }
@@ -148,7 +148,7 @@ namespace beeAnalyzer
 
     public partial class MyNTreeNode_AGGREGATE
     {
-        internal static LabelStyle Ⴃ<T0>(T0 axis, int a, int b)
+        internal static LabelStyle GetLabelStyle<T0>(T0 axis, int a, int b)
         {
             return ((Axis)(object)axis).LabelStyle;
         }
@@ -158,7 +158,7 @@ namespace beeAnalyzer
     {
         public partial class TagPerInterval
         {
-            internal static void Ⴓ<T0>(T0 axis, Color color, char a, int b)
+            internal static void SetLineColor<T0>(T0 axis, Color color, char a, int b)
             {
                 ((Axis)(object)axis).LineColor = color;
             }
@@ -172,7 +172,7 @@ namespace beeAnalyzer
 
     public partial class MyNTreeNode_RootSignal
     {
-        internal static void Ⴄ<T0>(T0 grid, ChartDashStyle style, int a, int b)
+        internal static void SetLineDashStyle<T0>(T0 grid, ChartDashStyle style, int a, int b)
         {
             ((Grid)(object)grid).LineDashStyle = style;
         }
@@ -182,7 +182,7 @@ namespace beeAnalyzer
     {
         public partial class TagPerPoints
         {
-            internal static TickMark Ⴓ<T0>(T0 axis, int a, int b)
+            internal static TickMark GetMajorTickMark<T0>(T0 axis, int a, int b)
             {
                 return ((Axis)(object)axis).MajorTickMark;
             }
@@ -193,7 +193,7 @@ namespace beeAnalyzer
     {
         internal static partial class ႣႷႨႥ
         {
-            internal static void Ⴗ<T0>(T0 axis, Color color, char a, int b)
+            internal static void SetTitleForeColor<T0>(T0 axis, Color color, char a, int b)
             {
                 ((Axis)(object)axis).TitleForeColor = color;
             }
@@ -203,7 +203,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_Analysis
     {
         // the area's Y axis (the third axis block of the designers)
-        internal static Axis ႣႣ<T0>(T0 area, int a, char b)
+        internal static Axis GetAxisY<T0>(T0 area, int a, char b)
         {
             return ((ChartArea)(object)area).AxisY;
         }
@@ -213,7 +213,7 @@ namespace beeAnalyzer
     {
         public static partial class Graphs
         {
-            internal static void Ⴗ<T0>(T0 labelStyle, Color color, char a, int b)
+            internal static void SetForeColor<T0>(T0 labelStyle, Color color, char a, int b)
             {
                 ((LabelStyle)(object)labelStyle).ForeColor = color;
             }
@@ -226,7 +226,7 @@ namespace beeAnalyzer.My.Resources
     internal static partial class Images
     {
         // the axis' title font (see the axis proxies above)
-        internal static void Ⴃ<T0, T1>(T1 axis, T0 font, int a, int b)
+        internal static void SetTitleFont<T0, T1>(T1 axis, T0 font, int a, int b)
         {
             ((Axis)(object)axis).TitleFont = (Font)(object)font;
         }
@@ -244,7 +244,7 @@ namespace beeAnalyzer.My
         }
 
         // a colour of the three components
-        internal static Color Ⴍ(int red, int green, int blue, char a, int b)
+        internal static Color FromArgb(int red, int green, int blue, char a, int b)
         {
             return Color.FromArgb(red, green, blue);
         }
@@ -276,13 +276,13 @@ namespace ႷႷ
         }
 
         // the trade's start (the label built with it ends with the trade's EndDate)
-        internal static DateTime Ⴜ<T0>(T0 trade, int a, int b)
+        internal static DateTime GetStartDate<T0>(T0 trade, int a, int b)
         {
             return ((Trade)(object)trade).StartDate;
         }
 
         // makes the folder (it must exist before a dialog starts in it)
-        internal static void Ⴍ<T0>(T0 folder, char a, int b)
+        internal static void CreateDirectory<T0>(T0 folder, char a, int b)
         {
             Directory.CreateDirectory((string)(object)folder);
         }
@@ -291,13 +291,13 @@ namespace ႷႷ
     internal sealed partial class ႼႭ
     {
         // the colours of the current Metro theme
-        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters Ⴍ(int a, char b)
+        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters GetMetroColorGeneratorParameters(int a, char b)
         {
             return StyleManager.MetroColorGeneratorParameters;
         }
 
         // the grid's default styles
-        internal static DefaultVisualStyles Ⴀ<T0>(T0 grid, char a, int b)
+        internal static DefaultVisualStyles GetDefaultVisualStyles<T0>(T0 grid, char a, int b)
         {
             return ((SuperGridControl)(object)grid).DefaultVisualStyles;
         }
@@ -306,19 +306,19 @@ namespace ႷႷ
     internal sealed partial class ႼႨ
     {
         // the report's general template (the plain pieces read MyReportCompleto.MyReportGeneralTemplate there)
-        internal static fenviLin.ReportGeneralTemplate Ⴗ<T0>(T0 report, int a, int b)
+        internal static fenviLin.ReportGeneralTemplate GetMyReportGeneralTemplate<T0>(T0 report, int a, int b)
         {
             return ((fenviLin.CompleteReport)(object)report).MyReportGeneralTemplate;
         }
 
         // switches the 3D look of the area on or off
-        internal static void Ⴅ<T0>(T0 style, bool enable3D, char a, int b)
+        internal static void SetEnable3D<T0>(T0 style, bool enable3D, char a, int b)
         {
             ((ChartArea3DStyle)(object)style).Enable3D = enable3D;
         }
 
         // tells the user the text (after an error is logged, or when there is no capital to report)
-        internal static void Ⴍ<T0>(T0 text, int a, int b)
+        internal static void Show<T0>(T0 text, int a, int b)
         {
             System.Windows.Forms.MessageBox.Show((string)(object)text);
         }
@@ -327,7 +327,7 @@ namespace ႷႷ
     internal sealed partial class ႼႥ
     {
         // the chart's back colour
-        internal static void Ⴐ<T0>(T0 chart, Color color, int a, int b)
+        internal static void SetBackColor<T0>(T0 chart, Color color, int a, int b)
         {
             ((Chart)(object)chart).BackColor = color;
         }
@@ -342,7 +342,7 @@ namespace ႷႷ
     internal sealed partial class ႼႥ
     {
         // the obfuscated name of Tools.DoubleToString
-        internal static string Ⴗ(double value, string format, beeAnalyzer.DoubleToStringNaNSymbol nanSymbol)
+        internal static string DoubleToString(double value, string format, beeAnalyzer.DoubleToStringNaNSymbol nanSymbol)
         {
             return beeAnalyzer.Tools.DoubleToString(value, format, nanSymbol);
         }

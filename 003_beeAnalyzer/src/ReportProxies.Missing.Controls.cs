@@ -5,7 +5,7 @@
 // position, a label's text, a grid column's header, name, width, editor, auto-size mode and cell styles, a cell style's
 // alignment, a grid's primary panel, the end of an annotation's placement, an axis's scale view, a style's border
 // pattern and corner type, a text lowered into a column name, a tab control's control box, an item's name, a grid row's
-// index, a path joined (TagPerCell.ႠႰ: BackTestReport_ChartDotNet.cs builds the checked icon's file with it and the unchecked one with Path.Combine, the same step), Tools' axis and title colouring under the names Tools.ChartSettings.cs calls them; ႼႠ.Ⴜ is key-switched and no call pins a key, so it does nothing) and the holder of BackTestReport_AGGREGATE_Monthly's controls (Ⴗ),
+// index, a path joined (TagPerCell.Combine: BackTestReport_ChartDotNet.cs builds the checked icon's file with it and the unchecked one with Path.Combine, the same step), Tools' axis and title colouring under the names Tools.ChartSettings.cs calls them; ႼႠ.Ⴜ is key-switched and no call pins a key, so it does nothing) and the holder of BackTestReport_AGGREGATE_Monthly's controls (Ⴗ),
 // its members typed by the accessors that wrap them; and the string decoders under the plain names some pieces call
 // them (same keys; their tables are not in the source, so they return no text). The trailing char/int arguments are
 // obfuscation.
@@ -92,7 +92,7 @@ namespace beeAnalyzer
     public partial class MyNTreeNode_Signal
     {
         // Suspends a control's layout (the designers call it on each container before they set it up).
-        internal static void Ⴅ<T0>(T0 control, int a, char b) where T0 : Control
+        internal static void SuspendLayout<T0>(T0 control, int a, char b) where T0 : Control
         {
             control.SuspendLayout();
         }
@@ -101,7 +101,7 @@ namespace beeAnalyzer
     public partial class MyCommand
     {
         // Names a control (the designers call it once per control, with its name).
-        internal static void Ⴗ<T0, T1>(T0 control, T1 name, int a, int b) where T0 : Control where T1 : class
+        internal static void SetName<T0, T1>(T0 control, T1 name, int a, int b) where T0 : Control where T1 : class
         {
             control.Name = name as string;
         }
@@ -109,13 +109,13 @@ namespace beeAnalyzer
     public partial class MyPropertygridFormAdvanced
     {
         // Sets a control's size (the designers pass the size they give it).
-        internal static void Ⴍ<T0>(T0 control, Size size, char a, char b) where T0 : Control
+        internal static void SetSize<T0>(T0 control, Size size, char a, char b) where T0 : Control
         {
             control.Size = size;
         }
 
         // Removes an item from a tab strip's items (the monthly report removes its grid tab before disposing it).
-        internal static void Ⴗ<T0, T1>(T0 items, T1 item, int a, int b) where T0 : SubItemsCollection where T1 : BaseItem
+        internal static void Remove<T0, T1>(T0 items, T1 item, int a, int b) where T0 : SubItemsCollection where T1 : BaseItem
         {
             items.Remove(item);
         }
@@ -124,7 +124,7 @@ namespace beeAnalyzer
     public partial class BackTestReportBase
     {
         // Docks a control (the designers pass DockStyle.Fill).
-        internal static void Ⴓ<T0>(T0 control, DockStyle dock, char a, int b) where T0 : Control
+        internal static void SetDock<T0>(T0 control, DockStyle dock, char a, int b) where T0 : Control
         {
             control.Dock = dock;
         }
@@ -133,7 +133,7 @@ namespace beeAnalyzer
     public partial class MyNRichTextLabel
     {
         // A control's child controls (the designers add to them; the window reads its ribbon panels from them).
-        internal static Control.ControlCollection ႷႳ<T0>(T0 control, int a, char b) where T0 : Control
+        internal static Control.ControlCollection GetControls<T0>(T0 control, int a, char b) where T0 : Control
         {
             return control.Controls;
         }
@@ -144,7 +144,7 @@ namespace beeAnalyzer
         public partial class TagPerInterval
         {
             // Sets a tab item's predefined colour (the designers pass an eTabItemColor).
-            internal static void Ⴍ<T0>(T0 item, eTabItemColor color, int a, char b) where T0 : SuperTabItem
+            internal static void SetPredefinedColor<T0>(T0 item, eTabItemColor color, int a, char b) where T0 : SuperTabItem
             {
                 item.PredefinedColor = color;
             }
@@ -154,7 +154,7 @@ namespace beeAnalyzer
     public partial class MyCommand
     {
         // Attaches a tab's panel to its tab item (the designers pass the item and its panel).
-        internal static void Ⴅ<T0, T1>(T0 item, T1 panel, int a, int b) where T0 : SuperTabItem where T1 : Control
+        internal static void SetAttachedControl<T0, T1>(T0 item, T1 panel, int a, int b) where T0 : SuperTabItem where T1 : Control
         {
             item.AttachedControl = panel;
         }
@@ -165,7 +165,7 @@ namespace beeAnalyzer
         internal sealed partial class ႣႷႨႨ
         {
             // A panel's style (the designers then set its colours' scheme parts).
-            internal static ItemStyle Ⴃ<T0>(T0 panel, int a, int b) where T0 : PanelEx
+            internal static ItemStyle GetStyle<T0>(T0 panel, int a, int b) where T0 : PanelEx
             {
                 return panel.Style;
             }
@@ -176,7 +176,7 @@ namespace beeAnalyzer
         public partial class TagPerInterval
         {
             // Sets a control's tab index (the designers pass its index).
-            internal static void Ⴓ<T0>(T0 control, int index, int a, int b) where T0 : Control
+            internal static void SetTabIndex<T0>(T0 control, int index, int a, int b) where T0 : Control
             {
                 control.TabIndex = index;
             }
@@ -186,13 +186,13 @@ namespace beeAnalyzer
     public partial class BackTestReport_OrdersStats
     {
         // Sets a button's image position (the menus pass eImagePosition.Top).
-        internal static void ႤႣ<T0>(T0 button, eImagePosition position, int a, char b) where T0 : ButtonItem
+        internal static void SetImagePosition<T0>(T0 button, eImagePosition position, int a, char b) where T0 : ButtonItem
         {
             button.ImagePosition = position;
         }
 
         // Sets the editor type of a grid column (the grids pass the cell editor's type).
-        internal static void ႤႳ<T0, T1>(T0 column, T1 editorType, char a, int b) where T0 : GridColumn where T1 : Type
+        internal static void SetEditorType<T0, T1>(T0 column, T1 editorType, char a, int b) where T0 : GridColumn where T1 : Type
         {
             column.EditorType = editorType;
         }
@@ -202,8 +202,8 @@ namespace beeAnalyzer
     {
         // Sets a control's back colour: the designers call it first for each tab label, where the designer's
         // alphabetical order puts BackColor (the label's Text is set further down), and pass it a colour
-        // (AggregateComparisonColumns.Ⴄ, MyApplication.Ⴍ(45, 45, 48, ...)).
-        internal static void ႳႭ<T0>(T0 control, Color color, int a, char b) where T0 : Control
+        // (AggregateComparisonColumns.Ⴄ, MyApplication.FromArgb(45, 45, 48, ...)).
+        internal static void SetBackColor<T0>(T0 control, Color color, int a, char b) where T0 : Control
         {
             control.BackColor = color;
         }
@@ -212,7 +212,7 @@ namespace beeAnalyzer
     public partial class MyNTreeNode_RootAggregate
     {
         // Sets a grid column's header text.
-        internal static void Ⴍ<T0, T1>(T0 column, T1 text, char a, int b) where T0 : GridColumn where T1 : class
+        internal static void SetHeaderText<T0, T1>(T0 column, T1 text, char a, int b) where T0 : GridColumn where T1 : class
         {
             column.HeaderText = text as string;
         }
@@ -221,7 +221,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_ChartDotNet
     {
         // Names a grid column (the grids pass the header text lowered: their cells are found by that name).
-        internal static void ႭႷ<T0, T1>(T1 column, T0 name, int a, char b) where T0 : class where T1 : GridColumn
+        internal static void SetName<T0, T1>(T1 column, T0 name, int a, char b) where T0 : class where T1 : GridColumn
         {
             column.Name = name as string;
         }
@@ -229,7 +229,7 @@ namespace beeAnalyzer
         internal static partial class ႣႷႨႥ
         {
             // Ends the placement of the annotation just added (the reports then remove it if one is left over).
-            internal static void Ⴅ<T0>(T0 annotation, int a, char b) where T0 : Annotation
+            internal static void EndPlacement<T0>(T0 annotation, int a, char b) where T0 : Annotation
             {
                 annotation.EndPlacement();
             }
@@ -239,7 +239,7 @@ namespace beeAnalyzer
     public partial class MyChart
     {
         // Sets a grid column's width.
-        internal static void Ⴀ<T0>(T0 column, int width, char a, int b) where T0 : GridColumn
+        internal static void SetWidth<T0>(T0 column, int width, char a, int b) where T0 : GridColumn
         {
             column.Width = width;
         }
@@ -264,7 +264,7 @@ namespace beeAnalyzer
     public partial class Tools
     {
         // A grid column's cell styles.
-        internal static CellVisualStyles ႨႷ<T0>(T0 column, char a, char b) where T0 : GridColumn
+        internal static CellVisualStyles GetCellStyles<T0>(T0 column, char a, char b) where T0 : GridColumn
         {
             return column.CellStyles;
         }
@@ -284,7 +284,7 @@ namespace beeAnalyzer
         internal static partial class ႣႷႨႳ
         {
             // A grid's primary panel (the reports set up its columns and rows).
-            internal static GridPanel Ⴄ<T0>(T0 grid, int a, int b) where T0 : SuperGridControl
+            internal static GridPanel GetPrimaryGrid<T0>(T0 grid, int a, int b) where T0 : SuperGridControl
             {
                 return grid.PrimaryGrid;
             }
@@ -293,7 +293,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_Aggregate_Summary
     {
         // Sets a style's corner type (the designers pass eCornerType.Square).
-        internal static void ႷႥ<T0>(T0 style, eCornerType corner, int a, int b) where T0 : ElementStyle
+        internal static void SetCornerType<T0>(T0 style, eCornerType corner, int a, int b) where T0 : ElementStyle
         {
             style.CornerType = corner;
         }
@@ -311,7 +311,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_Trades
     {
         // A tab control's control box (the designers name it and its boxes).
-        internal static SuperTabControlBox ႭႷ<T0>(T0 tabs, int a, int b) where T0 : SuperTabControl
+        internal static SuperTabControlBox GetControlBox<T0>(T0 tabs, int a, int b) where T0 : SuperTabControl
         {
             return tabs.ControlBox;
         }
@@ -322,7 +322,7 @@ namespace beeAnalyzer
         internal static partial class ႣႷႨႥ
         {
             // Names an item (the designers name the control boxes' items).
-            internal static void Ⴀ<T0, T1>(T0 item, T1 name, int a, int b) where T0 : BaseItem where T1 : class
+            internal static void SetName<T0, T1>(T0 item, T1 name, int a, int b) where T0 : BaseItem where T1 : class
             {
                 item.Name = name as string;
             }
@@ -334,7 +334,7 @@ namespace beeAnalyzer
         internal sealed partial class ႣႷႨႨ
         {
             // A grid row's index (the grids read the data row of the clicked row by it).
-            internal static int Ⴜ<T0>(T0 row, int a, char b) where T0 : GridContainer
+            internal static int GetIndex<T0>(T0 row, int a, char b) where T0 : GridContainer
             {
                 return row.Index;
             }
@@ -360,7 +360,7 @@ namespace beeAnalyzer
         public partial class TagPerCell
         {
             // Joins a folder and a file name (the reports build their legend icons' files with it).
-            internal static string ႠႰ<T0, T1>(T0 folder, T1 name, char a, int b) where T0 : class where T1 : class
+            internal static string Combine<T0, T1>(T0 folder, T1 name, char a, int b) where T0 : class where T1 : class
             {
                 return System.IO.Path.Combine(folder as string, name as string);
             }
@@ -373,13 +373,13 @@ namespace beeAnalyzer.My
     internal partial class MyComputer
     {
         // Sets a control's location (the designers pass the point where they place it).
-        internal static void Ⴐ<T0>(T0 control, Point location, int a, char b) where T0 : Control
+        internal static void SetLocation<T0>(T0 control, Point location, int a, char b) where T0 : Control
         {
             control.Location = location;
         }
 
         // An axis's scale view (the reports then set its zoom).
-        internal static AxisScaleView Ⴈ<T0>(T0 axis, char a, int b) where T0 : Axis
+        internal static AxisScaleView GetScaleView<T0>(T0 axis, char a, int b) where T0 : Axis
         {
             return axis.ScaleView;
         }
@@ -391,7 +391,7 @@ namespace ႷႷ
     internal sealed partial class ႼႭ
     {
         // Docks a tab's panel (the designers pass DockStyle.Fill).
-        internal static void Ⴗ<T0>(T0 panel, DockStyle dock, int a, int b) where T0 : SuperTabControlPanel
+        internal static void SetDock<T0>(T0 panel, DockStyle dock, int a, int b) where T0 : SuperTabControlPanel
         {
             panel.Dock = dock;
         }
@@ -400,7 +400,7 @@ namespace ႷႷ
     internal sealed partial class ႼႷ
     {
         // Sets the scheme part a colour takes (the designers pass an eColorSchemePart).
-        internal static void Ⴈ<T0>(T0 color, eColorSchemePart part, int a, int b) where T0 : ColorEx
+        internal static void SetColorSchemePart<T0>(T0 color, eColorSchemePart part, int a, int b) where T0 : ColorEx
         {
             color.ColorSchemePart = part;
         }
@@ -409,7 +409,7 @@ namespace ႷႷ
     internal sealed partial class ChartSettingsApplier
     {
         // Sets an item's GlobalItem flag (the designers set it false on each tab item).
-        internal static void Ⴅ<T0>(T0 item, bool value, int a, int b) where T0 : BaseItem
+        internal static void SetGlobalItem<T0>(T0 item, bool value, int a, int b) where T0 : BaseItem
         {
             item.GlobalItem = value;
         }
@@ -424,13 +424,13 @@ namespace ႷႷ
         }
 
         // A style's border pattern (the grids then clear its lines).
-        internal static BorderPattern Ⴐ<T0>(T0 style, char a, int b) where T0 : VisualStyle
+        internal static BorderPattern GetBorderPattern<T0>(T0 style, char a, int b) where T0 : VisualStyle
         {
             return style.BorderPattern;
         }
 
         // The trade's number (the chart points' labels show it as text).
-        internal static int ႷႳ<T0>(T0 trade, int a, int b) where T0 : Trade
+        internal static int GetTradeNum<T0>(T0 trade, int a, int b) where T0 : Trade
         {
             return trade.TradeNum;
         }

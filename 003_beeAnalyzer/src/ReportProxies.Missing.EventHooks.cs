@@ -17,7 +17,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_Daily
     {
         // the dialog's RestoreDirectory
-        internal static void ႷႷ<T0>(T0 dialog, bool restoreDirectory, char a, int b) where T0 : FileDialog
+        internal static void SetRestoreDirectory<T0>(T0 dialog, bool restoreDirectory, char a, int b) where T0 : FileDialog
         {
             dialog.RestoreDirectory = restoreDirectory;
         }
@@ -26,7 +26,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_Annual
     {
         // the dialog's title
-        internal static void ႤႭ<T0, T1>(T0 dialog, T1 title, char a, int b) where T0 : FileDialog
+        internal static void SetTitle<T0, T1>(T0 dialog, T1 title, char a, int b) where T0 : FileDialog
         {
             dialog.Title = (string)(object)title;
         }
@@ -65,7 +65,7 @@ namespace beeAnalyzer
         }
 
         // the scroll bar's appearance
-        internal static void Ⴄ<T0>(T0 scrollBar, eScrollBarAppearance appearance, int a, int b) where T0 : ScrollBarAdv
+        internal static void SetAppearance<T0>(T0 scrollBar, eScrollBarAppearance appearance, int a, int b) where T0 : ScrollBarAdv
         {
             scrollBar.Appearance = appearance;
         }
@@ -122,7 +122,7 @@ namespace beeAnalyzer
     public partial class MyNTreeNode_AGGREGATE
     {
         // adds two objects as the lines after its calls do (Operators.AddObject, BackTestReport_ChartDotNet.ChartReset.Designer.cs)
-        internal static object ႳႥ<T0, T1>(T0 left, T1 right, char a, char b)
+        internal static object AddObject<T0, T1>(T0 left, T1 right, char a, char b)
         {
             return Microsoft.VisualBasic.CompilerServices.Operators.AddObject(left, right);
         }
@@ -164,7 +164,7 @@ namespace beeAnalyzer
         public partial class TagPerPoints
         {
             // the grid panel style's vertical line pattern
-            internal static void Ⴈ<T0>(T0 style, DevComponents.DotNetBar.SuperGrid.Style.LinePattern pattern, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.Style.GridPanelVisualStyle
+            internal static void SetVerticalLinePattern<T0>(T0 style, DevComponents.DotNetBar.SuperGrid.Style.LinePattern pattern, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.Style.GridPanelVisualStyle
             {
                 style.VerticalLinePattern = pattern;
             }
@@ -174,7 +174,7 @@ namespace beeAnalyzer
     public partial class MyCommand
     {
         // the grid panel style's header line pattern
-        internal static void Ⴐ<T0>(T0 style, DevComponents.DotNetBar.SuperGrid.Style.LinePattern pattern, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.Style.GridPanelVisualStyle
+        internal static void SetHeaderHLinePattern<T0>(T0 style, DevComponents.DotNetBar.SuperGrid.Style.LinePattern pattern, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.Style.GridPanelVisualStyle
         {
             style.HeaderHLinePattern = pattern;
         }
@@ -189,7 +189,7 @@ namespace beeAnalyzer
         {
             // the border pattern's sides: the same pieces' plain twin (BackTestReport_Monthly.Designer.cs, FormatGridPanel)
             // sets the panel style's BorderPattern.All to None
-            internal static void Ⴗ<T0>(T0 border, DevComponents.DotNetBar.SuperGrid.Style.LinePattern pattern, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.Style.BorderPattern
+            internal static void SetAll<T0>(T0 border, DevComponents.DotNetBar.SuperGrid.Style.LinePattern pattern, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.Style.BorderPattern
             {
                 border.All = pattern;
             }
@@ -204,7 +204,7 @@ namespace beeAnalyzer
         // the item's text: in the drawing buttons' designer (BackTestReport_ChartDotNet_SingleNewMeasure.RibbonBars.Designer.cs) it
         // stands where the plain twins (BackTestReport_AGGREGATE_ChartDotNet_Equity.RibbonBars.cs, _AGGREGATE_GANTT.cs) set Text,
         // between SubItemsExpandWidth and the image
-        internal static void ႭႭ<T0, T1>(T0 item, T1 text, int a, int b) where T0 : DevComponents.DotNetBar.BaseItem
+        internal static void SetText<T0, T1>(T0 item, T1 text, int a, int b) where T0 : DevComponents.DotNetBar.BaseItem
         {
             item.Text = (string)(object)text;
         }

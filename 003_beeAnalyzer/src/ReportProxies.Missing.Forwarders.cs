@@ -10,7 +10,7 @@ namespace beeAnalyzer
         public partial class TagPerInterval
         {
             // an image of each ribbon button of the window (ႠႷႤ), set before the one that
-            // BackTestReport_Aggregate_Summary.ႷႤ sets (Image): which image property it is is not pinned,
+            // BackTestReport_Aggregate_Summary.SetImage sets (Image): which image property it is is not pinned,
             // so it does nothing
             internal static void Ⴈ<T0, T1>(T1 button, T0 image, int a, char b)
             {
@@ -22,14 +22,14 @@ namespace beeAnalyzer
     public partial class FORM_AggregateChart_SettingsForm
     {
         // the chart's areas (ChartAreas.Clear / ChartAreas.Add)
-        internal static ChartAreaCollection ႤႷ<T0>(T0 chart, int a, int b)
+        internal static ChartAreaCollection GetChartAreas<T0>(T0 chart, int a, int b)
         {
             return ((Chart)(object)chart).ChartAreas;
         }
 
         // the binding source's data (the reports bind it to their performance report; the plain twin,
         // BackTestReport_Time.2.Designer.cs, writes ReportBindingSource.DataSource = this.MyStrategyPerformanceReport)
-        internal static void ႳႰ<T0, T1>(T1 bindingSource, T0 data, int a, int b)
+        internal static void SetDataSource<T0, T1>(T1 bindingSource, T0 data, int a, int b)
         {
             ((System.Windows.Forms.BindingSource)(object)bindingSource).DataSource = data;
         }
@@ -45,7 +45,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
         // the chart's legends (Legends.Count > 0)
-        internal static LegendCollection ႤႰ<T0>(T0 chart, int a, int b)
+        internal static LegendCollection GetLegends<T0>(T0 chart, int a, int b)
         {
             return ((Chart)(object)chart).Legends;
         }
@@ -54,7 +54,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari
     {
         // the area's name (chartArea.Name = ...)
-        internal static void ႤႼ<T0, T1>(T0 area, T1 name, int a, int b)
+        internal static void SetName<T0, T1>(T0 area, T1 name, int a, int b)
         {
             ((ChartArea)(object)area).Name = (string)(object)name;
         }
@@ -76,7 +76,7 @@ namespace beeAnalyzer
         internal static partial class ႣႷႨႥ
         {
             // the series' legend (series.Legend = ...)
-            internal static void Ⴃ<T0, T1>(T0 series, T1 legend, int a, int b)
+            internal static void SetLegend<T0, T1>(T0 series, T1 legend, int a, int b)
             {
                 ((Series)(object)series).Legend = (string)(object)legend;
             }
@@ -88,7 +88,7 @@ namespace beeAnalyzer
         internal static partial class Images
         {
             // the series' chart area (series.ChartArea = ...)
-            internal static void Ⴐ<T0, T1>(T0 series, T1 area, int a, int b)
+            internal static void SetChartArea<T0, T1>(T0 series, T1 area, int a, int b)
             {
                 ((Series)(object)series).ChartArea = (string)(object)area;
             }
@@ -101,7 +101,7 @@ namespace ႷႷ
     internal sealed partial class ႼႥ
     {
         // the series' name (series.Name = ...)
-        internal static void Ⴓ<T0, T1>(T0 series, T1 name, int a, int b)
+        internal static void SetName<T0, T1>(T0 series, T1 name, int a, int b)
         {
             ((System.Windows.Forms.DataVisualization.Charting.Series)(object)series).Name = (string)(object)name;
         }
@@ -130,13 +130,13 @@ namespace beeAnalyzer
         internal static partial class ႣႷႨႥ
         {
             // ControlAccessors.GetTradeValue (keys XOR 49 at the 10 calls: CumProfit)
-            internal static double ႨႨ<T0>(T0 trade, int a, int b) where T0 : fenviLin.TradingObjects.Trade
+            internal static double GetTradeValue<T0>(T0 trade, int a, int b) where T0 : fenviLin.TradingObjects.Trade
             {
                 return ControlAccessors.GetTradeValue(trade, a, b);
             }
 
             // ControlAccessors.AddSeconds (keys XOR 64)
-            internal static System.DateTime ႨႠ(ref System.DateTime date, double seconds, int a, int b)
+            internal static System.DateTime AddSeconds(ref System.DateTime date, double seconds, int a, int b)
             {
                 return ControlAccessors.AddSeconds(ref date, seconds, (short)a, b);
             }
@@ -145,7 +145,7 @@ namespace beeAnalyzer
         internal sealed partial class ႣႷႨႤ
         {
             // TradePointsBuilder.SetReportTemplate (keys XOR 79)
-            internal static void Ⴀ<T0, T1>(T1 report, T0 template, int a, char b) where T0 : fenviLin.ReportGeneralTemplate where T1 : fenviLin.CompleteReport
+            internal static void SetReportTemplate<T0, T1>(T1 report, T0 template, int a, char b) where T0 : fenviLin.ReportGeneralTemplate where T1 : fenviLin.CompleteReport
             {
                 TradePointsBuilder.SetReportTemplate(report, template, a, b);
             }
@@ -155,7 +155,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_Summary_Piramiding
     {
         // the body of SelectFirstRibbonTab (BackTestReport_Summary_Piramiding.4.Designer.cs, flattened, left out)
-        internal static bool ႣႨ<T0>(T0 ribbon, char a, char b) where T0 : DevComponents.DotNetBar.RibbonControl
+        internal static bool SelectFirstVisibleRibbonTab<T0>(T0 ribbon, char a, char b) where T0 : DevComponents.DotNetBar.RibbonControl
         {
             return ribbon.SelectFirstVisibleRibbonTab();
         }
@@ -168,7 +168,7 @@ namespace beeAnalyzer
     {
         // the tab item's Tag (the window tests it for the report it holds and casts it to that report, as its plain
         // pieces do with the selected tab's Tag, beeAnalyzerUI.ChartTemplates.cs / .7.cs)
-        internal static object ႨႣ<T0>(T0 item, int a, int b)
+        internal static object GetTag<T0>(T0 item, int a, int b)
         {
             return ((BaseItem)(object)item).Tag;
         }
@@ -178,7 +178,7 @@ namespace beeAnalyzer
     {
         // the selected report tab (the plain twin, AggregateChartSettings_Click in beeAnalyzerUI.ChartButtons.cs, reads
         // SuperTabControl_Reports.SelectedTab where SaveChartImageButton_Click reads this getter)
-        internal SuperTabItem ႠႥႼ()
+        internal SuperTabItem GetSelectedTab()
         {
             return SuperTabControl_Reports.SelectedTab;
         }
@@ -215,7 +215,7 @@ namespace beeAnalyzer
     {
         // the trade's exit date: the pieces read it as a DateTime beside ႷႷ.ႼႷ.Ⴜ (StartDate), and 004's Trade has
         // two DateTime members, StartDate and EndDate
-        internal static System.DateTime ႨႰ<T0>(T0 trade, int a, int b) where T0 : fenviLin.TradingObjects.Trade
+        internal static System.DateTime GetEndDate<T0>(T0 trade, int a, int b) where T0 : fenviLin.TradingObjects.Trade
         {
             return trade.EndDate;
         }

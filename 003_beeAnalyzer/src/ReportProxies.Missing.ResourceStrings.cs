@@ -11,7 +11,7 @@ namespace beeAnalyzer
     {
         public partial class TagPerPoints
         {
-            internal static string Ⴄ<T0, T1, T2>(T2 manager, T0 name, T1 culture, int a, int b) where T0 : class where T1 : CultureInfo where T2 : ResourceManager
+            internal static string GetString<T0, T1, T2>(T2 manager, T0 name, T1 culture, int a, int b) where T0 : class where T1 : CultureInfo where T2 : ResourceManager
             {
                 return manager.GetString((string)(object)name, culture);
             }

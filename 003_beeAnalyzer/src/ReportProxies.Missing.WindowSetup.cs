@@ -15,7 +15,7 @@ namespace ႷႷ
     internal sealed partial class ႼႥ
     {
         // sets the form's start position
-        internal static void Ⴜ<T0>(T0 form, System.Windows.Forms.FormStartPosition position, char a, int b) where T0 : System.Windows.Forms.Form
+        internal static void SetStartPosition<T0>(T0 form, System.Windows.Forms.FormStartPosition position, char a, int b) where T0 : System.Windows.Forms.Form
         {
             form.StartPosition = position;
         }
@@ -38,7 +38,7 @@ namespace beeAnalyzer
         public partial class TagPerLegendAggregateChart
         {
             // sets the form's icon
-            internal static void Ⴐ<T0, T1>(T0 form, T1 icon, char a, char b) where T0 : System.Windows.Forms.Form
+            internal static void SetIcon<T0, T1>(T0 form, T1 icon, char a, char b) where T0 : System.Windows.Forms.Form
             {
                 form.Icon = (System.Drawing.Icon)(object)icon;
             }
@@ -48,7 +48,7 @@ namespace beeAnalyzer
     public partial class MyPropertygridForm
     {
         // sets the grid panel's lines
-        internal static void Ⴓ<T0>(T0 panel, DevComponents.DotNetBar.SuperGrid.GridLines lines, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        internal static void SetGridLines<T0>(T0 panel, DevComponents.DotNetBar.SuperGrid.GridLines lines, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             panel.GridLines = lines;
         }
@@ -59,7 +59,7 @@ namespace beeAnalyzer
         internal sealed partial class ႣႷႨႨ
         {
             // binds the points to the x values and the y value lists
-            internal static void ႳႠ<T0, T1>(T1 points, T0 xValue, System.Collections.IEnumerable[] yValues, int a, int b) where T0 : System.Collections.IEnumerable where T1 : System.Windows.Forms.DataVisualization.Charting.DataPointCollection
+            internal static void DataBindXY<T0, T1>(T1 points, T0 xValue, System.Collections.IEnumerable[] yValues, int a, int b) where T0 : System.Collections.IEnumerable where T1 : System.Windows.Forms.DataVisualization.Charting.DataPointCollection
             {
                 points.DataBindXY(xValue, yValues);
             }

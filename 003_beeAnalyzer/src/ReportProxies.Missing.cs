@@ -45,7 +45,7 @@ namespace beeAnalyzer
     public partial class RibbonTabDrawingButton
     {
         // Twin BackTestReport_ChartDotNet.12.cs: after MarkerStyle and MarkerSize the markers get MarkerBorderColor.
-        internal static void Ⴈ<T>(T element, Color color, char key1, char key2) where T : DataPointCustomProperties
+        internal static void SetMarkerBorderColor<T>(T element, Color color, char key1, char key2) where T : DataPointCustomProperties
         {
             element.MarkerBorderColor = color;
         }
@@ -54,10 +54,10 @@ namespace beeAnalyzer
     public partial class BackTestReport_OrdersStats
     {
         // Twin BackTestReport_ChartDotNet.12.cs: Color.FromArgb(200, color.R, color.G, color.B).
-        internal static Color ႤႷ(int alpha, int red, int green, int blue, int key1, int key2) => Color.FromArgb(alpha, red, green, blue);
+        internal static Color FromArgb(int alpha, int red, int green, int blue, int key1, int key2) => Color.FromArgb(alpha, red, green, blue);
 
         // The report's one chart (beeAnalyzerUI.TreeNodes.cs gathers the charts of the open order reports).
-        internal MyChart ႭႳ() => _MyChart;
+        internal MyChart Get_MyChart() => _MyChart;
     }
 
     public partial class BackTestReport_ChartDotNet
@@ -65,7 +65,7 @@ namespace beeAnalyzer
         public partial class TagPerPoints
         {
             // The red part of Color.FromArgb(200, R, G, B) (BackTestReport_ChartDotNet.12.cs).
-            internal static int ႷႳ(ref Color color, char key1, int key2) => color.R;
+            internal static int GetR(ref Color color, char key1, int key2) => color.R;
         }
     }
 
@@ -75,7 +75,7 @@ namespace beeAnalyzer
         internal static string Ⴍ(bool value, int key1, char key2) => value.ToString();
 
         // The month's range: the first day plus one month (the caller then takes one day off).
-        internal static DateTime Ⴐ(ref DateTime date, int months, char key1, char key2) => date.AddMonths(months);
+        internal static DateTime AddMonths(ref DateTime date, int months, char key1, char key2) => date.AddMonths(months);
     }
 
     public partial class MyPropertygridForm
@@ -107,7 +107,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_Annual
     {
         // The quick access toolbar dialog's glass turned off: twin line 033 MainRibbonForm.EventHandlers.cs (SetGlassEnabled).
-        internal static void ႤႣ<T>(T form, bool value, int key1, int key2) where T : RibbonForm
+        internal static void SetEnableGlass<T>(T form, bool value, int key1, int key2) where T : RibbonForm
         {
             form.EnableGlass = value;
         }
@@ -129,7 +129,7 @@ namespace beeAnalyzer.My
     internal partial class MyComputer
     {
         // The green part of Color.FromArgb(200, R, G, B) (BackTestReport_ChartDotNet.12.cs).
-        internal static int ႣႰ(ref Color color, int key1, int key2) => color.G;
+        internal static int GetG(ref Color color, int key1, int key2) => color.G;
 
         // Not pinned by any caller.
         internal static void ႣႷ<T>(T box, Color color, int key1, char key2) { }
@@ -142,7 +142,7 @@ namespace ႷႷ
     internal sealed partial class ChartSettingsApplier
     {
         // The blue part of Color.FromArgb(200, R, G, B) (BackTestReport_ChartDotNet.12.cs).
-        internal static int Ⴗ(ref Color color, int key1, int key2) => color.B;
+        internal static int GetB(ref Color color, int key1, int key2) => color.B;
 
         // Stores the settings on the chart (the body of ႭႭ in ChartSettingsApplier.Proxies.cs, a flattened piece left out).
         public static void ႭႭ(beeAnalyzer.MyChart chart, SingleSignal_Chart_Settings settings)

@@ -46,6 +46,6 @@ namespace ႷႷ
     internal sealed partial class ႼႥ
     {
         // a value rounded to the report's number of digits (numdig)
-        internal static double Ⴈ(double value, int digits) => System.Math.Round(value, digits);
+        internal static double Round(double value, int digits) => System.Math.Round(value, digits);
     }
 }

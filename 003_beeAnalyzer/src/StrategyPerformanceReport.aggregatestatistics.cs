@@ -72,29 +72,29 @@ namespace beeAnalyzer
             // will index past the end.
             for (int index = 0; index <= lastIndex; index++)
             {
-                _Analysis_TotalTradeAnalysis_NumberOfTotalTrade.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(709, 666));
-                _Analysis_TotalTradeAnalysis_AverageTrade.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(630, 553));
-                _Analysis_TotalTradeAnalysis_1StdDeviationSTDEV.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(493, 434));
-                _Analysis_TotalTradeAnalysis_AvgTrade1STDEV_1Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(87, 8));
-                _Analysis_TotalTradeAnalysis_AvgTrade1STDEV_2Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(686, 753));
-                _Analysis_TotalTradeAnalysis_CoefficientOfVariation.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(990, 897));
+                _Analysis_TotalTradeAnalysis_NumberOfTotalTrade.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(709, 666));
+                _Analysis_TotalTradeAnalysis_AverageTrade.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(630, 553));
+                _Analysis_TotalTradeAnalysis_1StdDeviationSTDEV.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(493, 434));
+                _Analysis_TotalTradeAnalysis_AvgTrade1STDEV_1Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(87, 8));
+                _Analysis_TotalTradeAnalysis_AvgTrade1STDEV_2Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(686, 753));
+                _Analysis_TotalTradeAnalysis_CoefficientOfVariation.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(990, 897));
 
-                _analysis_TotalTradeAnalysis_RUNUP_MaximumRunUP.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(607, 512));
-                _Analysis_TotalTradeAnalysis_RUNUP_AverageRunUp.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(483, 444));
-                _Analysis_TotalTradeAnalysis_RUNUP_1STDDeviation.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(568, 615));
+                _analysis_TotalTradeAnalysis_RUNUP_MaximumRunUP.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(607, 512));
+                _Analysis_TotalTradeAnalysis_RUNUP_AverageRunUp.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(483, 444));
+                _Analysis_TotalTradeAnalysis_RUNUP_1STDDeviation.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(568, 615));
                 // Run-up and drawdown dates are filled with DateTime placeholders from a separate
                 // helper, because these two lists hold DateTime, not double.
-                _Analysis_TotalTradeAnalysis_RUNUP_MaxRunUpDate.Add(FORM_AggregateChart_GANTT_Settings.ႳႰ(442, 'ǽ'));
-                _Analysis_TotalTradeAnalysis_RUNUP_AvgTrade1STDEV_1Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(374, 297));
-                _Analysis_TotalTradeAnalysis_RUNUP_AvgTrade1STDEV_2Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(543, 576));
-                _Analysis_TotalTradeAnalysis_RUNUP_CoefficentOfVariation.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(660, 715));
+                _Analysis_TotalTradeAnalysis_RUNUP_MaxRunUpDate.Add(FORM_AggregateChart_GANTT_Settings.GetNotANumberDATETIME(442, 'ǽ'));
+                _Analysis_TotalTradeAnalysis_RUNUP_AvgTrade1STDEV_1Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(374, 297));
+                _Analysis_TotalTradeAnalysis_RUNUP_AvgTrade1STDEV_2Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(543, 576));
+                _Analysis_TotalTradeAnalysis_RUNUP_CoefficentOfVariation.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(660, 715));
 
-                _Analysis_TotalTradeAnalysis_DrawDown_MaximumDrawDown.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(682, 757));
-                _Analysis_TotalTradeAnalysis_DrawDown_AverageDrawDown.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(185, 230));
-                _Analysis_TotalTradeAnalysis_DrawDown_1StdDeviationSTDEV.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(973, 914));
-                _Analysis_TotalTradeAnalysis_DrawDown_MaxDrawdownDate.Add(FORM_AggregateChart_GANTT_Settings.ႳႰ(91, '\u001C'));
-                _Analysis_TotalTradeAnalysis_DrawDown_AvgTrade1STDEV_1Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(682, 757));
-                _Analysis_TotalTradeAnalysis_DrawDown_AvgTrade1STDEV_2Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(962, 925));
+                _Analysis_TotalTradeAnalysis_DrawDown_MaximumDrawDown.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(682, 757));
+                _Analysis_TotalTradeAnalysis_DrawDown_AverageDrawDown.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(185, 230));
+                _Analysis_TotalTradeAnalysis_DrawDown_1StdDeviationSTDEV.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(973, 914));
+                _Analysis_TotalTradeAnalysis_DrawDown_MaxDrawdownDate.Add(FORM_AggregateChart_GANTT_Settings.GetNotANumberDATETIME(91, '\u001C'));
+                _Analysis_TotalTradeAnalysis_DrawDown_AvgTrade1STDEV_1Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(682, 757));
+                _Analysis_TotalTradeAnalysis_DrawDown_AvgTrade1STDEV_2Value.Add(BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(962, 925));
                 // From here on, the remaining statistics start as the value returned by
                 // GetNotANumberDouble until a run's real figures replace them.
                 _Analysis_TotalTradeAnalysis_DrawDown_CoefficientOfVariation.Add(fenviLin.Tools.GetNotANumberDouble());
@@ -135,7 +135,7 @@ namespace beeAnalyzer
 
                 // The default is produced by the helper call rather than read from the list, so it
                 // is independent of whatever placeholder the list holds.
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(769, 862);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(769, 862);
             }
         }
 
@@ -146,7 +146,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     return _Analysis_TotalTradeAnalysis_OutlierTrades_TotalOutliers_TotalTrades[CursorIndexProperty];
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(980, 907);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(980, 907);
             }
         }
 
@@ -157,7 +157,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     return _Analysis_TotalTradeAnalysis_OutlierTrades_NegativeOutliers_ProfitLoss[CursorIndexProperty];
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(182, 233);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(182, 233);
             }
         }
 
@@ -168,7 +168,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     return _Analysis_TotalTradeAnalysis_OutlierTrades_NegativeOutliers_TotalTrades[CursorIndexProperty];
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(579, 540);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(579, 540);
             }
         }
 
@@ -179,7 +179,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     return _Analysis_TotalTradeAnalysis_OutlierTrades_PositiveOutliers_ProfitLoss[CursorIndexProperty];
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(338, 269);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(338, 269);
             }
         }
 
@@ -190,7 +190,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     return _Analysis_TotalTradeAnalysis_OutlierTrades_PositiveOutliers_TotalTrades[CursorIndexProperty];
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(343, 264);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(343, 264);
             }
         }
 
@@ -205,7 +205,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     return _Analysis_TotalTradeAnalysis_RewardRiskRatios_AdjNetProfitMaxDrawDown[CursorIndexProperty];
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(714, 661);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(714, 661);
             }
         }
 
@@ -216,7 +216,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     return _Analysis_TotalTradeAnalysis_RewardRiskRatios_NetProfitMaxDrawDown[CursorIndexProperty];
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(640, 735);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(640, 735);
             }
         }
 
@@ -227,7 +227,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     return _Analysis_TotalTradeAnalysis_RewardRiskRatios_AdjNetProfitLargestLoss[CursorIndexProperty];
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(656, 719);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(656, 719);
             }
         }
 
@@ -238,7 +238,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     return _Analysis_TotalTradeAnalysis_RewardRiskRatios_NetProfitLargestLoss[CursorIndexProperty];
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(955, 996);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(955, 996);
             }
         }
 
@@ -254,7 +254,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     return _Analysis_TotalTradeAnalysis_DrawDown_CoefficientOfVariation[CursorIndexProperty];
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(330, 277);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(330, 277);
             }
         }
 
@@ -276,10 +276,10 @@ namespace beeAnalyzer
                     string separator = BackTestresult_Example.Ⴀ(1975287641, 8, 0, 14);
                     string stdev1Text = AtCursor_Analysis_TotalTradeAnalysis_DrawDown_AvgTrade1Stdev1Value.ToString();
 
-                    return Conversions.ToDouble(BackTestReport_ChartDotNet.TagPerPoints.Ⴓ<string, string, string>(stdev2Text, separator, stdev1Text, 'ǉ', 'Ƽ'));
+                    return Conversions.ToDouble(BackTestReport_ChartDotNet.TagPerPoints.Concat<string, string, string>(stdev2Text, separator, stdev1Text, 'ǉ', 'Ƽ'));
                 }
 
-                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴅ(677, 762);
+                return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.GetNotANumberDouble(677, 762);
             }
         }
     }

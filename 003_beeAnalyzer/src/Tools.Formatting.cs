@@ -12,8 +12,8 @@ namespace beeAnalyzer
             // A null axis is skipped with no error.
             if (axis is object)
             {
-                BackTestReport_AGGREGATE_GANTT.TagPerInterval.Ⴓ<Axis>(axis, textfore, 'ˁ', 709);
-                BackTestReport_AGGREGATE_SingleNewMeasure.TagPerPoints.Ⴓ<Axis>(axis, 934, 915).LineColor = textfore;
+                BackTestReport_AGGREGATE_GANTT.TagPerInterval.SetLineColor<Axis>(axis, textfore, 'ˁ', 709);
+                BackTestReport_AGGREGATE_SingleNewMeasure.TagPerPoints.GetMajorTickMark<Axis>(axis, 934, 915).LineColor = textfore;
                 BackTestReport_AGGREGATE_GANTT.ႨႰ<Axis>(axis, 727, 755).LineColor = fore;
                 BackTestReport_AGGREGATE_GANTT.ႨႰ<Axis>(axis, 271, 299).LineDashStyle = ChartDashStyle.Dot;
                 axis.LabelStyle.ForeColor = textfore;
@@ -135,7 +135,7 @@ namespace beeAnalyzer
                     .Replace(firstToken, BackTestReportBase_Aggregate.Ⴓ(null, 286985593, 4))
                     .Replace(secondToken, Informative.Ⴈ(6, 1284033689, format))
                     .Replace(valueToken, valueText)
-                    .Replace(colorToken, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.Ⴃ(ref webTag, '!', '\u0002'))
+                    .Replace(colorToken, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.GetName(ref webTag, '!', '\u0002'))
                     .Replace(codeToken, commentCode.ToString());
             }
             return template
@@ -162,7 +162,7 @@ namespace beeAnalyzer
                     .Replace(firstToken, BackTestReportBase_Aggregate.Ⴓ(null, 286985589, 8))
                     .Replace(secondToken, Informative.Ⴈ(4, 1284033691, null))
                     .Replace(textToken, msgDescription)
-                    .Replace(colorToken, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.Ⴃ(ref webTag, '«', '\u0088'))
+                    .Replace(colorToken, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.GetName(ref webTag, '«', '\u0088'))
                     .Replace(codeToken, commentCode.ToString());
             }
             return template
@@ -201,7 +201,7 @@ namespace beeAnalyzer
                     .Replace(firstToken, BackTestReportBase_Aggregate.Ⴓ(null, 286985589, 8))
                     .Replace(secondToken, Informative.Ⴈ(6, 1284033689, msgDescription))
                     .Replace(textToken, msgDescription)
-                    .Replace(colorToken, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.Ⴃ(ref webTag, 'Ď', 'ĭ'))
+                    .Replace(colorToken, BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.GetName(ref webTag, 'Ď', 'ĭ'))
                     .Replace(codeToken, commentCode.ToString())
                     .Replace(alignToken, align.ToString());
             }
@@ -223,8 +223,8 @@ namespace beeAnalyzer
             Color negativeColor = TagPerLegendChart.Ⴗ(48, 36);
             Color positiveColor = TagPerLegendChart.Ⴗ(227, 246);
             Color neutralColor = YourNeutralColor;
-            DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters metroParameters = ႷႷ.ႼႭ.Ⴍ(196, 'ñ');
-            int brightness = BackTestReport_AGGREGATE_GANTT.TagPerInterval.Ⴀ(beeAnalyzer.My.Resources.Resources.Ⴃ(ref metroParameters, '̜', 880), 'ˤ', 682);
+            DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters metroParameters = ႷႷ.ႼႭ.GetMetroColorGeneratorParameters(196, 'ñ');
+            int brightness = BackTestReport_AGGREGATE_GANTT.TagPerInterval.Luminance(beeAnalyzer.My.Resources.Resources.Ⴃ(ref metroParameters, '̜', 880), 'ˤ', 682);
             // The brightness cut at 127 splits the 0..255 range in half; above it the negative and
             // positive colours are swapped for a second pair.
             if (brightness > 127)

@@ -66,8 +66,8 @@ namespace beeAnalyzer
             AdaptBadColor = badColor;
             AdaptGoodColor = goodcolor;
             AdaptNeutralColor = YourNeutralColor;
-            val = ႷႷ.ႼႭ.Ⴍ(967, 'ϲ');
-            recursivecoloradaptivness = BackTestReport_AGGREGATE_GANTT.TagPerInterval.Ⴀ(beeAnalyzer.My.Resources.Resources.Ⴃ(ref val, '̍', 865), '½', 243);
+            val = ႷႷ.ႼႭ.GetMetroColorGeneratorParameters(967, 'ϲ');
+            recursivecoloradaptivness = BackTestReport_AGGREGATE_GANTT.TagPerInterval.Luminance(beeAnalyzer.My.Resources.Resources.Ⴃ(ref val, '̍', 865), '½', 243);
 
             // A theme value above 127 picks one default set and anything at or below 127 picks the
             // other, so neutral, good and bad always come from the same theme.
@@ -87,7 +87,7 @@ namespace beeAnalyzer
             switch (_BadColorMethod)
             {
                 case BadColorMethod.ZeroIsBad:
-                    ResultColor = BackTestReport_AGGREGATE_GANTT.ႰႭ<object, object>(Value, 0, false, 'ŉ', 309) ? AdaptBadColor : AdaptGoodColor;
+                    ResultColor = BackTestReport_AGGREGATE_GANTT.ConditionalCompareObjectLessEqual<object, object>(Value, 0, false, 'ŉ', 309) ? AdaptBadColor : AdaptGoodColor;
                     break;
                 case BadColorMethod.ZeroIsGood:
                     // Operators compares late-bound, so boxed integers, doubles or decimals can
@@ -160,7 +160,7 @@ namespace beeAnalyzer
                 using FileStream FS = new FileStream(Fname, FileMode.Create);
                 using GZipStream GZS = new GZipStream(FS, CompressionMode.Compress, false);
                 using BinaryWriter BW = new BinaryWriter(GZS);
-                BackTestReport_ChartDotNet.ႭႣ<BinaryWriter, CompleteReport>(CompleteReport, BW, 624, 560);
+                BackTestReport_ChartDotNet.SaveBinaryWriter<BinaryWriter, CompleteReport>(CompleteReport, BW, 624, 560);
             }
             catch (Exception ex3)
             {
@@ -168,7 +168,7 @@ namespace beeAnalyzer
                 try
                 {
                     byte[] CurrentReportBytes = fenviLin.Tools.SerializzeInByteArray(CompleteReport);
-                    string extension = BackTestReport_Summary.ႨႷႭ<string>(Fname.Split('.').Last(), 971, 'Ε');
+                    string extension = BackTestReport_Summary.ToLower<string>(Fname.Split('.').Last(), 971, 'Ε');
                     string reportExtension = BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႷ<string>(BackTestReport_Summary.ႳႳ(6, 1568489610, typeof(MostraRichiestaSalvataggioSuReportAperto_ReturnValues)), 643, '˛');
                     // If the chosen name already ends with the report extension the bytes go to
                     // that name, otherwise a suffix is appended to the name.

@@ -17,9 +17,9 @@ namespace beeAnalyzer
     {
         private void SaveChartImageButton_Click(object sender, EventArgs e)
         {
-            if (!Information.IsNothing(((BaseItem)ႠႥႼ()).Tag) && ((BaseItem)ႠႥႼ()).Tag is BackTestReport_ChartDotNet_SingleNewMeasure)
+            if (!Information.IsNothing(((BaseItem)GetSelectedTab()).Tag) && ((BaseItem)GetSelectedTab()).Tag is BackTestReport_ChartDotNet_SingleNewMeasure)
             {
-                BackTestReport_ChartDotNet_SingleNewMeasure chart = (BackTestReport_ChartDotNet_SingleNewMeasure)((BaseItem)ႠႥႼ()).Tag;
+                BackTestReport_ChartDotNet_SingleNewMeasure chart = (BackTestReport_ChartDotNet_SingleNewMeasure)((BaseItem)GetSelectedTab()).Tag;
                 FileDialog dialog = new SaveFileDialog();
                 // Null and the string returned by this helper both fall back to the common
                 // application-data folder, so the dialog always gets a non-null initial directory.
@@ -82,17 +82,17 @@ namespace beeAnalyzer
             // The code from here on runs only when the first save block did not return. The same
             // Tag checks are made again, so a Tag that is missing or of another type still ends
             // the handler.
-            if (Information.IsNothing(((BaseItem)ႠႥႼ()).Tag))
+            if (Information.IsNothing(((BaseItem)GetSelectedTab()).Tag))
             {
                 return;
             }
 
-            if (!(((BaseItem)ႠႥႼ()).Tag is BackTestReport_ChartDotNet_SingleNewMeasure))
+            if (!(((BaseItem)GetSelectedTab()).Tag is BackTestReport_ChartDotNet_SingleNewMeasure))
             {
                 return;
             }
 
-            BackTestReport_ChartDotNet_SingleNewMeasure chartToSave = (BackTestReport_ChartDotNet_SingleNewMeasure)((BaseItem)ႠႥႼ()).Tag;
+            BackTestReport_ChartDotNet_SingleNewMeasure chartToSave = (BackTestReport_ChartDotNet_SingleNewMeasure)((BaseItem)GetSelectedTab()).Tag;
             SaveFileDialog saveDialog = new SaveFileDialog();
             bool folderMissing = Information.IsNothing(myUiController.DefaultImageSave_Folder);
             // The same null-or-empty folder rule as above is split into two flags; both sides of |
@@ -148,9 +148,9 @@ namespace beeAnalyzer
         /// </summary>
         private void PrintChartImageButton_Click(object sender, EventArgs e)
         {
-            if (!Information.IsNothing(((BaseItem)ႠႥႼ()).Tag) && ((BaseItem)ႠႥႼ()).Tag is BackTestReport_ChartDotNet_SingleNewMeasure)
+            if (!Information.IsNothing(((BaseItem)GetSelectedTab()).Tag) && ((BaseItem)GetSelectedTab()).Tag is BackTestReport_ChartDotNet_SingleNewMeasure)
             {
-                BackTestReport_ChartDotNet_SingleNewMeasure chart = (BackTestReport_ChartDotNet_SingleNewMeasure)((BaseItem)ႠႥႼ()).Tag;
+                BackTestReport_ChartDotNet_SingleNewMeasure chart = (BackTestReport_ChartDotNet_SingleNewMeasure)((BaseItem)GetSelectedTab()).Tag;
                 try
                 {
                     if (!Information.IsNothing(chart))
@@ -169,20 +169,20 @@ namespace beeAnalyzer
                 return;
             }
 
-            if (Information.IsNothing(((BaseItem)ႠႥႼ()).Tag))
+            if (Information.IsNothing(((BaseItem)GetSelectedTab()).Tag))
             {
                 return;
             }
 
             // The 'as' cast filters out Tags of other types without throwing; the direct cast that
             // follows is therefore safe to reach.
-            BackTestReport_AGGREGATE_SingleNewMeasure aggregateTag = ((BaseItem)ႠႥႼ()).Tag as BackTestReport_AGGREGATE_SingleNewMeasure;
+            BackTestReport_AGGREGATE_SingleNewMeasure aggregateTag = ((BaseItem)GetSelectedTab()).Tag as BackTestReport_AGGREGATE_SingleNewMeasure;
             if (aggregateTag == null)
             {
                 return;
             }
 
-            BackTestReport_AGGREGATE_SingleNewMeasure aggregateReport = (BackTestReport_AGGREGATE_SingleNewMeasure)((BaseItem)ႠႥႼ()).Tag;
+            BackTestReport_AGGREGATE_SingleNewMeasure aggregateReport = (BackTestReport_AGGREGATE_SingleNewMeasure)((BaseItem)GetSelectedTab()).Tag;
             try
             {
                 if (!Information.IsNothing(aggregateReport))
@@ -207,7 +207,7 @@ namespace beeAnalyzer
             object template;
             try
             {
-                object loaded = MyChart.Ⴜ<string>(ႰႥႳ, 326, 'Ŏ');
+                object loaded = MyChart.Load_FromFile<string>(ႰႥႳ, 326, 'Ŏ');
                 // A non-null object that is not a ReportGeneralTemplate throws
                 // InvalidCastException in this cast, so it ends up in the catch and yields the
                 // built-in default.
@@ -217,7 +217,7 @@ namespace beeAnalyzer
                 }
                 else
                 {
-                    template = BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႷႳ(733, 740);
+                    template = BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.Get_Default_ReportGeneralTemplate_brameDor(733, 740);
                 }
             }
             catch (Exception ex)
@@ -238,8 +238,8 @@ namespace beeAnalyzer
             ႤႷႼ().FileName = Informative.Ⴈ(8, 1284030817, null);
             // These two helper calls set further options on the same dialog before it is shown;
             // they are made on each click.
-            BackTestReport_Daily.ႷႷ<FileDialog>(ႤႷႼ(), true, 'ä', 132);
-            BackTestReport_Annual.ႤႭ<FileDialog, string>(ႤႷႼ(), BackTestReport_Summary.ႳႳ(3, 1568492541, typeof(SingletonImagesManager)), '\u0382', 992);
+            BackTestReport_Daily.SetRestoreDirectory<FileDialog>(ႤႷႼ(), true, 'ä', 132);
+            BackTestReport_Annual.SetTitle<FileDialog, string>(ႤႷႼ(), BackTestReport_Summary.ႳႳ(3, 1568492541, typeof(SingletonImagesManager)), '\u0382', 992);
             if (ႤႷႼ().ShowDialog() != DialogResult.OK)
             {
                 return;
@@ -258,8 +258,8 @@ namespace beeAnalyzer
             ႤႷႰ().InitialDirectory = DefaultGeneralTemplateFolder;
             ႤႷႰ().Filter = BackTestReport_AGGREGATE_Weekly.ႣႣ(3, null, 6, 1061733527);
             ႤႷႰ().FilterIndex = 0;
-            BackTestReport_Annual.ႤႭ<FileDialog, string>(ႤႷႰ(), BackTestReport_Summary.ႳႳ(8, 1568492518, typeof(ChartTAG)), 'ț', 633);
-            BackTestReport_Daily.ႷႷ<FileDialog>(ႤႷႰ(), true, 'ļ', 348);
+            BackTestReport_Annual.SetTitle<FileDialog, string>(ႤႷႰ(), BackTestReport_Summary.ႳႳ(8, 1568492518, typeof(ChartTAG)), 'ț', 633);
+            BackTestReport_Daily.SetRestoreDirectory<FileDialog>(ႤႷႰ(), true, 'ļ', 348);
             // This overwrites the folder set above, so the dialog opens in the directory returned
             // by this helper and not in DefaultGeneralTemplateFolder.
             ႤႷႰ().InitialDirectory = BackTestReport_Summary.ႳႷ(531609767, 6, 15L);
@@ -280,7 +280,7 @@ namespace beeAnalyzer
             string message = BackTestReport_AGGREGATE_Weekly.ႣႣ(3, null, 24, 1061735883);
             // The informative dialog appears only when this helper returns true, and it shows the
             // message text the helper left in message.
-            if (!FORM_AggregateChart_GANTT_Settings.ႤႭ<string, ReportGeneralTemplate>(global::ႷႷ.ႼႨ.Ⴗ<CompleteReport>(MyReportCompleto, 602, 619), ႰႥႳ, ref message, 627, 617))
+            if (!FORM_AggregateChart_GANTT_Settings.Save_inFile<string, ReportGeneralTemplate>(global::ႷႷ.ႼႨ.GetMyReportGeneralTemplate<CompleteReport>(MyReportCompleto, 602, 619), ႰႥႳ, ref message, 627, 617))
             {
                 return;
             }
@@ -303,7 +303,7 @@ namespace beeAnalyzer
                 return;
             }
 
-            object template = MyChart.Ⴜ<string>(ႰႥႳ, 471, 'ǟ');
+            object template = MyChart.Load_FromFile<string>(ႰႥႳ, 471, 'ǟ');
             // When no stored template is present, the user is told, and the current template and
             // view stay unchanged.
             if (Information.IsNothing(template as ReportGeneralTemplate))
@@ -318,13 +318,13 @@ namespace beeAnalyzer
 
             // The template is applied to the report before the refresh, so RefreshGeneralTemplate
             // draws the restored settings.
-            BackTestReport_ChartDotNet.ႣႷႨႤ.Ⴀ<ReportGeneralTemplate, CompleteReport>(MyReportCompleto, (ReportGeneralTemplate)template, 592, 'ȟ');
+            BackTestReport_ChartDotNet.ႣႷႨႤ.SetReportTemplate<ReportGeneralTemplate, CompleteReport>(MyReportCompleto, (ReportGeneralTemplate)template, 592, 'ȟ');
             _myUiController.RefreshGeneralTemplate();
         }
 
         private void CopyDockLayout_MouseClick(object sender, MouseEventArgs e)
         {
-            Clipboard.SetText(BackTestReportBase_Aggregate.ႷႥ<DotNetBarManager>(ႳႥႰ(), 1014, 1020));
+            Clipboard.SetText(BackTestReportBase_Aggregate.GetLayoutDefinition<DotNetBarManager>(ႳႥႰ(), 1014, 1020));
         }
 
         private void Ribbon_BeforeQatCustomizeDialog(object sender, QatCustomizeDialogEventArgs e)
@@ -334,7 +334,7 @@ namespace beeAnalyzer
             // in that case.
             if (dialog != null)
             {
-                BackTestReport_Annual.ႤႣ<RibbonForm>(dialog, false, 991, 1012);
+                BackTestReport_Annual.SetEnableGlass<RibbonForm>(dialog, false, 991, 1012);
             }
         }
     }

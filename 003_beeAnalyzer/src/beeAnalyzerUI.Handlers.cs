@@ -82,7 +82,7 @@ namespace beeAnalyzer
         // The dimension switch changed (SetSwitchButtonItem1 hooks its ValueChanged): the shown chart drawn in 2D when
         // it is on, else in 3D, as the other build's TAB_Visibility_ImpostaNumberoOfDimensionGrafico
         // (beeAnalyzerUI.12.Designer.cs, left out) does.
-        private void ႠႨႷ(object sender, EventArgs e)
+        private void MostraGraps_ImpostaNumberoOfDimensionGrafico(object sender, EventArgs e)
         {
             controller.Graphs.MostraGraps_ImpostaNumberoOfDimensionGrafico(myUiController, GetSwitchButtonItem1().Value ? GraphDimensions._2D : GraphDimensions._3D);
         }

@@ -114,7 +114,7 @@ public partial class beeAnalyzerUI : RibbonForm
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	internal virtual void SetSwitchButtonItem1(SwitchButtonItem value)
 	{
-		EventHandler handler = ႠႨႷ;
+		EventHandler handler = MostraGraps_ImpostaNumberoOfDimensionGrafico;
 		SwitchButtonItem item = ႤႨ;
 		if (item != null)
 		{

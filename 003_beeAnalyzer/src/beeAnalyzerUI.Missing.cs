@@ -86,7 +86,7 @@ namespace beeAnalyzer
         }
 
         // Writes the report with the writer (Tools.SignalColors.cs saves it compressed): CompleteReport.SaveBinaryWriter.
-        internal static void ႭႣ<T0, T1>(T1 report, T0 writer, int key1, int key2) where T0 : System.IO.BinaryWriter where T1 : CompleteReport
+        internal static void SaveBinaryWriter<T0, T1>(T1 report, T0 writer, int key1, int key2) where T0 : System.IO.BinaryWriter where T1 : CompleteReport
         {
             report.SaveBinaryWriter(writer);
         }
@@ -107,7 +107,7 @@ namespace beeAnalyzer
     {
         // The extension compared with the report extension, lower case (the other branch lowers the same kind of
         // decoded extension).
-        internal static string ႨႷႭ<T>(T text, int key1, char key2) => ((string)(object)text).ToLower();
+        internal static string ToLower<T>(T text, int key1, char key2) => ((string)(object)text).ToLower();
     }
 
     public partial class Tools
@@ -139,16 +139,16 @@ namespace beeAnalyzer
         }
 
         // A report template loaded from the file (the window's default template): ReportGeneralTemplate.Load_FromFile.
-        internal static object Ⴜ<T>(T fileName, int key1, char key2) => ReportGeneralTemplate.Load_FromFile((string)(object)fileName);
+        internal static object Load_FromFile<T>(T fileName, int key1, char key2) => ReportGeneralTemplate.Load_FromFile((string)(object)fileName);
 
         // The file the dialog chose.
-        internal static object Ⴗ<T>(T dialog, int key1, char key2) where T : FileDialog => dialog.FileName;
+        internal static object GetFileName<T>(T dialog, int key1, char key2) where T : FileDialog => dialog.FileName;
     }
 
     public partial class BackTestresult_Example
     {
         // Two strings compared, binary or text (the folder setting against the empty text): Operators.CompareString.
-        internal static int ႭႰ<T0, T1>(T0 left, T1 right, bool textCompare, int key1, int key2)
+        internal static int CompareString<T0, T1>(T0 left, T1 right, bool textCompare, int key1, int key2)
         {
             return Operators.CompareString((string)(object)left, (string)(object)right, textCompare);
         }
@@ -161,7 +161,7 @@ namespace beeAnalyzer.My.Resources
     internal static partial class Images
     {
         // The information dialog's button closes it.
-        internal static void Ⴈ<T>(T form, int key1, int key2) where T : Form => form.Close();
+        internal static void Close<T>(T form, int key1, int key2) where T : Form => form.Close();
     }
 }
 
@@ -179,7 +179,7 @@ namespace ႷႷ
     internal sealed partial class ႼႥ
     {
         // The dialog's width at least 500 (its height at least 140 in the next line).
-        internal static int ႷႰ(int value, int minimum, int key1, char key2) => Math.Max(value, minimum);
+        internal static int Max(int value, int minimum, int key1, char key2) => Math.Max(value, minimum);
     }
 
     internal sealed partial class ႼႠ

@@ -76,7 +76,7 @@ namespace beeAnalyzer
 			if ( Nod_.myreporttipe == typeof( BackTestReportBase ) )
 				RibbonBarReport = ( ( Lazy<BackTestReportBase> )Nod_.Tag ).Value;
 
-			BackTestReport_AGGREGATE_Daily.ႰႣ( 354, 285 );
+			BackTestReport_AGGREGATE_Daily.ClearProjectError( 354, 285 );
 
 			if ( RibbonBarReport == null )
 				return UnPanel;

@@ -17,10 +17,10 @@ namespace beeAnalyzer
         private void ႭႳႨ(object sender, EventArgs e)
         {
             BackTestReport_AGGREGATE_GANTT.ႰႨ<FileDialog, string>(ႤႷႰ(), DefaultSignalChartTemplateFolder, 245, 228);
-            My.Resources.Icon_Resource.Ⴍ<string, FileDialog>(ႤႷႰ(), BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 12, 1061733536), 545, 527);
-            My.Resources.Icon_Resource.ႣႠ<FileDialog>(ႤႷႰ(), 0, '\u00AA', 227);
-            BackTestReport_Annual.ႤႭ<FileDialog, string>(ႤႷႰ(), BackTestReport_Summary.ႳႳ(6, 1568492520, typeof(controller.ႣႷႨႼ)), '\u0363', 769);
-            BackTestReport_Daily.ႷႷ<FileDialog>(ႤႷႰ(), true, '\u01B8', 472);
+            My.Resources.Icon_Resource.SetFilter<string, FileDialog>(ႤႷႰ(), BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 12, 1061733536), 545, 527);
+            My.Resources.Icon_Resource.SetFilterIndex<FileDialog>(ႤႷႰ(), 0, '\u00AA', 227);
+            BackTestReport_Annual.SetTitle<FileDialog, string>(ႤႷႰ(), BackTestReport_Summary.ႳႳ(6, 1568492520, typeof(controller.ႣႷႨႼ)), '\u0363', 769);
+            BackTestReport_Daily.SetRestoreDirectory<FileDialog>(ႤႷႰ(), true, '\u01B8', 472);
             BackTestReport_AGGREGATE_GANTT.ႰႨ<FileDialog, string>(ႤႷႰ(), BackTestReport_Summary.ႳႳ(0, 1568492510, typeof(beeAnalyzerUI)), 936, 954);
             // With AddExtension set, the dialog adds the default extension when the typed name has
             // none, so the saved template can be found again by the load dialog.
@@ -40,18 +40,18 @@ namespace beeAnalyzer
         private void ႭႳႼ(object sender, EventArgs e)
         {
             BackTestReport_AGGREGATE_GANTT.ႰႨ<FileDialog, string>(ႤႷႼ(), DefaultSignalChartTemplateFolder, 524, 541);
-            My.Resources.Icon_Resource.Ⴍ<string, FileDialog>(ႤႷႼ(), BackTestReport_AGGREGATE_Weekly.ႣႣ(0, null, 31, 1061733541), 566, 536);
-            My.Resources.Icon_Resource.ႣႠ<FileDialog>(ႤႷႼ(), 0, '\u00BC', 245);
+            My.Resources.Icon_Resource.SetFilter<string, FileDialog>(ႤႷႼ(), BackTestReport_AGGREGATE_Weekly.ႣႣ(0, null, 31, 1061733541), 566, 536);
+            My.Resources.Icon_Resource.SetFilterIndex<FileDialog>(ႤႷႼ(), 0, '\u00BC', 245);
             InformativaPersonalizzata.Ⴐ<FileDialog, string>(ႤႷႼ(), global::ႷႷ.ႼႠ.Ⴀ(1376379825, 4, typeof(TagPerRibbonBar)), 432, 389);
-            BackTestReport_Daily.ႷႷ<FileDialog>(ႤႷႼ(), true, '\u0265', 517);
-            BackTestReport_Annual.ႤႭ<FileDialog, string>(ႤႷႼ(), BackTestReport_Summary.ႳႳ(1, 1568492543, typeof(BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints)), '\u0391', 1011);
+            BackTestReport_Daily.SetRestoreDirectory<FileDialog>(ႤႷႼ(), true, '\u0265', 517);
+            BackTestReport_Annual.SetTitle<FileDialog, string>(ႤႷႼ(), BackTestReport_Summary.ႳႳ(1, 1568492543, typeof(BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints)), '\u0391', 1011);
             // Cancelling the open dialog leaves the current settings and charts unchanged.
             if (My.Resources.AggregateComparisonColumns.Ⴓ<CommonDialog>(ႤႷႼ(), 288, 375) != DialogResult.OK)
             {
                 return;
             }
 
-            object fileName = MyChart.Ⴗ<FileDialog>(ႤႷႼ(), 857, '\u0352');
+            object fileName = MyChart.GetFileName<FileDialog>(ႤႷႼ(), 857, '\u0352');
             try
             {
                 object settings = controller.ႣႷႼႣ.ႣႷ<string>(fileName as string, 594, 632);
@@ -62,7 +62,7 @@ namespace beeAnalyzer
                 List<MyChart> charts = chartReports.Select(report => report.ႨႼ()).ToList();
                 // The loaded settings become the report-wide single-signal chart settings before
                 // any chart is touched, so a later save writes out this template.
-                global::ႷႷ.ႼႨ.Ⴗ<CompleteReport>(MyReportCompleto, 259, 306)._MySingleSignal_Chart_Settings = (SingleSignal_Chart_Settings)settings;
+                global::ႷႷ.ႼႨ.GetMyReportGeneralTemplate<CompleteReport>(MyReportCompleto, 259, 306)._MySingleSignal_Chart_Settings = (SingleSignal_Chart_Settings)settings;
 
                 foreach (MyChart chart in charts)
                 {
@@ -82,7 +82,7 @@ namespace beeAnalyzer
                 // second pass after the signal charts.
                 object openedOrdersStats = controller.Graphs.GET_BackTestReport_AllOpened_ReportOfT<BackTestReport_OrdersStats>(myUiController);
                 List<BackTestReport_OrdersStats> ordersStatsReports = openedOrdersStats as List<BackTestReport_OrdersStats>;
-                List<MyChart> ordersStatsCharts = ordersStatsReports.Select(report => report.ႭႳ()).ToList();
+                List<MyChart> ordersStatsCharts = ordersStatsReports.Select(report => report.Get_MyChart()).ToList();
 
                 foreach (MyChart chart in ordersStatsCharts)
                 {

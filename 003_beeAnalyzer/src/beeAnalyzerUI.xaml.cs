@@ -63,7 +63,7 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  DefaultAggregateChart_CHARTS_TemplateFolder = DefaultAggregate_CHARTS_ChartTemplateFolder;
  DefaultGeneralTemplateFolder = Default_GeneralReportTemplateFolder;
 
- ႰႥႳ = BackTestReport_Trades.TagPerCell.ႠႰ<string, string>(global::ႷႷ.ႼႨ.ႤႰ(246, 178), BackTestresult_Example.Ⴀ(1975287589, 8, 0, 2), '²', 248);
+ ႰႥႳ = BackTestReport_Trades.TagPerCell.Combine<string, string>(global::ႷႷ.ႼႨ.ႤႰ(246, 178), BackTestresult_Example.Ⴀ(1975287589, 8, 0, 2), '²', 248);
  
  Ribbon_HideAllSpecializzedRibbon();
  // The report wraps every result in BTE. The template comes from the default file, unlike the
@@ -198,7 +198,7 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  DefaultGeneralTemplateFolder = Default_GeneralReportTemplateFolder;
  
 
- ႰႥႳ = BackTestReport_Trades.TagPerCell.ႠႰ<string, string>(global::ႷႷ.ႼႨ.ႤႰ(177, 245), BackTestresult_Example.Ⴀ(1975287586, 11, 7, 6), 'ä', 174);
+ ႰႥႳ = BackTestReport_Trades.TagPerCell.Combine<string, string>(global::ႷႷ.ႼႨ.ႤႰ(177, 245), BackTestresult_Example.Ⴀ(1975287586, 11, 7, 6), 'ä', 174);
  
  Ribbon_HideAllSpecializzedRibbon();
  new fenviLin.BackTester(BackTestReport_Summary.ႳႷ(531610029, 2, 4L));
@@ -224,20 +224,20 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  /// </summary>
  public   void InizializzazioneComune()
  {
- foreach (DevComponents.DotNetBar.RibbonPanel Pannello in MyNRichTextLabel.ႷႳ<System.Windows.Forms.Control>(ႳႥႳ(), 944, 'ϱ').OfType<DevComponents.DotNetBar.RibbonPanel>())
+ foreach (DevComponents.DotNetBar.RibbonPanel Pannello in MyNRichTextLabel.GetControls<System.Windows.Forms.Control>(ႳႥႳ(), 944, 'ϱ').OfType<DevComponents.DotNetBar.RibbonPanel>())
  {
   MyPropertygridForm.ႤႣ<DevComponents.DotNetBar.RibbonPanel>(Pannello, false, 186, 159);
  }
 
- BackTestReport_Summary_Piramiding.ႣႨ<DevComponents.DotNetBar.RibbonControl>(ႳႥႳ(), 'ͣ', '͛');
- BackTestReport_OrdersStats.ႤႥ<System.Windows.Forms.Control, string>(ႳႣႼ(), BackTestReport_AGGREGATE_Weekly.ႣႣ(0, null, 21, 1061735880), 103, 'k');
- BackTestReport_OrdersStats.ႤႥ<System.Windows.Forms.Control, string>(ႳႰႳ(), BackTestReport_AGGREGATE_Weekly.ႣႣ(6, null, 19, 1061735886), 938, 'Φ');
- BackTestReport_OrdersStats.ႤႥ<System.Windows.Forms.Control, string>(ႳႣႼ(), FORM_AggregateChart_SettingsForm.ႨႳ(2, 260, 337), 437, 'ƹ');
- BackTestReport_OrdersStats.ႤႥ<System.Windows.Forms.Control, string>(ႳႰႳ(), FORM_AggregateChart_SettingsForm.ႨႳ(2, 456, 413), 605, 'ɑ');
+ BackTestReport_Summary_Piramiding.SelectFirstVisibleRibbonTab<DevComponents.DotNetBar.RibbonControl>(ႳႥႳ(), 'ͣ', '͛');
+ BackTestReport_OrdersStats.SetText<System.Windows.Forms.Control, string>(ႳႣႼ(), BackTestReport_AGGREGATE_Weekly.ႣႣ(0, null, 21, 1061735880), 103, 'k');
+ BackTestReport_OrdersStats.SetText<System.Windows.Forms.Control, string>(ႳႰႳ(), BackTestReport_AGGREGATE_Weekly.ႣႣ(6, null, 19, 1061735886), 938, 'Φ');
+ BackTestReport_OrdersStats.SetText<System.Windows.Forms.Control, string>(ႳႣႼ(), FORM_AggregateChart_SettingsForm.ႨႳ(2, 260, 337), 437, 'ƹ');
+ BackTestReport_OrdersStats.SetText<System.Windows.Forms.Control, string>(ႳႰႳ(), FORM_AggregateChart_SettingsForm.ႨႳ(2, 456, 413), 605, 'ɑ');
  FORM_AggregateChart_GANTT_Settings.ႤႳ<DevComponents.DotNetBar.RibbonBar>(ႳႣႼ(), false, 226, 234);
  FORM_AggregateChart_GANTT_Settings.ႤႳ<DevComponents.DotNetBar.RibbonBar>(ႳႰႳ(), false, 860, 852);
  BackTestReport_Params.Ⴅ<System.Windows.Forms.Control>(ႳႰႤ(), false, '\n', 19);
- ChartDataTableHelper.Ⴃ<string, DevComponents.DotNetBar.LabelX>(ႳႰႼ(), BackTestReport_AGGREGATE_Weekly.ႣႣ(3, null, 14, 1061735883), 140, 167);
+ ChartDataTableHelper.SetText<string, DevComponents.DotNetBar.LabelX>(ႳႰႼ(), BackTestReport_AGGREGATE_Weekly.ႣႣ(3, null, 14, 1061735883), 140, 167);
  // The list is cleared before the micro chart is added, so calling this method again still leaves
  // exactly one entry.
  _MicroChartCol.Clear();
@@ -247,21 +247,21 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  ႳႣ.ႣႣ = beeAnalyzer.Lingua.ITA;
  _myUiController.ShowDynamicHelp(BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 0, 1061735885));
  object Icona = Tools.ႥႨ(BackTestReport_AGGREGATE_ChartDotNet_Equity.ႣႠ<System.Drawing.Bitmap>(beeAnalyzer.My.Resources.Icon_Resource.ႠႳ(), 74, 109), 'Ȍ', 607);
- BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴐ<System.Windows.Forms.Form, System.Drawing.Icon>(this, Icona as System.Drawing.Icon, 'Ŏ', 'Ĺ');
+ BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.SetIcon<System.Windows.Forms.Form, System.Drawing.Icon>(this, Icona as System.Drawing.Icon, 'Ŏ', 'Ĺ');
  beeAnalyzer.My.MyApplication.ႣႤ<DevComponents.DotNetBar.Bar>(ႳႳႤ(), DevComponents.DotNetBar.eGrabHandleStyle.Office2007, 691, 650);
- BackTestReport_ChartDotNet_SingleNewMeasure.ႠႰ<string, DevComponents.DotNetBar.Bar>(ႳႳႤ(), global::ႷႷ.ႼႠ.Ⴀ(1376379552, 6, typeof(beeAnalyzerUI.ႣႷႤႭ)), 'ʭ', '˦');
- BackTestReport_ChartDotNet_SingleNewMeasure.ႠႰ<string, DevComponents.DotNetBar.Bar>(ႳႤႳ(), BackTestReport_Summary.ႳႷ(531610015, 7, 13L), 'ƛ', 'ǐ');
+ BackTestReport_ChartDotNet_SingleNewMeasure.SetText<string, DevComponents.DotNetBar.Bar>(ႳႳႤ(), global::ႷႷ.ႼႠ.Ⴀ(1376379552, 6, typeof(beeAnalyzerUI.ႣႷႤႭ)), 'ʭ', '˦');
+ BackTestReport_ChartDotNet_SingleNewMeasure.SetText<string, DevComponents.DotNetBar.Bar>(ႳႤႳ(), BackTestReport_Summary.ႳႷ(531610015, 7, 13L), 'ƛ', 'ǐ');
  BackTestReport_AGGREGATE_GANTT.TagPerPoints.Ⴈ<DevComponents.DotNetBar.Controls.RichTextBoxEx>(ႳႣႤ(), true, 276, 383);
  BackTestReport_Trades.TagPerCell.ႠႭ<DevComponents.DotNetBar.Bar>(ႳႣႳ(), true, 187, 'Ô');
  BackTestReport_Monthly.ႤႥ<Nevron.UI.WinForm.Controls.NItemsControl, Nevron.UI.WinForm.Controls.NLightUIItemNotifyEventHandler>(ႳႨႤ(), new Nevron.UI.WinForm.Controls.NLightUIItemNotifyEventHandler(nTreeViewEx1_ItemNotify), 'Ȟ', 639);
 
- DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters ParametriMetro = global::ႷႷ.ႼႭ.Ⴍ(397, 'Ƹ');
+ DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters ParametriMetro = global::ႷႷ.ႼႭ.GetMetroColorGeneratorParameters(397, 'Ƹ');
  // Luminance comes from the first set of Metro parameters. ParametriMetro is then reassigned
  // twice, and each new set feeds only the call right after it.
- int Luminance = BackTestReport_AGGREGATE_GANTT.TagPerInterval.Ⴀ(beeAnalyzer.My.Resources.Resources.Ⴃ(ref ParametriMetro, 'ˇ', 683), '̥', 875);
- ParametriMetro = global::ႷႷ.ႼႭ.Ⴍ(339, 'Ŧ');
+ int Luminance = BackTestReport_AGGREGATE_GANTT.TagPerInterval.Luminance(beeAnalyzer.My.Resources.Resources.Ⴃ(ref ParametriMetro, 'ˇ', 683), '̥', 875);
+ ParametriMetro = global::ႷႷ.ႼႭ.GetMetroColorGeneratorParameters(339, 'Ŧ');
  MyNTreeNode_RootSignal.ႥႣ<DevComponents.DotNetBar.Controls.RichTextBoxEx>(ႳႣႤ(), beeAnalyzer.My.Resources.Resources.Ⴃ(ref ParametriMetro, '¢', 206), 811, 'Ͱ');
- ParametriMetro = global::ႷႷ.ႼႭ.Ⴍ(838, 'ͳ');
+ ParametriMetro = global::ႷႷ.ႼႭ.GetMetroColorGeneratorParameters(838, 'ͳ');
  beeAnalyzer.My.MyComputer.ႣႷ<DevComponents.DotNetBar.Controls.RichTextBoxEx>(ႳႣႤ(), beeAnalyzer.My.Resources.Resources.Ⴃ(ref ParametriMetro, ']', 49), 934, 'Ϝ');
 
  // Text and lines become black when Luminance is above 127 and white otherwise. For example, 200
@@ -294,7 +294,7 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  /// </summary>
  public static bool Inizializza()
  {
-  BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.Ⴓ<System.ComponentModel.Component>(new DevComponents.DotNetBar.SuperGrid.SuperGridControl() , 621, 579);
+  BackTestReport_AGGREGATE_Monthly.ႣႷႨႨ.Dispose<System.ComponentModel.Component>(new DevComponents.DotNetBar.SuperGrid.SuperGridControl() , 621, 579);
   Inizializzato = true;
   return true;
  }

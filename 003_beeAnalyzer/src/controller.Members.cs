@@ -202,7 +202,7 @@ namespace beeAnalyzer
         }
 
         // the control box of a tab control
-        internal static T0 Ⴜ<T0>(SuperTabControl tabControl, int a, char b)
+        internal static T0 GetControlBox<T0>(SuperTabControl tabControl, int a, char b)
         {
             return (T0)(object)tabControl.ControlBox;
         }
@@ -222,21 +222,21 @@ namespace beeAnalyzer
         internal static partial class ႣႷႼႣ
         {
             // shows or hides the values of the series as labels
-            internal static void Ⴄ<T0>(T0 series, bool showLabels, int a, char b)
+            internal static void SetIsValueShownAsLabel<T0>(T0 series, bool showLabels, int a, char b)
             {
                 ((DataPointCustomProperties)(object)series).IsValueShownAsLabel = showLabels;
             }
 
             // the markers' border width: after MarkerStyle, MarkerSize (and border colour) as the twin
             // BackTestReport_ChartDotNet.12.cs sets MarkerBorderWidth = 1
-            internal static void Ⴍ<T0>(T0 series, int value, char a, char b) where T0 : DataPointCustomProperties
+            internal static void SetMarkerBorderWidth<T0>(T0 series, int value, char a, char b) where T0 : DataPointCustomProperties
             {
                 series.MarkerBorderWidth = value;
             }
 
             // the annotation resizable: the second of the three flags the twin DrawAnnotation
             // (BackTestReport_ChartDotNet_SingleNewMeasure.Annotations.cs) sets in the order AllowSelecting, AllowResizing, AllowMoving
-            internal static void Ⴅ<T0>(T0 annotation, bool value, int a, int b) where T0 : Annotation
+            internal static void SetAllowResizing<T0>(T0 annotation, bool value, int a, int b) where T0 : Annotation
             {
                 annotation.AllowResizing = value;
             }
@@ -260,12 +260,12 @@ namespace beeAnalyzer
                 return FmtT(ref value, format);
             }
 
-            internal static int Ⴈ<T0>(string text, int a, int b)
+            internal static int ToInteger<T0>(string text, int a, int b)
             {
                 return Conversions.ToInteger(text);
             }
 
-            internal static System.Drawing.Color Ⴅ<T0>(ColorPickerDropDown picker, int a, char b)
+            internal static System.Drawing.Color GetSelectedColor<T0>(ColorPickerDropDown picker, int a, char b)
             {
                 return picker.SelectedColor;
             }

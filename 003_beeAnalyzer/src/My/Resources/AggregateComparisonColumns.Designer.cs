@@ -50,7 +50,7 @@ namespace beeAnalyzer.My.Resources
             {
                 if (FORM_AggregateChart_CHARTS_Settings.ႭႣ<object, object>(resourceMan, null, 6, 76))
                 {
-                    resourceMan = new global::System.Resources.ResourceManager(BackTestReportBase_Aggregate.Ⴓ(null, 286984579, 8), MySuperGrid.Ⴄ<global::System.Type>(typeof(AggregateComparisonColumns), 628, 'Ȑ'));
+                    resourceMan = new global::System.Resources.ResourceManager(BackTestReportBase_Aggregate.Ⴓ(null, 286984579, 8), MySuperGrid.GetAssembly<global::System.Type>(typeof(AggregateComparisonColumns), 628, 'Ȑ'));
                 }
 
                 return resourceMan;
@@ -74,163 +74,163 @@ namespace beeAnalyzer.My.Resources
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText01()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 14, 1061734753), resourceCulture, 650, 721);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 14, 1061734753), resourceCulture, 650, 721);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText02()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestresult_Example.Ⴀ(1975284451, 7, 1, 14), resourceCulture, 1017, 930);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestresult_Example.Ⴀ(1975284451, 7, 1, 14), resourceCulture, 1017, 930);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText03()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႷ(531609212, 1, 10L), resourceCulture, 429, 502);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႷ(531609212, 1, 10L), resourceCulture, 429, 502);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText04()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, Informative.Ⴈ(4, 1284033369, null), resourceCulture, 143, 212);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, Informative.Ⴈ(4, 1284033369, null), resourceCulture, 143, 212);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText05()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, ႷႷ.ႼႠ.Ⴀ(1376382578, 2, typeof(IDynamicHelpViewer)), resourceCulture, 62, 101);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, ႷႷ.ႼႠ.Ⴀ(1376382578, 2, typeof(IDynamicHelpViewer)), resourceCulture, 62, 101);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText06()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReportBase_Aggregate.Ⴓ(null, 286984656, 2), resourceCulture, 430, 501);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReportBase_Aggregate.Ⴓ(null, 286984656, 2), resourceCulture, 430, 501);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText07()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႳ(5, 1568490723, typeof(RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues)), resourceCulture, 468, 399);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႳ(5, 1568490723, typeof(RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues)), resourceCulture, 468, 399);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText08()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_AGGREGATE_Weekly.ႣႣ(1, null, 25, 1061734675), resourceCulture, 272, 331);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_AGGREGATE_Weekly.ႣႣ(1, null, 25, 1061734675), resourceCulture, 272, 331);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText09()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestresult_Example.Ⴀ(1975284466, 10, 3, 15), resourceCulture, 1008, 939);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestresult_Example.Ⴀ(1975284466, 10, 3, 15), resourceCulture, 1008, 939);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText10()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႷ(531609188, 7, 13L), resourceCulture, 900, 991);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႷ(531609188, 7, 13L), resourceCulture, 900, 991);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText11()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, Informative.Ⴈ(1, 1284033359, null), resourceCulture, 800, 891);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, Informative.Ⴈ(1, 1284033359, null), resourceCulture, 800, 891);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText12()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, ႷႷ.ႼႠ.Ⴀ(1376382564, 7, typeof(Resources)), resourceCulture, 958, 997);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, ႷႷ.ႼႠ.Ⴀ(1376382564, 7, typeof(Resources)), resourceCulture, 958, 997);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText13()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReportBase_Aggregate.Ⴓ(null, 286984669, 1), resourceCulture, 734, 645);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReportBase_Aggregate.Ⴓ(null, 286984669, 1), resourceCulture, 734, 645);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText14()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႳ(0, 1568490704, typeof(RibbonTabDrawingButton)), resourceCulture, 361, 306);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႳ(0, 1568490704, typeof(RibbonTabDrawingButton)), resourceCulture, 361, 306);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText15()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_AGGREGATE_Weekly.ႣႣ(8, null, 11, 1061734662), resourceCulture, 25, 66);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_AGGREGATE_Weekly.ႣႣ(8, null, 11, 1061734662), resourceCulture, 25, 66);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText16()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestresult_Example.Ⴀ(1975284476, 24, 3, 12), resourceCulture, 141, 214);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestresult_Example.Ⴀ(1975284476, 24, 3, 12), resourceCulture, 141, 214);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText17()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႷ(531609182, 2, 3L), resourceCulture, 396, 471);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႷ(531609182, 2, 3L), resourceCulture, 396, 471);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText18()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, Informative.Ⴈ(2, 1284033470, null), resourceCulture, 513, 602);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, Informative.Ⴈ(2, 1284033470, null), resourceCulture, 513, 602);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText19()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, ႷႷ.ႼႠ.Ⴀ(1376382558, 0, typeof(RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues)), resourceCulture, 950, 1005);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, ႷႷ.ႼႠ.Ⴀ(1376382558, 0, typeof(RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues)), resourceCulture, 950, 1005);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText20()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReportBase_Aggregate.Ⴓ(null, 286984644, 8), resourceCulture, 721, 650);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReportBase_Aggregate.Ⴓ(null, 286984644, 8), resourceCulture, 721, 650);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText21()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, ႷႷ.ႼႠ.Ⴀ(1376381499, 0, typeof(MyApplication)), resourceCulture, 779, 848);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, ႷႷ.ႼႠ.Ⴀ(1376381499, 0, typeof(MyApplication)), resourceCulture, 779, 848);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText22()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_AGGREGATE_Weekly.ႣႣ(8, null, 2, 1061734709), resourceCulture, 257, 346);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_AGGREGATE_Weekly.ႣႣ(8, null, 2, 1061734709), resourceCulture, 257, 346);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText23()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestresult_Example.Ⴀ(1975284429, 4, 2, 11), resourceCulture, 402, 457);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestresult_Example.Ⴀ(1975284429, 4, 2, 11), resourceCulture, 402, 457);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText24()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႷ(531609153, 1, 13L), resourceCulture, 605, 518);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReport_Summary.ႳႷ(531609153, 1, 13L), resourceCulture, 605, 518);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText25()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, Informative.Ⴈ(7, 1284033448, null), resourceCulture, 546, 633);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, Informative.Ⴈ(7, 1284033448, null), resourceCulture, 546, 633);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText26()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, ႷႷ.ႼႠ.Ⴀ(1376382529, 3, typeof(BackTestReportBase)), resourceCulture, 327, 284);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, ႷႷ.ႼႠ.Ⴀ(1376382529, 3, typeof(BackTestReportBase)), resourceCulture, 327, 284);
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
         internal static global::System.String ColumnText27()
         {
-            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.Ⴄ<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReportBase_Aggregate.Ⴓ(null, 286984678, 6), resourceCulture, 11, 80);
+            return BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerPoints.GetString<global::System.String, System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, BackTestReportBase_Aggregate.Ⴓ(null, 286984678, 6), resourceCulture, 11, 80);
         }
 
         [global::System.Security.SecuritySafeCritical()]

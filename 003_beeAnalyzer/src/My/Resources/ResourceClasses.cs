@@ -15,19 +15,19 @@ namespace beeAnalyzer.My.Resources
         internal static Bitmap ႠႳ() => null;
 
         // the dialog's file filter
-        internal static void Ⴍ<T0, T1>(T1 dialog, T0 filter, int a, int b)
+        internal static void SetFilter<T0, T1>(T1 dialog, T0 filter, int a, int b)
         {
             ((FileDialog)(object)dialog).Filter = (string)(object)filter;
         }
 
         // the dialog's selected filter
-        internal static void ႣႠ<T0>(T0 dialog, int index, char a, int b)
+        internal static void SetFilterIndex<T0>(T0 dialog, int index, char a, int b)
         {
             ((FileDialog)(object)dialog).FilterIndex = index;
         }
 
         // the chart element's tag
-        internal static void Ⴈ<T0, T1>(T0 element, T1 tag, int a, char b)
+        internal static void SetTag<T0, T1>(T0 element, T1 tag, int a, char b)
         {
             ((ChartElement)(object)element).Tag = tag;
         }
@@ -36,10 +36,10 @@ namespace beeAnalyzer.My.Resources
     internal sealed partial class Immagini
     {
         // the width of the size
-        internal static int Ⴈ(ref Size size, int a, char b) => size.Width;
+        internal static int GetWidth(ref Size size, int a, char b) => size.Width;
 
         // the panel's row header width (the plain pieces set RowHeaderWidth = 40 at the same step)
-        internal static void ႠႷ<T0>(T0 panel, int width, char a, int b)
+        internal static void SetRowHeaderWidth<T0>(T0 panel, int width, char a, int b)
         {
             ((DevComponents.DotNetBar.SuperGrid.GridPanel)(object)panel).RowHeaderWidth = width;
         }

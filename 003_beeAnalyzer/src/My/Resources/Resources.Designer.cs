@@ -35,7 +35,7 @@ internal sealed class Resources
         {
             if (FORM_AggregateChart_CHARTS_Settings.ႭႣ<object, object>(resourceMan, null, 883, 825))
             {
-                resourceMan = new ResourceManager(ႷႷ.ႼႠ.Ⴀ(1376382897, 7, typeof(IDynamicHelpViewer)), MySuperGrid.Ⴄ<Type>(typeof(Resources), 27, '\u007F'));
+                resourceMan = new ResourceManager(ႷႷ.ႼႠ.Ⴀ(1376382897, 7, typeof(IDynamicHelpViewer)), MySuperGrid.GetAssembly<Type>(typeof(Resources), 27, '\u007F'));
             }
 
             return resourceMan;
