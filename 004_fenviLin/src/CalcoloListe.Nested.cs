@@ -58,7 +58,7 @@ namespace fenviLin
             {
                 // Both bounds are exclusive: a trade closing exactly at StartDate or EndDate is
                 // left out. The non-short-circuit & always evaluates both comparisons.
-                return CalcoloListe.Ⴗ(trade.EndDate, StartDate, 'ċ', 276) > 0 & CalcoloListe.Ⴗ(trade.EndDate, EndDate, '˜', 707) < 0;
+                return CalcoloListe.Compare(trade.EndDate, StartDate, 'ċ', 276) > 0 & CalcoloListe.Compare(trade.EndDate, EndDate, '˜', 707) < 0;
             }
 
             internal double GetProfitRatio(Trade trade)

@@ -10,7 +10,7 @@ namespace fenviLin
     {
         internal sealed class ႣႼႭႤ
         {
-            internal static double Ⴈ(double value, int key1, int key2) => Math.Abs(value);
+            internal static double Abs(double value, int key1, int key2) => Math.Abs(value);
         }
 
         internal sealed class AbsHelper
@@ -21,9 +21,9 @@ namespace fenviLin
 
     public partial class CalcoloListe
     {
-        internal static int Ⴗ(DateTime first, DateTime second, char key1, int key2) => DateTime.Compare(first, second);
+        internal static int Compare(DateTime first, DateTime second, char key1, int key2) => DateTime.Compare(first, second);
 
-        internal static int ႨႳ<T>(T value, int key1, char key2) => Conversions.ToInteger(value);
+        internal static int ToInteger<T>(T value, int key1, char key2) => Conversions.ToInteger(value);
     }
 
     public abstract partial class AnalisysFunctionBase
@@ -33,7 +33,7 @@ namespace fenviLin
 
     internal static class w
     {
-        internal static double Ⴃ(double first, double second, char key1, int key2) => Math.Min(first, second);
+        internal static double Min(double first, double second, char key1, int key2) => Math.Min(first, second);
     }
 }
 

@@ -30,7 +30,7 @@ internal sealed class ႰႠႠ
 		foreach (fenviLin.TimeInterval_Jalvizo interval in intervals)
 		{
 			_ = new Itenso.TimePeriod.TimeRange(interval.Interval_start, interval.Interval_end, false);
-			fenviLin.My.Resources.Resources.Ⴃ<Itenso.TimePeriod.ITimePeriod, Itenso.TimePeriod.TimePeriodCollection>(collection, (Itenso.TimePeriod.ITimePeriod)(object)interval, 923, 970);
+			fenviLin.My.Resources.Resources.Add<Itenso.TimePeriod.ITimePeriod, Itenso.TimePeriod.TimePeriodCollection>(collection, (Itenso.TimePeriod.ITimePeriod)(object)interval, 923, 970);
 		}
 		// Overlapping or touching periods are merged into single combined ranges.
 		return (Itenso.TimePeriod.TimePeriodCollection)(object)new Itenso.TimePeriod.TimePeriodCombiner<Itenso.TimePeriod.TimeRange>().CombinePeriods(collection);

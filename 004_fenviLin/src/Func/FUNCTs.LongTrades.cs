@@ -15,11 +15,11 @@ namespace fenviLin.Func
             double required;
             if (fn_200_001_LT_TotalNetProfit_idCorrente < 0.0)
             {
-                required = CapitaleIniziale - w.Ⴃ(fn_200_001_LT_TotalNetProfit_idCorrente, 0.0, 'γ', 916) - w.Ⴃ(fn_026_1_DrowDown_idCorrente, 0.0, 'ͣ', 836);
+                required = CapitaleIniziale - w.Min(fn_200_001_LT_TotalNetProfit_idCorrente, 0.0, 'γ', 916) - w.Min(fn_026_1_DrowDown_idCorrente, 0.0, 'ͣ', 836);
             }
             else
             {
-                required = CapitaleIniziale - w.Ⴃ(fn_026_1_DrowDown_idCorrente, 0.0, '\f', 43);
+                required = CapitaleIniziale - w.Min(fn_026_1_DrowDown_idCorrente, 0.0, '\f', 43);
             }
 
             if (required > fn_200_035_LT_AccountSizeRequired_idxPrecedente)
@@ -31,7 +31,7 @@ namespace fenviLin.Func
 
         public static double fn_200_036_LT_ReturnOnAccount(double fn_200_032_LT_MaxIntradayDrowdown_idxCorrente, double fn_200_001_LT_TotalNetProfit_idxCorrente)
         {
-            if (MathFunc.ႣႼႭႤ.Ⴈ(fn_200_032_LT_MaxIntradayDrowdown_idxCorrente, 192, 182) < double.Epsilon | MathFunc.ႣႼႭႤ.Ⴈ(fn_200_032_LT_MaxIntradayDrowdown_idxCorrente, 201, 191) < double.Epsilon)
+            if (MathFunc.ႣႼႭႤ.Abs(fn_200_032_LT_MaxIntradayDrowdown_idxCorrente, 192, 182) < double.Epsilon | MathFunc.ႣႼႭႤ.Abs(fn_200_032_LT_MaxIntradayDrowdown_idxCorrente, 201, 191) < double.Epsilon)
             {
                 fn_200_032_LT_MaxIntradayDrowdown_idxCorrente = 1.0;
             }
@@ -54,7 +54,7 @@ namespace fenviLin.Func
                 return subOrder_Commissione_idxCorrente + fn_200_003_LT_CommissionPaid_idxPrecedente;
             }
 
-            if (MathFunc.ႣႼႭႤ.Ⴈ(fn_000_1_QtaTotalePortafoglio_idxPrecedente, 273, 359) < double.Epsilon && subOrder_quantita_corrente > 0.0)
+            if (MathFunc.ႣႼႭႤ.Abs(fn_000_1_QtaTotalePortafoglio_idxPrecedente, 273, 359) < double.Epsilon && subOrder_quantita_corrente > 0.0)
             {
                 return subOrder_Commissione_idxCorrente + fn_200_003_LT_CommissionPaid_idxPrecedente;
             }
@@ -91,7 +91,7 @@ namespace fenviLin.Func
         {
             if (fn_000_8_ClosedTradeVector_idxCorrente && fn_000_1_QtaTotalePortafoglio_idxPrecedente > 0.0)
             {
-                return CalcoloListe.ႨႳ<object>(ႭႷ.ႰႠႠ.Ⴀ<object, object>(TR_Current_Profit >= 0.0, fn_200_015_LT_NumberWinningTrade_idxPrecedente + 1, fn_200_015_LT_NumberWinningTrade_idxPrecedente, 157, '\u009C'), 420, 'Ǩ');
+                return CalcoloListe.ToInteger<object>(ႭႷ.ႰႠႠ.Ⴀ<object, object>(TR_Current_Profit >= 0.0, fn_200_015_LT_NumberWinningTrade_idxPrecedente + 1, fn_200_015_LT_NumberWinningTrade_idxPrecedente, 157, '\u009C'), 420, 'Ǩ');
             }
             return fn_200_015_LT_NumberWinningTrade_idxPrecedente;
         }
@@ -100,7 +100,7 @@ namespace fenviLin.Func
         {
             if (fn_000_8_ClosedTradeVector_idxCorrente && fn_000_1_QtaTotalePortafoglio_idxPrecedente > 0.0)
             {
-                return CalcoloListe.ႨႳ<object>(ႭႷ.ႰႠႠ.Ⴀ<object, object>(TRADE_Profit_idxCorrente < 0.0, fn_200_016_LT_NumberLosingTrade_idxPrecedente + 1, fn_200_016_LT_NumberLosingTrade_idxPrecedente, 228, 'å'), 212, '\u0098');
+                return CalcoloListe.ToInteger<object>(ႭႷ.ႰႠႠ.Ⴀ<object, object>(TRADE_Profit_idxCorrente < 0.0, fn_200_016_LT_NumberLosingTrade_idxPrecedente + 1, fn_200_016_LT_NumberLosingTrade_idxPrecedente, 228, 'å'), 212, '\u0098');
             }
             return fn_200_016_LT_NumberLosingTrade_idxPrecedente;
         }
@@ -116,7 +116,7 @@ namespace fenviLin.Func
 
         public static double fn_200_018_LT_AverageWinningTrade(double fn_200_0002_LT_GrossProfit_idxCorrente, double fn_200_015_LT_NumberWinningTrade_idxCorrente)
         {
-            if (MathFunc.ႣႼႭႤ.Ⴈ(fn_200_015_LT_NumberWinningTrade_idxCorrente, 1001, 927) < double.Epsilon)
+            if (MathFunc.ႣႼႭႤ.Abs(fn_200_015_LT_NumberWinningTrade_idxCorrente, 1001, 927) < double.Epsilon)
             {
                 return 0.0;
             }
@@ -125,7 +125,7 @@ namespace fenviLin.Func
 
         public static double fn_200_019_LT_AverageLoosingTrade(double fn_200_0001_LT_GrossLoss_idxCorrente, double fn_200_016_LT_NumberLosingTrade_idxCorrente)
         {
-            if (MathFunc.ႣႼႭႤ.Ⴈ(fn_200_016_LT_NumberLosingTrade_idxCorrente, 13, 123) < double.Epsilon)
+            if (MathFunc.ႣႼႭႤ.Abs(fn_200_016_LT_NumberLosingTrade_idxCorrente, 13, 123) < double.Epsilon)
             {
                 return 0.0;
             }
@@ -134,11 +134,11 @@ namespace fenviLin.Func
 
         public static double fn_200_020_LT_RatioAvgWinAvgLoss(double fn_200_018_LT_AverageWinningTrade_idxCorrente, double fn_200_019_LT_AveragLoosingTrade_idxCorrente)
         {
-            if (MathFunc.ႣႼႭႤ.Ⴈ(fn_200_019_LT_AveragLoosingTrade_idxCorrente, 198, 176) < double.Epsilon)
+            if (MathFunc.ႣႼႭႤ.Abs(fn_200_019_LT_AveragLoosingTrade_idxCorrente, 198, 176) < double.Epsilon)
             {
                 return 100.0;
             }
-            return MathFunc.ႣႼႭႤ.Ⴈ(fn_200_018_LT_AverageWinningTrade_idxCorrente / fn_200_019_LT_AveragLoosingTrade_idxCorrente, 222, 168) * 100.0;
+            return MathFunc.ႣႼႭႤ.Abs(fn_200_018_LT_AverageWinningTrade_idxCorrente / fn_200_019_LT_AveragLoosingTrade_idxCorrente, 222, 168) * 100.0;
         }
 
         public static double fn_200_021_LT_ConsecutiveWinnerTrade(double TRADE_Profit_idxCorrente, int fn_200_021_LT_ConsecutiveWinnerTrade_idxPrecedente, bool fn_000_8_ClosedTradeVector_idxCorrente, double fn_000_1_QtaTotalePortafoglio_idxPrecedente)

@@ -19,6 +19,6 @@ namespace fenviLin.My.Resources
         internal static string ListToString(List<TradingObjects.Order> orders) => (string)OrderProcessing.OrderListFunctions.OrdersToString(orders);
 
         // proxy wrapper: adds the item to the collection (trailing arguments are obfuscation)
-        internal static void Ⴃ<T0, T1>(T1 collection, T0 item, int key1, int key2) where T1 : ICollection<T0> => collection.Add(item);
+        internal static void Add<T0, T1>(T1 collection, T0 item, int key1, int key2) where T1 : ICollection<T0> => collection.Add(item);
     }
 }
