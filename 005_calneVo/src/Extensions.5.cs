@@ -15,7 +15,7 @@ namespace calneVo
         {
             // A prev that fails this check seeds the average with the current value, so the first
             // point of a series starts at that value instead of being pulled toward the seed.
-            if (LoadSave.ႠႤ(prev, 420, 436) || PlanningSerializationSupport.IsInfinity(prev, 'ǖ', 'Ɔ'))
+            if (LoadSave.IsNaN(prev, 420, 436) || PlanningSerializationSupport.IsInfinity(prev, 'ǖ', 'Ɔ'))
             {
                 return value;
             }
@@ -89,7 +89,7 @@ namespace calneVo
                 decimal zero2 = decimal.MaxValue;
                 foreach (decimal item in list)
                 {
-                    decimal d = PlanningDailySettings.Ⴜ(PlanningDailySettings.ႭႷ(item, search, 'ù', 214), 430, 510);
+                    decimal d = PlanningDailySettings.Abs(PlanningDailySettings.ႭႷ(item, search, 'ù', 214), 430, 510);
                     // Only a smaller distance replaces the best match, so ties keep the earliest
                     // item.
                     if (l.ႷႭ(d, zero2, 460, 403))
@@ -121,7 +121,7 @@ namespace calneVo
                     TimeSpan timeSpan = StringCipher.ႳႷ(item, search, 602, 'ȩ');
                     // The gap is compared as a double number of time units, so equally distant
                     // dates before and after search tie and the earlier-listed one is kept.
-                    double num2 = StringCipher.Ⴈ(calneVo.Resources.Texts.ႥႠ(ref timeSpan, 20, '\u001e'), 963, 943);
+                    double num2 = StringCipher.Ⴈ(calneVo.Resources.Texts.GetTotalMilliseconds(ref timeSpan, 20, '\u001e'), 963, 943);
                     if (num2 < num)
                     {
                         num = num2;
@@ -186,7 +186,7 @@ namespace calneVo
                 for (int i = 0; i < list2.Count(); i++)
                 {
                     decimal num = list2[i];
-                    decimal d = PlanningDailySettings.Ⴜ(PlanningDailySettings.ႭႷ(num, search, '̳', 796), 93, 13);
+                    decimal d = PlanningDailySettings.Abs(PlanningDailySettings.ႭႷ(num, search, '̳', 796), 93, 13);
                     if (l.ႷႭ(d, zero2, 295, 376))
                     {
                         zero2 = d;
@@ -218,7 +218,7 @@ namespace calneVo
                 {
                     DateTime value = list2[num3];
                     TimeSpan timeSpan = StringCipher.ႳႷ(value, search, 519, 'ɴ');
-                    double num2 = StringCipher.Ⴈ(calneVo.Resources.Texts.ႥႠ(ref timeSpan, 211, 'Ù'), 245, 153);
+                    double num2 = StringCipher.Ⴈ(calneVo.Resources.Texts.GetTotalMilliseconds(ref timeSpan, 211, 'Ù'), 245, 153);
                     if (num2 < num)
                     {
                         num = num2;
@@ -241,17 +241,17 @@ namespace calneVo
             }
             if (removeOnlyBeginningAndEndingNewLines)
             {
-                string str = PlanningMonthlySettingsItem.ႤႰ(711, 764);
-                int num2 = SecureLoadSave.ႣႳ<string>(str, 22, 'D');
+                string str = PlanningMonthlySettingsItem.GetNewLine(711, 764);
+                int num2 = SecureLoadSave.GetLength<string>(str, 22, 'D');
                 // The marker text is cut from the start and then from the end, one copy at a time,
                 // until none is left at either end; breaks inside the text stay.
                 while (PlanningSerializationSupport.CompareStrings<string, string>(text, str, 168, 155))
                 {
-                    text = l.ႷႠ<string>(text, num2, 'č', 'đ');
+                    text = l.Substring<string>(text, num2, 'č', 'đ');
                 }
-                while (Spline.ႰႼ<string, string>(text, str, 61, 47))
+                while (Spline.EndsWith<string, string>(text, str, 61, 47))
                 {
-                    text = LoadSave.Ⴜ<string>(text, 0, SecureLoadSave.ႣႳ<string>(text, 258, 'Ő') - num2, 349, 365);
+                    text = LoadSave.Substring<string>(text, 0, SecureLoadSave.GetLength<string>(text, 258, 'Ő') - num2, 349, 365);
                 }
                 text = PlanningSerializationSupport.TextCall<string>(text, 486, 408);
             }
@@ -280,7 +280,7 @@ namespace calneVo
         {
             // Weights 0.299, 0.587 and 0.114 add up to 1, so the result stays within 0 to 255;
             // pure white gives 255.
-            return (int)Math.Round(0.299 * SplineFixedExtremes.ႥႳ(ref color, 987, '΄') + 0.587 * l.ႷႨ(ref color, 689, 'ˈ') + 0.114 * l.ႷႨ(ref color, 631, 'ȍ'));
+            return (int)Math.Round(0.299 * SplineFixedExtremes.GetR(ref color, 987, '΄') + 0.587 * l.ႷႨ(ref color, 689, 'ˈ') + 0.114 * l.ႷႨ(ref color, 631, 'ȍ'));
         }
 
         public static Color Darken(this Color color, double factor = double.NaN)
@@ -288,11 +288,11 @@ namespace calneVo
             // The factor is passed through a helper first, then NaN, infinity or a value not above
             // zero falls back to 0.8; the default NaN always takes this fallback.
             factor = StringCipher.Ⴈ(factor, 589, 545);
-            if (PlanningSerializationSupport.IsInfinity(factor, '0', '`') || LoadSave.ႠႤ(factor, 18, 2) || factor < 4.94065645841247E-324)
+            if (PlanningSerializationSupport.IsInfinity(factor, '0', '`') || LoadSave.IsNaN(factor, 18, 2) || factor < 4.94065645841247E-324)
             {
                 factor = 0.8;
             }
-            int alpha = (int)StringCipher.Ⴈ(SplineFixedExtremes.ႥႳ(ref color, 236, '³') * factor, 321, 302);
+            int alpha = (int)StringCipher.Ⴈ(SplineFixedExtremes.GetR(ref color, 236, '³') * factor, 321, 302);
             int red = (int)StringCipher.Ⴈ(l.ႷႨ(ref color, 944, 'ω') * factor, 310, 345);
             int green = (int)StringCipher.Ⴈ(l.ႷႨ(ref color, 200, '²') * factor, 663, 760);
             // The three channels are clamped to 0..255 before Color.FromArgb, which throws on
@@ -310,11 +310,11 @@ namespace calneVo
             factor = StringCipher.Ⴈ(factor, 169, 197);
             // Falls back to 1.2 under the same rules; a channel of 250 scales to 300 and is
             // clamped to 255.
-            if (PlanningSerializationSupport.IsInfinity(factor, '÷', '§') || LoadSave.ႠႤ(factor, 470, 454) || factor < 4.94065645841247E-324)
+            if (PlanningSerializationSupport.IsInfinity(factor, '÷', '§') || LoadSave.IsNaN(factor, 470, 454) || factor < 4.94065645841247E-324)
             {
                 factor = 1.2;
             }
-            int num = (int)StringCipher.Ⴈ(SplineFixedExtremes.ႥႳ(ref color, 585, 'Ȗ') * factor, 270, 353);
+            int num = (int)StringCipher.Ⴈ(SplineFixedExtremes.GetR(ref color, 585, 'Ȗ') * factor, 270, 353);
             int num2 = (int)StringCipher.Ⴈ(l.ႷႨ(ref color, 147, 'ê') * factor, 906, 997);
             int num3 = (int)StringCipher.Ⴈ(l.ႷႨ(ref color, 932, 'Ϟ') * factor, 340, 315);
             num = Math.Min(255, Math.Max(num, 0));
@@ -328,7 +328,7 @@ namespace calneVo
         {
             // Each colour channel becomes 255 minus its value, so inverting twice restores the
             // colour; alpha is kept.
-            return Color.FromArgb(color.A, 255 - SplineFixedExtremes.ႥႳ(ref color, 417, 'Ǿ'), 255 - l.ႷႨ(ref color, 946, 'ϋ'), 255 - l.ႷႨ(ref color, 381, 'ć'));
+            return Color.FromArgb(color.A, 255 - SplineFixedExtremes.GetR(ref color, 417, 'Ǿ'), 255 - l.ႷႨ(ref color, 946, 'ϋ'), 255 - l.ႷႨ(ref color, 381, 'ć'));
         }
     }
 }

@@ -21,9 +21,9 @@ namespace calneVo
 
             // Exits early with Color.Empty, so callers must handle an empty colour as well as
             // black and white.
-            if (calneVo.Controls.Control_Spline.l.ႷႤ(ref c, 549, 542) == 0) return Color.Empty;
+            if (calneVo.Controls.Control_Spline.l.GetA(ref c, 549, 542) == 0) return Color.Empty;
 
-            red = (double)SplineFixedExtremes.ႥႳ(ref c, 221, '\u0082') / 255;
+            red = (double)SplineFixedExtremes.GetR(ref c, 221, '\u0082') / 255;
             green = (double)calneVo.Controls.Control_Spline.l.ႷႨ(ref c, 66, ';') / 255;
             blue = (double)calneVo.Controls.Control_Spline.l.ႷႨ(ref c, 995, 'Ι') / 255;
             // Each channel is linearised with the sRGB transfer curve: values at or below 0.04045
@@ -59,16 +59,16 @@ namespace calneVo
             double _basics;
             double avg = (min + max) * 0.5;
 
-            if (PlanningSerializationSupport.IsInfinity(avg, 's', '#') || LoadSave.ႠႤ(avg, 956, 940))
+            if (PlanningSerializationSupport.IsInfinity(avg, 's', '#') || LoadSave.IsNaN(avg, 956, 940))
                 return PlanningMonthlySettingsItem.ႤႷ(706, 706);
 
-            if (PlanningSerializationSupport.IsInfinity(value, '²', 'â') || LoadSave.ႠႤ(value, 189, 173))
+            if (PlanningSerializationSupport.IsInfinity(value, '²', 'â') || LoadSave.IsNaN(value, 189, 173))
                 return PlanningMonthlySettingsItem.ႤႷ(250, 250);
 
             // A value at the exact midpoint returns pure yellow before either branch runs. This
             // also keeps the upper branch from dividing by zero when max equals avg.
             if (StringCipher.Ⴈ(value - avg, 85, 57) < double.Epsilon)
-                return calneVo.Controls.Control_Spline.Spline.ႤႷ(fullScale, fullScale, 0, 656, 707);
+                return calneVo.Controls.Control_Spline.Spline.FromArgb(fullScale, fullScale, 0, 656, 707);
 
             if (value < avg)
             {
@@ -80,7 +80,7 @@ namespace calneVo
 
                 sg = StringCipher.Ⴈ(_basics, 418, 461);
 
-                return calneVo.Controls.Control_Spline.Spline.ႤႷ(fullScale, (int)sg, 0, 936, 1019);
+                return calneVo.Controls.Control_Spline.Spline.FromArgb(fullScale, (int)sg, 0, 936, 1019);
             }
             else
             {
@@ -110,17 +110,17 @@ namespace calneVo
 
             double avg = (min + max) * 0.5;
 
-            if (PlanningSerializationSupport.IsInfinity(avg, 'Ɣ', 'Ǆ') || LoadSave.ႠႤ(avg, 219, 203))
+            if (PlanningSerializationSupport.IsInfinity(avg, 'Ɣ', 'Ǆ') || LoadSave.IsNaN(avg, 219, 203))
                 return invalidColor;
 
-            if (PlanningSerializationSupport.IsInfinity(value, '¯', 'ÿ') || LoadSave.ႠႤ(value, 470, 454))
+            if (PlanningSerializationSupport.IsInfinity(value, '¯', 'ÿ') || LoadSave.IsNaN(value, 470, 454))
                 return invalidColor;
 
             if (StringCipher.Ⴈ(value - avg, 670, 754) < double.Epsilon)
             {
                 return centralTransparency
                     ? PlanningMonthlySettingsItem.ႤႷ(4, 5)
-                    : calneVo.Controls.Control_Spline.Spline.ႤႷ(fullScale, fullScale, 0, 506, 425);
+                    : calneVo.Controls.Control_Spline.Spline.FromArgb(fullScale, fullScale, 0, 506, 425);
             }
 
             if (value < avg)
@@ -134,8 +134,8 @@ namespace calneVo
                 // With transparency on, the lower half is solid red whose alpha is 255 - c, so it
                 // grows more opaque toward min. The 255 is fixed and does not follow fullScale.
                 return centralTransparency
-                    ? SerializationSupport.ႤႥ(255 - c, fullScale, 0, 0, 368, 'Ų')
-                    : calneVo.Controls.Control_Spline.Spline.ႤႷ(fullScale, c, 0, 266, 345);
+                    ? SerializationSupport.FromArgb(255 - c, fullScale, 0, 0, 368, 'Ų')
+                    : calneVo.Controls.Control_Spline.Spline.FromArgb(fullScale, c, 0, 266, 345);
             }
 
             d = (value - avg) * fullScale / (max - avg);
@@ -178,8 +178,8 @@ namespace calneVo
             // formed from ordinary bounds.
             avg = calneVo.Resources.Texts.ႥႨ(calneVo.Resources.Texts.ႥႨ(min, max, 142, '\u00AD'), 0.5m, 37, '\u0007');
 
-            if (calneVo.Controls.Control_Spline.l.ႷႥ(PlanningDailySettings.Ⴜ(PlanningDailySettings.ႭႷ(value, avg, 'Ŝ', 371), 308, 356), decimal.Zero, 'ȣ', 609))
-                return calneVo.Controls.Control_Spline.Spline.ႤႷ(fullScale, fullScale, 0, 775, 852);
+            if (calneVo.Controls.Control_Spline.l.ႷႥ(PlanningDailySettings.Abs(PlanningDailySettings.ႭႷ(value, avg, 'Ŝ', 371), 308, 356), decimal.Zero, 'ȣ', 609))
+                return calneVo.Controls.Control_Spline.Spline.FromArgb(fullScale, fullScale, 0, 775, 852);
 
             if (calneVo.Controls.Control_Spline.l.ႷႭ(value, avg, 859, 772))
             {
@@ -227,11 +227,11 @@ namespace calneVo
 
             avg = calneVo.Resources.Texts.ႥႨ(calneVo.Resources.Texts.ႥႨ(min, max, 897, '\u03A2'), 0.5m, 931, '\u0381');
 
-            if (calneVo.Controls.Control_Spline.l.ႷႥ(PlanningDailySettings.Ⴜ(PlanningDailySettings.ႭႷ(value, avg, 'ɹ', 598), 846, 798), decimal.Zero, 'ͻ', 825))
+            if (calneVo.Controls.Control_Spline.l.ႷႥ(PlanningDailySettings.Abs(PlanningDailySettings.ႭႷ(value, avg, 'ɹ', 598), 846, 798), decimal.Zero, 'ͻ', 825))
             {
                 return centralTransparency
                     ? PlanningMonthlySettingsItem.ႤႷ(566, 567)
-                    : calneVo.Controls.Control_Spline.Spline.ႤႷ(fullScale, fullScale, 0, 768, 851);
+                    : calneVo.Controls.Control_Spline.Spline.FromArgb(fullScale, fullScale, 0, 768, 851);
             }
 
             if (calneVo.Controls.Control_Spline.l.ႷႭ(value, avg, 524, 595))
@@ -272,7 +272,7 @@ namespace calneVo
         {
             return Color.FromArgb(
                 (int)StringCipher.Ⴈ((calneVo.Controls.Control_Spline.l.ႷႨ(ref c, 851, '\u0328') + calneVo.Controls.Control_Spline.l.ႷႨ(ref secondColor, 80, '+')) * 0.5, 997, 906),
-                (int)StringCipher.Ⴈ((SplineFixedExtremes.ႥႳ(ref c, 612, 'Ȼ') + SplineFixedExtremes.ႥႳ(ref secondColor, 307, 'Ŭ')) * 0.5, 141, 226),
+                (int)StringCipher.Ⴈ((SplineFixedExtremes.GetR(ref c, 612, 'Ȼ') + SplineFixedExtremes.GetR(ref secondColor, 307, 'Ŭ')) * 0.5, 141, 226),
                 (int)Math.Round((calneVo.Controls.Control_Spline.l.ႷႨ(ref c, 568, 'Ɂ') + calneVo.Controls.Control_Spline.l.ႷႨ(ref secondColor, 262, 'ſ')) * 0.5),
                 (int)Math.Round((c.B + secondColor.B) * 0.5));
         }

@@ -9,12 +9,12 @@ namespace calneVo
 	/// </summary>
 	public static partial class LoadSave
 	{
-		internal static bool ႠႤ(double value, int salt, int key)
+		internal static bool IsNaN(double value, int salt, int key)
 		{
 			return double.IsNaN(value);
 		}
 
-		internal static string Ⴜ<T>(T text, int start, int length, int salt, int key) where T : class
+		internal static string Substring<T>(T text, int start, int length, int salt, int key) where T : class
 		{
 			return (text as string).Substring(start, length);
 		}

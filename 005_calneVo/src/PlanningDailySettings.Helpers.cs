@@ -18,7 +18,7 @@ namespace calneVo
 			return first - second;
 		}
 
-		internal static decimal Ⴜ(decimal value, int salt, int key)
+		internal static decimal Abs(decimal value, int salt, int key)
 		{
 			return Math.Abs(value);
 		}

@@ -109,7 +109,7 @@ namespace calneVo
             return (key ^ salt) == 1 ? Color.Transparent : Color.Empty;
         }
 
-        internal static string ႤႰ(int salt, int key)
+        internal static string GetNewLine(int salt, int key)
         {
             return Environment.NewLine;
         }

@@ -34,12 +34,12 @@ namespace calneVo
 			{
 				// The marker is written alone, so the matching Read call must stop after reading
 				// it and must not try to read a body.
-				SecureLoadSave.ႣႨ<BinaryWriter>(bw, true, 421, 'Ǘ');
+				SecureLoadSave.Write<BinaryWriter>(bw, true, 421, 'Ǘ');
 				return;
 			}
 			// The marker is always written before the body. The Read methods rely on this order to
 			// decide whether a body follows.
-			SecureLoadSave.ႣႨ<BinaryWriter>(bw, false, 899, 'ϱ');
+			SecureLoadSave.Write<BinaryWriter>(bw, false, 899, 'ϱ');
 			t.Save(bw);
 		}
 		public static void Write(this BinaryWriter bw, PlanningWeeklySettings t)
@@ -50,10 +50,10 @@ namespace calneVo
 			}
 			if (t == null)
 			{
-				SecureLoadSave.ႣႨ<BinaryWriter>(bw, true, 717, 'ʿ');
+				SecureLoadSave.Write<BinaryWriter>(bw, true, 717, 'ʿ');
 				return;
 			}
-			SecureLoadSave.ႣႨ<BinaryWriter>(bw, false, 942, 'Ϝ');
+			SecureLoadSave.Write<BinaryWriter>(bw, false, 942, 'Ϝ');
 			t.Save(bw);
 		}
 		public static void Write(this BinaryWriter bw, PlanningMonthlySettingsItem t)
@@ -64,10 +64,10 @@ namespace calneVo
 			}
 			if (t == null)
 			{
-				SecureLoadSave.ႣႨ<BinaryWriter>(bw, true, 298, 'Ř');
+				SecureLoadSave.Write<BinaryWriter>(bw, true, 298, 'Ř');
 				return;
 			}
-			SecureLoadSave.ႣႨ<BinaryWriter>(bw, false, 74, '8');
+			SecureLoadSave.Write<BinaryWriter>(bw, false, 74, '8');
 			t.Save(bw);
 		}
 		public static void Write(this BinaryWriter bw, PlanningSettings t)
@@ -78,10 +78,10 @@ namespace calneVo
 			}
 			if (t == null)
 			{
-				SecureLoadSave.ႣႨ<BinaryWriter>(bw, true, 501, 'Ƈ');
+				SecureLoadSave.Write<BinaryWriter>(bw, true, 501, 'Ƈ');
 				return;
 			}
-			SecureLoadSave.ႣႨ<BinaryWriter>(bw, false, 797, 'ͯ');
+			SecureLoadSave.Write<BinaryWriter>(bw, false, 797, 'ͯ');
 			t.Write(bw);
 		}
 		/// <summary>
@@ -96,7 +96,7 @@ namespace calneVo
 			}
 			// The marker is consumed here whether or not a body follows, so the stream stays
 			// aligned for the next field.
-			if (l.Ⴄ<BinaryReader>(br, 872, 863))
+			if (l.ReadBoolean<BinaryReader>(br, 872, 863))
 			{
 				return null;
 			}
@@ -108,7 +108,7 @@ namespace calneVo
 			{
 				return null;
 			}
-			if (l.Ⴄ<BinaryReader>(br, 271, 312))
+			if (l.ReadBoolean<BinaryReader>(br, 271, 312))
 			{
 				return null;
 			}
@@ -120,7 +120,7 @@ namespace calneVo
 			{
 				return null;
 			}
-			if (l.Ⴄ<BinaryReader>(br, 534, 545))
+			if (l.ReadBoolean<BinaryReader>(br, 534, 545))
 			{
 				return null;
 			}
@@ -132,7 +132,7 @@ namespace calneVo
 			{
 				return null;
 			}
-			if (l.Ⴄ<BinaryReader>(br, 973, 1018))
+			if (l.ReadBoolean<BinaryReader>(br, 973, 1018))
 			{
 				return null;
 			}

@@ -18,12 +18,12 @@ namespace calneVo
             return string.Empty;
         }
 
-        internal static void ႣႨ<T>(T writer, bool value, int salt, char key) where T : BinaryWriter
+        internal static void Write<T>(T writer, bool value, int salt, char key) where T : BinaryWriter
         {
             writer.Write(value);
         }
 
-        internal static int ႣႳ<T>(T text, int salt, char key) where T : class
+        internal static int GetLength<T>(T text, int salt, char key) where T : class
         {
             return (text as string).Length;
         }

@@ -19,7 +19,7 @@ namespace calneVo
 			}
 		}
 
-		internal static Color ႤႥ(int alpha, int red, int green, int blue, int salt, char key)
+		internal static Color FromArgb(int alpha, int red, int green, int blue, int salt, char key)
 		{
 			return Color.FromArgb(alpha, red, green, blue);
 		}

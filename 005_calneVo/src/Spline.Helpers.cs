@@ -28,7 +28,7 @@ namespace calneVo
 			return string.IsNullOrEmpty(text as string);
 		}
 
-		internal static bool ႰႼ<T0, T1>(T0 text, T1 value, int salt, int key) where T0 : class where T1 : class
+		internal static bool EndsWith<T0, T1>(T0 text, T1 value, int salt, int key) where T0 : class where T1 : class
 		{
 			return (text as string).EndsWith(value as string);
 		}

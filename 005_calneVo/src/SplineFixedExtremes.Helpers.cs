@@ -4,7 +4,7 @@ namespace calneVo
 
 	public partial class SplineFixedExtremes
 	{
-		internal static int ႥႳ(ref Color color, int salt, char key)
+		internal static int GetR(ref Color color, int salt, char key)
 		{
 			return color.R;
 		}

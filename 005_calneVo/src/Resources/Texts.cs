@@ -38,7 +38,7 @@ namespace calneVo.Resources
             }
         }
 
-        internal static double ႥႠ(ref TimeSpan value, int salt, char key)
+        internal static double GetTotalMilliseconds(ref TimeSpan value, int salt, char key)
         {
             return value.TotalMilliseconds;
         }

@@ -25,7 +25,7 @@ namespace calneVo.Controls.Control_Spline
             }
         }
 
-        internal static int ႷႤ(ref Color color, int salt, int key)
+        internal static int GetA(ref Color color, int salt, int key)
         {
             return color.A;
         }
@@ -49,12 +49,12 @@ namespace calneVo.Controls.Control_Spline
             return first < second;
         }
 
-        internal static string ႷႠ<T>(T text, int start, char salt, char key) where T : class
+        internal static string Substring<T>(T text, int start, char salt, char key) where T : class
         {
             return (text as string).Substring(start);
         }
 
-        internal static bool Ⴄ<T>(T reader, int salt, int key) where T : BinaryReader
+        internal static bool ReadBoolean<T>(T reader, int salt, int key) where T : BinaryReader
         {
             return reader.ReadBoolean();
         }
@@ -62,7 +62,7 @@ namespace calneVo.Controls.Control_Spline
 
     internal static class Spline
     {
-        internal static Color ႤႷ(int red, int green, int blue, int salt, int key)
+        internal static Color FromArgb(int red, int green, int blue, int salt, int key)
         {
             return Color.FromArgb(red, green, blue);
         }
