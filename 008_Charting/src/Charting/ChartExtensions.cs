@@ -48,10 +48,10 @@ internal static partial class ChartExtensions
             default:
                 return TimeFrame.noTimeFrame;
             case Periodicity.Minutely:
-                return (TimeFrame)beeChart.ctlStrategySettingsBrokerCosts.ႨႼ(c, 679, '\u02E1');
+                return (TimeFrame)beeChart.ctlStrategySettingsBrokerCosts.GetInterval(c, 679, '\u02E1');
             case Periodicity.Hourly:
                 // The hour count is multiplied by 60, so 4 hours becomes the 240-minute frame.
-                return (TimeFrame)(beeChart.ctlStrategySettingsBrokerCosts.ႨႼ(c, 710, '\u0280') * 60);
+                return (TimeFrame)(beeChart.ctlStrategySettingsBrokerCosts.GetInterval(c, 710, '\u0280') * 60);
             case Periodicity.Daily:
                 return TimeFrame.d_1_days;
             case Periodicity.Weekly:
@@ -67,18 +67,18 @@ internal static partial class ChartExtensions
         // Bars are keyed by timestamp, so the series comes out in time order whatever order the
         // source yields them in.
         var sortedList = new SortedList<System.DateTime, DataFeed.Bar>();
-        var num = chartStrategy.ႷႷ(c, 597, 539);
+        var num = chartStrategy.GetCount(c, 597, 539);
         for (var i = 0; i < num; i++)
         {
-            var bar = BarAccessor.ႠႣ(c, i, 514, 625);
-            var dateTime = BarAccessor.Ⴐ(bar, 756, 669);
+            var bar = BarAccessor.GetItem(c, i, 514, 625);
+            var dateTime = BarAccessor.GetDate(bar, 756, 669);
             var shifted = false;
             // SortedList.Add throws on a duplicate key, so a clashing timestamp is moved on with
             // ႷႰ and checked again until it is free. A run of equal stamps is pushed further with
             // each repeat.
             while (sortedList.ContainsKey(dateTime))
             {
-                dateTime = frmSelectChart.ႷႰ(ref dateTime, 10.0, '\u0349', 826);
+                dateTime = frmSelectChart.AddMilliseconds(ref dateTime, 10.0, '\u0349', 826);
                 shifted = true;
             }
 
@@ -98,21 +98,21 @@ internal static partial class ChartExtensions
         // With no source or no periodicity there is no time frame to give, so the caller gets null
         // rather than a series.
         if (e == null) return null;
-        var periodicityPair = beeChart.frmSelectChartGroup.ႰႼ(e, 703, 704);
+        var periodicityPair = beeChart.frmSelectChartGroup.GetTimeFrame(e, 703, 704);
         if (periodicityPair == null) return null;
         var interval = periodicityPair.ToTimeFrame();
         var sortedList = new SortedList<System.DateTime, DataFeed.Bar>();
-        var num = chartStrategy.ႷႷ(c, 714, 644);
+        var num = chartStrategy.GetCount(c, 714, 644);
         for (var i = 0; i < num; i++)
         {
-            var bar = BarAccessor.ႠႣ(c, i, 28, 111);
-            var dateTime = BarAccessor.Ⴐ(bar, 908, 997);
+            var bar = BarAccessor.GetItem(c, i, 28, 111);
+            var dateTime = BarAccessor.GetDate(bar, 908, 997);
             var shifted = false;
             // Same duplicate-timestamp rule as the ChartSelection overload: shift until the key is
             // unused, then write the new date back into the bar.
             while (sortedList.ContainsKey(dateTime))
             {
-                dateTime = frmSelectChart.ႷႰ(ref dateTime, 10.0, '\u020D', 638);
+                dateTime = frmSelectChart.AddMilliseconds(ref dateTime, 10.0, '\u020D', 638);
                 shifted = true;
             }
 

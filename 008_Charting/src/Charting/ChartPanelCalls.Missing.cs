@@ -10,7 +10,7 @@ namespace beeChart.Resources
 {
     internal sealed partial class beeAnalyzerDialogManager
     {
-        internal static Periodicity ႤႰ<T0>(T0 pair, int key1, int key2) where T0 : PeriodicityPair
+        internal static Periodicity GetPeriodicity<T0>(T0 pair, int key1, int key2) where T0 : PeriodicityPair
         {
             return pair.Periodicity;
         }
@@ -18,12 +18,12 @@ namespace beeChart.Resources
 
     internal sealed partial class ctlOptimizationEstimate
     {
-        internal static int ႳႣ<T0>(T0 pair, int key1, int key2) where T0 : PeriodicityPair
+        internal static int GetInterval<T0>(T0 pair, int key1, int key2) where T0 : PeriodicityPair
         {
             return pair.Interval;
         }
 
-        internal static int ႳႤ<T0>(T0 bars, char key1, int key2) where T0 : BarSerieInterface
+        internal static int GetCount<T0>(T0 bars, char key1, int key2) where T0 : BarSerieInterface
         {
             return bars.Count;
         }
@@ -31,7 +31,7 @@ namespace beeChart.Resources
 
     internal sealed partial class frmSelectChartGroup
     {
-        internal static object ႭႨ<T0>(T0 bars, int index, int key1, char key2) where T0 : BarSerieInterface
+        internal static object GetItem<T0>(T0 bars, int index, int key1, char key2) where T0 : BarSerieInterface
         {
             return bars.GetItem(index);
         }
@@ -42,7 +42,7 @@ namespace beeChart
 {
     public partial class beeAnalyzerDialogManager
     {
-        internal static DateTime Ⴃ(ref DateTime date, double offset, int key1, int key2)
+        internal static DateTime AddMilliseconds(ref DateTime date, double offset, int key1, int key2)
         {
             return date.AddMilliseconds(offset);
         }
@@ -53,7 +53,7 @@ namespace App.Optimization
 {
     internal static class NumericHelpers
     {
-        internal static DateTime ႭႰ<T0>(T0 bar, int key1, int key2) where T0 : BarInterface
+        internal static DateTime GetDate<T0>(T0 bar, int key1, int key2) where T0 : BarInterface
         {
             return bar.Date;
         }

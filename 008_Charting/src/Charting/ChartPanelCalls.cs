@@ -583,12 +583,12 @@ namespace Charting
     /// <summary>Holder of the bar accessors ChartExtensions.ToSerie calls.</summary>
     internal static class BarAccessor
     {
-        internal static DataFeed.BarInterface ႠႣ<T0>(T0 bars, int index, int key1, int key2) where T0 : DataFeed.BarSerieInterface
+        internal static DataFeed.BarInterface GetItem<T0>(T0 bars, int index, int key1, int key2) where T0 : DataFeed.BarSerieInterface
         {
             return bars.GetItem(index);
         }
 
-        internal static DateTime Ⴐ<T0>(T0 bar, int key1, int key2) where T0 : DataFeed.BarInterface
+        internal static DateTime GetDate<T0>(T0 bar, int key1, int key2) where T0 : DataFeed.BarInterface
         {
             return bar.Date;
         }
@@ -652,7 +652,7 @@ namespace beeChart.Resources
         }
 
         /// <summary>Moves a clashing bar time on by the given milliseconds (009's ChartExtensions does the same with AddMilliseconds(10.0)).</summary>
-        internal static DateTime ႷႰ(ref DateTime dateTime, double milliseconds, char key1, int key2)
+        internal static DateTime AddMilliseconds(ref DateTime dateTime, double milliseconds, char key1, int key2)
         {
             return dateTime.AddMilliseconds(milliseconds);
         }

@@ -72,7 +72,7 @@ namespace Charting
             return Math.Abs(quantity);
         }
 
-        internal static double ႠႥ(double quantity, char key1, int key2)
+        internal static double Abs(double quantity, char key1, int key2)
         {
             return Math.Abs(quantity);
         }

@@ -131,7 +131,7 @@ namespace beeChart.Resources
     internal sealed partial class frmObjectProperties
     {
         // The parameter dialog's title: the format text with the parameter's name (as chartStrategy.FormatMessage).
-        internal static string Ⴄ<T0, T1>(T0 format, T1 argument, int key1, int key2) where T0 : class
+        internal static string Format<T0, T1>(T0 format, T1 argument, int key1, int key2) where T0 : class
         {
             return string.Format(format as string, argument);
         }
@@ -180,7 +180,7 @@ namespace beeChart.Resources
     internal sealed partial class chartStrategy
     {
         // The application's folder, the first part of the icon's path (as frmSelectChartGroup.GetBaseDirectory).
-        internal static string Ⴗ<T0>(T0 domain, char key1, int key2) where T0 : class
+        internal static string GetBaseDirectory<T0>(T0 domain, char key1, int key2) where T0 : class
         {
             return (domain as System.AppDomain).BaseDirectory;
         }
@@ -192,7 +192,7 @@ namespace beeChart
     internal static partial class ctlStrategySettingsBrokerCosts
     {
         // The optimisation dialog's title: the format text with the parameter's name (as chartStrategy.FormatMessage).
-        internal static string ႥႰ<T0, T1>(T0 format, T1 argument, int key1, int key2) where T0 : class
+        internal static string Format<T0, T1>(T0 format, T1 argument, int key1, int key2) where T0 : class
         {
             return string.Format(format as string, argument);
         }
@@ -204,7 +204,7 @@ namespace Charting
     internal sealed partial class ControlHelper2
     {
         // The form's icon is built only from a path this finds on disk.
-        internal static bool Ⴗ<T0>(T0 path, int key1, int key2) where T0 : class
+        internal static bool Exists<T0>(T0 path, int key1, int key2) where T0 : class
         {
             return System.IO.File.Exists(path as string);
         }

@@ -34,12 +34,12 @@ namespace Charting
     // there with a text) and MultiSelect (the twin sets it false there).
     internal static partial class ChartSettingsControl
     {
-        internal static GridHeader ႣႰ<T0>(T0 panel, int key1, int key2) where T0 : GridPanel
+        internal static GridHeader GetHeader<T0>(T0 panel, int key1, int key2) where T0 : GridPanel
         {
             return panel.Header;
         }
 
-        internal static void ႣႠ<T0>(T0 panel, bool value, char key1, int key2) where T0 : GridPanel
+        internal static void SetMultiSelect<T0>(T0 panel, bool value, char key1, int key2) where T0 : GridPanel
         {
             panel.MultiSelect = value;
         }
@@ -141,7 +141,7 @@ namespace App.Optimization
     // folder's icon file (Path.Combine of AppDomain.CurrentDomain.BaseDirectory and two names) and Size(400, 230).
     internal static partial class KeyLookup
     {
-        internal static object Ⴅ<T0, T1, T2>(T0 first, T1 second, T2 third, char key1, int key2) where T0 : class where T1 : class where T2 : class
+        internal static object Combine<T0, T1, T2>(T0 first, T1 second, T2 third, char key1, int key2) where T0 : class where T1 : class where T2 : class
         {
             return System.IO.Path.Combine((string)(object)first, (string)(object)second, (string)(object)third);
         }
@@ -150,7 +150,7 @@ namespace App.Optimization
     // The holder of the form's application-domain proxy; no file holds it.
     internal static partial class ItemStyleApplier
     {
-        internal static AppDomain Ⴈ(char key1, int key2)
+        internal static AppDomain GetCurrentDomain(char key1, int key2)
         {
             return AppDomain.CurrentDomain;
         }
@@ -160,7 +160,7 @@ namespace App.Optimization
     // above), it recalculates the input's layout.
     internal static partial class PanelStyler
     {
-        internal static void ႳႳ<T0>(T0 input, char key1, int key2) where T0 : DevComponents.Editors.VisualControlBase
+        internal static void RecalcLayout<T0>(T0 input, char key1, int key2) where T0 : DevComponents.Editors.VisualControlBase
         {
             input.RecalcLayout();
         }
@@ -192,7 +192,7 @@ namespace beeChart.Resources
 {
     internal sealed partial class frmObjectProperties
     {
-        internal static string Ⴅ<T0>(T0 domain, int key1, char key2) where T0 : class
+        internal static string GetBaseDirectory<T0>(T0 domain, int key1, char key2) where T0 : class
         {
             return ((AppDomain)(object)domain).BaseDirectory;
         }
@@ -258,7 +258,7 @@ namespace beeChart.Properties
 
         // The optimizer panel's final status label gets this height (009's twins OptimizationProgressPanel and
         // ChartSettingsPanel set the same label's Height to 160 there).
-        internal static void Ⴜ<T0>(T0 control, int height, int key1, char key2) where T0 : System.Windows.Forms.Control
+        internal static void SetHeight<T0>(T0 control, int height, int key1, char key2) where T0 : System.Windows.Forms.Control
         {
             control.Height = height;
         }
@@ -268,7 +268,7 @@ namespace beeChart.Properties
 internal static partial class ContainerHelper
 {
     // OptimizeParameterForm's Shown handler sizes the form (009's twin sets base.Size = new Size(400, 230)).
-    internal static void ႠႭ<T0>(T0 form, Size size, int key1, int key2) where T0 : System.Windows.Forms.Form
+    internal static void SetSize<T0>(T0 form, Size size, int key1, int key2) where T0 : System.Windows.Forms.Form
     {
         form.Size = size;
     }

@@ -17,7 +17,7 @@ namespace Charting
     // The holder of the group-by row's watermark proxy (the twin sets GroupByRow.WatermarkText there); no file holds it.
     internal static class ItemBorderSetter
     {
-        internal static void Ⴗ<T0, T1>(T1 row, T0 text, char key1, int key2) where T0 : class where T1 : GridGroupByRow
+        internal static void SetWatermarkText<T0, T1>(T1 row, T0 text, char key1, int key2) where T0 : class where T1 : GridGroupByRow
         {
             row.WatermarkText = text as string;
         }
@@ -28,7 +28,7 @@ namespace beeChart.Resources
 {
     internal static partial class frmOrderCancelOrder
     {
-        internal static void Ⴄ<T0>(T0 panel, bool value, char key1, int key2) where T0 : GridPanel
+        internal static void SetAllowEdit<T0>(T0 panel, bool value, char key1, int key2) where T0 : GridPanel
         {
             panel.AllowEdit = value;
         }
@@ -36,7 +36,7 @@ namespace beeChart.Resources
 
     internal sealed partial class ctlSidebarExpert
     {
-        internal static void Ⴅ<T0>(T0 panel, bool value, int key1, int key2) where T0 : GridPanel
+        internal static void SetAllowRowResize<T0>(T0 panel, bool value, int key1, int key2) where T0 : GridPanel
         {
             panel.AllowRowResize = value;
         }
@@ -44,7 +44,7 @@ namespace beeChart.Resources
 
     internal sealed partial class ctlChartRibbon
     {
-        internal static GridCaption ႳႥ<T0>(T0 panel, char key1, char key2) where T0 : GridPanel
+        internal static GridCaption GetCaption<T0>(T0 panel, char key1, char key2) where T0 : GridPanel
         {
             return panel.Caption;
         }
@@ -53,7 +53,7 @@ namespace beeChart.Resources
 
 internal static partial class LicenseHelper
 {
-    internal static void ႥႥ<T0>(T0 header, int height, int key1, char key2) where T0 : GridColumnHeader
+    internal static void SetRowHeight<T0>(T0 header, int height, int key1, char key2) where T0 : GridColumnHeader
     {
         header.RowHeight = height;
     }

@@ -72,7 +72,7 @@ namespace Charting
             CreateColumns();
 
             grid.Font = Font;
-            frmOrderCancelOrder.Ⴄ<GridPanel>(grid.PrimaryGrid, true, 'ɏ', 566);
+            frmOrderCancelOrder.SetAllowEdit<GridPanel>(grid.PrimaryGrid, true, 'ɏ', 566);
             // InitializeComponent makes the grid read-only; it is opened for editing here, and
             // each column's ReadOnly flag then decides which cells accept input.
             grid.PrimaryGrid.ReadOnly = false;
@@ -434,19 +434,19 @@ namespace Charting
             grid.ExpandButtonType = ExpandButtonType.NotSet;
             ProgressPanel.ႳႷ<string, SuperGridControl>(grid, ctlSidebarAlerts.Ⴍ(933728904, '\u008E', 14, 6), 874, 880);
             grid.Name = chartBacktest.Decode(839122495, 13L, 6);
-            frmOrderCancelOrder.Ⴄ<GridPanel>(grid.PrimaryGrid, false, 'Β', 1003);
+            frmOrderCancelOrder.SetAllowEdit<GridPanel>(grid.PrimaryGrid, false, 'Β', 1003);
             grid.PrimaryGrid.AllowRowHeaderResize = true;
-            ctlSidebarExpert.Ⴅ<GridPanel>(grid.PrimaryGrid, true, 305, 356);
-            ctlChartRibbon.ႳႥ<GridPanel>(grid.PrimaryGrid, '\u00A0', 'ä').Text = resources.GetString(OptimizationEstimateControl.GetLookupString(636421610, 8, 3, null));
+            ctlSidebarExpert.SetAllowRowResize<GridPanel>(grid.PrimaryGrid, true, 305, 356);
+            ctlChartRibbon.GetCaption<GridPanel>(grid.PrimaryGrid, '\u00A0', 'ä').Text = resources.GetString(OptimizationEstimateControl.GetLookupString(636421610, 8, 3, null));
             grid.PrimaryGrid.ColumnAutoSizeMode = ColumnAutoSizeMode.Fill;
-            LicenseHelper.ႥႥ<GridColumnHeader>(grid.PrimaryGrid.ColumnHeader, 40, 866, '̚');
+            LicenseHelper.SetRowHeight<GridColumnHeader>(grid.PrimaryGrid.ColumnHeader, 40, 866, '̚');
             grid.PrimaryGrid.ExpandButtonType = ExpandButtonType.Circle;
             grid.PrimaryGrid.FilterLevel = FilterLevel.None;
             grid.PrimaryGrid.Footer.Text = resources.GetString(ctlSidebarAlerts.Ⴍ(933729125, '+', 3, 4));
             grid.PrimaryGrid.GroupByRow.Text = resources.GetString(OptimizationPanel.ResolveString(16, 8, 708860932));
-            ItemBorderSetter.Ⴗ<string, GridGroupByRow>(grid.PrimaryGrid.GroupByRow, chartBacktest.Decode(839122551, 0L, 5), 'ˡ', 690);
-            ChartSettingsControl.ႣႰ<GridPanel>(grid.PrimaryGrid, 229, 242).Text = resources.GetString(chartBacktest.Decode(839122935, 2L, 5));
-            ChartSettingsControl.ႣႠ<GridPanel>(grid.PrimaryGrid, false, 'θ', 897);
+            ItemBorderSetter.SetWatermarkText<string, GridGroupByRow>(grid.PrimaryGrid.GroupByRow, chartBacktest.Decode(839122551, 0L, 5), 'ˡ', 690);
+            ChartSettingsControl.GetHeader<GridPanel>(grid.PrimaryGrid, 229, 242).Text = resources.GetString(chartBacktest.Decode(839122935, 2L, 5));
+            ChartSettingsControl.SetMultiSelect<GridPanel>(grid.PrimaryGrid, false, 'θ', 897);
             grid.PrimaryGrid.NoRowsText = resources.GetString(SelectChartGroupForm.DecodeString(1757356870, typeof(beeChart.ctlChart2.ႤႳႭ), 2, null));
             grid.PrimaryGrid.NullString = resources.GetString(ctlSidebarAlerts.Ⴍ(933728398, '²', 16, 0));
             grid.PrimaryGrid.ReadOnly = true;

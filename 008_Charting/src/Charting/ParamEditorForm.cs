@@ -53,7 +53,7 @@ namespace Charting
 			bool y;
 			using (ParamEditorForm e = new ParamEditorForm())
 			{
-				e.titleLabel.Text = beeChart.Resources.frmObjectProperties.Ⴄ<object, string>(beeChart.Resources.frmOptimizeParameter.ႥႰ(), beeChart.Resources.ctlSidebarStrategy.Ⴜ<beeScripts.Param>(c, 888, 851), 660, 742);
+				e.titleLabel.Text = beeChart.Resources.frmObjectProperties.Format<object, string>(beeChart.Resources.frmOptimizeParameter.ႥႰ(), beeChart.Resources.ctlSidebarStrategy.Ⴜ<beeScripts.Param>(c, 888, 851), 660, 742);
 				// Values are shown with InvariantCulture so the round trip through the text boxes
 				// uses '.' as the decimal separator whatever the user's locale.
 				e.startTextBox.Text = c.StartValue.ToString(CultureInfo.InvariantCulture);
@@ -91,10 +91,10 @@ namespace Charting
 		public ParamEditorForm()
 		{
 			this.InitializeComponent();
-			IComparable iconPath = OrderSettings.CombineParts<string, string, string>(beeChart.Resources.chartStrategy.Ⴗ<AppDomain>(AppDomain.CurrentDomain, 'ʋ', 754), ChartSettingsPanel.LookupString(1142325528, 14, 3), SelectChartGroupForm.DecodeString(1757356591, typeof(beeChart.Resources.DataManager), 5, null), 267, 'ŕ');
+			IComparable iconPath = OrderSettings.CombineParts<string, string, string>(beeChart.Resources.chartStrategy.GetBaseDirectory<AppDomain>(AppDomain.CurrentDomain, 'ʋ', 754), ChartSettingsPanel.LookupString(1142325528, 14, 3), SelectChartGroupForm.DecodeString(1757356591, typeof(beeChart.Resources.DataManager), 5, null), 267, 'ŕ');
 			// The icon is set only when this check on the combined path succeeds, so no Icon is
 			// built from a path that fails it.
-			if (ControlHelper2.Ⴗ<string>((string)iconPath, 862, 891))
+			if (ControlHelper2.Exists<string>((string)iconPath, 862, 891))
 			{
 				this.Icon = new Icon((string)iconPath);
 			}

@@ -217,7 +217,7 @@ namespace beeChart
 					symbolType = STOCKCHARTXLib.SymbolType.soSellSymbolObject;
 					text = Charting.IndexRangeEventArgs.ResolveString(1, 1, 1836971097, 0L);
 				}
-				text = Charting.SignalColorEditor.ConcatStrings<string, string, string, string>(text, Charting.ChartOptionsForm.ႠႥ(item.Quantity, 'ĺ', 267).ToString(), Charting.IndexRangeEventArgs.ResolveString(27, 2, 1836971048, 6L), item.Price.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ͼ', 'ϴ')), 14, '2');
+				text = Charting.SignalColorEditor.ConcatStrings<string, string, string, string>(text, Charting.ChartOptionsForm.Abs(item.Quantity, 'ĺ', 267).ToString(), Charting.IndexRangeEventArgs.ResolveString(27, 2, 1836971048, 6L), item.Price.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ͼ', 'ϴ')), 14, '2');
 				Charting.ControllerSelectionForm.GetChartDefaultColors(item.Signal == PrinoTec.EasyScript.SignalType.BUY, ref fillColor, ref borderColor, ref textColor, 374, 'Ŵ');
 				string symbolName = beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(beeChart.Resources.frmOptimizeParameter.DecodeString(78271850, null, 4, '?'), item.ID.ToString(), 795, 831);
 				int barIndex = beeChart.Resources.frmSelectChart.FindBarIndexByDate<DataFeed.BarSerieInterface>(backtest.Series, item.Date, '˄', 718);

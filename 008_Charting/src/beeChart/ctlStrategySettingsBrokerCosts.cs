@@ -41,7 +41,7 @@ namespace beeChart
         /// <summary>
         /// The interval of a periodicity pair (ChartExtensions.ToTimeFrame counts it in minutes).
         /// </summary>
-        internal static int ႨႼ(DataFeed.PeriodicityPair pair, int key1, char key2)
+        internal static int GetInterval(DataFeed.PeriodicityPair pair, int key1, char key2)
         {
             return pair.Interval;
         }

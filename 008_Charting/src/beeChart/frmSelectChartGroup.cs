@@ -10,7 +10,7 @@ namespace beeChart
     /// </summary>
     internal sealed partial class frmSelectChartGroup
     {
-        internal static DataFeed.PeriodicityPair ႰႼ(DataFeed.IChartSource source, int key1, int key2)
+        internal static DataFeed.PeriodicityPair GetTimeFrame(DataFeed.IChartSource source, int key1, int key2)
         {
             return source.GetTimeFrame();
         }

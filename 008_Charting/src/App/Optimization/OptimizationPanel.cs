@@ -64,7 +64,7 @@ namespace App.Optimization
 
         private void ValueInput_ValueChanged(object sender, EventArgs e)
         {
-            PanelStyler.ႳႳ<VisualControlBase>(valueInput, 'ő', 306);
+            PanelStyler.RecalcLayout<VisualControlBase>(valueInput, 'ő', 306);
         }
 
         #endregion Private

@@ -27,7 +27,7 @@ namespace App.Optimization
 			}
 			using (OptimizeParameterForm form = new OptimizeParameterForm())
 			{
-				form.titleLabel.Text = beeChart.ctlStrategySettingsBrokerCosts.ႥႰ<object, string>(beeChart.Resources.frmOptimizeParameter.ႣႳ(), KeyLookup.ႭႭ<Param>(c, 362, 330), 522, 561);
+				form.titleLabel.Text = beeChart.ctlStrategySettingsBrokerCosts.Format<object, string>(beeChart.Resources.frmOptimizeParameter.ႣႳ(), KeyLookup.ႭႭ<Param>(c, 362, 330), 522, 561);
 				// Invariant culture is used both here and when parsing, so a value such as 1.5
 				// round-trips regardless of the user's decimal separator.
 				form.startTextBox.Text = c.StartValue.ToString(CultureInfo.InvariantCulture);
@@ -61,7 +61,7 @@ namespace App.Optimization
         public OptimizeParameterForm()
 		{
             this.InitializeComponent();
-            string path = KeyLookup.Ⴅ<string, string, string>(beeChart.Resources.frmObjectProperties.Ⴅ<AppDomain>(ItemStyleApplier.Ⴈ('Z', 89), 231, '\u00A0'), KeyLookup.Ⴀ(7, 1875831096, null, null), OcoPairDialog.DecodeString(10, null, 8, 1562257232), 'Ȳ', 522) as string;
+            string path = KeyLookup.Combine<string, string, string>(beeChart.Resources.frmObjectProperties.GetBaseDirectory<AppDomain>(ItemStyleApplier.GetCurrentDomain('Z', 89), 231, '\u00A0'), KeyLookup.Ⴀ(7, 1875831096, null, null), OcoPairDialog.DecodeString(10, null, 8, 1562257232), 'Ȳ', 522) as string;
             // The icon is optional; a missing file leaves the default form icon.
             if (File.Exists(path))
 			{
@@ -95,7 +95,7 @@ namespace App.Optimization
 
         private void FormShown(object sender, EventArgs e)
 		{
-            ContainerHelper.ႠႭ<Form>(this, new Size(400, 230), 361, 299);
+            ContainerHelper.SetSize<Form>(this, new Size(400, 230), 361, 299);
         }
 
         protected override void Dispose(bool disposing)

@@ -53,12 +53,12 @@ namespace App.Optimization
         /// </summary>
         public static TimeFrame ToTimeFrame(this PeriodicityPair c)
         {
-            switch (beeChart.Resources.beeAnalyzerDialogManager.ႤႰ<PeriodicityPair>(c, 344, 351))
+            switch (beeChart.Resources.beeAnalyzerDialogManager.GetPeriodicity<PeriodicityPair>(c, 344, 351))
             {
                 case Periodicity.Minutely: // this version names the minute bars Minutely (009's twin ToTimeFrame)
-                    return ((TimeFrame)beeChart.Resources.ctlOptimizationEstimate.ႳႣ<PeriodicityPair>(c, 831, 794));
+                    return ((TimeFrame)beeChart.Resources.ctlOptimizationEstimate.GetInterval<PeriodicityPair>(c, 831, 794));
                 case Periodicity.Hourly:
-                    return ((TimeFrame)(beeChart.Resources.ctlOptimizationEstimate.ႳႣ<PeriodicityPair>(c, 646, 675) * 60));
+                    return ((TimeFrame)(beeChart.Resources.ctlOptimizationEstimate.GetInterval<PeriodicityPair>(c, 646, 675) * 60));
                 case Periodicity.Daily:
                     return (TimeFrame.d_1_days);
                 case Periodicity.Weekly:
@@ -79,18 +79,18 @@ namespace App.Optimization
             // frame.
             TimeFrame tf = e.ToTimeFrame();
             var bars = new SortedList<DateTime, DataFeed.Bar>();
-            var count = beeChart.Resources.ctlOptimizationEstimate.ႳႤ<BarSerieInterface>(c, '\u0008', 102);
+            var count = beeChart.Resources.ctlOptimizationEstimate.GetCount<BarSerieInterface>(c, '\u0008', 102);
             for (int index = 0; index < count; index++)
             {
-                object bar = beeChart.Resources.frmSelectChartGroup.ႭႨ<BarSerieInterface>(c, index, 812, '\u0301');
-                DateTime date = NumericHelpers.ႭႰ<BarInterface>(bar as BarInterface, 355, 285);
+                object bar = beeChart.Resources.frmSelectChartGroup.GetItem<BarSerieInterface>(c, index, 812, '\u0301');
+                DateTime date = NumericHelpers.GetDate<BarInterface>(bar as BarInterface, 355, 285);
 
                 bool adjusted = false;
                 // Timestamps must be unique because the SortedList key is the bar time; Add would
                 // throw on a duplicate, so a colliding date is moved forward until it is free.
                 while (bars.ContainsKey(date))
                 {
-                    date = beeChart.beeAnalyzerDialogManager.Ⴃ(ref date, 10d, 841, 886);
+                    date = beeChart.beeAnalyzerDialogManager.AddMilliseconds(ref date, 10d, 841, 886);
                     adjusted = true;
                 }
                 // The bar itself gets the shifted date only when a collision occurred, so the
@@ -126,18 +126,18 @@ namespace App.Optimization
             // InvalidCastException here.
             TimeFrame tf = ((PeriodicityPair)periodicity).ToTimeFrame();
             SortedList<DateTime, DataFeed.Bar> bars = new SortedList<DateTime, DataFeed.Bar>();
-            int count = beeChart.Resources.ctlOptimizationEstimate.ႳႤ<BarSerieInterface>(c, '\u01B7', 473);
+            int count = beeChart.Resources.ctlOptimizationEstimate.GetCount<BarSerieInterface>(c, '\u01B7', 473);
             for (int index = 0; index < count; index++)
             {
-                object bar = beeChart.Resources.frmSelectChartGroup.ႭႨ<BarSerieInterface>(c, index, 676, '\u0289');
-                DateTime date = NumericHelpers.ႭႰ<BarInterface>(bar as BarInterface, 274, 364);
+                object bar = beeChart.Resources.frmSelectChartGroup.GetItem<BarSerieInterface>(c, index, 676, '\u0289');
+                DateTime date = NumericHelpers.GetDate<BarInterface>(bar as BarInterface, 274, 364);
 
                 bool adjusted = false;
                 // Same collision rule as ToSerie: a repeated timestamp is shifted forward until it
                 // no longer clashes, then written back to the bar.
                 while (bars.ContainsKey(date))
                 {
-                    date = beeChart.beeAnalyzerDialogManager.Ⴃ(ref date, 10d, 234, 213);
+                    date = beeChart.beeAnalyzerDialogManager.AddMilliseconds(ref date, 10d, 234, 213);
                     adjusted = true;
                 }
                 if (adjusted)

@@ -76,7 +76,7 @@ namespace App.Optimization
         {
             // The start time is taken at construction, so elapsed and remaining times count from
             // when the panel was created, not from the first progress report.
-            startTime = chartSignal.ႭႳ('ɢ', 599);
+            startTime = chartSignal.GetNow('ɢ', 599);
             InitializeComponent();
         }
 
@@ -97,11 +97,11 @@ namespace App.Optimization
             progressBar.Maximum = total;
             progressBar.Value = current;
 
-            TimeSpan elapsed = OptimizationPanel.GetElapsed(chartSignal.ႭႳ('}', 72), startTime, 629, 528);
+            TimeSpan elapsed = OptimizationPanel.GetElapsed(chartSignal.GetNow('}', 72), startTime, 629, 528);
             TitleLabel.Text = ProgressEventArgs.Ⴅ(ref elapsed, OcoPairDialog.DecodeString(24, null, 4, 1562256783), 'Č', 378);
 
-            DateTime now = chartSignal.ႭႳ('Ɏ', 635);
-            long elapsedTicks = frmStrategySettings.ႣႨ(ref now, 594, 'ɲ') - frmStrategySettings.ႣႨ(ref startTime, 963, 'ϣ');
+            DateTime now = chartSignal.GetNow('Ɏ', 635);
+            long elapsedTicks = frmStrategySettings.GetTicks(ref now, 594, 'ɲ') - frmStrategySettings.GetTicks(ref startTime, 963, 'ϣ');
 
             // Each guard stops a bad estimate: current == 0 would divide by zero, and zero elapsed
             // ticks or a zero total leave nothing to extrapolate from, so the fallback text is
@@ -129,7 +129,7 @@ namespace App.Optimization
         public void UpdateVisibility()
         {
             StatusLabel.Text = frmOptimizeParameter.ႨႳ(null, 1, 2, 1494713182);
-            beeChart.Properties.Resources.Ⴜ<Control>(StatusLabel, 160, 250, '¹');
+            beeChart.Properties.Resources.SetHeight<Control>(StatusLabel, 160, 250, '¹');
             StatusLabel.TextAlign = ContentAlignment.BottomCenter;
             NameLabel.Visible = false;
             ValueLabel.Visible = false;

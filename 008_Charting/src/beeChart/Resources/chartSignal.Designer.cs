@@ -153,7 +153,7 @@ namespace beeChart.Resources {
 
         internal static string AmountText => GetCaptionText();
 
-        internal static DateTime ႭႳ(char key1, int key2) {
+        internal static DateTime GetNow(char key1, int key2) {
             return DateTime.Now;
         }
     }

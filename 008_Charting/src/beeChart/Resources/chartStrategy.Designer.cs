@@ -499,7 +499,7 @@ namespace beeChart.Resources
             return value.Value;
         }
 
-        internal static int ႷႷ(DataFeed.BarSerieInterface serie, int key1, int key2)
+        internal static int GetCount(DataFeed.BarSerieInterface serie, int key1, int key2)
         {
             return serie.Count;
         }

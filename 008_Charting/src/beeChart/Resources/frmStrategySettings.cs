@@ -10,7 +10,7 @@ namespace beeChart.Resources
     /// </summary>
     internal static partial class frmStrategySettings
     {
-        internal static long ႣႨ(ref DateTime time, int key1, char key2)
+        internal static long GetTicks(ref DateTime time, int key1, char key2)
         {
             return time.Ticks;
         }
