@@ -79,54 +79,54 @@ namespace ChartDialogs
             ObjectStyleEditor.PrepareControl<Control>(this.gb.Ⴀ, 915, 1019);
             ObjectStyleEditor.PrepareControl<Control>(this.gb.Ⴄ, 165, 205);
             ObjectStyleEditor.PrepareControl<Control>(this.containerPanel, 465, 441);
-            ControlHelper.ႠႼ<Control>(this, 780, 877);
+            ControlHelper.SuspendLayout<Control>(this, 780, 877);
 
-            ResourceApplier.Ⴃ<object, ComponentResourceManager, string>(cs, this.gb.Ⴐ, VolumeOverlayForm.ResolveResourceString(11, null, 7, 914841614), 424, 441);
+            ResourceApplier.ApplyResources<object, ComponentResourceManager, string>(cs, this.gb.Ⴐ, VolumeOverlayForm.ResolveResourceString(11, null, 7, 914841614), 424, 441);
             miraFen.Forms.SubViews.ctlObjectPropertiesAlert.ႷႥ<Control>(this.gb.Ⴐ, miraFen.Resources.ctlSidebarStrategy.Ⴄ(241, 140), 586, 'Ɂ');
             ChartDescriptor.AddControlToLayout<TableLayoutControlCollection, Control>(ObjectStyleEditor.GetControls<TableLayoutPanel>(this.gb.Ⴐ, 390, 397), this.gb.Ⴀ, 1, 1, 543, 'Ɋ');
-            miraFen.Resources.frmObjectProperties.Ⴗ<Control, string>(this.gb.Ⴐ, VolumeOverlayForm.ResolveResourceString(15, null, 2, 914841611), 376, 'ć');
+            miraFen.Resources.frmObjectProperties.SetName<Control, string>(this.gb.Ⴐ, VolumeOverlayForm.ResolveResourceString(15, null, 2, 914841611), 376, 'ć');
 
-            ResourceApplier.Ⴃ<object, ComponentResourceManager, string>(cs, this.gb.Ⴀ, miraFen.frmSelectChartGroup.ႭႥ(838267268, null, 1), 13, 28);
+            ResourceApplier.ApplyResources<object, ComponentResourceManager, string>(cs, this.gb.Ⴀ, miraFen.frmSelectChartGroup.ႭႥ(838267268, null, 1), 13, 28);
             miraFen.Forms.SubViews.ctlObjectPropertiesAlert.ႷႥ<Control>(this.gb.Ⴀ, ChartStyleData.BuildColor('϶', 919), 125, 'v');
             TpoSettingsForm.SetCanvasColor<PanelControl>(this.gb.Ⴀ, ColorPickerPanel.PickDefaultColor(813, 839), 594, 605);
             ChartGroupForm.SetColorSchemeStyle<PanelControl>(this.gb.Ⴀ, DevComponents.DotNetBar.eDotNetBarStyle.Office2007, 98, 28);
             ProgressPanel.SetControlSpan<TableLayoutPanel, Control>(this.gb.Ⴐ, this.gb.Ⴀ, 2, 863, '͔');
-            miraFen.Resources.chartSignal.Ⴍ<Control>(this.gb.Ⴀ, '̠', 883).Add(this.gb.Ⴄ);
-            miraFen.Forms.FormOpenPositionSettings.ႥႭ<GroupPanel>(this.gb.Ⴀ, System.Drawing.Color.Empty, 'ͩ', 'ͷ');
-            miraFen.Resources.frmObjectProperties.Ⴗ<Control, string>(this.gb.Ⴀ, miraFen.frmSelectChartGroup.ႭႥ(838267269, null, 0), 208, '¯');
-            VolumeOverlayForm.SetBackColor2Part<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 646, 694), DevComponents.DotNetBar.eColorSchemePart.PanelBackground2, 'Ɓ', 'Ʒ');
-            miraFen.Resources.ctlOptimizationEstimate.ႠႳ<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 105, 89), 90, 'ǒ', 456);
-            PriceStyleSettingsPanel.SetElementStyleColorPart<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 45, 29), DevComponents.DotNetBar.eColorSchemePart.PanelBackground, '\u0080', 224);
-            SignalStylePanel.SetBorderStyle<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 167, 151), DevComponents.DotNetBar.eStyleBorderType.Solid, 766, '˥');
-            ChartStyleData.SetBorderBottomWidth<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 250, 202), 1, 'Ĥ', 'Č');
-            ListControlHelper.ႷႥ<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 12, 60), DevComponents.DotNetBar.eColorSchemePart.PanelBorder, 'T', 7);
-            ColorPickerPanel.SetElementBorders<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 996, 980), DevComponents.DotNetBar.eStyleBorderType.Solid, 183, 144);
-            miraFen.Resources.ctlChart.ႤႣ<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 314, 266), 1, 333, 278);
-            ColorPickerPanel.SetElementBorders<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 566, 518), DevComponents.DotNetBar.eStyleBorderType.Solid, 794, 818);
-            miraFen.Resources.FrmColoredAreas.ႰႳ<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 246, 198), 1, 781, 890);
-            SignalStylePanel.SetBorderStyle<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 410, 426), DevComponents.DotNetBar.eStyleBorderType.Solid, 769, '̝');
-            miraFen.Resources.ctlChart.ႤႣ<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 353, 337), 1, 806, 890);
-            PriceStyleSettingsForm.SetCornerRadius<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 24, 40), 4, '¹', 173);
-            miraFen.beeAnalyzerDialogManager.Ⴈ<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 789, 805), DevComponents.DotNetBar.eCornerType.Rounded, 'Ώ', 971);
-            ChartGroupPickerForm.SetTextAlignment<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 987, 1003), DevComponents.DotNetBar.eStyleTextAlignment.Center, 'ě', 266);
-            CandlePriceStyleEditor.SetTextColorSchemePart<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 57, 9), DevComponents.DotNetBar.eColorSchemePart.PanelText, 753, 684);
-            ControlHelper.ႰႨႣ.ႨႣ<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 625, 577), DevComponents.DotNetBar.eStyleTextAlignment.Near, 632, 556);
-            miraFen.beeAnalyzerDialogManager.Ⴈ<ElementStyle>(ColoredAreaEditor.GetPanelStyle<PanelControl>(this.gb.Ⴀ, 990, 1023), DevComponents.DotNetBar.eCornerType.Square, 'ȇ', 579);
-            miraFen.beeAnalyzerDialogManager.Ⴈ<ElementStyle>(ColoredAreaEditor.GetPanelStyle<PanelControl>(this.gb.Ⴀ, 99, 65), DevComponents.DotNetBar.eCornerType.Square, 'δ', 1008);
+            miraFen.Resources.chartSignal.GetControls<Control>(this.gb.Ⴀ, '̠', 883).Add(this.gb.Ⴄ);
+            miraFen.Forms.FormOpenPositionSettings.SetDisabledBackColor<GroupPanel>(this.gb.Ⴀ, System.Drawing.Color.Empty, 'ͩ', 'ͷ');
+            miraFen.Resources.frmObjectProperties.SetName<Control, string>(this.gb.Ⴀ, miraFen.frmSelectChartGroup.ႭႥ(838267269, null, 0), 208, '¯');
+            VolumeOverlayForm.SetBackColor2Part<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 646, 694), DevComponents.DotNetBar.eColorSchemePart.PanelBackground2, 'Ɓ', 'Ʒ');
+            miraFen.Resources.ctlOptimizationEstimate.SetBackColorGradientAngle<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 105, 89), 90, 'ǒ', 456);
+            PriceStyleSettingsPanel.SetElementStyleColorPart<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 45, 29), DevComponents.DotNetBar.eColorSchemePart.PanelBackground, '\u0080', 224);
+            SignalStylePanel.SetBorderStyle<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 167, 151), DevComponents.DotNetBar.eStyleBorderType.Solid, 766, '˥');
+            ChartStyleData.SetBorderBottomWidth<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 250, 202), 1, 'Ĥ', 'Č');
+            ListControlHelper.SetBorderColorSchemePart<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 12, 60), DevComponents.DotNetBar.eColorSchemePart.PanelBorder, 'T', 7);
+            ColorPickerPanel.SetElementBorders<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 996, 980), DevComponents.DotNetBar.eStyleBorderType.Solid, 183, 144);
+            miraFen.Resources.ctlChart.ႤႣ<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 314, 266), 1, 333, 278);
+            ColorPickerPanel.SetElementBorders<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 566, 518), DevComponents.DotNetBar.eStyleBorderType.Solid, 794, 818);
+            miraFen.Resources.FrmColoredAreas.SetBorderRightWidth<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 246, 198), 1, 781, 890);
+            SignalStylePanel.SetBorderStyle<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 410, 426), DevComponents.DotNetBar.eStyleBorderType.Solid, 769, '̝');
+            miraFen.Resources.ctlChart.ႤႣ<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 353, 337), 1, 806, 890);
+            PriceStyleSettingsForm.SetCornerRadius<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 24, 40), 4, '¹', 173);
+            miraFen.beeAnalyzerDialogManager.SetCornerType<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 789, 805), DevComponents.DotNetBar.eCornerType.Rounded, 'Ώ', 971);
+            ChartGroupPickerForm.SetTextAlignment<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 987, 1003), DevComponents.DotNetBar.eStyleTextAlignment.Center, 'ě', 266);
+            CandlePriceStyleEditor.SetTextColorSchemePart<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 57, 9), DevComponents.DotNetBar.eColorSchemePart.PanelText, 753, 684);
+            ControlHelper.ႰႨႣ.SetTextLineAlignment<ElementStyle>(HeatmapSettingsForm.GetStyle<PanelControl>(this.gb.Ⴀ, 625, 577), DevComponents.DotNetBar.eStyleTextAlignment.Near, 632, 556);
+            miraFen.beeAnalyzerDialogManager.SetCornerType<ElementStyle>(ColoredAreaEditor.GetPanelStyle<PanelControl>(this.gb.Ⴀ, 990, 1023), DevComponents.DotNetBar.eCornerType.Square, 'ȇ', 579);
+            miraFen.beeAnalyzerDialogManager.SetCornerType<ElementStyle>(ColoredAreaEditor.GetPanelStyle<PanelControl>(this.gb.Ⴀ, 99, 65), DevComponents.DotNetBar.eCornerType.Square, 'δ', 1008);
 
-            ResourceApplier.Ⴃ<object, ComponentResourceManager, string>(cs, this.gb.Ⴄ, MainForm.DecodeString(null, 8, 900949993, typeof(BacktestController.ႰႰႨ)), 718, 735);
+            ResourceApplier.ApplyResources<object, ComponentResourceManager, string>(cs, this.gb.Ⴄ, MainForm.DecodeString(null, 8, 900949993, typeof(BacktestController.ႰႰႨ)), 718, 735);
             ChartDescriptor.AddControlToLayout<TableLayoutControlCollection, Control>(ObjectStyleEditor.GetControls<TableLayoutPanel>(this.gb.Ⴄ, 312, 307), this.gb.Ⴓ, 0, 0, 945, 'Ϥ');
             ChartDescriptor.AddControlToLayout<TableLayoutControlCollection, Control>(ObjectStyleEditor.GetControls<TableLayoutPanel>(this.gb.Ⴄ, 868, 879), this.headerLabel, 0, 1, 217, '\u008C');
             ChartDescriptor.AddControlToLayout<TableLayoutControlCollection, Control>(ObjectStyleEditor.GetControls<TableLayoutPanel>(this.gb.Ⴄ, 317, 310), this.valueLabel, 0, 2, 174, 'û');
             ChartDescriptor.AddControlToLayout<TableLayoutControlCollection, Control>(ObjectStyleEditor.GetControls<TableLayoutPanel>(this.gb.Ⴄ, 21, 30), this.titleLabel, 1, 2, 71, '\u0012');
             ChartDescriptor.AddControlToLayout<TableLayoutControlCollection, Control>(ObjectStyleEditor.GetControls<TableLayoutPanel>(this.gb.Ⴄ, 966, 973), this.enabledCheckBox, 1, 0, 423, 'ǲ');
             ChartDescriptor.AddControlToLayout<TableLayoutControlCollection, Control>(ObjectStyleEditor.GetControls<TableLayoutPanel>(this.gb.Ⴄ, 315, 304), this.applyButton, 1, 1, 633, 'Ȭ');
-            miraFen.Resources.frmObjectProperties.Ⴗ<Control, string>(this.gb.Ⴄ, MainForm.DecodeString(null, 5, 900949988, typeof(miraFen.ctlChart.ႰႣႷ)), 70, '9');
+            miraFen.Resources.frmObjectProperties.SetName<Control, string>(this.gb.Ⴄ, MainForm.DecodeString(null, 5, 900949988, typeof(miraFen.ctlChart.ႰႣႷ)), 70, '9');
 
-            ResourceApplier.Ⴃ<object, ComponentResourceManager, string>(cs, this.gb.Ⴓ, miraFen.Resources.ctlSidebarBacktest.Ⴀ(1186632148, 5, null), 620, 637);
-            miraFen.Resources.frmObjectProperties.Ⴗ<Control, string>(this.gb.Ⴓ, miraFen.Resources.ctlSidebarBacktest.Ⴀ(1186632149, 4, null), 913, 'Ϯ');
+            ResourceApplier.ApplyResources<object, ComponentResourceManager, string>(cs, this.gb.Ⴓ, miraFen.Resources.ctlSidebarBacktest.Ⴀ(1186632148, 5, null), 620, 637);
+            miraFen.Resources.frmObjectProperties.SetName<Control, string>(this.gb.Ⴓ, miraFen.Resources.ctlSidebarBacktest.Ⴀ(1186632149, 4, null), 913, 'Ϯ');
 
-            ResourceApplier.Ⴃ<object, ComponentResourceManager, string>(cs, this.headerLabel, PriceStyleSettingsPanel2.ResolveCachedString(2074763317, 'Æ', null, 6), 772, 789);
+            ResourceApplier.ApplyResources<object, ComponentResourceManager, string>(cs, this.headerLabel, PriceStyleSettingsPanel2.ResolveCachedString(2074763317, 'Æ', null, 6), 772, 789);
             this.headerLabel.Name = PriceStyleSettingsPanel2.ResolveCachedString(2074763313, 'x', null, 2);
 
             cs.ApplyResources(this.valueLabel, miraFen.frmSelectChartGroup.ႭႥ(838267281, null, 8));
@@ -175,7 +175,7 @@ namespace ChartDialogs
         [SecuritySafeCritical]
         static SidebarPanel()
         {
-            TpoPriceStyleSettings.Ⴗ();
+            TpoPriceStyleSettings.RegisterResourceResolve();
         }
 
         [SecuritySafeCritical]

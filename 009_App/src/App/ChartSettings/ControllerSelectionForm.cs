@@ -51,12 +51,12 @@ namespace App.ChartSettings
 			// the dialog still opens, possibly with an empty list.
 			try
 			{
-				IEquatable<string> iconResource = StrategySettingsPanel.ႠႰ<string, string, string>(
-					ChartSettings2.ႠႥ<AppDomain>(miraFen.Forms.FormOpenPositionSettings.ႤႰ(309, 'ĥ'), 'å', '²'),
+				IEquatable<string> iconResource = StrategySettingsPanel.Combine<string, string, string>(
+					ChartSettings2.GetBaseDirectory<AppDomain>(miraFen.Forms.FormOpenPositionSettings.GetCurrentDomain(309, 'ĥ'), 'å', '²'),
 					ThreeLineBreakStyleForm.DecodeString(2, 1420114963, 15),
 					OptimizationTimeControl.ResolveString(30, null, 7, 1715413356),
 					'Ü', 253);
-				if (StatusEventArgs.Ⴍ<string>(iconResource as string, 437, 'Ǉ'))
+				if (StatusEventArgs.Exists<string>(iconResource as string, 437, 'Ǉ'))
 				{
 					Icon = new Icon(iconResource as string);
 				}

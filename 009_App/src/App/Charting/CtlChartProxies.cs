@@ -411,7 +411,7 @@ namespace App.Charting
         }
 
         // PriceStyleForm's designer: the Name of the tab strip's boxes and tab (a decoded name).
-        internal static void Ⴗ<T0>(T0 item, string name, char key1, char key2) where T0 : DevComponents.DotNetBar.BaseItem
+        internal static void SetName<T0>(T0 item, string name, char key1, char key2) where T0 : DevComponents.DotNetBar.BaseItem
         {
             item.Name = name;
         }
@@ -1570,7 +1570,7 @@ namespace App.ChartSettings
 
     internal sealed partial class ChartSettings2
     {
-        internal static string ႠႥ<T0>(T0 domain, char key1, char key2) where T0 : class
+        internal static string GetBaseDirectory<T0>(T0 domain, char key1, char key2) where T0 : class
         {
             return (domain as System.AppDomain).BaseDirectory;
         }
@@ -1592,8 +1592,8 @@ namespace App.ChartSettings
 
     internal sealed partial class StrategySettingsPanel
     {
-        // ControllerSelectionForm's icon path (the base folder, a folder and a file name, as 038's BaseOrderManager.Ⴓ).
-        internal static System.IEquatable<string> ႠႰ<T0, T1, T2>(T0 first, T1 second, T2 third, char key1, int key2) where T0 : class where T1 : class where T2 : class
+        // ControllerSelectionForm's icon path (the base folder, a folder and a file name, as 038's BaseOrderManager.Combine).
+        internal static System.IEquatable<string> Combine<T0, T1, T2>(T0 first, T1 second, T2 third, char key1, int key2) where T0 : class where T1 : class where T2 : class
         {
             return System.IO.Path.Combine(first as string, second as string, third as string);
         }
@@ -1610,7 +1610,7 @@ namespace App.ChartSettings
 
     internal static partial class StatusEventArgs
     {
-        internal static bool Ⴍ<T0>(T0 path, int key1, char key2) where T0 : class
+        internal static bool Exists<T0>(T0 path, int key1, char key2) where T0 : class
         {
             return System.IO.File.Exists(path as string);
         }
@@ -1859,7 +1859,7 @@ namespace miraFen.Resources
 
     internal sealed partial class ctlOptimizationEstimate
     {
-        internal static void ႠႳ<T0>(T0 style, int angle, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        internal static void SetBackColorGradientAngle<T0>(T0 style, int angle, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
         {
             style.BackColorGradientAngle = angle;
         }
@@ -1917,7 +1917,7 @@ namespace miraFen.Resources
             return default(DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters);
         }
 
-        internal static string ႭႨ<T0>(T0 symbol, double price, int key1, int key2) where T0 : DataFeed.SymbolSelection
+        internal static string GetPriceString<T0>(T0 symbol, double price, int key1, int key2) where T0 : DataFeed.SymbolSelection
         {
             return symbol.GetPriceString(price);
         }
@@ -2017,7 +2017,7 @@ namespace miraFen.Resources
 
     internal static partial class chartSignal
     {
-        internal static System.Windows.Forms.Control.ControlCollection Ⴍ<T0>(T0 control, char key1, int key2) where T0 : System.Windows.Forms.Control
+        internal static System.Windows.Forms.Control.ControlCollection GetControls<T0>(T0 control, char key1, int key2) where T0 : System.Windows.Forms.Control
         {
             return control.Controls;
         }
@@ -2195,7 +2195,7 @@ namespace miraFen.Resources
     // Its string table is not in the source: the texts it decodes are empty.
     internal sealed partial class FrmColoredAreas
     {
-        internal static void ႰႳ<T0>(T0 style, int width, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        internal static void SetBorderRightWidth<T0>(T0 style, int width, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
         {
             style.BorderRightWidth = width;
         }
@@ -2211,7 +2211,7 @@ namespace miraFen.Resources
             return string.Empty;
         }
 
-        internal static void Ⴃ<T0>(T0 comboBox, ComboBoxStyle style, int key1, int key2) where T0 : ComboBox
+        internal static void SetDropDownStyle<T0>(T0 comboBox, ComboBoxStyle style, int key1, int key2) where T0 : ComboBox
         {
             comboBox.DropDownStyle = style;
         }
@@ -2321,7 +2321,7 @@ namespace miraFen.Resources
     internal sealed partial class frmObjectProperties
     {
         // After ApplyResources, as the other controls' Name lines (SidebarPanel).
-        internal static void Ⴗ<T0, T1>(T0 control, T1 name, int key1, char key2) where T0 : System.Windows.Forms.Control where T1 : class
+        internal static void SetName<T0, T1>(T0 control, T1 name, int key1, char key2) where T0 : System.Windows.Forms.Control where T1 : class
         {
             control.Name = name as string;
         }
@@ -2494,7 +2494,7 @@ namespace miraFen
     public partial class beeAnalyzerDialogManager
     {
         // The corner type in the designer's property order of a group's styles (SidebarPanel).
-        internal static void Ⴈ<T0>(T0 style, DevComponents.DotNetBar.eCornerType corner, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        internal static void SetCornerType<T0>(T0 style, DevComponents.DotNetBar.eCornerType corner, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
         {
             style.CornerType = corner;
         }
@@ -2522,13 +2522,13 @@ namespace miraFen.Forms
 {
     public partial class FormOpenPositionSettings
     {
-        internal static System.AppDomain ႤႰ(int key1, char key2)
+        internal static System.AppDomain GetCurrentDomain(int key1, char key2)
         {
             return System.AppDomain.CurrentDomain;
         }
 
         // After CanvasColor, ColorSchemeStyle and the controls in the designer's property order of the group panel.
-        internal static void ႥႭ<T0>(T0 panel, System.Drawing.Color color, char key1, char key2) where T0 : DevComponents.DotNetBar.Controls.GroupPanel
+        internal static void SetDisabledBackColor<T0>(T0 panel, System.Drawing.Color color, char key1, char key2) where T0 : DevComponents.DotNetBar.Controls.GroupPanel
         {
             panel.DisabledBackColor = color;
         }
@@ -2630,7 +2630,7 @@ namespace ChartDialogs
 
     internal static partial class ControlHelper
     {
-        internal static void ႠႼ<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
+        internal static void SuspendLayout<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
         {
             control.SuspendLayout();
         }
@@ -2643,7 +2643,7 @@ namespace ChartDialogs
         internal static class ႰႨႣ
         {
             // After TextAlignment in the designer's property order of the group's style: the vertical alignment.
-            internal static void ႨႣ<T0>(T0 style, DevComponents.DotNetBar.eStyleTextAlignment alignment, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+            internal static void SetTextLineAlignment<T0>(T0 style, DevComponents.DotNetBar.eStyleTextAlignment alignment, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
             {
                 style.TextLineAlignment = alignment;
             }
@@ -2652,7 +2652,7 @@ namespace ChartDialogs
 
     internal static partial class ResourceApplier
     {
-        internal static void Ⴃ<T0, T1, T2>(T1 resources, T0 target, T2 name, int key1, int key2) where T1 : System.ComponentModel.ComponentResourceManager where T2 : class
+        internal static void ApplyResources<T0, T1, T2>(T1 resources, T0 target, T2 name, int key1, int key2) where T1 : System.ComponentModel.ComponentResourceManager where T2 : class
         {
             resources.ApplyResources(target, name as string);
         }
@@ -2743,7 +2743,7 @@ namespace ChartDialogs
 
     internal sealed partial class HeatmapSettingsForm
     {
-        internal static DevComponents.DotNetBar.ElementStyle ႤႣ<T0>(T0 panel, int key1, int key2) where T0 : DevComponents.DotNetBar.PanelControl
+        internal static DevComponents.DotNetBar.ElementStyle GetStyle<T0>(T0 panel, int key1, int key2) where T0 : DevComponents.DotNetBar.PanelControl
         {
             return panel.Style;
         }
@@ -2776,7 +2776,7 @@ namespace ChartDialogs
 
     internal static partial class ListControlHelper
     {
-        internal static void ႷႥ<T0>(T0 style, DevComponents.DotNetBar.eColorSchemePart part, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        internal static void SetBorderColorSchemePart<T0>(T0 style, DevComponents.DotNetBar.eColorSchemePart part, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
         {
             style.BorderColorSchemePart = part;
         }
@@ -2845,7 +2845,7 @@ namespace ChartDialogs
     {
         // Called by SidebarPanel's static constructor, as the other dialogs' static constructors register the resource
         // resolver.
-        internal static void Ⴗ()
+        internal static void RegisterResourceResolve()
         {
             miraFen.Resources.beeOptimizationDialogManager.RegisterResourceResolve();
         }

@@ -140,9 +140,9 @@ namespace App.Charting
 			miraFen.Resources.frmOrderCancelOrder.SetColorSchemePart(ObjectSettings.GetBorderColor(miraFen.Resources.ctlChartRibbon.GetPanelItemStyle(this.mainPanel, 269, 'ĵ'), 190, 203), eColorSchemePart.PanelBorder, 69, '{');
 			miraFen.Resources.frmOrderCancelOrder.SetColorSchemePart(LastPriceLineSettingsForm.GetForeColor(miraFen.Resources.ctlChartRibbon.GetPanelItemStyle(this.mainPanel, 704, '˸'), '¾', 150), eColorSchemePart.PanelText, 300, 'Ē');
 			ChartOptionsPanel.SetGradientAngle(miraFen.Resources.ctlChartRibbon.GetPanelItemStyle(this.mainPanel, 921, 'Ρ'), 90, 311, 'Ģ');
-			VolumeOverlaySettingsForm.Ⴗ(RenkoStyleEditor.GetCloseBox(miraFen.Resources.ctlOptimizationEstimate.GetTabControlBox(this.tabs.Ⴃ, 'ά', 959), 'Ĭ', 'Ŋ'), ValueEventArgs.DecodeString(2, 1311280774, null, 16), 'ϗ', 'ϟ');
-			VolumeOverlaySettingsForm.Ⴗ(BacktestController.GetMenuBox(miraFen.Resources.ctlOptimizationEstimate.GetTabControlBox(this.tabs.Ⴃ, 'Ȭ', 575), 'ŕ', 356), ValueEventArgs.DecodeString(5, 1311280769, null, 13), 'ʯ', 'ʧ');
-			VolumeOverlaySettingsForm.Ⴗ(miraFen.Resources.ctlOptimizationEstimate.GetTabControlBox(this.tabs.Ⴃ, '\u0085', 150), ValueEventArgs.DecodeString(5, 1311280769, null, 24), '»', '³');
+			VolumeOverlaySettingsForm.SetName(RenkoStyleEditor.GetCloseBox(miraFen.Resources.ctlOptimizationEstimate.GetTabControlBox(this.tabs.Ⴃ, 'ά', 959), 'Ĭ', 'Ŋ'), ValueEventArgs.DecodeString(2, 1311280774, null, 16), 'ϗ', 'ϟ');
+			VolumeOverlaySettingsForm.SetName(BacktestController.GetMenuBox(miraFen.Resources.ctlOptimizationEstimate.GetTabControlBox(this.tabs.Ⴃ, 'Ȭ', 575), 'ŕ', 356), ValueEventArgs.DecodeString(5, 1311280769, null, 13), 'ʯ', 'ʧ');
+			VolumeOverlaySettingsForm.SetName(miraFen.Resources.ctlOptimizationEstimate.GetTabControlBox(this.tabs.Ⴃ, '\u0085', 150), ValueEventArgs.DecodeString(5, 1311280769, null, 24), '»', '³');
 			miraFen.Resources.chartBacktest.AddSubItems(miraFen.Resources.ctlChartRibbon.GetSubItems(miraFen.Resources.ctlOptimizationEstimate.GetTabControlBox(this.tabs.Ⴃ, '˺', 745), 'ƹ', 'ǋ'), new BaseItem[]
 			{
 				BacktestController.GetMenuBox(miraFen.Resources.ctlOptimizationEstimate.GetTabControlBox(this.tabs.Ⴃ, 'Ϛ', 969), '®', 159),
@@ -167,7 +167,7 @@ namespace App.Charting
 			StyleSnapshot.AssignTabItem(this.SettingsPanel, this.SettingsTab, 764, 750);
 			HeikinAshiStyleEditor.SetSuperTabAttachedControl(this.SettingsTab, this.SettingsPanel, 'ĵ', 'ũ');
 			LineOnCloseSettingsForm.SetGlobalItem(this.SettingsTab, false, '·', 250);
-			VolumeOverlaySettingsForm.Ⴗ(this.SettingsTab, miraFen.Resources.chartSignal.DecodeStringFromTable(5, 132091716, 'u'), 'Z', 'R');
+			VolumeOverlaySettingsForm.SetName(this.SettingsTab, miraFen.Resources.chartSignal.DecodeStringFromTable(5, 132091716, 'u'), 'Z', 'R');
 			IndexRangeEventArgs.SetTabItemColor(this.SettingsTab, (eTabItemColor)16, 22, '\u0016');
 			miraFen.Resources.frmSelectChart.ApplyLocalizedResources(resources, this.SettingsTab, ChartStyleOptions.DecodeString(1035087251, 1, '\u0081'), 953, 980);
 			resources.ApplyResources(this.referenceLinesPanel, StrategySettingsDialog.DecodeString(null, 223099299, 7));

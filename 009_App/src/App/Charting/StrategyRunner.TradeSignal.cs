@@ -302,7 +302,7 @@ namespace App.Charting
                     string l_AmountText = TradeState.FormatValue<string>(ref l_Amount, OptimizeParameterForm.DecodeText(5, 733481100, typeof(TpoPriceStyleEditor)), 27, 17);
                     string l_Separator = AreaStyleEditor.DecodeString(608904376, 6, ' ');
                     SymbolSelection l_OrdersSymbol = l_State.Chart?.EffectiveOrdersSymbol;
-                    string l_PriceText = l_OrdersSymbol is null ? null : miraFen.Resources.beeAnalyzerDialogManager.ႭႨ<SymbolSelection>(l_OrdersSymbol, l_Price, 715, 640);
+                    string l_PriceText = l_OrdersSymbol is null ? null : miraFen.Resources.beeAnalyzerDialogManager.GetPriceString<SymbolSelection>(l_OrdersSymbol, l_Price, 715, 640);
                     l_State.Caption = CancelOrderDialog.ConcatFourStrings<string, string, string, string>(l_Label, l_AmountText, l_Separator, l_PriceText, '̞', 816);
                 }
                 else
@@ -319,7 +319,7 @@ namespace App.Charting
                     string l_AmountText = TradeState.FormatValue<string>(ref l_Amount, OptimizeParameterForm.DecodeText(6, 733481103, typeof(BacktestController.OptimizationJob)), 876, 870);
                     string l_Separator = AreaStyleEditor.DecodeString(608904379, 5, '\u000B');
                     SymbolSelection l_OrdersSymbol = l_State.Chart?.EffectiveOrdersSymbol;
-                    string l_PriceText = l_OrdersSymbol is null ? null : miraFen.Resources.beeAnalyzerDialogManager.ႭႨ<SymbolSelection>(l_OrdersSymbol, l_Price, 405, 478);
+                    string l_PriceText = l_OrdersSymbol is null ? null : miraFen.Resources.beeAnalyzerDialogManager.GetPriceString<SymbolSelection>(l_OrdersSymbol, l_Price, 405, 478);
                     l_State.Caption = CancelOrderDialog.ConcatFourStrings<string, string, string, string>(l_Label, l_AmountText, l_Separator, l_PriceText, 'ϑ', 1023);
                 }
                 else
