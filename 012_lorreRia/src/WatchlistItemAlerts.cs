@@ -12,8 +12,8 @@ namespace lorreRia
     {
         // the string table of DecodeString is not in the source: it returns no text
         internal static string DecodeString(int a, int b, long c, int d) => null;
-        internal static object ႥႠ(Guid historyContextId) => HistoryContextManager.GetBarSeries(historyContextId);
-        internal static double ႨႥ<T>(T serie) where T : BarSerieInterface => serie.GetLastPrice();
+        internal static object GetBarSeries(Guid historyContextId) => HistoryContextManager.GetBarSeries(historyContextId);
+        internal static double GetLastPrice<T>(T serie) where T : BarSerieInterface => serie.GetLastPrice();
 
         public readonly ConcurrentDictionary<Guid, DataManagerAlert> m_alerts;
 

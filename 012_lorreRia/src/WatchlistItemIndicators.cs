@@ -19,7 +19,7 @@ namespace lorreRia
 {
     public class WatchlistItemIndicators
     {
-        internal static double ႤႳ(double value) => Math.Floor(value);
+        internal static double Floor(double value) => Math.Floor(value);
         internal static System.Reflection.Assembly GetTypeAssembly<T>(Type type, int a, int b) => type.Assembly;
 
         public readonly ConcurrentDictionary<Guid, DataManagerScriptedIndicator> m_indicators;

@@ -16,8 +16,8 @@ namespace lorreRia
     public class WatchlistMoneyManagement:
         IDisposable
     {
-        internal static int ႳႣ<T>(T serie) where T : BarSerieInterface => serie.Count;
-        internal static object ႠႼ<T>(T serie, int maxBars) where T : BarSerieInterface => serie.GetCloseAsArray(maxBars);
+        internal static int GetCount<T>(T serie) where T : BarSerieInterface => serie.Count;
+        internal static object GetCloseAsArray<T>(T serie, int maxBars) where T : BarSerieInterface => serie.GetCloseAsArray(maxBars);
 
         #region Public member variables
 

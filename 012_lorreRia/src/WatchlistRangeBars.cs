@@ -234,13 +234,13 @@ namespace lorreRia
         /// </summary>
         public void CalculateRangeBars()
         {
-            object objBarSerie = WatchlistItemAlerts.ႥႠ(historyContextId);
+            object objBarSerie = WatchlistItemAlerts.GetBarSeries(historyContextId);
             if ((BarSerie)objBarSerie == null)
             {
                 return;
             }
 
-            if (WatchlistMoneyManagement.ႳႣ<BarSerieInterface>((BarSerie)objBarSerie) < 3)
+            if (WatchlistMoneyManagement.GetCount<BarSerieInterface>((BarSerie)objBarSerie) < 3)
             {
                 return;
             }
@@ -255,7 +255,7 @@ namespace lorreRia
 
             this.RangeBarsNumSwings = 0;
 
-            object objPrices = WatchlistMoneyManagement.ႠႼ<BarSerieInterface>((BarSerie)objBarSerie, -1);
+            object objPrices = WatchlistMoneyManagement.GetCloseAsArray<BarSerieInterface>((BarSerie)objBarSerie, -1);
             if (!(objPrices is double[] && (objPrices as double[]).Length >= 3)) return;
 
             // The extremes come from the whole history up front, so a bar can be flagged as
@@ -304,7 +304,7 @@ namespace lorreRia
                     continue;
                 }
 
-                int num = (int)WatchlistItemIndicators.ႤႳ(Math.Abs(gain) / this.rangePercent);
+                int num = (int)WatchlistItemIndicators.Floor(Math.Abs(gain) / this.rangePercent);
 
                 // Forces at least one bar once the threshold is passed, even if the rounded ratio
                 // comes out as 0.
@@ -403,10 +403,10 @@ namespace lorreRia
             if (double.IsNaN(rangePercent) || double.IsInfinity(rangePercent) || Math.Abs(rangePercent) < double.Epsilon) return;
             if (double.IsNaN(lastExtremePrice) || double.IsInfinity(lastExtremePrice) || Math.Abs(lastExtremePrice) < double.Epsilon) return;
 
-            object tmp = WatchlistItemAlerts.ႥႠ(historyContextId);
+            object tmp = WatchlistItemAlerts.GetBarSeries(historyContextId);
             if (!(tmp is BarSerie)) return;
 
-            double lastPrice = WatchlistItemAlerts.ႨႥ<BarSerieInterface>((BarSerie)tmp);
+            double lastPrice = WatchlistItemAlerts.GetLastPrice<BarSerieInterface>((BarSerie)tmp);
             if (double.IsNaN(lastPrice) || double.IsInfinity(lastPrice) || Math.Abs(lastPrice) < double.Epsilon) return;
 
             double
@@ -511,13 +511,13 @@ namespace lorreRia
         /// </summary>
         public void AutoSetRangeBarsPercent()
         {
-            object objBarSerie = WatchlistItemAlerts.ႥႠ(historyContextId);
+            object objBarSerie = WatchlistItemAlerts.GetBarSeries(historyContextId);
             if (!(objBarSerie is BarSerie)) return;
 
-            if (WatchlistMoneyManagement.ႳႣ<BarSerieInterface>((BarSerie)objBarSerie) < 3) return;
+            if (WatchlistMoneyManagement.GetCount<BarSerieInterface>((BarSerie)objBarSerie) < 3) return;
 
             int targetBarsCount = 25;
-            object objPrices = WatchlistMoneyManagement.ႠႼ<BarSerieInterface>(objBarSerie as BarSerie, -1);
+            object objPrices = WatchlistMoneyManagement.GetCloseAsArray<BarSerieInterface>(objBarSerie as BarSerie, -1);
 
             if (!(objPrices is double[] && (objPrices as double[]).Length >= 3)) return;
 
@@ -547,7 +547,7 @@ namespace lorreRia
                         continue;
                     }
 
-                    int num = (int)WatchlistItemIndicators.ႤႳ(Math.Abs(gain) / testedPercent);
+                    int num = (int)WatchlistItemIndicators.Floor(Math.Abs(gain) / testedPercent);
 
                     num = Math.Max(num, 1);
                     bool isUp = gain > double.Epsilon;
