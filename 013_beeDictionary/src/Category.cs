@@ -106,12 +106,12 @@ namespace beeDictionary
     }
 
     // Proxies of the obfuscated build; the trailing keys are obfuscation.
-    internal static void Ⴐ<T0, T1>(T0 button, T1 image, int key1, int key2) where T0 : DevComponents.Editors.InputButtonSettings where T1 : System.Drawing.Image
+    internal static void SetImage<T0, T1>(T0 button, T1 image, int key1, int key2) where T0 : DevComponents.Editors.InputButtonSettings where T1 : System.Drawing.Image
     {
       button.Image = image;
     }
 
-    internal static void Ⴄ(int key1, int key2)
+    internal static void DoEvents(int key1, int key2)
     {
       System.Windows.Forms.Application.DoEvents();
     }

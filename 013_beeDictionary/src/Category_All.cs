@@ -92,7 +92,7 @@ public class Category_All : Category
 
 	// Proxies of the obfuscated build. Ⴍ stands for two reads told apart by its keys, as the
 	// part's other proxies are.
-	internal static int Ⴓ<T0>(T0 value, char key1, char key2)
+	internal static int ToInteger<T0>(T0 value, char key1, char key2)
 	{
 		return Conversions.ToInteger(value);
 	}

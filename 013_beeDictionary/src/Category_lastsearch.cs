@@ -168,7 +168,7 @@ namespace beeDictionary
             }
         }
 
-        internal static Color ႳႳ<T0>(T0 bitmap, int x, int y, int key1, int key2) where T0 : Image
+        internal static Color GetPixel<T0>(T0 bitmap, int x, int y, int key1, int key2) where T0 : Image
         {
             return ((Bitmap)(Image)bitmap).GetPixel(x, y);
         }

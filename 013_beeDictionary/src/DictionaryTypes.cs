@@ -38,7 +38,7 @@ namespace beeDictionary
     // Holds a proxy of the obfuscated build under the class name its calls give.
     internal static class MyPropertygridFormAdvanced
     {
-        internal static System.Windows.Forms.ImageList.ImageCollection Ⴄ<T0>(T0 list, char key1, int key2) where T0 : System.ComponentModel.Component
+        internal static System.Windows.Forms.ImageList.ImageCollection GetImages<T0>(T0 list, char key1, int key2) where T0 : System.ComponentModel.Component
         {
             return ((System.Windows.Forms.ImageList)(object)list).Images;
         }

@@ -9,7 +9,7 @@ namespace beeDictionary
         public partial class ObjTextInsertionRequestedEventArg : EventArgs
         {
             // Proxy of the obfuscated build; the trailing keys are obfuscation.
-            internal static void ႨႭ<T0>(T0 button, bool visible, char key1, char key2) where T0 : DevComponents.Editors.InputButtonSettings
+            internal static void SetVisible<T0>(T0 button, bool visible, char key1, char key2) where T0 : DevComponents.Editors.InputButtonSettings
             {
                 button.Visible = visible;
             }
@@ -25,12 +25,12 @@ namespace beeDictionary
             }
 
             // Proxies of the obfuscated build; the trailing keys are obfuscation.
-            internal static void Ⴜ<T0>(T0 item, bool visible, int key1, int key2) where T0 : DevComponents.DotNetBar.BaseItem
+            internal static void SetVisible<T0>(T0 item, bool visible, int key1, int key2) where T0 : DevComponents.DotNetBar.BaseItem
             {
                 item.Visible = visible;
             }
 
-            internal static void ႭႳ<T0>(T0 bar, bool visible, int key1, char key2) where T0 : DevComponents.DotNetBar.ContextMenuBar
+            internal static void SetVisible<T0>(T0 bar, bool visible, int key1, char key2) where T0 : DevComponents.DotNetBar.ContextMenuBar
             {
                 bar.Visible = visible;
             }

@@ -12,10 +12,10 @@ namespace beeDictionary
 
 		public virtual void GestisciRichiestaDiRicerca()
 		{
-			beeSnippetRequestedEventArg.Ⴜ<BaseItem>(ႨႨႼ(), true, 504, 426);
-			Category.Ⴐ<InputButtonSettings, Image>(My.Resources.Resources.customSetting<TextBoxItem>(ႨႨႼ(), 187, 'Î'), MyPropertygridFormAdvanced.Ⴄ<ImageList>(ႨႰႨ(), 'E', 114)[0], 97, 126);
-			ObjTextInsertionRequestedEventArg.ႨႭ<InputButtonSettings>(My.Resources.Resources.customSetting<TextBoxItem>(ႨႨႼ(), 321, 'Ĵ'), true, 'Ț', 'ȋ');
-			Category.Ⴐ<InputButtonSettings, Image>(My.Resources.Resources.customSetting<TextBoxItem>(ႨႨႼ(), 615, 'ȑ'), MyPropertygridFormAdvanced.Ⴄ<ImageList>(ႨႰႨ(), 'ϛ', 1004)[1], 146, 141);
+			beeSnippetRequestedEventArg.SetVisible<BaseItem>(ႨႨႼ(), true, 504, 426);
+			Category.SetImage<InputButtonSettings, Image>(My.Resources.Resources.customSetting<TextBoxItem>(ႨႨႼ(), 187, 'Î'), MyPropertygridFormAdvanced.GetImages<ImageList>(ႨႰႨ(), 'E', 114)[0], 97, 126);
+			ObjTextInsertionRequestedEventArg.SetVisible<InputButtonSettings>(My.Resources.Resources.customSetting<TextBoxItem>(ႨႨႼ(), 321, 'Ĵ'), true, 'Ț', 'ȋ');
+			Category.SetImage<InputButtonSettings, Image>(My.Resources.Resources.customSetting<TextBoxItem>(ႨႨႼ(), 615, 'ȑ'), MyPropertygridFormAdvanced.GetImages<ImageList>(ႨႰႨ(), 'ϛ', 1004)[1], 146, 141);
 			ႨႨႼ().ButtonCustom2.Visible = true;
 			ႨႨႣ().Show();
 			ႨႨႷ().ShowSubItems = true;
@@ -26,10 +26,10 @@ namespace beeDictionary
 
 		private void OnSelectResultsRequested(object sender, System.EventArgs e)
 		{
-			beeSnippetRequestedEventArg.Ⴜ<BaseItem>(ႨႨႼ(), false, 884, 806);
+			beeSnippetRequestedEventArg.SetVisible<BaseItem>(ႨႨႼ(), false, 884, 806);
 			My.MyComputer.HideBar<Bar>(ႨႨႣ(), 194, 247);
-			Category.Ⴄ(161, 203);
-			beeSnippetRequestedEventArg.ႭႳ<ContextMenuBar>(ႨႨႣ(), false, 304, 'Ů');
+			Category.DoEvents(161, 203);
+			beeSnippetRequestedEventArg.SetVisible<ContextMenuBar>(ႨႨႣ(), false, 304, 'Ů');
 			My.Resources.Resources.setSuspendLayout<System.Windows.Forms.Control>(this, 579, 624);
 			ႨႥႷ().Focus();
 			if (ႨႥႷ().Items.Count > 0)
@@ -90,13 +90,13 @@ namespace beeDictionary
 				int LastCol = checked(Category_lastsearch.ႳႣ<System.Drawing.Image>(imag, 'l', 50) - 1);
 				for (int ColIter = 0; ColIter <= LastCol; ColIter++)
 				{
-					System.Drawing.Color GetPixelColor = Category_lastsearch.ႳႳ<System.Drawing.Bitmap>(outBMP, Category_All.Ⴓ<object>(RowIter, 'Ì', '³'), Category_All.Ⴓ<object>(ColIter, 'ʂ', '˽'), 629, 563);
+					System.Drawing.Color GetPixelColor = Category_lastsearch.GetPixel<System.Drawing.Bitmap>(outBMP, Category_All.ToInteger<object>(RowIter, 'Ì', '³'), Category_All.ToInteger<object>(ColIter, 'ʂ', '˽'), 629, 563);
 					//The Bitmap make Gray if you change these numbers,
 					//but make sure the sum make aboid to 1
 					double Sum = Category_All.Ⴍ(ref GetPixelColor, 'ϟ', 973) * .299;
-					GetPixelColor = Category_lastsearch.ႳႳ<System.Drawing.Bitmap>(outBMP, Category_All.Ⴓ<object>(RowIter, '˂', 'ʽ'), Category_All.Ⴓ<object>(ColIter, '˗', 'ʨ'), 696, 766);
+					GetPixelColor = Category_lastsearch.GetPixel<System.Drawing.Bitmap>(outBMP, Category_All.ToInteger<object>(RowIter, '˂', 'ʽ'), Category_All.ToInteger<object>(ColIter, '˗', 'ʨ'), 696, 766);
 					Sum = Sum + Category_All.Ⴍ(ref GetPixelColor, 'ϣ', 1008) * .587;
-					GetPixelColor = outBMP.GetPixel(Category_All.Ⴓ<object>(RowIter, 'Ȏ', 'ɱ'), Category_All.Ⴓ<object>(ColIter, '^', '!'));
+					GetPixelColor = outBMP.GetPixel(Category_All.ToInteger<object>(RowIter, 'Ȏ', 'ɱ'), Category_All.ToInteger<object>(ColIter, '^', '!'));
 					ColorResult = System.Convert.ToByte(Math.Round(Sum + GetPixelColor.B * .114));
 					outBMP.SetPixel(RowIter, ColIter, System.Drawing.Color.FromArgb(ColorResult, ColorResult, ColorResult));
 				}
