@@ -106,20 +106,20 @@ internal sealed partial class IndicatorSnapshot {
             try {
                 // Returns null when the first integer read does not equal the value Save writes
                 // first, so a stream of another kind loads as nothing instead of as garbage.
-                if (jallaLix.ctlEditorAlert.ႤႰ<BinaryReader>(r, 44, 81) != 341529686) {
+                if (jallaLix.ctlEditorAlert.ReadInt32<BinaryReader>(r, 44, 81) != 341529686) {
                     return null;
                 }
 
                 // Reads past the second header integer without checking it; Save always writes 1
                 // there.
-                jallaLix.ctlEditorAlert.ႤႰ<BinaryReader>(r, 837, 824);
+                jallaLix.ctlEditorAlert.ReadInt32<BinaryReader>(r, 837, 824);
                 IndicatorSnapshot ret = new IndicatorSnapshot() {
                     IsVisible = brameDor.SerializationSupport.ReadBooleanValue<BinaryReader>(r, '\u0227', '\u027E'),
                     IsReversed = brameDor.SerializationSupport.ReadBooleanValue<BinaryReader>(r, '\u02AE', '\u02F7'),
                     IsEnabled = brameDor.SerializationSupport.ReadBooleanValue<BinaryReader>(r, '\u03AE', '\u03F7')
                 };
 
-                int count = jallaLix.ctlEditorAlert.ႤႰ<BinaryReader>(r, 366, 275);
+                int count = jallaLix.ctlEditorAlert.ReadInt32<BinaryReader>(r, 366, 275);
                 for (int i = 0; i < count; i++) {
                     string key = ScriptedIndicator.ReadStringValue<BinaryReader>(r, 557, '\u0223');
                     string val = ScriptedIndicator.ReadStringValue<BinaryReader>(r, 785, '\u031F');
@@ -131,7 +131,7 @@ internal sealed partial class IndicatorSnapshot {
                     ret.Parameters.Add(key, val);
                 }
 
-                count = jallaLix.ctlEditorAlert.ႤႰ<BinaryReader>(r, 119, 10);
+                count = jallaLix.ctlEditorAlert.ReadInt32<BinaryReader>(r, 119, 10);
                 // Items that do not come back as TIndicatorOutput are skipped, so Outputs can hold
                 // fewer entries than the stored count.
                 for (int j = 0; j < count; j++) {

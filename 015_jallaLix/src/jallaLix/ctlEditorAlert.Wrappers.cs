@@ -10,7 +10,7 @@ namespace jallaLix
     {
         public static UserFunctionManager GetUserFunctionManager(char key1, int key2) => UserFunctionManager.Instance;
 
-        internal static int ႤႰ<T0>(T0 reader, int key1, int key2) where T0 : BinaryReader => reader.ReadInt32();
+        internal static int ReadInt32<T0>(T0 reader, int key1, int key2) where T0 : BinaryReader => reader.ReadInt32();
 
         /// <summary>The user functions a script is run with.</summary>
         internal static UserFunctionManager DecodeString(char key1, int key2) => UserFunctionManager.Instance;
