@@ -28,31 +28,31 @@ namespace AlertEditor
             if (writer == null) return;
             // A null entry writes only the marker with the flag set to true and no body, so the
             // reader can tell that nothing follows.
-            if (data == null) { beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, true, '\u0338', 818); return; }
+            if (data == null) { beeExpertGenerator.PlanningRunner.Write<BinaryWriter>(writer, true, '\u0338', 818); return; }
             // The flag is false here, so the body written by the next call follows the marker.
             // Keep this order, since the reader checks the marker first.
-            beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, false, '\u00C2', 200);
+            beeExpertGenerator.PlanningRunner.Write<BinaryWriter>(writer, false, '\u00C2', 200);
             data.WriteTo(writer);
         }
         public static void WriteChartIndicator(this BinaryWriter writer, beeExpertGenerator.ChartIndicator indicator)
         {
             if (writer == null) return;
-            if (indicator == null) { beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, true, '\u02E3', 745); return; }
-            beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, false, '\u02A1', 683);
+            if (indicator == null) { beeExpertGenerator.PlanningRunner.Write<BinaryWriter>(writer, true, '\u02E3', 745); return; }
+            beeExpertGenerator.PlanningRunner.Write<BinaryWriter>(writer, false, '\u02A1', 683);
             indicator.Serialize(writer);
         }
         public static void WriteConditionData(this BinaryWriter writer, beeExpertGenerator.ConditionData condition)
         {
             if (writer == null) return;
-            if (condition == null) { beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, true, '\u0393', 921); return; }
-            beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, false, '\u00B8', 178);
+            if (condition == null) { beeExpertGenerator.PlanningRunner.Write<BinaryWriter>(writer, true, '\u0393', 921); return; }
+            beeExpertGenerator.PlanningRunner.Write<BinaryWriter>(writer, false, '\u00B8', 178);
             condition.Serialize(writer);
         }
         public static void WriteGeneratorData(this BinaryWriter writer, beeExpertGenerator.GeneratorData data)
         {
             if (writer == null) return;
-            if (data == null) { beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, true, '\u03FC', 1014); return; }
-            beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, false, '*', 32);
+            if (data == null) { beeExpertGenerator.PlanningRunner.Write<BinaryWriter>(writer, true, '\u03FC', 1014); return; }
+            beeExpertGenerator.PlanningRunner.Write<BinaryWriter>(writer, false, '*', 32);
             data.Serialize(writer);
         }
 

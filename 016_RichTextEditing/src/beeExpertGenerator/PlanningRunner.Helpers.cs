@@ -40,6 +40,6 @@ namespace beeExpertGenerator
 
         internal static string Slice<T>(T text, int start, int key, int check) where T : class => ((string)(object)text).Substring(start);
 
-        internal static void ႤႣ<T>(T writer, bool value, char key, int check) where T : System.IO.BinaryWriter => writer.Write(value);
+        internal static void Write<T>(T writer, bool value, char key, int check) where T : System.IO.BinaryWriter => writer.Write(value);
     }
 }
