@@ -46,7 +46,7 @@ namespace beeImportExport.My
         internal static string ႠႰ<T>(T value, char a, int b) { return value.ToString(); }
 
         // The name of a file.
-        internal static string ႠႼ<T>(T file, int a, int b) where T : System.IO.FileSystemInfo { return file.Name; }
+        internal static string GetName<T>(T file, int a, int b) where T : System.IO.FileSystemInfo { return file.Name; }
 
         // Checks (key 48) or unchecks a node and the nodes under it.
         internal static void ႠႣ<T>(T node, int a, char b) where T : Nevron.UI.WinForm.Controls.NTreeNode
@@ -59,10 +59,10 @@ namespace beeImportExport.My
         }
 
         // Whether a value is missing or empty.
-        internal static bool Ⴅ<T>(T value, char a, int b) { return string.IsNullOrEmpty(value as string); }
+        internal static bool IsNullOrEmpty<T>(T value, char a, int b) { return string.IsNullOrEmpty(value as string); }
 
         // The folder for temporary files.
-        internal static string ႠႳ(char a, int b) { return System.IO.Path.GetTempPath(); }
+        internal static string GetTempPath(char a, int b) { return System.IO.Path.GetTempPath(); }
 
         // The obfuscator's check call before loading; it has no work of its own.
         internal static void Ⴈ(int a, char b) { }

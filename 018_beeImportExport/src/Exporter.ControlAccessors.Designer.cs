@@ -329,18 +329,18 @@ namespace beeImportExport
             ႳႥ.Ⴜ = false;
             ExportFlag = false;
             ႠႤႤ();
-            ႠႰ.ႼႰ.Ⴀ<System.Windows.Forms.Control>(GetButton1(), false, 346, 'ŝ');
+            ႠႰ.ႼႰ.SetVisible<System.Windows.Forms.Control>(GetButton1(), false, 346, 'ŝ');
 
-            if (My.MyApplication.Ⴅ<object>(UserName, '˻', 708))
+            if (My.MyApplication.IsNullOrEmpty<object>(UserName, '˻', 708))
             {
                 UserName = Importer.ႠႳ(7, 74297239, '1');
             }
 
-            ႠႰ.ႼႰ.Ⴀ<System.Windows.Forms.Control>(GetLabelX(), false, 702, 'ʹ');
-            string fileName = My.Resources.Icone.ႭႷ<string, string>(RootFolderForSave, ProposedFileName, '̾', 828);
+            ႠႰ.ႼႰ.SetVisible<System.Windows.Forms.Control>(GetLabelX(), false, 702, 'ʹ');
+            string fileName = My.Resources.Icone.Concat<string, string>(RootFolderForSave, ProposedFileName, '̾', 828);
             ႠႰ.ႼႰ.ႨႤ<string, System.Windows.Forms.FileDialog>(GetSaveFileDialog(), fileName, 'ɂ', 637);
             ExportValue6 = RootFolderForSave;
-            My.MyComputer.SetTextBoxText<string, System.Windows.Forms.TextBox>(GetTextBox2(), My.Resources.Icone.ႭႷ<string, string>(Importer.ႠႳ(5, 74297219, 'º'), UserName, 'ʻ', 703), 'Ƙ', 446);
+            My.MyComputer.SetTextBoxText<string, System.Windows.Forms.TextBox>(GetTextBox2(), My.Resources.Icone.Concat<string, string>(Importer.ႠႳ(5, 74297219, 'º'), UserName, 'ʻ', 703), 'Ƙ', 446);
             My.MyComputer.SetTextBoxText<string, System.Windows.Forms.TextBox>(GetTextBox1(), string.Empty, 'û', 221);
             ExportValue2 = My_FunctionFolder;
             ႳႥ._AlertsPath = My_conditionFolder;

@@ -33,7 +33,7 @@ namespace beeImportExport
             ControlForm.Visible = true;
             try
             {
-                string workPath = Path.Combine(My.MyApplication.ႠႳ('õ', 213), Importer.ႠႳ(2, 74297018, '{'));
+                string workPath = Path.Combine(My.MyApplication.GetTempPath('õ', 213), Importer.ႠႳ(2, 74297018, '{'));
                 // A folder left from an earlier export is removed so its files cannot end up in
                 // the new archive.
                 if (Directory.Exists(workPath))

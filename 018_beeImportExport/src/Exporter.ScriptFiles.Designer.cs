@@ -30,7 +30,7 @@ public partial class Exporter : MetroForm
                     parentNode.Nodes.Add(nTreeListNode);
                     NTreeListNodeImageSubItem imageSubItem = new NTreeListNodeImageSubItem();
                     imageSubItem.Column = ႠႤႠ().Columns[1];
-                    NTreeListNodeStringSubItem stringSubItem = new NTreeListNodeStringSubItem(My.MyApplication.ႠႰ<string>(My.MyApplication.ႠႼ<FileInfo>(item.Item1, 958, 934), 'ɧ', 623));
+                    NTreeListNodeStringSubItem stringSubItem = new NTreeListNodeStringSubItem(My.MyApplication.ႠႰ<string>(My.MyApplication.GetName<FileInfo>(item.Item1, 958, 934), 'ɧ', 623));
                     stringSubItem.Column = ႠႤႠ().Columns[2];
                     nTreeListNode.SubItems.Add(imageSubItem);
                     nTreeListNode.SubItems.Add(stringSubItem);

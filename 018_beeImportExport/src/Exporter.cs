@@ -105,7 +105,7 @@ namespace beeImportExport {
                             subitem.Column = TreeListResources.Columns[1];
                             // The node is already in the tree here, so a failure from this point
                             // on leaves it without its marker.
-                            NTreeListNodeStringSubItem subitem2 = new NTreeListNodeStringSubItem(My.MyApplication.ႠႰ<string>(My.MyApplication.ႠႼ<FileInfo>(key.Item1, 6, 30), 'ˍ', 709));
+                            NTreeListNodeStringSubItem subitem2 = new NTreeListNodeStringSubItem(My.MyApplication.ႠႰ<string>(My.MyApplication.GetName<FileInfo>(key.Item1, 6, 30), 'ˍ', 709));
                             subitem2.Column = TreeListResources.Columns[2];
                             child.SubItems.Add(subitem);
                             child.SubItems.Add(subitem2);

@@ -11,7 +11,7 @@ namespace beeImportExport
         internal static class ႼႰ
         {
             // Shows or hides a control.
-            internal static void Ⴀ<T>(T control, bool visible, int a, char b) where T : Control { control.Visible = visible; }
+            internal static void SetVisible<T>(T control, bool visible, int a, char b) where T : Control { control.Visible = visible; }
 
             // Hooks a handler to the form's Load.
             internal static void Ⴃ<T0, T1>(T0 form, T1 handler, int a, char b) where T0 : Form where T1 : class { form.Load += handler as EventHandler; }
@@ -54,6 +54,6 @@ namespace beeImportExport.My.Resources
         internal static object Ⴈ(int a, int b) { return (a ^ b) == 111 ? Color.LimeGreen : Color.Red; }
 
         // Joins two texts.
-        internal static string ႭႷ<T0, T1>(T0 first, T1 second, char a, int b) where T0 : class where T1 : class { return string.Concat(first as string, second as string); }
+        internal static string Concat<T0, T1>(T0 first, T1 second, char a, int b) where T0 : class where T1 : class { return string.Concat(first as string, second as string); }
     }
 }
