@@ -10,7 +10,7 @@ namespace beeOptimizer
     public class MyGridLabelEditControl : GridLabelXEditControl
     {
         // proxy: the combo item's selected index (the twin call in ResultAnalyzer.Chart3DToolbar reads SelectedIndex)
-        internal static int ႷႣ<T>(T item, int a, char b) where T : ComboBoxItem => item.SelectedIndex;
+        internal static int GetSelectedIndex<T>(T item, int a, char b) where T : ComboBoxItem => item.SelectedIndex;
     }
 
     /// <summary>The gauge cell whose value a copied row keeps.</summary>

@@ -50,25 +50,25 @@ namespace beeOptimizer
             ႭႥႨ();
             ColumnTAG.InitializeChart<System.Windows.Forms.DataVisualization.Charting.Chart>(ႭႭႰ(), 534, 'ȓ');
             ႣႷႭ();
-            beeOptimizer.My.MyApplication.Ⴜ<GridPanel>(ႠႥႥ<SuperGridControl>(ႭႥႣ(), 221, 247), true, 723, 'ʱ');
+            beeOptimizer.My.MyApplication.Ⴜ<GridPanel>(GetPrimaryGrid<SuperGridControl>(ႭႥႣ(), 221, 247), true, 723, 'ʱ');
             global::ႠႠ.ႼႭ.Ⴀ<SuperGridControl>(ႭႥႣ(), true, '͔', 877);
             beeOptimizerBruteForce.ႰႠႤႤ.ႤႨ<SuperGridControl>(ႭႥႣ(), true, 971, '\u0383');
-            beeOptimizer.My.MyApplication.Ⴜ<GridPanel>(ႠႥႥ<SuperGridControl>(ႭႥႣ(), 76, 102), true, 824, '͛');
-            beeOptimizerBruteForce.ႰႠႤႼ.ႭႣ<ButtonItem>(ႭႠႰ(), true, 905, '\u0383');
-            beeOptimizerBruteForce.ႰႠႤႼ.ႭႣ<ButtonItem>(ႭႠႳ(), false, 764, '˶');
-            beeOptimizerBruteForce.ႰႠႤႼ.ႭႣ<ButtonItem>(ႭႠႼ(), false, 23, '\u001D');
+            beeOptimizer.My.MyApplication.Ⴜ<GridPanel>(GetPrimaryGrid<SuperGridControl>(ႭႥႣ(), 76, 102), true, 824, '͛');
+            beeOptimizerBruteForce.ႰႠႤႼ.SetChecked<ButtonItem>(ႭႠႰ(), true, 905, '\u0383');
+            beeOptimizerBruteForce.ႰႠႤႼ.SetChecked<ButtonItem>(ႭႠႳ(), false, 764, '˶');
+            beeOptimizerBruteForce.ႰႠႤႼ.SetChecked<ButtonItem>(ႭႠႼ(), false, 23, '\u001D');
             m.ႳႼ = new ctlResultAnalyzerTrailing();
             if (!MyTextBoxEditControl.Ⴄ<object>(m.ႳႼ, 269, 'Ŷ'))
             {
-                Size trailingSize = ႠႥႭ<Control>(ႭႠႭ(), 136, 184);
+                Size trailingSize = GetSize<Control>(ႭႠႭ(), 136, 184);
                 ႰႠႤႷ.ႣႼ(ref trailingSize, checked(8 + MyGridGaugeRenderControl.Ⴍ<Control>(m.ႳႼ, 'a', 'T')), 549, 556);
-                MyGridGaugeRenderControl.Ⴃ<Control>(ႭႠႭ(), trailingSize, 930, 974);
-                beeOptimizerBase.ႰႠႤႰ.Ⴀ<Control>(ႭႠႭ(), 438, 'ǉ').Add(m.ႳႼ);
+                MyGridGaugeRenderControl.SetSize<Control>(ႭႠႭ(), trailingSize, 930, 974);
+                beeOptimizerBase.ႰႠႤႰ.GetControls<Control>(ႭႠႭ(), 438, 'ǉ').Add(m.ႳႼ);
             }
             _DefaultSaveFolder = DefaultSaveFolder;
             if (beeOptimizer.My.Resources.FormResultAnalyzer.Ⴐ<string>(DefaultSaveFolder, 137, 186))
             {
-                beeOptimizerBase.Ⴜ<BaseItem>(ႭႰႭ(), false, 'ŝ', 'Č');
+                beeOptimizerBase.SetVisible<BaseItem>(ႭႰႭ(), false, 'ŝ', 'Č');
                 beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႣႼ(), false, 1014, 935);
                 beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႠႭ(), false, 585, 536);
             }
@@ -76,24 +76,24 @@ namespace beeOptimizer
             ႰႣႼ = columnSettings;
             m.ႣႷ = MyOptimizer_Chart_Settings;
             m.ႳႳ = DefaultImageFolder;
-            TagPerPoints.Ⴍ<ScrollBarAdv>(MyTextBoxEditControl.ႳႳ<SuperGridControl>(ႨႳႰ(), 650, 'ʘ'), eScrollBarAppearance.ApplicationScroll, 827, 'ͮ');
-            TagPerPoints.Ⴍ<ScrollBarAdv>(Tools.ႰႠႨႰ.ႨႥ<SuperGridControl>(ႨႳႰ(), 427, 496), eScrollBarAppearance.ApplicationScroll, 837, '̐');
-            _chartPrintManager = new NPrintManager(global::ႠႠ.ႼႨ.Ⴓ<NChartControl>(GetChartControl(), 445, 491));
-            MyGridGaugeRenderControl.Ⴐ<Stopwatch>(new Stopwatch(), 518, 523);
+            TagPerPoints.SetAppearance<ScrollBarAdv>(MyTextBoxEditControl.GetVScrollBar<SuperGridControl>(ႨႳႰ(), 650, 'ʘ'), eScrollBarAppearance.ApplicationScroll, 827, 'ͮ');
+            TagPerPoints.SetAppearance<ScrollBarAdv>(Tools.ႰႠႨႰ.GetHScrollBar<SuperGridControl>(ႨႳႰ(), 427, 496), eScrollBarAppearance.ApplicationScroll, 837, '̐');
+            _chartPrintManager = new NPrintManager(global::ႠႠ.ႼႨ.GetDocument<NChartControl>(GetChartControl(), 445, 491));
+            MyGridGaugeRenderControl.Start<Stopwatch>(new Stopwatch(), 518, 523);
             beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႼႼ(), false, 511, 430);
             beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႥႰ(), false, 900, 981);
             beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႥႳ(), false, 722, 643);
             beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႥႼ(), false, 531, 578);
 
-            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႰႣ(), 239, 'ñ').Add(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462511, DefaultSaveFolder, 4));
-            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႰႣ(), 58, '$').Add(ႤႭ(null, 26, 923873509, 1));
-            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႰႣ(), 883, 'ͭ').Add(ႰႠႤႷ.Ⴃ(3, null, 0, 617784402));
-            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 689, 'ʯ').Add(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462507, DefaultImageFolder, 0));
-            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 560, 'Ȯ').Add(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462509, null, 1));
-            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 9, '\u0017').Add(ႤႭ(null, 29, 923873304, 6));
-            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 721, 'ˏ').Add(ႰႠႤႷ.Ⴃ(8, null, 15, 617784402));
-            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 7, '\u0019').Add(ႰႠႥႨ.Ⴄ(1920190425, 5, typeof(Optimizer_Chart_Settings)));
-            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႼ(), 127, 'a').Add(ႤႭ(null, 23, 923873510, 2));
+            Tools.ႰႠႨႰ.GetItems<ComboBoxItem>(ႨႰႣ(), 239, 'ñ').Add(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462511, DefaultSaveFolder, 4));
+            Tools.ႰႠႨႰ.GetItems<ComboBoxItem>(ႨႰႣ(), 58, '$').Add(ႤႭ(null, 26, 923873509, 1));
+            Tools.ႰႠႨႰ.GetItems<ComboBoxItem>(ႨႰႣ(), 883, 'ͭ').Add(ႰႠႤႷ.Ⴃ(3, null, 0, 617784402));
+            Tools.ႰႠႨႰ.GetItems<ComboBoxItem>(ႨႷႰ(), 689, 'ʯ').Add(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462507, DefaultImageFolder, 0));
+            Tools.ႰႠႨႰ.GetItems<ComboBoxItem>(ႨႷႰ(), 560, 'Ȯ').Add(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462509, null, 1));
+            Tools.ႰႠႨႰ.GetItems<ComboBoxItem>(ႨႷႰ(), 9, '\u0017').Add(ႤႭ(null, 29, 923873304, 6));
+            Tools.ႰႠႨႰ.GetItems<ComboBoxItem>(ႨႷႰ(), 721, 'ˏ').Add(ႰႠႤႷ.Ⴃ(8, null, 15, 617784402));
+            Tools.ႰႠႨႰ.GetItems<ComboBoxItem>(ႨႷႰ(), 7, '\u0019').Add(ႰႠႥႨ.Ⴄ(1920190425, 5, typeof(Optimizer_Chart_Settings)));
+            Tools.ႰႠႨႰ.GetItems<ComboBoxItem>(ႨႷႼ(), 127, 'a').Add(ႤႭ(null, 23, 923873510, 2));
             ႨႷႼ().Items.Add(ႰႠႤႷ.Ⴃ(7, null, 10, 617784406));
             ShowResult(Res, false, null);
             ႣႭႭ().Tag = TabType.Grid;
@@ -137,7 +137,7 @@ namespace beeOptimizer
                 {
                     if (MyNtd != null)
                     {
-                        ႰႠႤႷ.ႤႰ<Nevron.UI.NDisposableObject>(MyNtd, '̭', 779);
+                        ႰႠႤႷ.Dispose<Nevron.UI.NDisposableObject>(MyNtd, '̭', 779);
                         MyNtd = null;
                     }
                     if (m.Ⴗ != null)

@@ -214,19 +214,19 @@ namespace beeOptimizer
 
         // The proxies of this class its pieces call, pinned by their argument and result types.
         // The grid's primary panel.
-        internal static GridPanel ႠႥႥ<T0>(T0 grid, int a, int b) where T0 : SuperGridControl
+        internal static GridPanel GetPrimaryGrid<T0>(T0 grid, int a, int b) where T0 : SuperGridControl
         {
             return grid.PrimaryGrid;
         }
 
         // The control's size.
-        internal static Size ႠႥႭ<T0>(T0 control, int a, int b) where T0 : Control
+        internal static Size GetSize<T0>(T0 control, int a, int b) where T0 : Control
         {
             return control.Size;
         }
 
         // The projection's zoom.
-        internal static double ႠႥႷ<T0>(T0 projection, char a, int b) where T0 : Nevron.GraphicsCore.NProjection
+        internal static double GetZoom<T0>(T0 projection, char a, int b) where T0 : Nevron.GraphicsCore.NProjection
         {
             return projection.Zoom;
         }

@@ -5,7 +5,7 @@ namespace beeOptimizer
     // Pinned by .PaintCallback's column set-up: the column's name from ColumnTAG._Nome (the line before sets its header from _headerText).
     public partial class Object_3DTools_Parameters_ComboBox
     {
-        internal static void Ⴗ<T0, T1>(T1 column, T0 name, char a, int b) where T1 : DevComponents.DotNetBar.SuperGrid.GridColumn
+        internal static void SetName<T0, T1>(T1 column, T0 name, char a, int b) where T1 : DevComponents.DotNetBar.SuperGrid.GridColumn
         {
             column.Name = name as string;
         }
@@ -17,7 +17,7 @@ namespace beeOptimizer
     // Pinned by Tools.cs's twin (the palette set-up tests surface.Values.Count where .Chart3DToolbar's palette handler calls this).
     public partial class User_3D_Settings
     {
-        internal static NDataSeriesDouble Ⴗ<T0>(T0 series, char a, int b) where T0 : NSurfaceSeriesBase
+        internal static NDataSeriesDouble GetValues<T0>(T0 series, char a, int b) where T0 : NSurfaceSeriesBase
         {
             return series.Values;
         }

@@ -11,7 +11,7 @@ namespace beeOptimizer
     {
         internal sealed partial class ႰႠႨႣ
         {
-            // Pinned by .PaintCallback: the chart control's watermarks, counted (Icon_resources.Ⴍ) and read by index
+            // Pinned by .PaintCallback: the chart control's watermarks, counted (Icon_resources.GetCount) and read by index
             // (beeOptimizerBruteForce.ႰႠႤႤ.ႨႥ, cast to NWatermark). ResultAnalyzer.VisualSettings.cs adds its watermarks to the
             // control's Panels; the stand-in control has no Watermarks view, so they are taken from Panels here.
             internal static NWatermarkCollection Ⴐ<T0>(T0 chart, int a, int b) where T0 : NChartControl
@@ -40,7 +40,7 @@ namespace beeOptimizer
         internal sealed partial class ႰႠႥႤ
         {
             // Pinned by .PaintCallback: the chart control's panels, enumerated for its callouts (ResultAnalyzer.VisualSettings.cs adds them there).
-            internal static IEnumerable Ⴀ<T0>(T0 chart, int a, int b) where T0 : NChartControl
+            internal static IEnumerable GetPanels<T0>(T0 chart, int a, int b) where T0 : NChartControl
             {
                 return chart.Panels;
             }
@@ -51,7 +51,7 @@ namespace beeOptimizer
     {
         // Pinned by .PaintCallback: anchors a callout to the model point built just before (.ChartButtons sets NRoundedRectangularCallout.Anchor
         // the same way).
-        internal static void Ⴗ<T0, T1>(NAnnotation callout, NAnchor anchor, int a, char b)
+        internal static void SetAnchor<T0, T1>(NAnnotation callout, NAnchor anchor, int a, char b)
         {
             callout.Anchor = anchor;
         }
@@ -75,7 +75,7 @@ namespace beeOptimizer.My
     internal sealed partial class MyComputer
     {
         // Pinned by .PaintCallback: the enumerator over the chart's panels (MoveNext/Current, disposed in the finally block).
-        internal static IEnumerator Ⴐ<T0>(IEnumerable items, int a, char b)
+        internal static IEnumerator GetEnumerator<T0>(IEnumerable items, int a, char b)
         {
             return items.GetEnumerator();
         }
@@ -86,7 +86,7 @@ namespace beeOptimizer.My
         internal sealed partial class Icon_resources
         {
             // Pinned by .PaintCallback: the number of watermarks (the loop's upper bound is this minus one).
-            internal static int Ⴍ<T0>(ICollection items, int a, int b)
+            internal static int GetCount<T0>(ICollection items, int a, int b)
             {
                 return items.Count;
             }

@@ -25,13 +25,13 @@ namespace beeOptimizer
             }
 
             // The task dialog disposed in Dispose (the window's MyNtd, then set to null).
-            internal static void ႤႰ<T0>(T0 disposable, char a, int b) where T0 : Nevron.UI.NDisposableObject
+            internal static void Dispose<T0>(T0 disposable, char a, int b) where T0 : Nevron.UI.NDisposableObject
             {
                 disposable.Dispose();
             }
 
             // A chart element's tag (.PaintCallback compares it with TagPerWatermark and reads its watermark type).
-            internal static object ႣႥ<T0>(T0 element, int a, int b) where T0 : NChartElement
+            internal static object GetTag<T0>(T0 element, int a, int b) where T0 : NChartElement
             {
                 return element.Tag;
             }
@@ -57,15 +57,15 @@ namespace beeOptimizer
     {
         internal sealed partial class ႰႠႤႼ
         {
-            // Sets a button's checked state: .Chart3DToolbar's drag-mode handlers read it back with FormResultAnalyzer.ႣႠ and set
+            // Sets a button's checked state: .Chart3DToolbar's drag-mode handlers read it back with FormResultAnalyzer.GetChecked and set
             // the third button's Checked directly in the same toggle.
-            internal static void ႭႣ<T0>(T0 button, bool value, int a, char b) where T0 : ButtonItem
+            internal static void SetChecked<T0>(T0 button, bool value, int a, char b) where T0 : ButtonItem
             {
                 button.Checked = value;
             }
 
             // The assembly of a type (the second argument of the resource managers' ResourceManager(string, Assembly)).
-            internal static Assembly ႭႥ<T0>(T0 type, int a, int b) where T0 : Type
+            internal static Assembly GetAssembly<T0>(T0 type, int a, int b) where T0 : Type
             {
                 return type.Assembly;
             }
@@ -78,7 +78,7 @@ namespace beeOptimizer.My.Resources
     internal sealed partial class FormResultAnalyzer
     {
         // A button's checked state (see beeOptimizerBruteForce.ႰႠႤႼ.ႭႣ).
-        internal static bool ႣႠ<T0>(T0 button, char a, int b) where T0 : ButtonItem
+        internal static bool GetChecked<T0>(T0 button, char a, int b) where T0 : ButtonItem
         {
             return button.Checked;
         }
@@ -96,7 +96,7 @@ namespace beeOptimizer
         }
 
         // An item shown or hidden: .Chart3DToolbar's tab handler sets the same three tabs' Visible as the constructor does plainly.
-        internal static void Ⴜ<T0>(T0 item, bool value, char a, char b) where T0 : BaseItem
+        internal static void SetVisible<T0>(T0 item, bool value, char a, char b) where T0 : BaseItem
         {
             item.Visible = value;
         }
@@ -104,13 +104,13 @@ namespace beeOptimizer
         internal sealed class ႰႠႤႰ
         {
             // A chart's series (ResultAnalyzer.ႰႠႥႼ.ႰႭ takes its series collection).
-            internal static NSeriesCollection ႨႷ<T0>(T0 chart, int a, char b) where T0 : NChart
+            internal static NSeriesCollection GetSeries<T0>(T0 chart, int a, char b) where T0 : NChart
             {
                 return chart.Series;
             }
 
             // A control's child controls (the constructor adds the trailing control to them).
-            internal static Control.ControlCollection Ⴀ<T0>(T0 control, int a, char b) where T0 : Control
+            internal static Control.ControlCollection GetControls<T0>(T0 control, int a, char b) where T0 : Control
             {
                 return control.Controls;
             }
@@ -122,7 +122,7 @@ namespace beeOptimizer
         internal sealed partial class ႰႠႨႣ
         {
             // A chart control's charts (beeOptimizerBase.Ⴃ takes them).
-            internal static NChartCollection Ⴍ<T0>(T0 chartControl, int a, int b) where T0 : NChartControl
+            internal static NChartCollection GetCharts<T0>(T0 chartControl, int a, int b) where T0 : NChartControl
             {
                 return chartControl.Charts;
             }
@@ -131,7 +131,7 @@ namespace beeOptimizer
         internal sealed partial class ႰႠႨႰ
         {
             // A combo box item's items (the constructor adds the folder choices to them).
-            internal static System.Collections.IList ႨႭ<T0>(T0 combo, int a, char b) where T0 : ComboBoxItem
+            internal static System.Collections.IList GetItems<T0>(T0 combo, int a, char b) where T0 : ComboBoxItem
             {
                 return combo.Items;
             }
@@ -179,7 +179,7 @@ namespace beeOptimizer
         internal sealed partial class ႰႠႨႰ
         {
             // A value passed through RuntimeHelpers.GetObjectValue, as compiled VB code does before IsNothing(x.Tag).
-            internal static object Ⴅ<T0>(T0 value, int a, int b)
+            internal static object GetObjectValue<T0>(T0 value, int a, int b)
             {
                 return System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(value);
             }
@@ -192,14 +192,14 @@ namespace ႠႠ
     internal static class ႼႨ
     {
         // A chart control's document (what Nevron's NPrintManager(NDocument) takes).
-        internal static Nevron.Chart.NDocument Ⴓ<T0>(T0 chartControl, int a, int b) where T0 : Nevron.Chart.WinForm.NChartControl
+        internal static Nevron.Chart.NDocument GetDocument<T0>(T0 chartControl, int a, int b) where T0 : Nevron.Chart.WinForm.NChartControl
         {
             return chartControl.Document;
         }
 
         // The ribbon's selected tab: .Chart3DToolbar selects the home tab this way where the constructor writes
         // ႭႣႰ().SelectedRibbonTabItem = ႭႰႳ().
-        internal static void ႰႠ<T0, T1>(T0 ribbon, T1 tab, char a, int b) where T0 : DevComponents.DotNetBar.RibbonControl where T1 : DevComponents.DotNetBar.RibbonTabItem
+        internal static void SetSelectedRibbonTabItem<T0, T1>(T0 ribbon, T1 tab, char a, int b) where T0 : DevComponents.DotNetBar.RibbonControl where T1 : DevComponents.DotNetBar.RibbonTabItem
         {
             ribbon.SelectedRibbonTabItem = tab;
         }
@@ -217,10 +217,10 @@ namespace ႠႠ
 namespace beeOptimizer
 {
     // Pinned by the plain twin in .VisualSettings.cs (ApplyShowMaxMin): nVector3DF.X = chart.Axis(StandardAxis.PrimaryX)
-    // .TransformScaleToModel(false, Actual_MaxXValue), which .PaintCallback writes as Tools.Ⴀ(MyGridGaugeRenderControl.Ⴈ(chart, axis), false, value).
+    // .TransformScaleToModel(false, Actual_MaxXValue), which .PaintCallback writes as Tools.TransformScaleToModel(MyGridGaugeRenderControl.Axis(chart, axis), false, value).
     public partial class MyGridGaugeRenderControl
     {
-        internal static NAxis Ⴈ<T0>(T0 chart, StandardAxis axis, char a, char b) where T0 : NChart
+        internal static NAxis Axis<T0>(T0 chart, StandardAxis axis, char a, char b) where T0 : NChart
         {
             return chart.Axis(axis);
         }
@@ -228,7 +228,7 @@ namespace beeOptimizer
 
     public partial class Tools
     {
-        internal static float Ⴀ<T0>(T0 axis, bool clamp, double value, int a, int b) where T0 : NAxisBase
+        internal static float TransformScaleToModel<T0>(T0 axis, bool clamp, double value, int a, int b) where T0 : NAxisBase
         {
             return axis.TransformScaleToModel(clamp, (float)value);
         }
@@ -241,12 +241,12 @@ namespace beeOptimizer.My
     // the constructor sets it (ႣႭႭ().Tag = TabType.Grid, ...), the Tag passed through GetObjectValue before the cast.
     internal sealed partial class MyComputer
     {
-        internal static SuperTabItem ႣႷ<T0>(T0 tabControl, int a, int b) where T0 : SuperTabControl
+        internal static SuperTabItem GetSelectedTab<T0>(T0 tabControl, int a, int b) where T0 : SuperTabControl
         {
             return tabControl.SelectedTab;
         }
 
-        internal static object Ⴈ<T0>(T0 value, char a, int b)
+        internal static object GetObjectValue<T0>(T0 value, char a, int b)
         {
             return System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(value);
         }
@@ -254,7 +254,7 @@ namespace beeOptimizer.My
 
     internal sealed partial class MyApplication
     {
-        internal static object ႥႰ<T0>(T0 item, int a, char b) where T0 : BaseItem
+        internal static object GetTag<T0>(T0 item, int a, char b) where T0 : BaseItem
         {
             return item.Tag;
         }
@@ -265,14 +265,14 @@ namespace beeOptimizer
 {
     public partial class MyGridGaugeRenderControl
     {
-        // A size given to a control (the trailing panel's host gets back the size read with ResultAnalyzer.ႠႥႭ).
-        internal static void Ⴃ<T0>(T0 control, System.Drawing.Size size, int a, int b) where T0 : Control
+        // A size given to a control (the trailing panel's host gets back the size read with ResultAnalyzer.GetSize).
+        internal static void SetSize<T0>(T0 control, System.Drawing.Size size, int a, int b) where T0 : Control
         {
             control.Size = size;
         }
 
         // The stopwatch the constructor creates and passes on at once: started.
-        internal static void Ⴐ<T0>(T0 stopwatch, int a, int b) where T0 : System.Diagnostics.Stopwatch
+        internal static void Start<T0>(T0 stopwatch, int a, int b) where T0 : System.Diagnostics.Stopwatch
         {
             stopwatch.Start();
         }
@@ -341,7 +341,7 @@ namespace beeOptimizer
     // of each of these types).
     public partial class MyTextBoxEditControl
     {
-        internal static void ႳႨ<T0>(T0 series, SurfaceFillMode mode, int a, int b) where T0 : NSurfaceSeriesBase
+        internal static void SetFillMode<T0>(T0 series, SurfaceFillMode mode, int a, int b) where T0 : NSurfaceSeriesBase
         {
             series.FillMode = mode;
         }
@@ -351,7 +351,7 @@ namespace beeOptimizer
     {
         internal sealed partial class ႰႠႨႣ
         {
-            internal static void ႥႥ<T0>(T0 series, SurfaceFrameMode mode, int a, char b) where T0 : NSurfaceSeriesBase
+            internal static void SetFrameMode<T0>(T0 series, SurfaceFrameMode mode, int a, char b) where T0 : NSurfaceSeriesBase
             {
                 series.FrameMode = mode;
             }
@@ -360,7 +360,7 @@ namespace beeOptimizer
 
     public partial class MyGridGaugeEditControl
     {
-        internal static void ႣႣ<T0>(T0 series, SurfaceFrameColorMode mode, int a, int b) where T0 : NSurfaceSeriesBase
+        internal static void SetFrameColorMode<T0>(T0 series, SurfaceFrameColorMode mode, int a, int b) where T0 : NSurfaceSeriesBase
         {
             series.FrameColorMode = mode;
         }
@@ -370,13 +370,13 @@ namespace beeOptimizer
 namespace beeOptimizer
 {
     // The constructor gives the result grid's two scroll bars the application's appearance: ScrollBarAdv.Appearance pinned
-    // by its arguments; MyTextBoxEditControl.ႳႳ and Tools.ႰႠႨႰ.ႨႥ each return one of the grid's two scroll bars (which
+    // by its arguments; MyTextBoxEditControl.GetVScrollBar and Tools.ႰႠႨႰ.ႨႥ each return one of the grid's two scroll bars (which
     // name is which is not pinned; both get the same appearance).
     public partial class ResultAnalyzer
     {
         public partial class TagPerPoints
         {
-            internal static void Ⴍ<T0>(T0 scrollBar, eScrollBarAppearance appearance, int a, char b) where T0 : ScrollBarAdv
+            internal static void SetAppearance<T0>(T0 scrollBar, eScrollBarAppearance appearance, int a, char b) where T0 : ScrollBarAdv
             {
                 scrollBar.Appearance = appearance;
             }
@@ -385,7 +385,7 @@ namespace beeOptimizer
 
     public partial class MyTextBoxEditControl
     {
-        internal static ScrollBarAdv ႳႳ<T0>(T0 grid, int a, char b) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl
+        internal static ScrollBarAdv GetVScrollBar<T0>(T0 grid, int a, char b) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl
         {
             return grid.VScrollBar;
         }
@@ -395,7 +395,7 @@ namespace beeOptimizer
     {
         internal sealed partial class ႰႠႨႰ
         {
-            internal static ScrollBarAdv ႨႥ<T0>(T0 grid, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl
+            internal static ScrollBarAdv GetHScrollBar<T0>(T0 grid, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl
             {
                 return grid.HScrollBar;
             }
@@ -412,7 +412,7 @@ namespace beeOptimizer
     {
         internal sealed partial class ႰႠႤႤ
         {
-            internal static void ႨႣ<T0, T1>(T0 column, T1 text, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn where T1 : class
+            internal static void SetHeaderText<T0, T1>(T0 column, T1 text, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn where T1 : class
             {
                 column.HeaderText = (string)(object)text;
             }
@@ -441,7 +441,7 @@ namespace beeOptimizer
     {
         internal sealed partial class ႰႠႨႣ
         {
-            internal static void Ⴈ<T0>(T0 column, int width, int a, char b) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn
+            internal static void SetWidth<T0>(T0 column, int width, int a, char b) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn
             {
                 column.Width = width;
             }
@@ -449,13 +449,13 @@ namespace beeOptimizer
 
         internal sealed partial class ႰႠႨႰ
         {
-            internal static object Ⴐ<T0>(T0 column, char a, char b) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn
+            internal static object GetCellStyles<T0>(T0 column, char a, char b) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn
             {
                 return column.CellStyles;
             }
         }
 
-        internal static void Ⴓ<T0>(T0 style, DevComponents.DotNetBar.SuperGrid.Style.Alignment alignment, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.Style.CellVisualStyle
+        internal static void SetAlignment<T0>(T0 style, DevComponents.DotNetBar.SuperGrid.Style.Alignment alignment, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.Style.CellVisualStyle
         {
             style.Alignment = alignment;
         }
@@ -481,7 +481,7 @@ namespace beeOptimizer
         // The view's context (the first argument of NModel3DToViewTransformation(NViewContext, NProjection)).
         internal sealed class ႰႠႤႠ
         {
-            internal static Nevron.Chart.View.NViewContext ႣႣ<T0>(T0 view, int a, int b) where T0 : Nevron.Chart.View.NView
+            internal static Nevron.Chart.View.NViewContext GetContext<T0>(T0 view, int a, int b) where T0 : Nevron.Chart.View.NView
             {
                 return view.Context;
             }
@@ -490,7 +490,7 @@ namespace beeOptimizer
         // The wheel's delta (.Chart3DToolbar divides it by 120, one notch).
         internal sealed class ႰႠႨႷ
         {
-            internal static int ႣႭ<T0>(T0 e, char a, int b) where T0 : MouseEventArgs
+            internal static int GetDelta<T0>(T0 e, char a, int b) where T0 : MouseEventArgs
             {
                 return e.Delta;
             }
@@ -500,7 +500,7 @@ namespace beeOptimizer
     public partial class MyGridGaugeEditControl
     {
         // The chart's projection (its one NProjection; .Chart3DToolbar reads its zoom, .PaintCallback passes it to NModel3DToViewTransformation).
-        internal static Nevron.GraphicsCore.NProjection Ⴈ<T0>(T0 chart, char a, char b) where T0 : NChart
+        internal static Nevron.GraphicsCore.NProjection GetProjection<T0>(T0 chart, char a, char b) where T0 : NChart
         {
             return chart.Projection;
         }

@@ -24,7 +24,7 @@ namespace beeOptimizer.My.Resources
 			{
 				if (beeOptimizerBruteForce.ႰႠႤႨ.ႷႭ<object, object>(resourceMan, null, 878, 809))
 				{
-					resourceMan = new global::System.Resources.ResourceManager(ResultAnalyzer.ႰႠႥႨ.Ⴄ(1920191016, 4, typeof(SingletonImagesManager)), beeOptimizerBruteForce.ႰႠႤႼ.ႭႥ<global::System.Type>(typeof(Resources), 623, 638));
+					resourceMan = new global::System.Resources.ResourceManager(ResultAnalyzer.ႰႠႥႨ.Ⴄ(1920191016, 4, typeof(SingletonImagesManager)), beeOptimizerBruteForce.ႰႠႤႼ.GetAssembly<global::System.Type>(typeof(Resources), 623, 638));
 				}
 				return resourceMan;
 			}
@@ -68,7 +68,7 @@ namespace beeOptimizer.My.Resources
 			{
 				if (beeOptimizerBruteForce.ႰႠႤႨ.ႷႭ<object, object>(resourceMan, null, 233, 174))
 				{
-					resourceMan = new global::System.Resources.ResourceManager(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462546, null, 6), beeOptimizerBruteForce.ႰႠႤႼ.ႭႥ<global::System.Type>(typeof(FormResultAnalyzer), 965, 980));
+					resourceMan = new global::System.Resources.ResourceManager(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462546, null, 6), beeOptimizerBruteForce.ႰႠႤႼ.GetAssembly<global::System.Type>(typeof(FormResultAnalyzer), 965, 980));
 				}
 				return resourceMan;
 			}
