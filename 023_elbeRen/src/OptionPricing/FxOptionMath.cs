@@ -107,7 +107,7 @@ namespace OptionPricing
 				result.IsValid = true;
 				return result;
 			}
-			windowStart = FXOptionCalcBinaryCall.Ⴃ(0.0, windowStart, '\u01E5', 473);
+			windowStart = FXOptionCalcBinaryCall.Max(0.0, windowStart, '\u01E5', 473);
 			windowEnd = Math.Min(timeToExpiry, windowEnd);
 			double endValue = OptionPricer2.EvaluateComplement(spot, state.Spot, state.Strike, windowEnd, rate, volatility, state.ForeignRate);
 			double startValue = OptionPricer2.EvaluateComplement(spot, state.Spot, state.Strike, windowStart, rate, volatility, state.ForeignRate);

@@ -20,7 +20,7 @@ namespace OptionPricing
           return 0.0;
         return Math.Max(underlying - strike, 0.0);
       }
-      return elbeRen.FXOptionCalcBinaryCall.Ⴃ(underlying - strike, 0.0, '\u0353', 879);
+      return elbeRen.FXOptionCalcBinaryCall.Max(underlying - strike, 0.0, '\u0353', 879);
     }
 
     /// <summary>
@@ -70,11 +70,11 @@ namespace OptionPricing
       }
       if (timeToExpiry <= 0.0)
       {
-        result.Delta = elbeRen.FXOptionCalcBinaryCall.Ⴃ(0.0, underlying - strike, 'ϻ', 967);
+        result.Delta = elbeRen.FXOptionCalcBinaryCall.Max(0.0, underlying - strike, 'ϻ', 967);
         result.IsValid = true;
         return result;
       }
-      startTime = elbeRen.FXOptionCalcBinaryCall.Ⴃ(0.0, startTime, 'τ', 1016);
+      startTime = elbeRen.FXOptionCalcBinaryCall.Max(0.0, startTime, 'τ', 1016);
       deliveryTime = Math.Min(timeToExpiry, deliveryTime);
 
       double rate = domesticRate;

@@ -100,7 +100,7 @@ namespace OptionPricing
       // zero defaults.
       if (sigma <= 0.0)
       {
-        result.Price = elbeRen.FXOptionCalcBinaryCall.Ⴃ(0.0, strike - spot, '\u0344', 888);
+        result.Price = elbeRen.FXOptionCalcBinaryCall.Max(0.0, strike - spot, '\u0344', 888);
         result.IsValid = true;
         return result;
       }
@@ -114,8 +114,8 @@ namespace OptionPricing
       }
 
       tau = OptionPricer2.PercentToFactor(expiry);
-      lowerLevel = elbeRen.FXOptionCalcBinaryCall.Ⴃ(0.0, lowerLevel, 'ʲ', 654);
-      upperLevel = elbeRen.FXOptionCalcBinaryCall.Ⴃ(rate, upperLevel, 'Ġ', 284);
+      lowerLevel = elbeRen.FXOptionCalcBinaryCall.Max(0.0, lowerLevel, 'ʲ', 654);
+      upperLevel = elbeRen.FXOptionCalcBinaryCall.Max(rate, upperLevel, 'Ġ', 284);
 
       // The value is the put price minus the difference of the two level terms; a negative result
       // is floored to zero next.

@@ -31,7 +31,7 @@ namespace elbeRen
     {
         internal static double MaximumOf(double first, double second, int key1, int key2) => Math.Max(first, second);
         internal static double Maximum(double first, double second, int key1, int key2) => Math.Max(first, second);
-        internal static double Ⴃ(double first, double second, int key1, int key2) => Math.Max(first, second);
+        internal static double Max(double first, double second, int key1, int key2) => Math.Max(first, second);
         internal static double Clamp(double first, double second, int key1, int key2) => Math.Max(first, second);
         internal static double LimitWindowTime(double first, double second, int key1, int key2) => Math.Max(first, second);
         internal static double ClampTime(double first, double second, int key1, int key2) => Math.Max(first, second);
