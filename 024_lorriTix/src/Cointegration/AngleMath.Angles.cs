@@ -18,19 +18,19 @@ namespace Cointegration
                 }
 
                 meanRatio = ComputeMeanReturnRatio(data);
-                double lastValue = lorriTix.Resources.Forms.MainForm.Scanner_it.Ⴐ(LastValueOrDefault(data, double.NaN), 165, 188);
+                double lastValue = lorriTix.Resources.Forms.MainForm.Scanner_it.Abs(LastValueOrDefault(data, double.NaN), 165, 188);
 
                 int length = data.Length;
                 double sum = 0.0;
                 int count = 0;
                 for (int index = 0; index < length; index++)
                 {
-                    if (NumberChecks.ႤႠ(data[index], 873, 860))
+                    if (NumberChecks.IsNaN(data[index], 873, 860))
                     {
                         continue;
                     }
 
-                    sum += lorriTix.Resources.Forms.MainForm.Scanner_it.Ⴐ(data[index], 144, 137);
+                    sum += lorriTix.Resources.Forms.MainForm.Scanner_it.Abs(data[index], 144, 137);
                     count++;
                 }
 

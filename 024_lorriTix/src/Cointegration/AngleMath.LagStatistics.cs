@@ -34,7 +34,7 @@ namespace Cointegration {
                 // start is the first index whose e value passes the check. If none passes, start
                 // stays 0.
                 for (var i = 0; i < length; i++) {
-                    if (!NumberChecks.ႤႠ(e[i], 999, 978)) {
+                    if (!NumberChecks.IsNaN(e[i], 999, 978)) {
                         start = i;
                         break;
                     }
@@ -51,9 +51,9 @@ namespace Cointegration {
                         var x = c[i];
                         var y = e[i];
                         var xLag = c[i + lag];
-                        if (NumberChecks.ႤႠ(x, 545, 532) || NumberChecks.ႤႠ(y, 224, 213) || NumberChecks.ႤႠ(xLag, 669, 680)
-                            || CointegrationPair_it.Ⴅ(x, 102, 82) || CointegrationPair_it.Ⴅ(y, 279, 291)
-                            || CointegrationPair_it.Ⴅ(xLag, 232, 220)) {
+                        if (NumberChecks.IsNaN(x, 545, 532) || NumberChecks.IsNaN(y, 224, 213) || NumberChecks.IsNaN(xLag, 669, 680)
+                            || CointegrationPair_it.IsInfinity(x, 102, 82) || CointegrationPair_it.IsInfinity(y, 279, 291)
+                            || CointegrationPair_it.IsInfinity(xLag, 232, 220)) {
                             continue;
                         }
 
@@ -152,7 +152,7 @@ namespace Cointegration {
                 var length = c.Length;
                 var start = 0;
                 for (var i = 0; i < length; i++) {
-                    if (!NumberChecks.ႤႠ(e[i], 865, 852)) {
+                    if (!NumberChecks.IsNaN(e[i], 865, 852)) {
                         start = i;
                         break;
                     }
@@ -167,9 +167,9 @@ namespace Cointegration {
                         var x = c[i];
                         var y = e[i];
                         var xLag = c[i + lag];
-                        if (NumberChecks.ႤႠ(x, 696, 653) || NumberChecks.ႤႠ(y, 895, 842) || NumberChecks.ႤႠ(xLag, 680, 669)
-                            || CointegrationPair_it.Ⴅ(x, 1014, 962) || CointegrationPair_it.Ⴅ(y, 988, 1000)
-                            || CointegrationPair_it.Ⴅ(xLag, 188, 136)) {
+                        if (NumberChecks.IsNaN(x, 696, 653) || NumberChecks.IsNaN(y, 895, 842) || NumberChecks.IsNaN(xLag, 680, 669)
+                            || CointegrationPair_it.IsInfinity(x, 1014, 962) || CointegrationPair_it.IsInfinity(y, 988, 1000)
+                            || CointegrationPair_it.IsInfinity(xLag, 188, 136)) {
                             continue;
                         }
 

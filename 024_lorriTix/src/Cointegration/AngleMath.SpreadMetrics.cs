@@ -126,7 +126,7 @@ namespace Cointegration
                 int i = 0;
                 // Counts leading entries that satisfy the check and returns the remaining tail
                 // length. Arrays shorter than 3 skip the scan entirely.
-                while (i < values.Length && NumberChecks.ႤႠ(values[i], 624, 581))
+                while (i < values.Length && NumberChecks.IsNaN(values[i], 624, 581))
                 {
                     i++;
                 }
@@ -149,7 +149,7 @@ namespace Cointegration
                 }
                 // num is the number of trailing ticks converted, and offset skips the earlier
                 // ones, so the newest values are kept in their original order.
-                int num = ctlSpreadViewStatistical_it.ႭႠ(ticks.Length, count, 752, 675);
+                int num = ctlSpreadViewStatistical_it.Min(ticks.Length, count, 752, 675);
                 int offset = ticks.Length - num;
                 DateTime[] array = new DateTime[num];
                 for (int i = 0; i < num; i++)
@@ -196,7 +196,7 @@ namespace Cointegration
                     // flagged value makes the whole window NaN.
                     for (int k = 0; k < period; k++)
                     {
-                        if (NumberChecks.ႤႠ(values[index], 754, 711))
+                        if (NumberChecks.IsNaN(values[index], 754, 711))
                         {
                             hasInvalid = true;
                         }
@@ -241,7 +241,7 @@ namespace Cointegration
                     double sum = 0.0;
                     int index = i;
                     double average = mean[index];
-                    if (NumberChecks.ႤႠ(average, 176, 133))
+                    if (NumberChecks.IsNaN(average, 176, 133))
                     {
                         result[i] = double.NaN;
                         continue;
@@ -282,7 +282,7 @@ namespace Cointegration
                 }
                 // Fewer than three values return 0.0 instead of a measure. The sum of squares is
                 // divided by the count before the transform.
-                return Filters_it.ႳႠ(sum / values.Length, 972, 969);
+                return Filters_it.Sqrt(sum / values.Length, 972, 969);
             }
             catch (Exception ex)
             {
@@ -305,7 +305,7 @@ namespace Cointegration
                 double[] result = CreateFilled(length, double.NaN);
                 for (int i = 0; i < length; i++)
                 {
-                    result[i] = Filters_it.ႳႠ(values[i], 445, 440);
+                    result[i] = Filters_it.Sqrt(values[i], 445, 440);
                 }
                 return result;
             }

@@ -351,7 +351,7 @@ namespace Cointegration {
             }
             catch (Exception ex)
             {
-                lorriTix.Resources.Forms.frmManualPair_it.Ⴐ<Exception, zalneBex.Logger>(PairSettings.GetLogger(103, 'W'), ex, 1001, 923);
+                lorriTix.Resources.Forms.frmManualPair_it.Error<Exception, zalneBex.Logger>(PairSettings.GetLogger(103, 'W'), ex, 1001, 923);
                 result = 0;
             }
             return result;

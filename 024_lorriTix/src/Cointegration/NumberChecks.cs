@@ -3,7 +3,7 @@ namespace Cointegration
 {
     internal static partial class NumberChecks
     {
-        internal static bool ႤႠ(double value, int key1, int key2)
+        internal static bool IsNaN(double value, int key1, int key2)
         {
             return double.IsNaN(value);
         }

@@ -8,7 +8,7 @@ namespace SpreadGridViews
 {
     internal static class ResourceInitializer
     {
-        internal static void Ⴐ()
+        internal static void InitializeResolver()
         {
             lorriTix.Resources.Controls.ctlCointegrationMonitor.InitializeResolver();
         }
@@ -16,7 +16,7 @@ namespace SpreadGridViews
 
     internal static class ChartHelpers
     {
-        internal static string Ⴀ<T0>(T0 domain, int key1, int key2)
+        internal static string GetBaseDirectory<T0>(T0 domain, int key1, int key2)
         {
             return (domain as AppDomain).BaseDirectory;
         }
@@ -24,7 +24,7 @@ namespace SpreadGridViews
 
     internal static class ColorPickerHelpers
     {
-        internal static bool ႨႠ<T0>(T0 path, char key1, int key2) where T0 : class
+        internal static bool Exists<T0>(T0 path, char key1, int key2) where T0 : class
         {
             return System.IO.File.Exists(path as string);
         }

@@ -97,7 +97,7 @@ namespace SpreadGridViews
 
 		static SpreadViewForm()
 		{
-			ResourceInitializer.Ⴐ();
+			ResourceInitializer.InitializeResolver();
 		}
 
 		public SpreadViewForm(lorriTix.CointegrationParams parameters, lorriTix.SpreadViewTemplate template)
@@ -107,15 +107,15 @@ namespace SpreadGridViews
 			InitializeComponent();
 			// The icon is set only when the check on the resolved path passes. Otherwise the
 			// default form icon remains.
-			object iconPath = lorriTix.Resources.Controls.ctlSpreadViewTechnical.ႭႣ<string, string, string>(ChartHelpers.Ⴀ<AppDomain>(AppDomain.CurrentDomain, 965, 942), lorriTix.Resources.Controls.ctlSpreadViewStrategy_it.Ⴃ('\0', null, 427993448, 0), lorriTix.Resources.Classes.CointegrationPair_it.GetResourceText(null, 1677996918, 3), 897, 960);
-			if (ColorPickerHelpers.ႨႠ<string>(iconPath as string, 'Ä', 178))
+			object iconPath = lorriTix.Resources.Controls.ctlSpreadViewTechnical.Combine<string, string, string>(ChartHelpers.GetBaseDirectory<AppDomain>(AppDomain.CurrentDomain, 965, 942), lorriTix.Resources.Controls.ctlSpreadViewStrategy_it.Ⴃ('\0', null, 427993448, 0), lorriTix.Resources.Classes.CointegrationPair_it.GetResourceText(null, 1677996918, 3), 897, 960);
+			if (ColorPickerHelpers.Exists<string>(iconPath as string, 'Ä', 178))
 			{
 				Icon = new Icon((string)iconPath);
 			}
 			SuperTabLinearGradientColorTable value = superTabControl.TabStripColor.Background;
 			Color[] array = new Color[1];
 			MetroColorGeneratorParameters colorParameters = lorriTix.ctlSpreadViewStategy.GetMetroColorParameters(742, '˰');
-			array[0] = lorriTix.Resources.Forms.FrmRealMarketSettings.Ⴍ(ref colorParameters, 'ʃ', '˄');
+			array[0] = lorriTix.Resources.Forms.FrmRealMarketSettings.GetCanvasColor(ref colorParameters, 'ʃ', '˄');
 			value.Colors = array;
 			// The control box glyph is black on a light canvas (luminance above 127) and white
 			// otherwise, so it stays visible.

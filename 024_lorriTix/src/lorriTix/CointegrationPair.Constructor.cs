@@ -185,7 +185,7 @@ namespace lorriTix
 						}
 						else
 						{
-							elapsed = lorriTix.Resources.Controls.ctlSpreadViewTechnical.GetTimeSpanBetween(TALNOTIXResult.Ⴄ(484, 416), LastUpdate.Value, 401, 'Ǧ');
+							elapsed = lorriTix.Resources.Controls.ctlSpreadViewTechnical.GetTimeSpanBetween(TALNOTIXResult.GetUtcNow(484, 416), LastUpdate.Value, 401, 'Ǧ');
 							// Staleness threshold grows with the row index: for example row 100
 							// turns red once more than 110 ms have elapsed.
 							if (lorriTix.Resources.Controls.ctlSpreadViewStatistical.GetTotalMilliseconds(ref elapsed, 'ű', 307) > PairState.RowIndex * 1.1)

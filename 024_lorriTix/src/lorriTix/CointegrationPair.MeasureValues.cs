@@ -196,7 +196,7 @@ namespace lorriTix {
             }
             else
             {
-              TimeSpan sinceUpdate = lorriTix.Resources.Controls.ctlSpreadViewTechnical.GetTimeSpanBetween(TALNOTIXResult.Ⴄ(618, 558), LastUpdate.Value, 49, 'F');
+              TimeSpan sinceUpdate = lorriTix.Resources.Controls.ctlSpreadViewTechnical.GetTimeSpanBetween(TALNOTIXResult.GetUtcNow(618, 558), LastUpdate.Value, 49, 'F');
               // A live pair is flagged when the time since its last update exceeds 1.1 times
               // PairState.RowIndex in milliseconds. The 10% margin keeps a recalculation that is only
               // slightly late from being flagged.

@@ -30,7 +30,7 @@ namespace lorriTix
     public partial class TALNOTIXResult
     {
         // The current time: GetTimeSpanBetween(Ⴄ(..), LastUpdate.Value) measures since LastUpdate, which CointegrationPair.PairUpdates.cs sets from DateTime.UtcNow.
-        internal static DateTime Ⴄ(int key1, int key2)
+        internal static DateTime GetUtcNow(int key1, int key2)
         {
             return DateTime.UtcNow;
         }

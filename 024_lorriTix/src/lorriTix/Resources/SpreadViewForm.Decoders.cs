@@ -33,7 +33,7 @@ namespace lorriTix.Resources.Forms
     internal sealed partial class FrmRealMarketSettings
     {
         // The canvas colour of the given Metro colour parameters.
-        internal static Color Ⴍ(ref MetroColorGeneratorParameters parameters, char key1, char key2)
+        internal static Color GetCanvasColor(ref MetroColorGeneratorParameters parameters, char key1, char key2)
         {
             return parameters.CanvasColor;
         }
@@ -54,7 +54,7 @@ namespace lorriTix.Resources.Controls
             return string.Empty;
         }
 
-        internal static string ႭႣ<T0, T1, T2>(T0 first, T1 second, T2 third, int key1, int key2) where T0 : class where T1 : class where T2 : class
+        internal static string Combine<T0, T1, T2>(T0 first, T1 second, T2 third, int key1, int key2) where T0 : class where T1 : class where T2 : class
         {
             return System.IO.Path.Combine(first as string, second as string, third as string);
         }

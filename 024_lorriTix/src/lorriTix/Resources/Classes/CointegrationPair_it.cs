@@ -3,7 +3,7 @@ namespace lorriTix.Resources.Classes
 {
     internal sealed partial class CointegrationPair_it
     {
-        internal static bool Ⴅ(double value, int key1, int key2)
+        internal static bool IsInfinity(double value, int key1, int key2)
         {
             return double.IsInfinity(value);
         }

@@ -3,7 +3,7 @@ namespace lorriTix.Resources.Classes
 {
     internal sealed partial class Filters_it
     {
-        internal static double ႳႠ(double value, int key1, int key2)
+        internal static double Sqrt(double value, int key1, int key2)
         {
             return System.Math.Sqrt(value);
         }

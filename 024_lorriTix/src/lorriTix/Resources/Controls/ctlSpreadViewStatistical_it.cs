@@ -3,7 +3,7 @@ namespace lorriTix.Resources.Controls
 {
     internal sealed partial class ctlSpreadViewStatistical_it
     {
-        internal static int ႭႠ(int first, int second, int key1, int key2)
+        internal static int Min(int first, int second, int key1, int key2)
         {
             return System.Math.Min(first, second);
         }

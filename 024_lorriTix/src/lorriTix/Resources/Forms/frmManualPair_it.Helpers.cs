@@ -3,7 +3,7 @@ namespace lorriTix.Resources.Forms
 {
     internal sealed partial class frmManualPair_it
     {
-        internal static void Ⴐ<T0, T1>(T1 logger, T0 exception, int key1, int key2) where T0 : System.Exception where T1 : zalneBex.Logger
+        internal static void Error<T0, T1>(T1 logger, T0 exception, int key1, int key2) where T0 : System.Exception where T1 : zalneBex.Logger
         {
             logger.Error(exception);
         }

@@ -8,7 +8,7 @@ namespace lorriTix.Resources.Forms.MainForm
             return System.Math.Abs(value);
         }
 
-        internal static double Ⴐ(double value, int key1, int key2)
+        internal static double Abs(double value, int key1, int key2)
         {
             return System.Math.Abs(value);
         }
