@@ -87,13 +87,13 @@ namespace App.Formatting
         public ChartOptionsForm()
         {
             InitializeComponent();
-            string iconPath = Path.Combine(TPOMouseLocationInfo.ႭႼ<AppDomain>(TpoOptionsControl.ႠႠ('Ž', 262), 428, 505), TPOViewPoint.Ⴃ(952138744, '&', 22, 6), TPOMouseLocationInfo.Ⴄ(9, null, 1659250987, 6));
-            if (i.ႰႰ<string>(iconPath, 83, 7))
+            string iconPath = Path.Combine(TPOMouseLocationInfo.GetBaseDirectory<AppDomain>(TpoOptionsControl.GetCurrentDomain('Ž', 262), 428, 505), TPOViewPoint.Ⴃ(952138744, '&', 22, 6), TPOMouseLocationInfo.Ⴄ(9, null, 1659250987, 6));
+            if (i.Exists<string>(iconPath, 83, 7))
             {
-                TPO.ႨႣ<Icon, OfficeForm>(this, new Icon(iconPath), 380, 'ă');
+                TPO.SetIcon<Icon, OfficeForm>(this, new Icon(iconPath), 380, 'ă');
             }
-            SuperTabLinearGradientColorTable background = ReferenceLinesControl.GetBackgroundGradient<SuperTabColorTable>(TPOBar.Ⴀ<SuperTabControl>(superTabControl, 963, 987), 929, 1000);
-            MetroColorGeneratorParameters parameters = TPOPriceLevelGroupInfo.ႰႰ(403, 'ƭ');
+            SuperTabLinearGradientColorTable background = ReferenceLinesControl.GetBackgroundGradient<SuperTabColorTable>(TPOBar.GetTabStripColor<SuperTabControl>(superTabControl, 963, 987), 929, 1000);
+            MetroColorGeneratorParameters parameters = TPOPriceLevelGroupInfo.GetMetroColorGeneratorParameters(403, 'ƭ');
             background.Colors = new Color[] { TpoOptionsPanel.GenerateCanvasColor(ref parameters, 255, 142) };
             SuperTabControlBoxStateColorTable controlBox = superTabControl.TabStripColor.ControlBoxDefault;
             parameters = StyleManager.MetroColorGeneratorParameters;
@@ -110,18 +110,18 @@ namespace App.Formatting
         public ChartOptionsForm(NChartControl chartControl, TPOOptions tpoOptions)
         {
             InitializeComponent();
-            string iconPath = Path.Combine(TPOMouseLocationInfo.ႭႼ<AppDomain>(TpoOptionsControl.ႠႠ('Ā', 379), 882, 807), TPOViewPoint.Ⴃ(952138748, '}', 23, 2), TPOMouseLocationInfo.Ⴄ(15, null, 1659250988, 1));
-            if (i.ႰႰ<string>(iconPath, 487, 435))
+            string iconPath = Path.Combine(TPOMouseLocationInfo.GetBaseDirectory<AppDomain>(TpoOptionsControl.GetCurrentDomain('Ā', 379), 882, 807), TPOViewPoint.Ⴃ(952138748, '}', 23, 2), TPOMouseLocationInfo.Ⴄ(15, null, 1659250988, 1));
+            if (i.Exists<string>(iconPath, 487, 435))
             {
-                TPO.ႨႣ<Icon, OfficeForm>(this, new Icon(iconPath), 476, 'ƣ');
+                TPO.SetIcon<Icon, OfficeForm>(this, new Icon(iconPath), 476, 'ƣ');
             }
-            SuperTabLinearGradientColorTable background = ReferenceLinesControl.GetBackgroundGradient<SuperTabColorTable>(TPOBar.Ⴀ<SuperTabControl>(superTabControl, 77, 85), 127, 54);
-            MetroColorGeneratorParameters parameters = TPOPriceLevelGroupInfo.ႰႰ(783, '\u0331');
+            SuperTabLinearGradientColorTable background = ReferenceLinesControl.GetBackgroundGradient<SuperTabColorTable>(TPOBar.GetTabStripColor<SuperTabControl>(superTabControl, 77, 85), 127, 54);
+            MetroColorGeneratorParameters parameters = TPOPriceLevelGroupInfo.GetMetroColorGeneratorParameters(783, '\u0331');
             ReferenceLinesControl.SetGradientColors<SuperTabLinearGradientColorTable>(background, new Color[] { TpoOptionsPanel.GenerateCanvasColor(ref parameters, 262, 375) }, '\u0310', '\u0347');
-            SuperTabControlBoxStateColorTable controlBox = RNG.ႥႠ<SuperTabColorTable>(TPOBar.Ⴀ<SuperTabControl>(superTabControl, 51, 43), 136, 189);
-            parameters = TPOPriceLevelGroupInfo.ႰႰ(931, 'Ν');
+            SuperTabControlBoxStateColorTable controlBox = RNG.GetControlBoxDefault<SuperTabColorTable>(TPOBar.GetTabStripColor<SuperTabControl>(superTabControl, 51, 43), 136, 189);
+            parameters = TPOPriceLevelGroupInfo.GetMetroColorGeneratorParameters(931, 'Ν');
             TpoOptionsPanel2.SetStateImageColor<SuperTabControlBoxStateColorTable>(controlBox, TPOPriceLevelGroupInfo.ႰႤ(TpoOptionsPanel.GenerateCanvasColor(ref parameters, 966, 951), 296, 339) > 127 ? TPOChart.ႳႷ('ȭ', 552) : TPO.ႨႭ('\u0382', 914), 151, '¿');
-            TPO.ႨႠ<SuperTabControl>(superTabControl, 0, 256, 264);
+            TPO.SetSelectedTabIndex<SuperTabControl>(superTabControl, 0, 256, 264);
             // The chart reference is only stored here.
             chart = chartControl;
             options = tpoOptions;
@@ -243,68 +243,68 @@ namespace App.Formatting
             cancelButton = new ButtonX();
             resetButton = new ButtonX();
             mainPanel = new PanelEx();
-            i.Ⴀ<Control>(layoutPanel, 820, 824);
+            i.SuspendLayout<Control>(layoutPanel, 820, 824);
             ((ISupportInitialize)superTabControl).BeginInit();
-            i.Ⴀ<Control>(superTabControl, 649, 645);
-            i.Ⴀ<Control>(mainPanel, 296, 292);
-            TPOMouseLocationInfo.Ⴈ<Control>(this, 4, 33);
+            i.SuspendLayout<Control>(superTabControl, 649, 645);
+            i.SuspendLayout<Control>(mainPanel, 296, 292);
+            TPOMouseLocationInfo.ResumeLayout<Control>(this, 4, 33);
             ReferenceLinesControl.ApplyResourceText<object, string, ComponentResourceManager>(resources, layoutPanel, TPOProfitGroupInfo.Ⴍ(3, 2, 898647428), 'ϣ', 926);
-            i.Ⴐ<Control>(layoutPanel, TPOViewPoint.Ⴄ('«', 166), 'ϧ', 912);
-            TPOMouseLocationInfo.Ⴓ<Control, TableLayoutControlCollection>(TPO.Ⴃ<TableLayoutPanel>(layoutPanel, 114, 'S'), superTabControl, 0, 0, 705, 'ʎ');
-            TPOMouseLocationInfo.Ⴓ<Control, TableLayoutControlCollection>(TPO.Ⴃ<TableLayoutPanel>(layoutPanel, 106, 'K'), okButton, 3, 1, 819, 'ͼ');
-            TPOMouseLocationInfo.Ⴓ<Control, TableLayoutControlCollection>(TPO.Ⴃ<TableLayoutPanel>(layoutPanel, 425, 'ƈ'), cancelButton, 4, 1, 151, 'Ø');
-            TPOMouseLocationInfo.Ⴓ<Control, TableLayoutControlCollection>(TPO.Ⴃ<TableLayoutPanel>(layoutPanel, 614, 'ɇ'), resetButton, 1, 1, 518, 'ɉ');
-            RNG.Ⴈ<Control, string>(layoutPanel, TPOProfitGroupInfo.Ⴍ(4, 1, 898647431), 801, '\u0362');
+            i.SetBackColor<Control>(layoutPanel, TPOViewPoint.Ⴄ('«', 166), 'ϧ', 912);
+            TPOMouseLocationInfo.Add<Control, TableLayoutControlCollection>(TPO.GetControls<TableLayoutPanel>(layoutPanel, 114, 'S'), superTabControl, 0, 0, 705, 'ʎ');
+            TPOMouseLocationInfo.Add<Control, TableLayoutControlCollection>(TPO.GetControls<TableLayoutPanel>(layoutPanel, 106, 'K'), okButton, 3, 1, 819, 'ͼ');
+            TPOMouseLocationInfo.Add<Control, TableLayoutControlCollection>(TPO.GetControls<TableLayoutPanel>(layoutPanel, 425, 'ƈ'), cancelButton, 4, 1, 151, 'Ø');
+            TPOMouseLocationInfo.Add<Control, TableLayoutControlCollection>(TPO.GetControls<TableLayoutPanel>(layoutPanel, 614, 'ɇ'), resetButton, 1, 1, 518, 'ɉ');
+            RNG.SetName<Control, string>(layoutPanel, TPOProfitGroupInfo.Ⴍ(4, 1, 898647431), 801, '\u0362');
             ReferenceLinesControl.ApplyResourceText<object, string, ComponentResourceManager>(resources, superTabControl, TPOMouseLocationInfo.Ⴄ(9, null, 1659251102, 2), '\u0341', 828);
-            i.Ⴐ<Control>(superTabControl, TPO.ႨႭ('Ĕ', 260), 'ə', 558);
-            velroLio.Resources.ColorConverter.Ⴍ<TableLayoutPanel, Control>(layoutPanel, superTabControl, 6, 589, 632);
-            TpoOptionsPanel.AssignItemText<BaseItem, string>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 1019, 'φ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138743, '÷', 12, 1), 1003, 904), 185, 'ì');
-            TpoOptionsPanel.AssignItemText<BaseItem, string>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 81, 'l'), 565, 'Ț'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(6, null, 1659251006, 3), 187, 216), 118, '#');
-            TpoOptionsPanel.AssignItemTag<object, BaseItem>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 805, '\u0318'), 805, '\u030A'), TPO.Ⴓ<ResourceManager, string>(resources, TPOProfitGroupInfo.Ⴍ(12, 8, 898647192), 96, 56), 882, 831);
-            TpoOptionsPanel.AssignItemText<BaseItem, string>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 614, 'ɛ'), 295, 'Ĉ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138714, '½', 0, 4), 815, 844), 275, 'Ņ');
-            TPOViewPoint.ႣႤ<BaseItem, string>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 767, '˂'), 688, 'ʟ'), TPOProfitGroupInfo.Ⴍ(18, 5, 898647294), '\u034C', '\u0317');
-            TpoOptionsPanel.AssignItemTag<object, BaseItem>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 815, '\u0312'), 630, 'ə'), TPO.Ⴓ<ResourceManager, string>(resources, TPOProfitGroupInfo.Ⴍ(16, 4, 898647288), 997, 957), 894, 816);
-            TpoOptionsPanel.AssignItemText<BaseItem, string>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 61, '\0'), 217, 'ö'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138544, 'i', 7, 2), 339, 304), 870, '\u0331');
-            TPOViewPoint.ႣႤ<BaseItem, string>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 1004, 'ϑ'), 854, '\u0379'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(3, null, 1659251032, 4), 215, 180), '˷', 'ʫ');
-            TpoOptionsPanel.AssignItemTag<object, BaseItem>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 395, 'ƶ'), TPO.Ⴓ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(1, null, 1659251070, 2), 346, 258), 134, 203);
-            TpoOptionsPanel.AssignItemText<BaseItem, string>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 396, 'Ʊ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(13, null, 1659250845, 1), 382, 285), 902, 'ϐ');
-            TpoOptionsPanel.AssignItemText<BaseItem, string>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 936, 'Ε'), 416, 'Ǧ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOProfitGroupInfo.Ⴍ(22, 8, 898647248), 394, 489), 861, '\u0308');
-            TpoOptionsPanel.AssignItemTag<object, BaseItem>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 16, '-'), 362, 'Ĭ'), TPO.Ⴓ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138524, '\u0085', 28, 3), 950, 1006), 888, 821);
-            TpoOptionsPanel.AssignItemText<BaseItem, string>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 234, '×'), 598, 'Ȑ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(9, null, 1659250865, 0), 347, 312), 464, 'Ɔ');
-            TPOViewPoint.ႣႤ<BaseItem, string>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 920, 'Υ'), 707, 'ʅ'), TPOProfitGroupInfo.Ⴍ(10, 0, 898647291), 'Ɲ', 'ǆ');
-            TpoOptionsPanel.AssignItemTag<object, BaseItem>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 149, '¨'), 652, 'ˊ'), TPO.Ⴓ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138608, 'ä', 31, 7), 379, 291), 991, 913);
-            TpoOptionsPanel.AssignItemText<BaseItem, string>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 382, 'Ń'), 462, 'ƈ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(3, null, 1659250902, 4), 559, 588), 475, 'ƌ');
-            TPOViewPoint.ႣႤ<BaseItem, string>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 966, 'ϻ'), 903, 'ρ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOProfitGroupInfo.Ⴍ(4, 4, 898647100), 255, 156), 'Ͱ', '\u032C');
-            TPOViewPoint.ႣႤ<BaseItem, string>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 343, 'Ū'), TPOProfitGroupInfo.Ⴍ(24, 6, 898647293), '<', 'g');
-            RNG.ႥႼ<SubItemsCollection>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 818, '\u030F').SubItems, new BaseItem[] { TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 33, '\u001C'), 420, 'Ǣ'), velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 405, 'ƨ'), 162, '\u008D') }, 195, 248);
-            TpoOptionsPanel.AssignItemTag<object, BaseItem>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 447, 'Ƃ'), TPO.Ⴓ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138576, '\u0007', 17, 2), 637, 549), 355, 301);
-            TpoOptionsPanel.AssignItemText<BaseItem, string>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 737, '˜'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138560, 'ë', 7, 5), 965, 934), 452, 'Ɠ');
-            TPOViewPoint.ႣႤ<BaseItem, string>(SerializationSupport.ႨႰ<SuperTabControl>(superTabControl, 981, 'Ϩ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952137903, '©', 28, 6), 785, 882), 'Ǻ', 'Ʀ');
+            i.SetBackColor<Control>(superTabControl, TPO.ႨႭ('Ĕ', 260), 'ə', 558);
+            velroLio.Resources.ColorConverter.SetColumnSpan<TableLayoutPanel, Control>(layoutPanel, superTabControl, 6, 589, 632);
+            TpoOptionsPanel.AssignItemText<BaseItem, string>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 1019, 'φ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138743, '÷', 12, 1), 1003, 904), 185, 'ì');
+            TpoOptionsPanel.AssignItemText<BaseItem, string>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 81, 'l'), 565, 'Ț'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(6, null, 1659251006, 3), 187, 216), 118, '#');
+            TpoOptionsPanel.AssignItemTag<object, BaseItem>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 805, '\u0318'), 805, '\u030A'), TPO.GetObject<ResourceManager, string>(resources, TPOProfitGroupInfo.Ⴍ(12, 8, 898647192), 96, 56), 882, 831);
+            TpoOptionsPanel.AssignItemText<BaseItem, string>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 614, 'ɛ'), 295, 'Ĉ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138714, '½', 0, 4), 815, 844), 275, 'Ņ');
+            TPOViewPoint.SetTooltip<BaseItem, string>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 767, '˂'), 688, 'ʟ'), TPOProfitGroupInfo.Ⴍ(18, 5, 898647294), '\u034C', '\u0317');
+            TpoOptionsPanel.AssignItemTag<object, BaseItem>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 815, '\u0312'), 630, 'ə'), TPO.GetObject<ResourceManager, string>(resources, TPOProfitGroupInfo.Ⴍ(16, 4, 898647288), 997, 957), 894, 816);
+            TpoOptionsPanel.AssignItemText<BaseItem, string>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 61, '\0'), 217, 'ö'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138544, 'i', 7, 2), 339, 304), 870, '\u0331');
+            TPOViewPoint.SetTooltip<BaseItem, string>(velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 1004, 'ϑ'), 854, '\u0379'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(3, null, 1659251032, 4), 215, 180), '˷', 'ʫ');
+            TpoOptionsPanel.AssignItemTag<object, BaseItem>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 395, 'ƶ'), TPO.GetObject<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(1, null, 1659251070, 2), 346, 258), 134, 203);
+            TpoOptionsPanel.AssignItemText<BaseItem, string>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 396, 'Ʊ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(13, null, 1659250845, 1), 382, 285), 902, 'ϐ');
+            TpoOptionsPanel.AssignItemText<BaseItem, string>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 936, 'Ε'), 416, 'Ǧ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOProfitGroupInfo.Ⴍ(22, 8, 898647248), 394, 489), 861, '\u0308');
+            TpoOptionsPanel.AssignItemTag<object, BaseItem>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 16, '-'), 362, 'Ĭ'), TPO.GetObject<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138524, '\u0085', 28, 3), 950, 1006), 888, 821);
+            TpoOptionsPanel.AssignItemText<BaseItem, string>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 234, '×'), 598, 'Ȑ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(9, null, 1659250865, 0), 347, 312), 464, 'Ɔ');
+            TPOViewPoint.SetTooltip<BaseItem, string>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 920, 'Υ'), 707, 'ʅ'), TPOProfitGroupInfo.Ⴍ(10, 0, 898647291), 'Ɲ', 'ǆ');
+            TpoOptionsPanel.AssignItemTag<object, BaseItem>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 149, '¨'), 652, 'ˊ'), TPO.GetObject<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138608, 'ä', 31, 7), 379, 291), 991, 913);
+            TpoOptionsPanel.AssignItemText<BaseItem, string>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 382, 'Ń'), 462, 'ƈ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOMouseLocationInfo.Ⴄ(3, null, 1659250902, 4), 559, 588), 475, 'ƌ');
+            TPOViewPoint.SetTooltip<BaseItem, string>(TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 966, 'ϻ'), 903, 'ρ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOProfitGroupInfo.Ⴍ(4, 4, 898647100), 255, 156), 'Ͱ', '\u032C');
+            TPOViewPoint.SetTooltip<BaseItem, string>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 343, 'Ū'), TPOProfitGroupInfo.Ⴍ(24, 6, 898647293), '<', 'g');
+            RNG.AddRange<SubItemsCollection>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 818, '\u030F').SubItems, new BaseItem[] { TPOChart.ႥႷ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 33, '\u001C'), 420, 'Ǣ'), velroLio.Resources.ColorConverter.ႳႭ<SuperTabControlBox>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 405, 'ƨ'), 162, '\u008D') }, 195, 248);
+            TpoOptionsPanel.AssignItemTag<object, BaseItem>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 447, 'Ƃ'), TPO.GetObject<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138576, '\u0007', 17, 2), 637, 549), 355, 301);
+            TpoOptionsPanel.AssignItemText<BaseItem, string>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 737, '˜'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952138560, 'ë', 7, 5), 965, 934), 452, 'Ɠ');
+            TPOViewPoint.SetTooltip<BaseItem, string>(SerializationSupport.GetControlBox<SuperTabControl>(superTabControl, 981, 'Ϩ'), TPOBar.Ⴍ<ResourceManager, string>(resources, TPOViewPoint.Ⴃ(952137903, '©', 28, 6), 785, 882), 'Ǻ', 'Ʀ');
             TpoOptionsPanel2.GetControlCollection<Control>(superTabControl, 'ɞ', 'ɔ').Add(tpoControlTabPanel);
             TpoOptionsPanel2.GetControlCollection<Control>(superTabControl, '˹', '˳').Add(referenceLinesTabPanel);
             TpoOptionsPanel2.GetControlCollection<Control>(superTabControl, 'Ʒ', 'ƽ').Add(options2TabPanel);
             TpoOptionsPanel2.GetControlCollection<Control>(superTabControl, 'ϱ', 'ϻ').Add(optionsTabPanel);
             TpoOptionsPanel2.SetForeColor<Control>(superTabControl, TPOChart.ႳႷ('ř', 348), 932, 'ϙ');
-            RNG.Ⴈ<Control, string>(superTabControl, TPOMouseLocationInfo.Ⴄ(11, null, 1659251099, 7), 123, '8');
-            velroLio.Resources.ColorConverter.ႳႥ<SuperTabControl>(superTabControl, true, 626, 577);
-            TPO.ႨႠ<SuperTabControl>(superTabControl, 0, 194, 202);
-            RNG.ႥႼ<SubItemsCollection>(i.ႰႭ<SuperTabControl>(superTabControl, 668, 'ʢ'), new BaseItem[] { tpoControlTabItem, optionsTabItem, options2TabItem, referenceLinesTabItem }, 721, 746);
+            RNG.SetName<Control, string>(superTabControl, TPOMouseLocationInfo.Ⴄ(11, null, 1659251099, 7), 123, '8');
+            velroLio.Resources.ColorConverter.SetReorderTabsEnabled<SuperTabControl>(superTabControl, true, 626, 577);
+            TPO.SetSelectedTabIndex<SuperTabControl>(superTabControl, 0, 194, 202);
+            RNG.AddRange<SubItemsCollection>(i.GetTabs<SuperTabControl>(superTabControl, 668, 'ʢ'), new BaseItem[] { tpoControlTabItem, optionsTabItem, options2TabItem, referenceLinesTabItem }, 721, 746);
             WatermarkPainter.SetTabStyle<SuperTabControl>(superTabControl, eSuperTabStyle.VisualStudio2008Dock, 714, 675);
             ReferenceLinesControl.ApplyResourceText<object, string, ComponentResourceManager>(resources, tpoControlTabPanel, TPOProfitGroupInfo.Ⴍ(31, 8, 898647517), '\u0089', 244);
-            RNG.Ⴈ<Control, string>(tpoControlTabPanel, TPOProfitGroupInfo.Ⴍ(0, 4, 898647505), 279, 'Ŕ');
+            RNG.SetName<Control, string>(tpoControlTabPanel, TPOProfitGroupInfo.Ⴍ(0, 4, 898647505), 279, 'Ŕ');
             tpoControlTabPanel.TabItem = tpoControlTabItem;
-            Quadrant.ႳႳ<Control, SuperTabItem>(tpoControlTabItem, tpoControlTabPanel, 'ȧ', 607);
+            Quadrant.SetAttachedControl<Control, SuperTabItem>(tpoControlTabItem, tpoControlTabPanel, 'ȧ', 607);
             ReferenceLinesControl.ApplyResourceText<object, string, ComponentResourceManager>(resources, tpoControlTabItem, TPOProfitGroupInfo.Ⴍ(14, 1, 898647520), '\u000F', 114);
             tpoControlTabItem.GlobalItem = false;
-            TPOViewPoint.ႣႤ<BaseItem, string>(tpoControlTabItem, TPOProfitGroupInfo.Ⴍ(0, 6, 898647071), 'Þ', '\u0085');
+            TPOViewPoint.SetTooltip<BaseItem, string>(tpoControlTabItem, TPOProfitGroupInfo.Ⴍ(0, 6, 898647071), 'Þ', '\u0085');
             TpoOptionsPanel.SetTabColor<SuperTabItem>(tpoControlTabItem, (eTabItemColor)16, 704, 700);
             ReferenceLinesControl.ApplyResourceText<object, string, ComponentResourceManager>(resources, referenceLinesTabPanel, TPOProfitGroupInfo.Ⴍ(15, 3, 898647516), 'ƥ', 472);
-            RNG.Ⴈ<Control, string>(referenceLinesTabPanel, TPOProfitGroupInfo.Ⴍ(4, 3, 898647516), 758, 'ʵ');
+            RNG.SetName<Control, string>(referenceLinesTabPanel, TPOProfitGroupInfo.Ⴍ(4, 3, 898647516), 758, 'ʵ');
             referenceLinesTabPanel.TabItem = referenceLinesTabItem;
-            Quadrant.ႳႳ<Control, SuperTabItem>(referenceLinesTabItem, referenceLinesTabPanel, '\n', 114);
+            Quadrant.SetAttachedControl<Control, SuperTabItem>(referenceLinesTabItem, referenceLinesTabPanel, '\n', 114);
             ReferenceLinesControl.ApplyResourceText<object, string, ComponentResourceManager>(resources, referenceLinesTabItem, TPOProfitGroupInfo.Ⴍ(8, 8, 898647532), 'Ϟ', 931);
             referenceLinesTabItem.GlobalItem = false;
-            TPOViewPoint.ႣႤ<BaseItem, string>(referenceLinesTabItem, TPOProfitGroupInfo.Ⴍ(19, 6, 898647043), 'ȏ', 'ɔ');
+            TPOViewPoint.SetTooltip<BaseItem, string>(referenceLinesTabItem, TPOProfitGroupInfo.Ⴍ(19, 6, 898647043), 'ȏ', 'ɔ');
             TpoOptionsPanel.SetTabColor<SuperTabItem>(referenceLinesTabItem, (eTabItemColor)19, 804, 856);
             resources.ApplyResources(options2TabPanel, TPOProfitGroupInfo.Ⴍ(24, 4, 898647530));
             options2TabPanel.Name = TPOProfitGroupInfo.Ⴍ(21, 1, 898647535);

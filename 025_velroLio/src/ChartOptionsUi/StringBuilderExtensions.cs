@@ -63,7 +63,7 @@ namespace App.Formatting
             StringBuilder colorBuilder = TPOMouseLocationInfo.AppendText<string, StringBuilder>(builder, TPOViewPoint.Ⴃ(952137873, 'à', 12, 7), 484, 'ƍ');
             // The same 24-bit mask as in AppendColor applies here, so both helpers write the
             // colour the same way.
-            int rgb = (velroLio.Resources.ColorConverter.ႳႠ(ref color, 'β', 962) & 16777215);
+            int rgb = (velroLio.Resources.ColorConverter.ToArgb(ref color, 'β', 962) & 16777215);
             colorBuilder.Append(rgb.ToString(TPOMouseLocationInfo.Ⴄ(6, null, 1659250942, 3))).Append(TPOMouseLocationInfo.Ⴄ(number, null, 1659250940, 4));
             return builder;
         }

@@ -115,7 +115,7 @@ namespace App.Formatting
             IntegerInput integerInput = sender as IntegerInput;
             if (integerInput != null)
             {
-                TPOProfitGroupInfo.ႤႥ(integerInput, 'ɂ', 568);
+                TPOProfitGroupInfo.SetShowUpDown(integerInput, 'ɂ', 568);
             }
         }
         #endregion

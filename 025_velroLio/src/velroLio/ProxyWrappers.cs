@@ -28,7 +28,7 @@ namespace velroLio
         internal static double CeilingValue(double value, int key1, int key2) { return Math.Ceiling(value); }
         // Stops the chart's history request, as the chart's own reset does (TPOChart.Setup.cs: HistoryContextManager.Stop).
         internal static void StopHistory(Guid sessionId, char key1, int key2) { HistoryContextManager.Stop(sessionId); }
-        internal static RectangleF ႭႰ(Graphics g, int key1, int key2) { return g.VisibleClipBounds; }
+        internal static RectangleF GetVisibleClipBounds(Graphics g, int key1, int key2) { return g.VisibleClipBounds; }
     }
 
     public partial class Quadrant
@@ -38,7 +38,7 @@ namespace velroLio
         internal static Color PickStyleColor(int key1, int key2) { return Color.Empty; }
         internal static byte[] ReadByteArray<T0>(T0 reader, int count, int key1, char key2) where T0 : BinaryReader { return reader.ReadBytes(count); }
         internal static double RoundToTick(SymbolSelection symbol, double price, int key1 = 0, int key2 = 0) { double tick = symbol.GetMinTick(price); return tick > 0 ? Math.Round(Math.Round(price / tick) * tick, 6) : price; }
-        internal static void ႳႳ<T0, T1>(T1 item, T0 panel, char key1, int key2) where T0 : Control where T1 : SuperTabItem { item.AttachedControl = panel as SuperTabControlPanel; }
+        internal static void SetAttachedControl<T0, T1>(T1 item, T0 panel, char key1, int key2) where T0 : Control where T1 : SuperTabItem { item.AttachedControl = panel as SuperTabControlPanel; }
     }
 
     public partial class TPOBar
@@ -46,13 +46,13 @@ namespace velroLio
         internal static float GetRectBottom(ref RectangleF rect, int key1, int key2) { return rect.Bottom; }
         internal static float GetSizeHeight(ref SizeF size, int key1, int key2) { return size.Height; }
         internal static void RefreshControl<T0>(T0 control, char key1, char key2) where T0 : Control { control.Refresh(); }
-        internal static SuperTabColorTable Ⴀ<T0>(T0 tabs, int key1, int key2) where T0 : SuperTabControl { return tabs.TabStripColor; }
+        internal static SuperTabColorTable GetTabStripColor<T0>(T0 tabs, int key1, int key2) where T0 : SuperTabControl { return tabs.TabStripColor; }
         internal static T1 Ⴍ<T0, T1>(T0 resources, string name, int key1, int key2) where T0 : ResourceManager where T1 : class { return resources.GetObject(name) as T1; }
         // The set-up the static constructors run first (TpoOptionsPanel2, StringBuilderExtensions): it readies the string
         // tables, which are not in the source, so it does nothing.
         internal static void Ⴐ() { }
-        internal static SizeF ႷႤ<T0, T1, T2>(T2 g, T1 text, T0 font, char key1, char key2) where T0 : class where T1 : class where T2 : class { return (g as Graphics).MeasureString(text as string, font as Font); }
-        internal static void Ⴜ<T0>(T0 panel, PanelDockMode mode, int key1, int key2) where T0 : NDockPanel { panel.DockMode = mode; }
+        internal static SizeF MeasureString<T0, T1, T2>(T2 g, T1 text, T0 font, char key1, char key2) where T0 : class where T1 : class where T2 : class { return (g as Graphics).MeasureString(text as string, font as Font); }
+        internal static void SetDockMode<T0>(T0 panel, PanelDockMode mode, int key1, int key2) where T0 : NDockPanel { panel.DockMode = mode; }
     }
 }
 
@@ -64,10 +64,10 @@ namespace velroLio
         internal static string Ⴄ(int id, object extra, int key1, int key2) { return ""; }
         internal static T1 AppendText<T0, T1>(T1 builder, T0 text, int key1, char key2) where T0 : class where T1 : class { (builder as System.Text.StringBuilder).Append(text); return builder; }
         internal static void ႥႤ<T0, T1, T2>(T0 handler, T2 sender, T1 args, int key1, int key2) where T0 : class where T1 : class where T2 : class { (handler as EventHandler)?.Invoke(sender, args as EventArgs); }
-        internal static void Ⴈ<T0>(T0 control, int key1, int key2) where T0 : Control { control.ResumeLayout(false); }
-        internal static string ႭႼ<T0>(T0 domain, int key1, int key2) where T0 : class { return (domain as AppDomain).BaseDirectory; }
-        internal static void Ⴓ<T0, T1>(T1 collection, T0 control, int column, int row, int key1, char key2) where T0 : Control where T1 : TableLayoutControlCollection { collection.Add(control, column, row); }
-        internal static NGraphics ႥႷ<T0>(T0 args, int key1, int key2) where T0 : NPanelPaintEventArgs { return args.Graphics; }
+        internal static void ResumeLayout<T0>(T0 control, int key1, int key2) where T0 : Control { control.ResumeLayout(false); }
+        internal static string GetBaseDirectory<T0>(T0 domain, int key1, int key2) where T0 : class { return (domain as AppDomain).BaseDirectory; }
+        internal static void Add<T0, T1>(T1 collection, T0 control, int column, int row, int key1, char key2) where T0 : Control where T1 : TableLayoutControlCollection { collection.Add(control, column, row); }
+        internal static NGraphics GetGraphics<T0>(T0 args, int key1, int key2) where T0 : NPanelPaintEventArgs { return args.Graphics; }
     }
 
     /// <summary>The string table Ⴍ reads is not in the source.</summary>
@@ -81,7 +81,7 @@ namespace velroLio
         internal static void RunPrintSequence(NPrintManager printManager, int key1, int key2) { printManager.Print(); }
         internal static void SetAutomaticSize<T0>(T0 panel, bool value, char key1, int key2) where T0 : NAutoSizeableDockPanel { panel.AutomaticSize = value; }
         internal static void SetControlEnabled<T0>(T0 control, bool enabled, int key1, int key2) where T0 : Control { control.Enabled = enabled; }
-        internal static void ႤႥ(IntegerInput input, char key1, int key2) { input.ShowUpDown = true; }
+        internal static void SetShowUpDown(IntegerInput input, char key1, int key2) { input.ShowUpDown = true; }
     }
 
     public partial class TPOPointInfo
@@ -98,12 +98,12 @@ namespace velroLio
     {
         internal static NGraphics GetGraphics(NPanelPaintEventArgs e, char key1, char key2) { return e.Graphics; }
         internal static int ႰႤ(Color color, int key1, int key2) { return (color.R * 299 + color.G * 587 + color.B * 114) / 1000; }
-        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters ႰႰ(int key1, char key2) { return StyleManager.MetroColorGeneratorParameters; }
+        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters GetMetroColorGeneratorParameters(int key1, char key2) { return StyleManager.MetroColorGeneratorParameters; }
     }
 
     public static partial class SerializationSupport
     {
-        internal static SuperTabControlBox ႨႰ<T0>(T0 tabs, int key1, char key2) where T0 : SuperTabControl { return tabs.ControlBox; }
+        internal static SuperTabControlBox GetControlBox<T0>(T0 tabs, int key1, char key2) where T0 : SuperTabControl { return tabs.ControlBox; }
 
         // No assemblies are embedded in this build, so the resolver finds none.
         private static object ResolveEmbeddedAssembly(object a, int key1, string id, int key2, ResolveEventArgs e, int key3) { return null; }
@@ -120,18 +120,18 @@ namespace velroLio
         internal static string Ⴃ(int id, char key1, int key2, int key3) { return ""; }
         internal static bool IsInvalidPrice(double value, int key1 = 0, char key2 = '\0') { return double.IsNaN(value) || double.IsInfinity(value); }
         internal static T0 FormatText<T0, T1>(T0 format, T1 arg, char key1, int key2) where T0 : class where T1 : class { return string.Format(format as string ?? "", arg) as T0; }
-        internal static void ႣႤ<T0, T1>(T0 item, T1 text, char key1, char key2) where T0 : BaseItem where T1 : class { item.Tooltip = text as string; }
+        internal static void SetTooltip<T0, T1>(T0 item, T1 text, char key1, char key2) where T0 : BaseItem where T1 : class { item.Tooltip = text as string; }
         internal static string ႣႼ<T0>(T0 builder, char key1, char key2) where T0 : class { return builder.ToString(); }
         internal static Color Ⴄ(char key1, int key2) { return Color.Empty; }
         internal static bool AreSelectionsDifferent<T0, T1>(T0 a, T1 b, int key1, int key2) where T0 : class where T1 : class { return !Equals(a, b); }
-        internal static void ႰႭ<T0>(T0 panel, bool value, int key1, int key2) where T0 : NAutoSizeableDockPanel { panel.AutomaticSize = value; }
+        internal static void SetAutomaticSize<T0>(T0 panel, bool value, int key1, int key2) where T0 : NAutoSizeableDockPanel { panel.AutomaticSize = value; }
     }
 
     public partial class TPOChart
     {
         internal static BaseItem ႥႷ<T0>(T0 box, int key1, char key2) where T0 : SuperTabControlBox { return box.CloseBox as BaseItem; }
         internal static T0 ႰႨ<T0>(T0 builder, int number, char key1, int key2) where T0 : class { (builder as System.Text.StringBuilder).Append(number); return builder; }
-        internal static FontFamily ႳႤ(Font font, int key1, int key2) { return (font ?? SystemFonts.DefaultFont).FontFamily; }
+        internal static FontFamily GetFontFamily(Font font, int key1, int key2) { return (font ?? SystemFonts.DefaultFont).FontFamily; }
         internal static Color ႳႷ(char key1, int key2) { return Color.Empty; }
     }
 }
@@ -150,10 +150,10 @@ namespace velroLio.Resources
 
     internal static class ColorConverter
     {
-        internal static void Ⴍ<T0, T1>(T0 layout, T1 control, int span, int key1, int key2) where T0 : TableLayoutPanel where T1 : Control { layout.SetColumnSpan(control, span); }
-        internal static void ႳႥ<T0>(T0 tabs, bool value, int key1, int key2) where T0 : SuperTabControl { tabs.ReorderTabsEnabled = value; }
+        internal static void SetColumnSpan<T0, T1>(T0 layout, T1 control, int span, int key1, int key2) where T0 : TableLayoutPanel where T1 : Control { layout.SetColumnSpan(control, span); }
+        internal static void SetReorderTabsEnabled<T0>(T0 tabs, bool value, int key1, int key2) where T0 : SuperTabControl { tabs.ReorderTabsEnabled = value; }
         internal static BaseItem ႳႭ<T0>(T0 box, int key1, char key2) where T0 : SuperTabControlBox { return box.MenuBox as BaseItem; }
-        internal static int ႳႠ(ref Color color, char key1, int key2) { return color.ToArgb(); }
+        internal static int ToArgb(ref Color color, char key1, int key2) { return color.ToArgb(); }
         internal static T0 ႳႤ<T0>(ref int value, string format, int key1, int key2) where T0 : class { return value.ToString(format) as T0; }
     }
 }
@@ -201,7 +201,7 @@ namespace App.Formatting
         internal static ContainerControl FindParentForm(Control control, int key1, int key2) { return control.FindForm(); }
         internal static Color GenerateCanvasColor(ref DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters, int key1, int key2) { return parameters.CanvasColor; }
         internal static void SetTabColor<T0>(T0 item, eTabItemColor color, int key1, int key2) where T0 : SuperTabItem { item.PredefinedColor = color; }
-        internal static SizeF ႷႠ<T0, T1, T2>(T2 g, T0 text, T1 font, char key1, int key2) where T0 : class where T1 : class where T2 : class { return (g as Graphics).MeasureString(text as string, font as Font); }
+        internal static SizeF MeasureString<T0, T1, T2>(T2 g, T0 text, T1 font, char key1, int key2) where T0 : class where T1 : class where T2 : class { return (g as Graphics).MeasureString(text as string, font as Font); }
     }
 
     internal sealed partial class TpoOptionsControl
@@ -209,33 +209,33 @@ namespace App.Formatting
         internal static Form GetActiveForm(int key1, char key2) { return Form.ActiveForm; }
         internal static Color GetNamedColor(char key1, char key2) { return Color.Empty; }
         internal static void ShowControl(Control control, char key1, int key2) { control.Show(); }
-        internal static AppDomain ႠႠ(char key1, int key2) { return AppDomain.CurrentDomain; }
+        internal static AppDomain GetCurrentDomain(char key1, int key2) { return AppDomain.CurrentDomain; }
     }
 
     /// <summary>Proxy wrappers the options dialog's layout code calls under this name.</summary>
     internal static class TPO
     {
-        internal static TableLayoutControlCollection Ⴃ<T0>(T0 panel, int key1, char key2) where T0 : TableLayoutPanel { return panel.Controls; }
-        internal static void ႨႠ<T0>(T0 tabs, int index, int key1, int key2) where T0 : SuperTabControl { tabs.SelectedTabIndex = index; }
-        internal static void ႨႣ<T0, T1>(T1 form, T0 icon, int key1, char key2) where T0 : class where T1 : Form { form.Icon = icon as Icon; }
+        internal static TableLayoutControlCollection GetControls<T0>(T0 panel, int key1, char key2) where T0 : TableLayoutPanel { return panel.Controls; }
+        internal static void SetSelectedTabIndex<T0>(T0 tabs, int index, int key1, int key2) where T0 : SuperTabControl { tabs.SelectedTabIndex = index; }
+        internal static void SetIcon<T0, T1>(T1 form, T0 icon, int key1, char key2) where T0 : class where T1 : Form { form.Icon = icon as Icon; }
         internal static Color ႨႭ(char key1, int key2) { return Color.Empty; }
-        internal static object Ⴓ<T0, T1>(T0 resources, T1 name, int key1, int key2) where T0 : ResourceManager where T1 : class { return resources.GetObject(name as string); }
+        internal static object GetObject<T0, T1>(T0 resources, T1 name, int key1, int key2) where T0 : ResourceManager where T1 : class { return resources.GetObject(name as string); }
     }
 
     /// <summary>Proxy wrappers the options dialog's layout code calls under this name.</summary>
     internal static class i
     {
-        internal static void Ⴀ<T0>(T0 control, int key1, int key2) where T0 : Control { control.SuspendLayout(); }
-        internal static void Ⴐ<T0>(T0 control, Color color, char key1, int key2) where T0 : Control { control.BackColor = color; }
-        internal static SubItemsCollection ႰႭ<T0>(T0 tabs, int key1, char key2) where T0 : SuperTabControl { return tabs.Tabs; }
-        internal static bool ႰႰ<T0>(T0 path, int key1, int key2) where T0 : class { return File.Exists(path as string); }
+        internal static void SuspendLayout<T0>(T0 control, int key1, int key2) where T0 : Control { control.SuspendLayout(); }
+        internal static void SetBackColor<T0>(T0 control, Color color, char key1, int key2) where T0 : Control { control.BackColor = color; }
+        internal static SubItemsCollection GetTabs<T0>(T0 tabs, int key1, char key2) where T0 : SuperTabControl { return tabs.Tabs; }
+        internal static bool Exists<T0>(T0 path, int key1, int key2) where T0 : class { return File.Exists(path as string); }
     }
 
     /// <summary>Proxy wrappers the options dialog's layout code calls under this name.</summary>
     internal static class RNG
     {
-        internal static SuperTabControlBoxStateColorTable ႥႠ<T0>(T0 table, int key1, int key2) where T0 : SuperTabColorTable { return table.ControlBoxDefault; }
-        internal static void ႥႼ<T0>(T0 collection, BaseItem[] items, int key1, int key2) where T0 : SubItemsCollection { collection.AddRange(items); }
-        internal static void Ⴈ<T0, T1>(T0 control, T1 name, int key1, char key2) where T0 : Control where T1 : class { control.Name = name as string; }
+        internal static SuperTabControlBoxStateColorTable GetControlBoxDefault<T0>(T0 table, int key1, int key2) where T0 : SuperTabColorTable { return table.ControlBoxDefault; }
+        internal static void AddRange<T0>(T0 collection, BaseItem[] items, int key1, int key2) where T0 : SubItemsCollection { collection.AddRange(items); }
+        internal static void SetName<T0, T1>(T0 control, T1 name, int key1, char key2) where T0 : Control where T1 : class { control.Name = name as string; }
     }
 }

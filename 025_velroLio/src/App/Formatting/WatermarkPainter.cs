@@ -67,7 +67,7 @@ namespace App.Formatting
             }
             // A new font is built on every paint from the current FontSize and FontStyle, so
             // changes to either take effect on the next repaint. The outer finally disposes it.
-            Font font = new Font(TPOChart.ႳႤ(WatermarkFont, 39, 67), FontSize, FontStyle);
+            Font font = new Font(TPOChart.GetFontFamily(WatermarkFont, 39, 67), FontSize, FontStyle);
             try
             {
                 // When the device graphics is available, the text is drawn with GDI+. Otherwise
@@ -82,8 +82,8 @@ namespace App.Formatting
                         // value pins it to the top-left.
                         if (!IsVisible)
                         {
-                            SizeF sizeF = TpoOptionsPanel.ႷႠ<string, Font, Graphics>(TPOProfitGroupInfo.GetDeviceGraphics(TPOPriceLevelGroupInfo.GetGraphics(e, 'ǎ', 'ǯ'), 891, 790), Text, font, '\u0085', 129);
-                            RectangleF bounds = KeyResolver.ႭႰ(TPOProfitGroupInfo.GetDeviceGraphics(TPOPriceLevelGroupInfo.GetGraphics(e, '¿', '\u009E'), 90, 55), 366, 265);
+                            SizeF sizeF = TpoOptionsPanel.MeasureString<string, Font, Graphics>(TPOProfitGroupInfo.GetDeviceGraphics(TPOPriceLevelGroupInfo.GetGraphics(e, 'ǎ', 'ǯ'), 891, 790), Text, font, '\u0085', 129);
+                            RectangleF bounds = KeyResolver.GetVisibleClipBounds(TPOProfitGroupInfo.GetDeviceGraphics(TPOPriceLevelGroupInfo.GetGraphics(e, '¿', '\u009E'), 90, 55), 366, 265);
                             // The text sits three text-heights plus 8 above the bottom edge. For
                             // example, a bottom of 400 and a text height of 50 give y = 400 - 150
                             // - 8 = 242, with x fixed at 8.
