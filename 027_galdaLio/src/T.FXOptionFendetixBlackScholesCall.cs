@@ -279,7 +279,7 @@ namespace galdaLio
 			if (!FXOptionFendetixBlackScholesPutCrypto.IsValidPriceRange(underlyingPrice, 934, 896))
 				return true;
 
-			price = Portfolio.PortfolioViewPayoffSettings.ႳႳ<Tick>(tick, 898, 'Ϲ');
+			price = Portfolio.PortfolioViewPayoffSettings.TryGetLast<Tick>(tick, 898, 'Ϲ');
 
 			if (price > 0d)
 			{
@@ -700,7 +700,7 @@ namespace galdaLio
 				}
 				else
 				{
-					if (Resources.GammaScalping.Ⴅ<RealMarketOrder>(single, 124, 122) == 0d)
+					if (Resources.GammaScalping.GetFilledQuantity<RealMarketOrder>(single, 124, 122) == 0d)
 						return;
 					if (GammaScalping.GetFilledPrice<RealMarketOrder>(single, 928, 1004) < double.Epsilon)
 						return;
@@ -724,7 +724,7 @@ namespace galdaLio
 						}
 					}
 
-					if (string.IsNullOrEmpty(Resources.TradeTooltip.ႠႤ<RealMarketOrder>(single, 138, 170)) && m_strategy != null)
+					if (string.IsNullOrEmpty(Resources.TradeTooltip.GetNote<RealMarketOrder>(single, 138, 170)) && m_strategy != null)
 						Loader.PaperTrade3.SetStrategyName<RealMarketOrder, string>(single, m_strategy.Name, '̝', 784);
 				}
 
@@ -861,7 +861,7 @@ namespace galdaLio
 			// enabled.
 			if (m_useForHedge && source != OrderSource.HEDGING && m_strategy.Settings.GlobalHedgeEnable)
 			{
-				Portfolio.PortfolioViewCommitmentSettings.Ⴍ<IWin32Window, string, string>(Resources.Security.ႭႷ(), Underlying.FormatWithArgs<object, string>(Resources.Security.ႭႼ(), Name, 482, 'ǵ'), false, null, 337, 285);
+				Portfolio.PortfolioViewCommitmentSettings.ShowTaskMessage<IWin32Window, string, string>(Resources.Security.ႭႷ(), Underlying.FormatWithArgs<object, string>(Resources.Security.ႭႼ(), Name, 482, 'ǵ'), false, null, 337, 285);
 				return null;
 			}
 
@@ -1041,7 +1041,7 @@ namespace galdaLio
 		/// <returns></returns>
 		private string ProfitLossPrice_Formatted()
 		{
-			return NonUSDProfitLossPriceValue.ToString((IFormatProvider)Resources.TradeTooltip.ႠႣ(48, 40));
+			return NonUSDProfitLossPriceValue.ToString((IFormatProvider)Resources.TradeTooltip.GetInvariantCulture(48, 40));
 		}
 		/// <summary>
 		/// Returns the bid tick value ideal for worksheets, that is without any ad-hoc formatting.

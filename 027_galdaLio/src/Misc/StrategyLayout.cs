@@ -339,8 +339,8 @@ namespace galdaLio.Misc
 		public static void ClearUserDefinedDefaultStrategyLayout()
 		{
 			// The path may be resolved again here before deleting.
-			if ( Resources.Strategy.ႠႤ<string>(FILE_NAME_DEFAULT, 617, 543) )
-				FILE_NAME_DEFAULT = WhatIfPlan.Ⴀ<string, string>(Options.FX.FXOptionEuropeanPutBarrierDownIn.BuildMailBody(533, 521), Portfolio.PortfolioViewHistoryDataSettings.ႨႰ(356351517, 25, 3, null), 586, 614);
+			if ( Resources.Strategy.IsNullOrEmpty<string>(FILE_NAME_DEFAULT, 617, 543) )
+				FILE_NAME_DEFAULT = WhatIfPlan.Concat<string, string>(Options.FX.FXOptionEuropeanPutBarrierDownIn.BuildMailBody(533, 521), Portfolio.PortfolioViewHistoryDataSettings.ႨႰ(356351517, 25, 3, null), 586, 614);
 
 			// Does nothing when no path is set or the file does not exist.
 			if ( !string.IsNullOrEmpty(FILE_NAME_DEFAULT) )
@@ -358,7 +358,7 @@ namespace galdaLio.Misc
 		{
 			// Saving is skipped under this condition. A failed write shows an error dialog instead
 			// of throwing.
-			if (Resources.Strategy.ႠႤ<string>(FILE_NAME_DEFAULT, 954, 972))
+			if (Resources.Strategy.IsNullOrEmpty<string>(FILE_NAME_DEFAULT, 954, 972))
 				return;
 
 			if ( SaveToFileBinary(FILE_NAME_DEFAULT) )
@@ -374,7 +374,7 @@ namespace galdaLio.Misc
 		{
 			// Returns null when the file is absent or cannot be read, and callers then use
 			// built-in defaults.
-			if (Resources.Strategy.ႠႤ<string>(FILE_NAME_DEFAULT, 433, 455))
+			if (Resources.Strategy.IsNullOrEmpty<string>(FILE_NAME_DEFAULT, 433, 455))
 				return null;
 
 			else if (!Loader.OptionVolatilitySnapshot.PathExists<string>(FILE_NAME_DEFAULT, 'ĺ', 331))

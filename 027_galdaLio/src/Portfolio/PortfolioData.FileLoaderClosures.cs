@@ -378,7 +378,7 @@ namespace galdaLio.Portfolio {
                 // succeeded.
                 if (!Owner.LoadStrategy(FileName)) {
 
-                    galdaLio.Resources.Security.Ⴀ<object, Logger>(
+                    galdaLio.Resources.Security.Error<object, Logger>(
                         Logger.Iceberg,
                         string.Format(galdaLio.Options.WarrantPut.DecodeString(0, 35492198, null), FileName),
                         387,

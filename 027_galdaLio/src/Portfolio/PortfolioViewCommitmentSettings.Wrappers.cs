@@ -12,6 +12,6 @@ namespace galdaLio.Portfolio
     // int/char arguments are obfuscation and ignored.
     public partial class PortfolioViewCommitmentSettings
     {
-        internal static void Ⴍ<T0, T1, T2>(T1 caption, T2 text, bool modal, T0 owner, int key1, int key2) where T0 : System.Windows.Forms.IWin32Window => beeUI.beeDialogs.ShowTaskMessage((string)(object)caption, (string)(object)text, modal, owner);
+        internal static void ShowTaskMessage<T0, T1, T2>(T1 caption, T2 text, bool modal, T0 owner, int key1, int key2) where T0 : System.Windows.Forms.IWin32Window => beeUI.beeDialogs.ShowTaskMessage((string)(object)caption, (string)(object)text, modal, owner);
     }
 }

@@ -12,6 +12,6 @@ namespace galdaLio.Portfolio
     // int/char arguments are obfuscation and ignored.
     public partial class PortfolioViewLegs
     {
-        internal static void ႷႠ<T0>(T0 quotation, double value, int key1, int key2) where T0 : beeTheoreticals.TheoreticalQuotation => quotation.TimeValue = value;
+        internal static void SetTimeValue<T0>(T0 quotation, double value, int key1, int key2) where T0 : beeTheoreticals.TheoreticalQuotation => quotation.TimeValue = value;
     }
 }

@@ -12,6 +12,6 @@ namespace galdaLio.Portfolio
     // int/char arguments are obfuscation and ignored.
     public partial class PortfolioViewPayoffSettings
     {
-        internal static double ႳႳ<T0>(T0 tick, int key1, char key2) where T0 : Tick => tick.TryGetLast();
+        internal static double TryGetLast<T0>(T0 tick, int key1, char key2) where T0 : Tick => tick.TryGetLast();
     }
 }

@@ -19,7 +19,7 @@ namespace galdaLio.Resources
         internal static void Log<T0, T1>(T1 logger, T0 message, int check1, char check2) where T1 : Logger => logger.Info(message);
         internal static void LogMessage<T0, T1>(T1 logger, T0 message, int check1, char check2) where T1 : Logger => logger.Info(message);
         internal static void LogError<T0, T1>(T1 logger, T0 message, int check1, char check2) where T1 : Logger => logger.Error(message);
-        internal static void Ⴀ<T0, T1>(T1 logger, T0 message, int check1, char check2) where T1 : Logger => logger.Error(message);
+        internal static void Error<T0, T1>(T1 logger, T0 message, int check1, char check2) where T1 : Logger => logger.Error(message);
         internal static void LogWarning(Logger logger, object message) => logger.Warn(message);
         internal static void WriteLog(Logger logger, object message) => logger.Info(message);
         internal static string GetHedgeEnabledMessage() => "";
@@ -55,12 +55,12 @@ namespace galdaLio.Resources
         internal static int CompareDouble(double value, int check1, int check2) => value.CompareTo(0.0);
         internal static int GetSign(double value, int check1, int check2) => Math.Sign(value);
         internal static int SignOf(double value, int check1, int check2) => Math.Sign(value);
-        internal static int ႠႥ(double value, int check1, int check2) => Math.Sign(value);
+        internal static int Sign(double value, int check1, int check2) => Math.Sign(value);
         internal static int ToInt32Value(double value, int check1, int check2) => Convert.ToInt32(value);
         internal static bool IsEmpty<T0>(T0 text, int check1, int check2) => string.IsNullOrEmpty(text as string);
         internal static bool IsEmptyString(string text, int check1, int check2) => string.IsNullOrEmpty(text);
         internal static bool IsEmptyString<T0>(T0 text, int check1, int check2) => string.IsNullOrEmpty(text as string);
-        internal static bool ႠႤ<T0>(T0 text, int check1, int check2) => string.IsNullOrEmpty(text as string);
+        internal static bool IsNullOrEmpty<T0>(T0 text, int check1, int check2) => string.IsNullOrEmpty(text as string);
         internal static bool IsLess(double a, double b) => a < b;
         internal static bool IsWildCard(string ticker) => ticker != null && (ticker.Contains("*") || ticker.Contains("?"));
         internal static double Ⴄ<T0>(T0 tick, int check1, int check2) where T0 : Tick => tick.Price;
@@ -120,8 +120,8 @@ namespace galdaLio.Resources
         internal static string ReasonLevelCrossed => "";
         internal static string ReasonManual => "";
         internal static string ReasonTimeElapsed => "";
-        internal static void Ⴄ<T0>(T0 quote, double volatility, char key1, int key2) where T0 : beeTheoreticals.TheoreticalQuotation => quote.ImplVolatility = volatility;
-        internal static double Ⴅ<T0>(T0 order, int key1, int key2) where T0 : DataFeed.RealMarketOrder => order.FilledQuantity;
+        internal static void SetImplVolatility<T0>(T0 quote, double volatility, char key1, int key2) where T0 : beeTheoreticals.TheoreticalQuotation => quote.ImplVolatility = volatility;
+        internal static double GetFilledQuantity<T0>(T0 order, int key1, int key2) where T0 : DataFeed.RealMarketOrder => order.FilledQuantity;
     }
 }
 

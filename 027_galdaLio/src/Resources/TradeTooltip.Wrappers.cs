@@ -15,8 +15,8 @@ namespace galdaLio.Resources
     {
         internal static T0 ComputeAverage<T0>(T0 source, int periods, int key1, int key2) where T0 : PrinoTec.EasyScript.TaSdkField => (T0)PrinoTec.EasyScript.TechnicalAnalysis.SimpleMovingAverage(source, periods);
         internal static string Ⴃ(string a0, int a1, int a2) => "";
-        internal static string ႠႤ<T0>(SingleRealMarketOrder order, int key1, int key2) => order.Note;
-        internal static object ႠႣ(int key1, int key2) => CultureInfo.InvariantCulture;
+        internal static string GetNote<T0>(SingleRealMarketOrder order, int key1, int key2) => order.Note;
+        internal static object GetInvariantCulture(int key1, int key2) => CultureInfo.InvariantCulture;
         internal static bool WaitForValue(calneVo.ThreadSafeLong counter, long value, int timeoutMs, int stepMs) { for (int waited = 0; counter.Value != value; waited += stepMs) { if (waited >= timeoutMs) return false; System.Threading.Thread.Sleep(stepMs); } return true; }
         internal static double Divide<T0, T1>(T0 a, T1 b, int key1, char key2) where T0 : PrinoTec.EasyScript.TaSdkField where T1 : PrinoTec.EasyScript.TaSdkField => a.Value / b.Value;
     }

@@ -207,7 +207,7 @@ VALUES(@valuationDate,@RicHash, @RefreshDate, @T_B, @L_RX, @R_Split, @F_Div_UN, 
                     for (int j = 0; j < width; j++)
                     {
                         double x = num + j * num2;
-                        values[j] = WhatIfPlanElement.ႤႥ<Spline>(InitialExposure, x, 'ʐ', 'ʐ');
+                        values[j] = WhatIfPlanElement.GetPoint<Spline>(InitialExposure, x, 'ʐ', 'ʐ');
                     }
                     Vector<double> sum = new Vector<double>(point, i) + new Vector<double>(values, 0);
                     sum.CopyTo(point, i);
@@ -217,7 +217,7 @@ VALUES(@valuationDate,@RicHash, @RefreshDate, @T_B, @L_RX, @R_Split, @F_Div_UN, 
                 }
                 for (; i < Length; i++)
                 {
-                    point[i] += WhatIfPlanElement.ႤႥ<Spline>(InitialExposure, num, 'Ƿ', 'Ƿ');
+                    point[i] += WhatIfPlanElement.GetPoint<Spline>(InitialExposure, num, 'Ƿ', 'Ƿ');
                     num += num2;
                 }
                 return;
@@ -225,7 +225,7 @@ VALUES(@valuationDate,@RicHash, @RefreshDate, @T_B, @L_RX, @R_Split, @F_Div_UN, 
 
             for (int i = 0; i < Length; i++)
             {
-                point[i] += WhatIfPlanElement.ႤႥ<Spline>(InitialExposure, num, 'Ϯ', 'Ϯ');
+                point[i] += WhatIfPlanElement.GetPoint<Spline>(InitialExposure, num, 'Ϯ', 'Ϯ');
                 num += num2;
             }
         }

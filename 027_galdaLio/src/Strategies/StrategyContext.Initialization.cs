@@ -224,7 +224,7 @@ public partial class StrategyContext : IDisposable
 
             if (Extensions != null && extensionData != null)
             {
-                PortfolioSimulationParameters.Ⴗ<Action>(1000, new Action(SyncExtensionData), 950, 'π');
+                PortfolioSimulationParameters.AddAction<Action>(1000, new Action(SyncExtensionData), 950, 'π');
             }
 
             object allTrades = GetAllTrades();

@@ -428,7 +428,7 @@ namespace galdaLio.Strategies
                 double previousUnRealized = state.ႷႣႰ - DailyPL;
                 if (FXOptionEuropeanVanillaPut.ToInt64Value(previousUnRealized, 'Ϫ', 914))
                 {
-                    state.Ⴐ = galdaLio.Resources.Strategy.ႠႥ(state.ႷႼ, 714, 719) * CorrelationTracker.AbsoluteValue(state.Ⴅ * 100.0 / previousUnRealized - 100.0, 'ɝ', 572);
+                    state.Ⴐ = galdaLio.Resources.Strategy.Sign(state.ႷႼ, 714, 719) * CorrelationTracker.AbsoluteValue(state.Ⴅ * 100.0 / previousUnRealized - 100.0, 'ɝ', 572);
                 }
                 // These differences are stored after the ratios above, so they always use the
                 // freshly computed totals.

@@ -189,13 +189,13 @@ namespace galdaLio.Trades
                                 // the trade holds, not only the saved row.
                                 galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.ApplyDelta<TheoreticalQuotation>(Quotation, optionCalc.Delta, 'ʍ', 744);
                                 galdaLio.Options.OptionBinomialEuropeanPut.ApplyGamma<TheoreticalQuotation>(Quotation, global::Loader.OptionVolatilitySnapshot.GetOptionValue<OptionCalc>(optionCalc, 986, 'χ'), 88, 20);
-                                galdaLio.Resources.GammaScalping.Ⴄ<TheoreticalQuotation>(Quotation, global::Loader.ChartState.ReadVolatility<OptionCalc>(optionCalc, 'Ϭ', 1015), '?', 107);
+                                galdaLio.Resources.GammaScalping.SetImplVolatility<TheoreticalQuotation>(Quotation, global::Loader.ChartState.ReadVolatility<OptionCalc>(optionCalc, 'Ϭ', 1015), '?', 107);
                                 galdaLio.Options.OptionBinomialEuropeanCall.SetPriceAndTheta<TheoreticalQuotation>(Quotation, galdaLio.WhatIf.WhatIfPlanItem.Ⴃ<OptionCalc>(optionCalc, 658, '˹'), 19, 86);
                                 galdaLio.Strategies.DailyRealizedTrade.SetRho<TheoreticalQuotation>(Quotation, optionCalc.Rho, 626, 627);
-                                galdaLio.Portfolio.PortfolioViewLegs.ႷႠ<TheoreticalQuotation>(Quotation, galdaLio.Hedging.AutoHedgeNormalLogDelta.ComputeOptionValue<OptionCalc>(optionCalc, 975, 1010), 290, 353);
+                                galdaLio.Portfolio.PortfolioViewLegs.SetTimeValue<TheoreticalQuotation>(Quotation, galdaLio.Hedging.AutoHedgeNormalLogDelta.ComputeOptionValue<OptionCalc>(optionCalc, 975, 1010), 290, 353);
                                 galdaLio.Options.OptionBinomialEuropeanCall.SetPriceAndTheta<TheoreticalQuotation>(Quotation, galdaLio.Options.WarrantPut.CalculateGreek<OptionCalc>(optionCalc, 984, 920), 13, 75);
-                                galdaLio.Underlyings.DownloadData.Ⴜ<TheoreticalQuotation>(Quotation, global::Loader.OptionVolatilitySnapshot.GetOptionValue<OptionCalc>(optionCalc, 742, '˸'), 'É', 171);
-                                galdaLio.Underlyings.DownloadData.Ⴜ<TheoreticalQuotation>(Quotation, galdaLio.WhatIf.WhatIfPlanItem.Ⴃ<OptionCalc>(optionCalc, 259, 'ů'), 'ɯ', 526);
+                                galdaLio.Underlyings.DownloadData.SetImplVolatility<TheoreticalQuotation>(Quotation, global::Loader.OptionVolatilitySnapshot.GetOptionValue<OptionCalc>(optionCalc, 742, '˸'), 'É', 171);
+                                galdaLio.Underlyings.DownloadData.SetImplVolatility<TheoreticalQuotation>(Quotation, galdaLio.WhatIf.WhatIfPlanItem.Ⴃ<OptionCalc>(optionCalc, 259, 'ů'), 'ɯ', 526);
                             }
                         }
                         // The greek columns are added only in this branch or in the else branch,

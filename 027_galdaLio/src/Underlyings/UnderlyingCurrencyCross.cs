@@ -110,7 +110,7 @@ namespace galdaLio.Underlyings
             {
                 if ( w == null )
                 {
-                    Resources.Security.Ⴀ<object, Logger>( OptionFutureBinomialCall.ResolveLogger( '\u028e', 735 ), FXOptionFendetixBlackScholesPut.DecodeLookupString( 7, typeof( StrategyMarketSessionTimesMode ), 1921023997 ), 299, '\u010a' );
+                    Resources.Security.Error<object, Logger>( OptionFutureBinomialCall.ResolveLogger( '\u028e', 735 ), FXOptionFendetixBlackScholesPut.DecodeLookupString( 7, typeof( StrategyMarketSessionTimesMode ), 1921023997 ), 299, '\u010a' );
                     return;
                 }
                 // The record is built in a separate memory stream first, so its length is known
@@ -140,7 +140,7 @@ namespace galdaLio.Underlyings
             {
                 if ( ms == null )
                 {
-                    Resources.Security.Ⴀ<object, Logger>( OptionFutureBinomialCall.ResolveLogger( '\u0311', 832 ), Resources.Strategy.Ⴄ( 4, typeof( UnderlyingForward ), 1625825935 ), 293, '\u0104' );
+                    Resources.Security.Error<object, Logger>( OptionFutureBinomialCall.ResolveLogger( '\u0311', 832 ), Resources.Strategy.Ⴄ( 4, typeof( UnderlyingForward ), 1625825935 ), 293, '\u0104' );
                     return null;
                 }
 
@@ -162,7 +162,7 @@ namespace galdaLio.Underlyings
                         result.INT_OnDeserialized();
                         return result;
                     }
-                    Resources.Security.Ⴀ<object, Logger>( OptionFutureBinomialCall.ResolveLogger( '\u0317', 838 ), galdaLio.Options.WarrantPut.DecodeString( 0, 35492009, null ), 961, '\u03e0' );
+                    Resources.Security.Error<object, Logger>( OptionFutureBinomialCall.ResolveLogger( '\u0317', 838 ), galdaLio.Options.WarrantPut.DecodeString( 0, 35492009, null ), 961, '\u03e0' );
                     return null;
                 }
             }

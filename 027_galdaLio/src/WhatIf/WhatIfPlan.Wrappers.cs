@@ -16,7 +16,7 @@ namespace galdaLio.WhatIf
         internal static TimeSpan Subtract(DateTime a, DateTime b, int key1, char key2) => a - b;
         internal static double GetYearsToExpiry(DateTime expiry, DateTime date) => (expiry - date).TotalDays / 365.0;
         internal static TimeSpan GetWhatIfPlanDate(DateTime a, DateTime b, int key1, char key2) => a - b;
-        internal static string Ⴀ<T0, T1>(T0 a, T1 b, int key1, int key2) => string.Concat(a, b);
+        internal static string Concat<T0, T1>(T0 a, T1 b, int key1, int key2) => string.Concat(a, b);
         internal static object GetPayoffData(elbeRen.OptionCalc calc, double xMin, double xMax, int numSteps, DateTime expiryDate, DateTime atNowDate, DateTime montecarloDate, int key1, int key2) => calc.GetPayoffData(xMin, xMax, numSteps, expiryDate, atNowDate, montecarloDate);
         internal static DateTime m_executionStartTime => DateTime.Now;
         internal static TimeSpan DaysBetween(DateTime a, DateTime b, int key1, char key2) => b - a;
