@@ -30,7 +30,7 @@ namespace beeSettings
         internal static string GetText(int num, string literal, int num2, int num3) => string.Empty;
         internal static string Ⴀ(int num, string literal, int num2, int num3) => GetText(num, literal, num2, num3);
 
-        internal static object ႨႤ(int salt, int key) => CultureInfo.InvariantCulture;
+        internal static object GetInvariantCulture(int salt, int key) => CultureInfo.InvariantCulture;
 
         internal static string ConvertString<T>(T text, int salt, char key) where T : class => (text as string).Trim();
     }
@@ -39,7 +39,7 @@ namespace beeSettings
     {
         public static partial class Chain
         {
-            internal static void Ⴄ<T0, T1>(T1 logger, T0 exception, int salt, int key) where T0 : Exception where T1 : Logger
+            internal static void Error<T0, T1>(T1 logger, T0 exception, int salt, int key) where T0 : Exception where T1 : Logger
             {
                 logger.Error(exception);
             }
@@ -95,7 +95,7 @@ namespace beeSettings
         public static partial class ManualOrders
         {
             /// <summary>The folder the settings database is kept in.</summary>
-            internal static string Ⴐ(int salt, int key) => UserFolders.AppData;
+            internal static string GetAppData(int salt, int key) => UserFolders.AppData;
 
             internal static string GetValue(int salt, int key) => UserFolders.AppData;
         }
@@ -136,7 +136,7 @@ namespace beeSettings
 
         public static partial class Window
         {
-            internal static Logger Ⴓ(int salt, int key) => Logger.Main;
+            internal static Logger GetMain(int salt, int key) => Logger.Main;
         }
     }
 }

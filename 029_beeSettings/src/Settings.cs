@@ -56,7 +56,7 @@ namespace beeSettings
             finally
             {
                 try { CloseConnection(ref connection); }
-                catch (Exception e) { Iceberg.Chain.Ⴄ<Exception, Logger>(brameDor.Window.Ⴓ(976, 924), e, 11, 54); }
+                catch (Exception e) { Iceberg.Chain.Error<Exception, Logger>(brameDor.Window.GetMain(976, 924), e, 11, 54); }
             }
             // Created stopped, with due time and period both -1; it runs only after a Set starts
             // it.
@@ -90,7 +90,7 @@ namespace beeSettings
             SQLiteConnection connection = null;
             try
             {
-                string path = Fendetix.Ⴄ<string, string>(brameDor.ManualOrders.Ⴐ(606, 590), Watchlist.Ⴀ(0, null, 2, 742880301), 'ͼ', 'ͺ');
+                string path = Fendetix.Ⴄ<string, string>(brameDor.ManualOrders.GetAppData(606, 590), Watchlist.Ⴀ(0, null, 2, 742880301), 'ͼ', 'ͺ');
                 connection = new SQLiteConnection(string.Format(Watchlist.Ⴀ(7, null, 8, 742880275), path));
                 if (connection is null)
                     return null;
@@ -316,7 +316,7 @@ namespace beeSettings
                 return;
             // Formats with a fixed provider, so the stored text does not depend on the machine's
             // culture settings.
-            string text = value.ToString((IFormatProvider)Watchlist.ႨႤ(279, 366));
+            string text = value.ToString((IFormatProvider)Watchlist.GetInvariantCulture(279, 366));
             _values.AddOrUpdate(key, text, (k, v) => text);
             lock (_pending)
                 _pending.AddOrUpdate(key, text, (k, v) => text);
@@ -337,7 +337,7 @@ namespace beeSettings
                 finally
                 {
                     try { CloseConnection(ref connection); }
-                    catch (Exception e) { Iceberg.Chain.Ⴄ<Exception, Logger>(brameDor.Window.Ⴓ(134, 202), e, 259, 318); }
+                    catch (Exception e) { Iceberg.Chain.Error<Exception, Logger>(brameDor.Window.GetMain(134, 202), e, 259, 318); }
                 }
             }
             string value;
