@@ -14,7 +14,7 @@ namespace beeUI
         {
             this.influence = 0.0;
             this.maxVolumeHolder = new RibbonAutoTooltips.Ⴗ();
-            beeNumericUpDown.Ⴓ(this, true, 840, 0x33e);
+            beeNumericUpDown.SetReadOnly(this, true, 840, 0x33e);
             base.RenderType = typeof(DailyVolumeCellRenderer);
         }
 
@@ -22,7 +22,7 @@ namespace beeUI
         {
             this.influence = 0.0;
             this.maxVolumeHolder = new RibbonAutoTooltips.Ⴗ();
-            beeNumericUpDown.Ⴓ(this, true, 0x35f, 0x329);
+            beeNumericUpDown.SetReadOnly(this, true, 0x35f, 0x329);
             base.RenderType = typeof(DailyVolumeCellRenderer);
         }
 

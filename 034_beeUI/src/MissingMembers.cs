@@ -21,7 +21,7 @@ namespace beeUI
         internal static string Ⴀ(int a, Type key, int b) => "";
 
         /// <summary>The assembly that holds a type's resources.</summary>
-        internal static System.Reflection.Assembly Ⴜ<T>(T type, char a, char b) where T : Type => type.Assembly;
+        internal static System.Reflection.Assembly GetAssembly<T>(T type, char a, char b) where T : Type => type.Assembly;
 
         /// <summary>Prepares the decoder table, which is not in the source.</summary>
         internal static void Ⴍ() { }
@@ -37,7 +37,7 @@ namespace beeUI
     public partial class beeTableLayoutPanel
     {
         internal static string Ⴓ(object a, int b, int c, object d) => "";
-        internal static void Ⴍ<T>(T list, bool fullRowSelect, int a, char b) where T : ListView => list.FullRowSelect = fullRowSelect;
+        internal static void SetFullRowSelect<T>(T list, bool fullRowSelect, int a, char b) where T : ListView => list.FullRowSelect = fullRowSelect;
 
         /// <summary>Turns double buffering of any control on or off (the property is protected, so it is set by reflection).</summary>
         public static void SetDoubleBuffered(Control control, bool value)
@@ -52,7 +52,7 @@ namespace beeUI
 
     public partial class DailyVolumeCell
     {
-        internal static void Ⴄ<T>(T control, int a, char b) where T : Control => control.Invalidate();
+        internal static void Invalidate<T>(T control, int a, char b) where T : Control => control.Invalidate();
     }
 
     public partial class WelcomeButton
@@ -177,7 +177,7 @@ namespace beeUI
             public bool AutoSetDisplayFormat;
         }
 
-        internal static void Ⴓ(DevComponents.DotNetBar.SuperGrid.GridCell cell, bool readOnly, int a, int b) => cell.ReadOnly = readOnly;
+        internal static void SetReadOnly(DevComponents.DotNetBar.SuperGrid.GridCell cell, bool readOnly, int a, int b) => cell.ReadOnly = readOnly;
     }
 
     public static class GraphicsExtensions
@@ -354,7 +354,7 @@ namespace beeUI.Properties
     internal sealed partial class Resources
     {
         /// <summary>A text copied to unmanaged memory as ANSI characters, for the native calls that take a pointer.</summary>
-        internal static IntPtr ႣႤ<T>(T text, int a, char b) where T : class => System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(text as string);
+        internal static IntPtr StringToHGlobalAnsi<T>(T text, int a, char b) where T : class => System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(text as string);
     }
 }
 

@@ -97,7 +97,7 @@ namespace beeUI
             public bool? Value;
         }
 
-        internal static void ႣႥ<T0, T1>(T0 logger, T1 exception, int key1, char key2) where T0 : zalneBex.Logger where T1 : Exception
+        internal static void Error<T0, T1>(T0 logger, T1 exception, int key1, char key2) where T0 : zalneBex.Logger where T1 : Exception
         {
             logger.Error(exception);
         }

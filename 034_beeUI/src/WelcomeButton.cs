@@ -164,7 +164,7 @@ namespace beeUI
 			imageSize = new Size(128, 128);
 			InitializeComponent();
 			DoubleBuffered = true;
-			DailyVolumeCell.Ⴄ<Control>(this, 921, 'φ');
+			DailyVolumeCell.Invalidate<Control>(this, 921, 'φ');
 			if (!IsHandleCreated)
 			{
 				CreateHandle();

@@ -66,7 +66,7 @@ namespace beeUI {
         /// not stop navigation.
         /// </summary>
         private void WebBrowser1_Navigating(object sender, WebBrowserNavigatingEventArgs e) {
-            DeleteUrlCacheEntry(beeUI.Properties.Resources.ႣႤ<string>(URL, 7, 'a'));
+            DeleteUrlCacheEntry(beeUI.Properties.Resources.StringToHGlobalAnsi<string>(URL, 7, 'a'));
         }
         protected override void Dispose(bool disposing) {
             if (disposing && components != null) {

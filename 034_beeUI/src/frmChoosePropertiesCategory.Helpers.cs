@@ -21,36 +21,36 @@ namespace beeUI
         /// <summary>Key type for the string decoder.</summary>
         internal sealed class Status { }
         internal sealed class ႰႭႨႨ { }
-        internal static bool ႤႷ<T>(T control, int a, char b) where T : Control => control.Enabled;
-        internal static void ႤႣ<T0, T1>(T1 form, T0 icon, int a, int b) where T0 : class where T1 : Form => form.Icon = icon as Icon;
-        internal static void ႤႭ<T0, T1>(T1 nodes, T0 node, int a, int b) where T0 : Node where T1 : NodeCollection => nodes.Add(node);
-        internal static void Ⴜ<T0, T1>(T0 styles, T1 style, int a, int b) where T0 : TableLayoutColumnStyleCollection where T1 : ColumnStyle => styles.Add(style);
+        internal static bool GetEnabled<T>(T control, int a, char b) where T : Control => control.Enabled;
+        internal static void SetIcon<T0, T1>(T1 form, T0 icon, int a, int b) where T0 : class where T1 : Form => form.Icon = icon as Icon;
+        internal static void Add<T0, T1>(T1 nodes, T0 node, int a, int b) where T0 : Node where T1 : NodeCollection => nodes.Add(node);
+        internal static void Add<T0, T1>(T0 styles, T1 style, int a, int b) where T0 : TableLayoutColumnStyleCollection where T1 : ColumnStyle => styles.Add(style);
     }
 
     public static partial class FormsArrange
     {
-        internal static void Ⴀ<T>(T control, bool enabled, int a, int b) where T : Control => control.Enabled = enabled;
-        internal static string Ⴐ<T0, T1, T2>(T0 first, T1 second, T2 third, char a, int b) where T0 : class where T1 : class where T2 : class
+        internal static void SetEnabled<T>(T control, bool enabled, int a, int b) where T : Control => control.Enabled = enabled;
+        internal static string Combine<T0, T1, T2>(T0 first, T1 second, T2 third, char a, int b) where T0 : class where T1 : class where T2 : class
             => Path.Combine(first as string ?? "", second as string ?? "", third as string ?? "");
-        internal static ListView.ColumnHeaderCollection Ⴗ<T>(T list, int a, char b) where T : ListView => list.Columns;
+        internal static ListView.ColumnHeaderCollection GetColumns<T>(T list, int a, char b) where T : ListView => list.Columns;
     }
 
     public partial class BidAskVolumeCell
     {
-        internal static bool Ⴅ<T>(T control, char a, int b) where T : Control => control.IsHandleCreated;
+        internal static bool GetIsHandleCreated<T>(T control, char a, int b) where T : Control => control.IsHandleCreated;
         internal static string Ⴀ<T>(T domain, char a, char b) where T : class => (domain as AppDomain)?.BaseDirectory;
-        internal static void Ⴓ<T>(T control, Color color, int a, int b) where T : Control => control.ForeColor = color;
-        internal static bool Ⴄ<T>(T text, int a, int b) where T : class => string.IsNullOrEmpty(text as string);
+        internal static void SetForeColor<T>(T control, Color color, int a, int b) where T : Control => control.ForeColor = color;
+        internal static bool IsNullOrEmpty<T>(T text, int a, int b) where T : class => string.IsNullOrEmpty(text as string);
     }
 
     public static partial class Globals
     {
-        internal static AppDomain Ⴐ(int a, int b) => AppDomain.CurrentDomain;
+        internal static AppDomain GetCurrentDomain(int a, int b) => AppDomain.CurrentDomain;
     }
 
     public static partial class GridStyle
     {
-        internal static ListView.ListViewItemCollection Ⴗ<T>(T list, int a, int b) where T : ListView => list.Items;
+        internal static ListView.ListViewItemCollection GetItems<T>(T list, int a, int b) where T : ListView => list.Items;
     }
 
     /// <summary>Chooses a font: family, size and bold/italic; SelectedFont is the choice.</summary>
@@ -90,15 +90,15 @@ namespace beeUI
 
         public bool ShowColor { get => color.Visible; set => color.Visible = value; }
 
-        internal static MetroColorGeneratorParameters ႥႭ(int a, char b) => StyleManager.MetroColorGeneratorParameters;
-        internal static NodeCollection ႷႰ<T>(T tree, int a, int b) where T : AdvTree => tree.Nodes;
-        internal static void ႥႷ<T>(T control, Padding margin, char a, char b) where T : Control => control.Margin = margin;
-        internal static void ႷႭ<T>(T form, int a, char b) where T : Form => form.Close();
+        internal static MetroColorGeneratorParameters GetMetroColorGeneratorParameters(int a, char b) => StyleManager.MetroColorGeneratorParameters;
+        internal static NodeCollection GetNodes<T>(T tree, int a, int b) where T : AdvTree => tree.Nodes;
+        internal static void SetMargin<T>(T control, Padding margin, char a, char b) where T : Control => control.Margin = margin;
+        internal static void Close<T>(T form, int a, char b) where T : Form => form.Close();
     }
 
     public partial class ctlWeb
     {
-        internal static Color Ⴓ(ref MetroColorGeneratorParameters colors, int a, int b) => colors.CanvasColor;
+        internal static Color GetCanvasColor(ref MetroColorGeneratorParameters colors, int a, int b) => colors.CanvasColor;
     }
 
     public static class MouseOperations
@@ -111,54 +111,54 @@ namespace beeUI
         public static void SetCursorPosition(int x, int y) => Cursor.Position = new Point(x, y);
         public static void SetCursorPosition(Point point) => Cursor.Position = point;
         public static void MouseEvent(MouseEventFlags value) { }
-        internal static int Ⴗ(Color color, int a, char b) => color.R;
-        internal static string ႠႳ<T>(T item, int a, int b) where T : ListViewItem => item.Text;
-        internal static void ႠႠ<T>(T form, DialogResult result, char a, char b) where T : Form => form.DialogResult = result;
+        internal static int GetR(Color color, int a, char b) => color.R;
+        internal static string GetText<T>(T item, int a, int b) where T : ListViewItem => item.Text;
+        internal static void SetDialogResult<T>(T form, DialogResult result, char a, char b) where T : Form => form.DialogResult = result;
     }
 
     public partial class frmTaskDialog
     {
-        internal static void ႳႰ<T0, T1>(T0 button, T1 image, char a, char b) where T0 : ButtonX where T1 : Image => button.Image = image;
-        internal static void ႳႨ<T>(T node, int imageIndex, int a, char b) where T : Node => node.ImageIndex = imageIndex;
-        internal static void ႳႼ<T0, T1>(T1 node, T0 tooltip, int a, int b) where T0 : class where T1 : Node => node.Tooltip = tooltip as string;
-        internal static void ႳႭ<T>(T button, DialogResult result, char a, int b) where T : ButtonX => button.DialogResult = result;
-        internal static void ႳႷ<T0, T1>(T1 control, T0 cursor, int a, int b) where T0 : class where T1 : Control => control.Cursor = cursor as Cursor;
+        internal static void SetImage<T0, T1>(T0 button, T1 image, char a, char b) where T0 : ButtonX where T1 : Image => button.Image = image;
+        internal static void SetImageIndex<T>(T node, int imageIndex, int a, char b) where T : Node => node.ImageIndex = imageIndex;
+        internal static void SetTooltip<T0, T1>(T1 node, T0 tooltip, int a, int b) where T0 : class where T1 : Node => node.Tooltip = tooltip as string;
+        internal static void SetDialogResult<T>(T button, DialogResult result, char a, int b) where T : ButtonX => button.DialogResult = result;
+        internal static void SetCursor<T0, T1>(T1 control, T0 cursor, int a, int b) where T0 : class where T1 : Control => control.Cursor = cursor as Cursor;
     }
 
     public partial class beeCheckBoxList
     {
         /// <summary>Text colour on a light canvas.</summary>
-        internal static Color Ⴓ(char a, int b) => Color.Black;
-        internal static ListView.SelectedListViewItemCollection ႨႳ<T>(T list, int a, int b) where T : ListView => list.SelectedItems;
-        internal static NodeCollection ႨႷ<T>(T tree, int a, int b) where T : AdvTree => tree.SelectedNodes;
+        internal static Color GetBlack(char a, int b) => Color.Black;
+        internal static ListView.SelectedListViewItemCollection GetSelectedItems<T>(T list, int a, int b) where T : ListView => list.SelectedItems;
+        internal static NodeCollection GetSelectedNodes<T>(T tree, int a, int b) where T : AdvTree => tree.SelectedNodes;
     }
 
     public partial class frmDownloadFile
     {
         /// <summary>Key type for the string decoder.</summary>
         internal sealed class ႰႭႤႭ { }
-        internal static void ႥႤ<T>(T style, Color color, int a, int b) where T : ElementStyle => style.TextColor = color;
+        internal static void SetTextColor<T>(T style, Color color, int a, int b) where T : ElementStyle => style.TextColor = color;
     }
 
     public partial class LastFocusedControl
     {
-        internal static void Ⴓ<T0, T1>(T1 control, T0 text, int a, int b) where T0 : class where T1 : Control => control.Text = text as string;
+        internal static void SetText<T0, T1>(T1 control, T0 text, int a, int b) where T0 : class where T1 : Control => control.Text = text as string;
     }
 
     public partial class frmColorSelection
     {
-        internal static void Ⴜ<T>(T control, Color color, int a, int b) where T : Control => control.BackColor = color;
+        internal static void SetBackColor<T>(T control, Color color, int a, int b) where T : Control => control.BackColor = color;
     }
 
     public static partial class SerializationSupport
     {
-        internal static Color Ⴓ(int a, char b) => Color.Transparent;
+        internal static Color GetTransparent(int a, char b) => Color.Transparent;
     }
 
     public partial class beeGridDoubleInputEditControl
     {
-        internal static void ႰႥ<T0, T1>(T0 node, T1 value, char a, char b) where T0 : Node => node.Tag = value;
-        internal static void Ⴍ<T>(T style, eCornerType corner, int a, int b) where T : ElementStyle => style.CornerType = corner;
+        internal static void SetTag<T0, T1>(T0 node, T1 value, char a, char b) where T0 : Node => node.Tag = value;
+        internal static void SetCornerType<T>(T style, eCornerType corner, int a, int b) where T : ElementStyle => style.CornerType = corner;
     }
 
     public partial class frmProgress
@@ -166,49 +166,49 @@ namespace beeUI
         /// <summary>Key type for the string decoder.</summary>
         internal sealed class ႰႭႤႼ { }
         internal static string ႣႤ<T>(T text, int a, int b) where T : class => text?.ToString();
-        internal static zalneBex.Logger ႣႭ(int a, int b) => zalneBex.Logger.Main;
-        internal static ListView.ListViewItemCollection ႣႳ<T>(T list, int a, char b) where T : ListView => list.Items;
-        internal static void ႣႠ<T>(T control, Size size, int a, int b) where T : Control => control.Size = size;
-        internal static void ႣႰ<T>(T control, AccessibleRole role, int a, int b) where T : Control => control.AccessibleRole = role;
+        internal static zalneBex.Logger GetMain(int a, int b) => zalneBex.Logger.Main;
+        internal static ListView.ListViewItemCollection GetItems<T>(T list, int a, char b) where T : ListView => list.Items;
+        internal static void SetSize<T>(T control, Size size, int a, int b) where T : Control => control.Size = size;
+        internal static void SetAccessibleRole<T>(T control, AccessibleRole role, int a, int b) where T : Control => control.AccessibleRole = role;
     }
 
     public partial class DailyVolumeCellRenderer
     {
-        internal static NodeCollection ႰႭ<T>(T node, char a, char b) where T : Node => node.Nodes;
+        internal static NodeCollection GetNodes<T>(T node, char a, char b) where T : Node => node.Nodes;
     }
 
     public partial class GenericColumnTag
     {
-        internal static int ႷႨ<T>(T collection, char a, int b) where T : CollectionBase => collection.Count;
-        internal static void Ⴈ<T>(T control, int tabIndex, char a, char b) where T : Control => control.TabIndex = tabIndex;
+        internal static int GetCount<T>(T collection, char a, int b) where T : CollectionBase => collection.Count;
+        internal static void SetTabIndex<T>(T control, int tabIndex, char a, char b) where T : Control => control.TabIndex = tabIndex;
     }
 
     public partial class ImageGridCell
     {
-        internal static void ႨႣ<T0, T1>(T1 tree, T0 images, char a, char b) where T0 : class where T1 : AdvTree => tree.ImageList = images as ImageList;
-        internal static TableLayoutRowStyleCollection Ⴍ<T>(T layout, int a, char b) where T : TableLayoutPanel => layout.RowStyles;
+        internal static void SetImageList<T0, T1>(T1 tree, T0 images, char a, char b) where T0 : class where T1 : AdvTree => tree.ImageList = images as ImageList;
+        internal static TableLayoutRowStyleCollection GetRowStyles<T>(T layout, int a, char b) where T : TableLayoutPanel => layout.RowStyles;
     }
 
     /// <summary>Expands or collapses a category node while the list is filtered.</summary>
     internal static class d
     {
-        internal static void ႥႥ<T>(T node, bool collapsed, char a, int b) where T : Node => node.Expanded = !collapsed;
+        internal static void SetExpanded<T>(T node, bool collapsed, char a, int b) where T : Node => node.Expanded = !collapsed;
     }
 
     public static class TransparentPanel
     {
-        internal static void Ⴜ<T>(T node, char a, int b) where T : Node => node.Visible = true;
-        internal static void Ⴐ<T>(T control, eDotNetBarStyle style, char a, char b) where T : PopupItemControl => control.Style = style;
+        internal static void SetVisible<T>(T node, char a, int b) where T : Node => node.Visible = true;
+        internal static void SetStyle<T>(T control, eDotNetBarStyle style, char a, char b) where T : PopupItemControl => control.Style = style;
     }
 
     public partial class HorizontalValueMarker
     {
-        internal static object ႠႳ<T>(T item, int a, int b) where T : ListViewItem => item.Tag;
+        internal static object GetTag<T>(T item, int a, int b) where T : ListViewItem => item.Tag;
     }
 
     public partial class VolumeCellRenderer
     {
-        internal static void ႳႠ<T0, T1>(T0 item, T1 value, char a, int b) where T0 : ListViewItem => item.Tag = value;
+        internal static void SetTag<T0, T1>(T0 item, T1 value, char a, int b) where T0 : ListViewItem => item.Tag = value;
     }
 
     /// <summary>String decoder: its table is not in the source, so it returns no text.</summary>
@@ -226,31 +226,31 @@ namespace beeUI
     {
         /// <summary>Key type for the string decoder.</summary>
         internal sealed class Ⴅ { }
-        internal static object ႷႳ<T>(T node, int a, int b) where T : Node => node.Tag;
-        internal static string ႤႭ<T>(T control, int a, int b) where T : Control => control.Text;
-        internal static void ႤႣ<T>(T url, int a, int b) where T : class => Process.Start(url as string);
-        internal static void Ⴀ<T0, T1>(T1 controls, T0 control, int column, int row, int a, int b) where T0 : Control where T1 : TableLayoutControlCollection
+        internal static object GetTag<T>(T node, int a, int b) where T : Node => node.Tag;
+        internal static string GetText<T>(T control, int a, int b) where T : Control => control.Text;
+        internal static void Start<T>(T url, int a, int b) where T : class => Process.Start(url as string);
+        internal static void Add<T0, T1>(T1 controls, T0 control, int column, int row, int a, int b) where T0 : Control where T1 : TableLayoutControlCollection
             => controls.Add(control, column, row);
     }
 
     public partial class beeDockContainerItem
     {
         public Guid Id => GUID;
-        internal static int ႨႠ<T>(T item, int a, int b) where T : ListViewItem => item.Index;
-        internal static void Ⴀ<T0, T1>(T0 styles, T1 style, int a, int b) where T0 : TableLayoutRowStyleCollection where T1 : RowStyle => styles.Add(style);
+        internal static int GetIndex<T>(T item, int a, int b) where T : ListViewItem => item.Index;
+        internal static void Add<T0, T1>(T0 styles, T1 style, int a, int b) where T0 : TableLayoutRowStyleCollection where T1 : RowStyle => styles.Add(style);
     }
 
     public partial class beeNumericUpDown
     {
         internal static string ႭႠ<T>(T text, char a, int b) where T : class => (text as string)?.ToUpper();
-        internal static ElementStyle ႭႣ<T>(T textBox, char a, char b) where T : TextBoxX => textBox.Border;
+        internal static ElementStyle GetBorder<T>(T textBox, char a, char b) where T : TextBoxX => textBox.Border;
     }
 
     public partial class beeDoubleInput
     {
         public bool AutoDisplayFormat { get => AutoSetDisplayFormat; set => AutoSetDisplayFormat = value; }
         public bool AutoIncrement { get => AutoSetIncrement; set => AutoSetIncrement = value; }
-        internal static LanguageSettings.Language ႰႨ(int a, char b) => LanguageSettings.CurrentLanguageID;
+        internal static LanguageSettings.Language GetCurrentLanguageID(int a, char b) => LanguageSettings.CurrentLanguageID;
     }
 
     /// <summary>The values shown next to a chart's cross hair: one line per series, name and value in its colour.</summary>
@@ -295,53 +295,53 @@ namespace beeUI
             for (int i = 0; i < lines.Count; i++) { TextRenderer.DrawText(g, texts[i], font, new Point(box.Left + 2, ty), lines[i].Item2); ty += TextRenderer.MeasureText(texts[i], font).Height; }
         }
 
-        internal static void Ⴗ<T0, T1>(T0 control, T1 name, char a, int b) where T0 : Control where T1 : class => control.Name = name as string;
+        internal static void SetName<T0, T1>(T0 control, T1 name, char a, int b) where T0 : Control where T1 : class => control.Name = name as string;
     }
 
     public static partial class ChartHelpers
     {
-        internal static void Ⴃ<T>(T control, DockStyle dock, char a, int b) where T : Control => control.Dock = dock;
+        internal static void SetDock<T>(T control, DockStyle dock, char a, int b) where T : Control => control.Dock = dock;
     }
 
     public partial class FontData
     {
         public Font GetFont() => ToFont();
         public FontFamily FontFamily => new FontFamily(Name);
-        internal static void ႭႰ<T>(T panel, bool performLayout, char a, char b) where T : Panel => panel.ResumeLayout(performLayout);
+        internal static void ResumeLayout<T>(T panel, bool performLayout, char a, char b) where T : Panel => panel.ResumeLayout(performLayout);
     }
 
     public static partial class HelperIcon
     {
-        internal static void Ⴍ<T>(T control, int tabIndex, int a, int b) where T : Control => control.TabIndex = tabIndex;
+        internal static void SetTabIndex<T>(T control, int tabIndex, int a, int b) where T : Control => control.TabIndex = tabIndex;
     }
 
     public partial class MarketPressureCell
     {
-        internal static void Ⴈ<T0, T1>(T0 layout, T1 control, int span, char a, int b) where T0 : TableLayoutPanel where T1 : Control => layout.SetColumnSpan(control, span);
-        internal static void Ⴗ<T>(T control, bool tabStop, char a, int b) where T : Control => control.TabStop = tabStop;
+        internal static void SetColumnSpan<T0, T1>(T0 layout, T1 control, int span, char a, int b) where T0 : TableLayoutPanel where T1 : Control => layout.SetColumnSpan(control, span);
+        internal static void SetTabStop<T>(T control, bool tabStop, char a, int b) where T : Control => control.TabStop = tabStop;
     }
 
     public partial class frmDataManagerColumns_dotnetbar
     {
-        internal static Cursor ႳႳ(char a, int b) => Cursors.Hand;
-        internal static void ႳႷ<T>(T control, bool autoSize, char a, char b) where T : Control => control.AutoSize = autoSize;
+        internal static Cursor GetHand(char a, int b) => Cursors.Hand;
+        internal static void SetAutoSize<T>(T control, bool autoSize, char a, char b) where T : Control => control.AutoSize = autoSize;
     }
 
     public partial class LastVolumeDirectionCell
     {
-        internal static void Ⴈ<T>(T picture, PictureBoxSizeMode mode, char a, int b) where T : PictureBox => picture.SizeMode = mode;
+        internal static void SetSizeMode<T>(T picture, PictureBoxSizeMode mode, char a, int b) where T : PictureBox => picture.SizeMode = mode;
     }
 
     public static partial class UIStyler
     {
-        internal static void Ⴈ<T0, T1>(T1 style, T0 className, char a, int b) where T0 : class where T1 : ElementStyle => style.Class = className as string;
-        internal static Size Ⴍ<T>(T control, int a, char b) where T : Control => control.ClientSize;
-        internal static int Ⴄ(ref Size size, char a, int b) => size.Width;
+        internal static void SetClass<T0, T1>(T1 style, T0 className, char a, int b) where T0 : class where T1 : ElementStyle => style.Class = className as string;
+        internal static Size GetClientSize<T>(T control, int a, char b) where T : Control => control.ClientSize;
+        internal static int GetWidth(ref Size size, char a, int b) => size.Width;
     }
 
     public partial class ComboItem
     {
-        internal static int ႠႰ(ref Message m, char a, int b) => m.Msg;
+        internal static int GetMsg(ref Message m, char a, int b) => m.Msg;
     }
 
     internal static class ႤႨ
@@ -361,15 +361,15 @@ namespace beeUI.Planning
 {
     public partial class CtlPlanner
     {
-        internal static bool ႭႳ<T>(T path, int a, char b) where T : class => File.Exists(path as string);
+        internal static bool Exists<T>(T path, int a, char b) where T : class => File.Exists(path as string);
         /// <summary>Text colour on a dark canvas.</summary>
-        internal static Color ႥႤ(int a, char b) => Color.White;
+        internal static Color GetWhite(int a, char b) => Color.White;
     }
 
     public partial class CtlPlannerWeekly
     {
-        internal static void ႨႣ<T0, T1>(T1 node, T0 text, int a, int b) where T0 : class where T1 : Node => node.Text = text as string;
-        internal static void Ⴃ<T>(T layout, int columns, char a, char b) where T : TableLayoutPanel => layout.ColumnCount = columns;
+        internal static void SetText<T0, T1>(T1 node, T0 text, int a, int b) where T0 : class where T1 : Node => node.Text = text as string;
+        internal static void SetColumnCount<T>(T layout, int columns, char a, char b) where T : TableLayoutPanel => layout.ColumnCount = columns;
     }
 
     public partial class CtlPlannerMonthly
@@ -377,7 +377,7 @@ namespace beeUI.Planning
         /// <summary>Key type for the string decoder.</summary>
         internal sealed class ႰႭႼႷ { }
         internal static void Ⴄ<T>(T control, char a, int b) where T : Control => control.SuspendLayout();
-        internal static TableLayoutColumnStyleCollection Ⴅ<T>(T layout, char a, char b) where T : TableLayoutPanel => layout.ColumnStyles;
+        internal static TableLayoutColumnStyleCollection GetColumnStyles<T>(T layout, char a, char b) where T : TableLayoutPanel => layout.ColumnStyles;
     }
 }
 
@@ -395,8 +395,8 @@ namespace beeUI.Resources
     /// <summary>Layout helpers of the dialogs.</summary>
     internal static class frmProgress
     {
-        internal static void Ⴅ<T>(T control, int a, int b) where T : Control => control.SuspendLayout();
-        internal static TableLayoutControlCollection Ⴄ<T>(T layout, int a, int b) where T : TableLayoutPanel => layout.Controls;
+        internal static void SuspendLayout<T>(T control, int a, int b) where T : Control => control.SuspendLayout();
+        internal static TableLayoutControlCollection GetControls<T>(T layout, int a, int b) where T : TableLayoutPanel => layout.Controls;
     }
 
     internal sealed partial class frmChoosePropertiesCategory
@@ -418,21 +418,21 @@ namespace beeUI.Properties
     internal sealed partial class Resources
     {
         // The arrows of the property category dialog: dark ones for a light canvas, light ones for a dark canvas.
-        internal static Bitmap ႭႭႣ() => arrow_right_dark;
-        internal static Bitmap ႭႭႭ() => arrow_double_right_dark;
-        internal static Bitmap ႭႥႠ() => arrow_left_dark;
-        internal static Bitmap ႭႥႤ() => arrow_double_left_dark;
-        internal static Bitmap ႭႭႰ() => arrow_up_dark;
-        internal static Bitmap ႭႥႷ() => arrow_down_dark;
-        internal static Bitmap ႭႭႨ() => arrow_right_light;
-        internal static Bitmap ႭႭႥ() => arrow_double_right_light;
-        internal static Bitmap ႭႥႳ() => arrow_left_light;
-        internal static Bitmap ႭႥႰ() => arrow_double_left_light;
-        internal static Bitmap ႭႭႷ() => arrow_up_light;
-        internal static Bitmap ႭႥႣ() => arrow_down_light;
+        internal static Bitmap Getarrow_right_dark() => arrow_right_dark;
+        internal static Bitmap Getarrow_double_right_dark() => arrow_double_right_dark;
+        internal static Bitmap Getarrow_left_dark() => arrow_left_dark;
+        internal static Bitmap Getarrow_double_left_dark() => arrow_double_left_dark;
+        internal static Bitmap Getarrow_up_dark() => arrow_up_dark;
+        internal static Bitmap Getarrow_down_dark() => arrow_down_dark;
+        internal static Bitmap Getarrow_right_light() => arrow_right_light;
+        internal static Bitmap Getarrow_double_right_light() => arrow_double_right_light;
+        internal static Bitmap Getarrow_left_light() => arrow_left_light;
+        internal static Bitmap Getarrow_double_left_light() => arrow_double_left_light;
+        internal static Bitmap Getarrow_up_light() => arrow_up_light;
+        internal static Bitmap Getarrow_down_light() => arrow_down_light;
 
         /// <summary>The help picture (the system question icon, the resource not being in the source).</summary>
-        internal static Bitmap ႭႥႼ() => SystemIcons.Question.ToBitmap();
+        internal static Bitmap ToBitmap() => SystemIcons.Question.ToBitmap();
     }
 }
 

@@ -63,11 +63,11 @@ namespace beeUI
 		{
 			get
 			{
-				return PriceGridCell2.ႤႷ<Control>(buttonDefault, 285, 'ĩ');
+				return PriceGridCell2.GetEnabled<Control>(buttonDefault, 285, 'ĩ');
 			}
 			set
 			{
-				FormsArrange.Ⴀ<Control>(buttonDefault, value, 672, 733);
+				FormsArrange.SetEnabled<Control>(buttonDefault, value, 672, 733);
 			}
 		}
 
@@ -84,25 +84,25 @@ namespace beeUI
 		)
 		{
 			InitializeComponent();
-			DailyVolumeCell.Ⴄ<Control>(this, 541, 'ɂ');
+			DailyVolumeCell.Invalidate<Control>(this, 541, 'ɂ');
 			// The handle must exist before the HandleRef below is built and before the startup
 			// message is posted at the end of the constructor.
-			if (!BidAskVolumeCell.Ⴅ<Control>(this, '˛', 659))
+			if (!BidAskVolumeCell.GetIsHandleCreated<Control>(this, '˛', 659))
 				CreateHandle();
 			handleRef = new HandleRef(this, Handle);
 
-			object iconPath = FormsArrange.Ⴐ<string, string, string>(
-				BidAskVolumeCell.Ⴀ<AppDomain>(Globals.Ⴐ(330, 321), 'Ȉ', 'Ƀ'),
+			object iconPath = FormsArrange.Combine<string, string, string>(
+				BidAskVolumeCell.Ⴀ<AppDomain>(Globals.GetCurrentDomain(330, 321), 'Ȉ', 'Ƀ'),
 				ComboItem.Ⴀ(7, typeof(frmProgress.ႰႭႤႼ), 1560824077),
 				ComboItem.Ⴀ(0, typeof(DailyVolumeCell), 1560824114),
 				'ǋ', 444
 			);
-			if (beeUI.Planning.CtlPlanner.ႭႳ<string>((string)iconPath, 997, '΅'))
-				PriceGridCell2.ႤႣ<System.Drawing.Icon, OfficeForm>(
+			if (beeUI.Planning.CtlPlanner.Exists<string>((string)iconPath, 997, '΅'))
+				PriceGridCell2.SetIcon<System.Drawing.Icon, OfficeForm>(
 					this, new System.Drawing.Icon((string)iconPath), 66, 123
 				);
 
-			beeTableLayoutPanel.Ⴍ<ListView>(
+			beeTableLayoutPanel.SetFullRowSelect<ListView>(
 				listSelected, true, 226, 'õ'
 			);
 			availableCategory = available;
@@ -119,48 +119,48 @@ namespace beeUI
 				{
 					ListViewItem item = CreateListItem(value);
 					if (item != null)
-						GridStyle.Ⴗ<ListView>(listSelected, 536, 636).Add(
+						GridStyle.GetItems<ListView>(listSelected, 536, 636).Add(
 							item
 						);
 				}
 			}
 
 			{
-				DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters colors = ctlFontSelection.ႥႭ(197, 'ù');
-				if (MouseOperations.Ⴗ(ctlWeb.Ⴓ(ref colors, 29, 26), 298, 'į') > 127) {
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonAdd, global::beeUI.Properties.Resources.ႭႭႣ(), ']', 'b');
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonAddAll, global::beeUI.Properties.Resources.ႭႭႭ(), 'ȧ', 'Ș');
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonRemove, global::beeUI.Properties.Resources.ႭႥႠ(), 'Đ', 'į');
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonRemoveAll, global::beeUI.Properties.Resources.ႭႥႤ(), 'Ň', 'Ÿ');
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonMoveUp, global::beeUI.Properties.Resources.ႭႭႰ(), 'Ϳ', '̀');
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonMoveDown, global::beeUI.Properties.Resources.ႭႥႷ(), 'ǩ', 'ǖ');
-					BidAskVolumeCell.Ⴓ<Control>(treeAvailable, beeCheckBoxList.Ⴓ('ȭ', 627), 896, 1018);
-					frmDownloadFile.ႥႤ<DevComponents.DotNetBar.ElementStyle>(elementStyle, beeCheckBoxList.Ⴓ('͵', 811), 483, 498);
+				DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters colors = ctlFontSelection.GetMetroColorGeneratorParameters(197, 'ù');
+				if (MouseOperations.GetR(ctlWeb.GetCanvasColor(ref colors, 29, 26), 298, 'į') > 127) {
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonAdd, global::beeUI.Properties.Resources.Getarrow_right_dark(), ']', 'b');
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonAddAll, global::beeUI.Properties.Resources.Getarrow_double_right_dark(), 'ȧ', 'Ș');
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonRemove, global::beeUI.Properties.Resources.Getarrow_left_dark(), 'Đ', 'į');
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonRemoveAll, global::beeUI.Properties.Resources.Getarrow_double_left_dark(), 'Ň', 'Ÿ');
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonMoveUp, global::beeUI.Properties.Resources.Getarrow_up_dark(), 'Ϳ', '̀');
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonMoveDown, global::beeUI.Properties.Resources.Getarrow_down_dark(), 'ǩ', 'ǖ');
+					BidAskVolumeCell.SetForeColor<Control>(treeAvailable, beeCheckBoxList.GetBlack('ȭ', 627), 896, 1018);
+					frmDownloadFile.SetTextColor<DevComponents.DotNetBar.ElementStyle>(elementStyle, beeCheckBoxList.GetBlack('͵', 811), 483, 498);
 				} else {
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonAdd, global::beeUI.Properties.Resources.ႭႭႨ(), 'œ', 'Ŭ');
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonAddAll, global::beeUI.Properties.Resources.ႭႭႥ(), 'Ķ', 'ĉ');
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonRemove, global::beeUI.Properties.Resources.ႭႥႳ(), 'ȿ', 'Ȁ');
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonRemoveAll, global::beeUI.Properties.Resources.ႭႥႰ(), 'ɝ', 'ɢ');
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonMoveUp, global::beeUI.Properties.Resources.ႭႭႷ(), '8', '\u0007');
-					frmTaskDialog.ႳႰ<ButtonX, System.Drawing.Image>(buttonMoveDown, global::beeUI.Properties.Resources.ႭႥႣ(), 'Ξ', 'Ρ');
-					BidAskVolumeCell.Ⴓ<Control>(treeAvailable, beeUI.Planning.CtlPlanner.ႥႤ(239, '¬'), 141, 247);
-					frmDownloadFile.ႥႤ<DevComponents.DotNetBar.ElementStyle>(elementStyle, beeUI.Planning.CtlPlanner.ႥႤ(377, 'ĺ'), 586, 603);
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonAdd, global::beeUI.Properties.Resources.Getarrow_right_light(), 'œ', 'Ŭ');
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonAddAll, global::beeUI.Properties.Resources.Getarrow_double_right_light(), 'Ķ', 'ĉ');
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonRemove, global::beeUI.Properties.Resources.Getarrow_left_light(), 'ȿ', 'Ȁ');
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonRemoveAll, global::beeUI.Properties.Resources.Getarrow_double_left_light(), 'ɝ', 'ɢ');
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonMoveUp, global::beeUI.Properties.Resources.Getarrow_up_light(), '8', '\u0007');
+					frmTaskDialog.SetImage<ButtonX, System.Drawing.Image>(buttonMoveDown, global::beeUI.Properties.Resources.Getarrow_down_light(), 'Ξ', 'Ρ');
+					BidAskVolumeCell.SetForeColor<Control>(treeAvailable, beeUI.Planning.CtlPlanner.GetWhite(239, '¬'), 141, 247);
+					frmDownloadFile.SetTextColor<DevComponents.DotNetBar.ElementStyle>(elementStyle, beeUI.Planning.CtlPlanner.GetWhite(377, 'ĺ'), 586, 603);
 				}
 
-				LastFocusedControl.Ⴓ<string, Control>(buttonAdd, string.Empty, 464, 497);
-				LastFocusedControl.Ⴓ<string, Control>(buttonAddAll, string.Empty, 900, 933);
-				LastFocusedControl.Ⴓ<string, Control>(buttonRemove, string.Empty, 419, 386);
-				LastFocusedControl.Ⴓ<string, Control>(buttonRemoveAll, string.Empty, 299, 266);
-				LastFocusedControl.Ⴓ<string, Control>(buttonMoveUp, string.Empty, 825, 792);
-				LastFocusedControl.Ⴓ<string, Control>(buttonMoveDown, string.Empty, 622, 591);
-				frmColorSelection.Ⴜ<Control>(groupAvailable, SerializationSupport.Ⴓ(468, 'ƶ'), 567, 581);
-				frmColorSelection.Ⴜ<Control>(groupSelected, SerializationSupport.Ⴓ(914, 'ϰ'), 933, 983);
-				LastFocusedControl.Ⴓ<string, Control>(this, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႤ(), 444, 413);
-				LastFocusedControl.Ⴓ<string, Control>(buttonDefault, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႥ(), 210, 243);
-				LastFocusedControl.Ⴓ<string, Control>(buttonOk, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႰ(), 353, 320);
-				LastFocusedControl.Ⴓ<string, Control>(buttonCancel, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႳ(), 849, 880);
-				LastFocusedControl.Ⴓ<string, Control>(groupAvailable, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႷ(), 720, 753);
-				LastFocusedControl.Ⴓ<string, Control>(groupSelected, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႨ(), 150, 183);
+				LastFocusedControl.SetText<string, Control>(buttonAdd, string.Empty, 464, 497);
+				LastFocusedControl.SetText<string, Control>(buttonAddAll, string.Empty, 900, 933);
+				LastFocusedControl.SetText<string, Control>(buttonRemove, string.Empty, 419, 386);
+				LastFocusedControl.SetText<string, Control>(buttonRemoveAll, string.Empty, 299, 266);
+				LastFocusedControl.SetText<string, Control>(buttonMoveUp, string.Empty, 825, 792);
+				LastFocusedControl.SetText<string, Control>(buttonMoveDown, string.Empty, 622, 591);
+				frmColorSelection.SetBackColor<Control>(groupAvailable, SerializationSupport.GetTransparent(468, 'ƶ'), 567, 581);
+				frmColorSelection.SetBackColor<Control>(groupSelected, SerializationSupport.GetTransparent(914, 'ϰ'), 933, 983);
+				LastFocusedControl.SetText<string, Control>(this, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႤ(), 444, 413);
+				LastFocusedControl.SetText<string, Control>(buttonDefault, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႥ(), 210, 243);
+				LastFocusedControl.SetText<string, Control>(buttonOk, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႰ(), 353, 320);
+				LastFocusedControl.SetText<string, Control>(buttonCancel, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႳ(), 849, 880);
+				LastFocusedControl.SetText<string, Control>(groupAvailable, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႷ(), 720, 753);
+				LastFocusedControl.SetText<string, Control>(groupSelected, beeUI.Resources.frmChoosePropertiesCategory.ႷႠႨ(), 150, 183);
 				labelFilter.Text = beeUI.Resources.frmChoosePropertiesCategory.ႷႠႣ();
 			}
 
@@ -207,9 +207,9 @@ namespace beeUI
 			// This handles the startup message posted by the constructor. It makes the same call
 			// on the filter box that RestoreFocus makes for FocusTarget.Filter, and the message is
 			// not passed to the base class.
-			if (ComboItem.ႠႰ(ref m, 'ͣ', 840) == 0x401)
+			if (ComboItem.GetMsg(ref m, 'ͣ', 840) == 0x401)
 			{
-				PriceGridCell2.ႤႷ<Control>(textFilter, 439, 'Ƃ');
+				PriceGridCell2.GetEnabled<Control>(textFilter, 439, 'Ƃ');
 				return;
 			}
 			base.WndProc(ref m);
@@ -248,10 +248,10 @@ namespace beeUI
 			if (category == null) return;
 
 			node = new Node();
-			beeUI.Planning.CtlPlannerWeekly.ႨႣ<string, Node>(
+			beeUI.Planning.CtlPlannerWeekly.SetText<string, Node>(
 				node, category.Name, 512, 609
 			);
-			frmTaskDialog.ႳႨ<Node>(
+			frmTaskDialog.SetImageIndex<Node>(
 				node, 0, 383, 'Ŵ'
 			);
 
@@ -271,20 +271,20 @@ namespace beeUI
 					string tooltip;
 
 					childNode = new Node();
-					beeUI.Planning.CtlPlannerWeekly.ႨႣ<string, Node>(
+					beeUI.Planning.CtlPlannerWeekly.SetText<string, Node>(
 						childNode, (child.Key != null) ? frmProgress.ႣႤ<string>(child.Key, 15, 104) : string.Empty, 547, 578
 					);
-					beeGridDoubleInputEditControl.ႰႥ<Node, object>(
+					beeGridDoubleInputEditControl.SetTag<Node, object>(
 						childNode, child.Value, ';', 'v'
 					);
 
 					if ((tooltips != null) && tooltips.TryGetValue(child.Value, out tooltip))
-						frmTaskDialog.ႳႼ<string, Node>(
+						frmTaskDialog.SetTooltip<string, Node>(
 							childNode, tooltip, 121, 72
 						);
 
-					PriceGridCell2.ႤႭ<Node, NodeCollection>(
-						DailyVolumeCellRenderer.ႰႭ<Node>(node, '˒', 'ʇ'), childNode, 685, 660
+					PriceGridCell2.Add<Node, NodeCollection>(
+						DailyVolumeCellRenderer.GetNodes<Node>(node, '˒', 'ʇ'), childNode, 685, 660
 					);
 
 					// Dictionary.Add throws on a key it already holds or on a null key. The error
@@ -294,10 +294,10 @@ namespace beeUI
 						allItems.Add(child.Key, child.Value);
 					} catch (Exception ex)
 					{
-						UIExtensions.ႣႥ<zalneBex.Logger, Exception>(
-							frmProgress.ႣႭ(628, 621), ex, 322, 'ŭ'
+						UIExtensions.Error<zalneBex.Logger, Exception>(
+							frmProgress.GetMain(628, 621), ex, 322, 'ŭ'
 						);
-						frmProgress.ႣႭ(282, 259).ErrorFormat(
+						frmProgress.GetMain(282, 259).ErrorFormat(
 							HelperIcon.Ⴅ(3, 10, typeof(beeTableLayoutPanel), 1736367552),
 							child.Key
 						);
@@ -322,14 +322,14 @@ namespace beeUI
 		/// </summary>
 		void UpdateButtons()
 		{
-			FormsArrange.Ⴀ<Control>(buttonRemove, PriceGridCell2.ႤႷ<Control>(listSelected, 591, 'ɹ') && (GridStyle.Ⴗ<ListView>(listSelected, 662, 754).Count > 0) && (beeCheckBoxList.ႨႳ<ListView>(listSelected, 575, 559).Count > 0), 862, 802);
-			FormsArrange.Ⴀ<Control>(buttonAdd, PriceGridCell2.ႤႷ<Control>(treeAvailable, 424, 'ƞ') && (GridStyle.Ⴗ<ListView>(listSelected, 959, 987).Count != allItems.Count) && (ctlFontSelection.ႷႰ<AdvTree>(treeAvailable, 899, 1020) != null) && (GenericColumnTag.ႷႨ<System.Collections.CollectionBase>(ctlFontSelection.ႷႰ<AdvTree>(treeAvailable, 997, 922), '1', 97) > 0), 873, 789);
-			FormsArrange.Ⴀ<Control>(buttonRemoveAll, GridStyle.Ⴗ<ListView>(listSelected, 207, 171).Count > 0, 22, 106);
-			FormsArrange.Ⴀ<Control>(buttonAddAll, GridStyle.Ⴗ<ListView>(listSelected, 800, 836).Count != allItems.Count, 892, 768);
+			FormsArrange.SetEnabled<Control>(buttonRemove, PriceGridCell2.GetEnabled<Control>(listSelected, 591, 'ɹ') && (GridStyle.GetItems<ListView>(listSelected, 662, 754).Count > 0) && (beeCheckBoxList.GetSelectedItems<ListView>(listSelected, 575, 559).Count > 0), 862, 802);
+			FormsArrange.SetEnabled<Control>(buttonAdd, PriceGridCell2.GetEnabled<Control>(treeAvailable, 424, 'ƞ') && (GridStyle.GetItems<ListView>(listSelected, 959, 987).Count != allItems.Count) && (ctlFontSelection.GetNodes<AdvTree>(treeAvailable, 899, 1020) != null) && (GenericColumnTag.GetCount<System.Collections.CollectionBase>(ctlFontSelection.GetNodes<AdvTree>(treeAvailable, 997, 922), '1', 97) > 0), 873, 789);
+			FormsArrange.SetEnabled<Control>(buttonRemoveAll, GridStyle.GetItems<ListView>(listSelected, 207, 171).Count > 0, 22, 106);
+			FormsArrange.SetEnabled<Control>(buttonAddAll, GridStyle.GetItems<ListView>(listSelected, 800, 836).Count != allItems.Count, 892, 768);
 			// Move up is turned off for the first row and move down for the last. The move
 			// handlers rely on this to keep Insert(index - 1) and Insert(index + 1) inside the
 			// list.
-			buttonMoveUp.Enabled = PriceGridCell2.ႤႷ<Control>(listSelected, 423, 'Ƒ') && (GridStyle.Ⴗ<ListView>(listSelected, 798, 890).Count > 0) && (beeCheckBoxList.ႨႳ<ListView>(listSelected, 204, 220).Count > 0) && !listSelected.SelectedIndices.Contains(0);
+			buttonMoveUp.Enabled = PriceGridCell2.GetEnabled<Control>(listSelected, 423, 'Ƒ') && (GridStyle.GetItems<ListView>(listSelected, 798, 890).Count > 0) && (beeCheckBoxList.GetSelectedItems<ListView>(listSelected, 204, 220).Count > 0) && !listSelected.SelectedIndices.Contains(0);
 			buttonMoveDown.Enabled = listSelected.Focused && (listSelected.Items.Count > 0) && (listSelected.SelectedItems.Count > 0) && !listSelected.SelectedIndices.Contains(listSelected.Items.Count - 1);
 			listSelected.Refresh();
 		}
@@ -343,9 +343,9 @@ namespace beeUI
 		{
 			switch (lastFocus)
 			{
-				case FocusTarget.Filter: PriceGridCell2.ႤႷ<Control>(textFilter, 174, '\u009B'); break;
-				case FocusTarget.Tree: PriceGridCell2.ႤႷ<Control>(treeAvailable, 332, 'Ź'); break;
-				case FocusTarget.List: PriceGridCell2.ႤႷ<Control>(listSelected, 653, 'ʸ'); break;
+				case FocusTarget.Filter: PriceGridCell2.GetEnabled<Control>(textFilter, 174, '\u009B'); break;
+				case FocusTarget.Tree: PriceGridCell2.GetEnabled<Control>(treeAvailable, 332, 'Ź'); break;
+				case FocusTarget.List: PriceGridCell2.GetEnabled<Control>(listSelected, 653, 'ʸ'); break;
 			}
 			lastFocus = FocusTarget.None;
 			UpdateButtons();
@@ -355,11 +355,11 @@ namespace beeUI
 		{
 			NodeCollection nodes;
 
-			nodes = beeCheckBoxList.ႨႷ<AdvTree>(treeAvailable, 801, 836) as NodeCollection;
+			nodes = beeCheckBoxList.GetSelectedNodes<AdvTree>(treeAvailable, 801, 836) as NodeCollection;
 			FilterNodes(nodes);
 
-			if (BidAskVolumeCell.Ⴄ<string>(filterText, 322, 362))
-				ImageGridCell.ႨႣ<System.Windows.Forms.ImageList, AdvTree>(treeAvailable, null, 'ɦ', 'Ȼ');
+			if (BidAskVolumeCell.IsNullOrEmpty<string>(filterText, 322, 362))
+				ImageGridCell.SetImageList<System.Windows.Forms.ImageList, AdvTree>(treeAvailable, null, 'ɦ', 'Ȼ');
 			else
 				treeAvailable.ImageList = imageStore.imageList;
 		}
@@ -381,33 +381,33 @@ namespace beeUI
 
 				// A category with no matching descendants is not skipped. It falls through and is
 				// tested by its own text like a leaf.
-				if (GenericColumnTag.ႷႨ<System.Collections.CollectionBase>(DailyVolumeCellRenderer.ႰႭ<Node>(node, 'Ƃ', 'Ǘ'), '̄', 852) > 0)
+				if (GenericColumnTag.GetCount<System.Collections.CollectionBase>(DailyVolumeCellRenderer.GetNodes<Node>(node, 'Ƃ', 'Ǘ'), '̄', 852) > 0)
 				{
 					matches = FilterNodes(
-						DailyVolumeCellRenderer.ႰႭ<Node>(node, '͗', '̂')
+						DailyVolumeCellRenderer.GetNodes<Node>(node, '͗', '̂')
 					);
 					count += matches;
 					if (matches >= 1)
 					{
-						d.ႥႥ<Node>(node, false, '͐', 884);
-						TransparentPanel.Ⴜ<Node>(node, 'Ɂ', 621);
+						d.SetExpanded<Node>(node, false, '͐', 884);
+						TransparentPanel.SetVisible<Node>(node, 'Ɂ', 621);
 						continue;
 					}
 				}
 
-				d.ႥႥ<Node>(
+				d.SetExpanded<Node>(
 					node, true, 'Ğ', 314
 				);
-				if (BidAskVolumeCell.Ⴄ<string>(filterText, 26, 50))
+				if (BidAskVolumeCell.IsNullOrEmpty<string>(filterText, 26, 50))
 				{
-					TransparentPanel.Ⴜ<Node>(
+					TransparentPanel.SetVisible<Node>(
 						node, 'Ɂ', 621
 					);
 					continue;
 				}
 
-				if (BidAskVolumeCell.Ⴄ<string>(filterText, 250, 210))
-					d.ႥႥ<Node>(node, true, 'Ƶ', 401);
+				if (BidAskVolumeCell.IsNullOrEmpty<string>(filterText, 250, 210))
+					d.SetExpanded<Node>(node, true, 'Ƶ', 401);
 				else
 					node.Visible = node.Text.ToUpper().Contains(filterText);
 
@@ -420,7 +420,7 @@ namespace beeUI
 
 		void ClearListSelection()
 		{
-			frmProgress.ႣႳ<ListView>(listSelected, 354, 'Ŗ').Clear();
+			frmProgress.GetItems<ListView>(listSelected, 354, 'Ŗ').Clear();
 		}
 
 		/// <summary>
@@ -432,14 +432,14 @@ namespace beeUI
 			bool found;
 			
 			found = false;
-			foreach (object obj in GridStyle.Ⴗ<ListView>(listSelected, 804, 832))
+			foreach (object obj in GridStyle.GetItems<ListView>(listSelected, 804, 832))
 			{
 				ListViewItem item = (ListViewItem)obj;
 				if (item == null) continue;
-				if (HorizontalValueMarker.ႠႳ<ListViewItem>(
+				if (HorizontalValueMarker.GetTag<ListViewItem>(
 						item, 1022, 1015
 					) == null) continue;
-				if (!object.Equals(HorizontalValueMarker.ႠႳ<ListViewItem>(
+				if (!object.Equals(HorizontalValueMarker.GetTag<ListViewItem>(
 						item, 276, 285
 					), value)) continue;
 				found = true;
@@ -471,18 +471,18 @@ namespace beeUI
 
 			// An item with no mapped text, or with empty text, shows value.ToString(). This means
 			// value must not be null here.
-			if (BidAskVolumeCell.Ⴄ<string>(text, 567, 543))
+			if (BidAskVolumeCell.IsNullOrEmpty<string>(text, 567, 543))
 				text = value.ToString();
 
 			item = new ListViewItem(
 				frmProgress.ႣႤ<string>(text, 483, 388)
 			);
-			VolumeCellRenderer.ႳႠ<ListViewItem, object>(
+			VolumeCellRenderer.SetTag<ListViewItem, object>(
 				item, value, 'ʤ', 728
 			);
 
-			if (!BidAskVolumeCell.Ⴄ<string>(tooltip, 666, 690))
-				tooltip = FormsArrange.Ⴐ<string, string, string>(
+			if (!BidAskVolumeCell.IsNullOrEmpty<string>(tooltip, 666, 690))
+				tooltip = FormsArrange.Combine<string, string, string>(
 					tooltip, WelcomeButton.ႳႤ(968, 990), HelperIcon.Ⴅ(8, 13, typeof(PriceGridCell2.Status), 1736367157), 'ö', 142
 				).Replace(
 					beeTableLayoutPanel.Ⴓ(null, 6, 127650403, null),
@@ -504,14 +504,14 @@ namespace beeUI
 				// The add only goes ahead when exactly one path holds: the tree has a selected
 				// node, that node carries a value, and the value is not in the list yet. A
 				// selected category has no value, so nothing is added.
-				if (ctlFontSelection.ႷႰ<AdvTree>(treeAvailable, 490, 405) == null) return;
-				if (GenericColumnTag.ႷႨ<System.Collections.CollectionBase>(ctlFontSelection.ႷႰ<AdvTree>(treeAvailable, 957, 962), '̝', 845) < 1) return;
+				if (ctlFontSelection.GetNodes<AdvTree>(treeAvailable, 490, 405) == null) return;
+				if (GenericColumnTag.GetCount<System.Collections.CollectionBase>(ctlFontSelection.GetNodes<AdvTree>(treeAvailable, 957, 962), '̝', 845) < 1) return;
 
-				node = frmTaskError.ႣႷ<NodeCollection>(ctlFontSelection.ႷႰ<AdvTree>(treeAvailable, 424, 471), 0, 'ˏ', 'ʳ') as Node;
+				node = frmTaskError.ႣႷ<NodeCollection>(ctlFontSelection.GetNodes<AdvTree>(treeAvailable, 424, 471), 0, 'ˏ', 'ʳ') as Node;
 				if (node == null) return;
-				if (HighlightGridCell.ႷႳ<Node>(node, 131, 238) == null) return;
+				if (HighlightGridCell.GetTag<Node>(node, 131, 238) == null) return;
 
-				value = (T)HighlightGridCell.ႷႳ<Node>(node, 127, 18);
+				value = (T)HighlightGridCell.GetTag<Node>(node, 127, 18);
 				if (IsInList(value)) return;
 
 				ClearListSelection();
@@ -534,11 +534,11 @@ namespace beeUI
 			try
 			{
 				tags = new List<object>();
-				foreach (object obj in GridStyle.Ⴗ<ListView>(listSelected, 644, 736))
+				foreach (object obj in GridStyle.GetItems<ListView>(listSelected, 644, 736))
 				{
 					ListViewItem listItem = (ListViewItem)obj;
 					if (listItem == null) continue;
-					tags.Add(HorizontalValueMarker.ႠႳ<ListViewItem>(
+					tags.Add(HorizontalValueMarker.GetTag<ListViewItem>(
 						listItem, 206, 199
 					));
 				}
@@ -553,7 +553,7 @@ namespace beeUI
 
 					ListViewItem item = CreateListItem(value);
 					if (item != null)
-						GridStyle.Ⴗ<ListView>(listSelected, 377, 285).Add(
+						GridStyle.GetItems<ListView>(listSelected, 377, 285).Add(
 							item
 						);
 				}
@@ -571,10 +571,10 @@ namespace beeUI
 			try
 			{
 				// The list is single-select, so index 0 is the only selected item.
-				if (beeCheckBoxList.ႨႳ<ListView>(listSelected, 11, 27).Count < 1) return;
-				item = beeCheckBoxList.ႨႳ<ListView>(listSelected, 603, 587)[0];
+				if (beeCheckBoxList.GetSelectedItems<ListView>(listSelected, 11, 27).Count < 1) return;
+				item = beeCheckBoxList.GetSelectedItems<ListView>(listSelected, 603, 587)[0];
 				if (item == null) return;
-				GridStyle.Ⴗ<ListView>(listSelected, 103, 3).Remove(
+				GridStyle.GetItems<ListView>(listSelected, 103, 3).Remove(
 					item
 				);
 			} finally
@@ -587,7 +587,7 @@ namespace beeUI
 		{
 			try
 			{
-				GridStyle.Ⴗ<ListView>(listSelected, 483, 391).Clear();
+				GridStyle.GetItems<ListView>(listSelected, 483, 391).Clear();
 			} finally
 			{
 				RestoreFocus();
@@ -601,14 +601,14 @@ namespace beeUI
 
 			try
 			{
-				item = beeCheckBoxList.ႨႳ<ListView>(listSelected, 923, 907)[0];
+				item = beeCheckBoxList.GetSelectedItems<ListView>(listSelected, 923, 907)[0];
 				if (item == null) return;
 
 				// Removing the item and inserting it again moves it by one place. For example, an
 				// item at index 3 goes to index 2.
-				index = beeDockContainerItem.ႨႠ<ListViewItem>(item, 994, 965);
-				GridStyle.Ⴗ<ListView>(listSelected, 201, 173).Remove(item);
-				GridStyle.Ⴗ<ListView>(listSelected, 252, 152).Insert(index - 1, item);
+				index = beeDockContainerItem.GetIndex<ListViewItem>(item, 994, 965);
+				GridStyle.GetItems<ListView>(listSelected, 201, 173).Remove(item);
+				GridStyle.GetItems<ListView>(listSelected, 252, 152).Insert(index - 1, item);
 
 				ClearListSelection();
 				item.Selected = true;
@@ -626,12 +626,12 @@ namespace beeUI
 
 			try
 			{
-				item = beeCheckBoxList.ႨႳ<ListView>(listSelected, 772, 788)[0];
+				item = beeCheckBoxList.GetSelectedItems<ListView>(listSelected, 772, 788)[0];
 				if (item == null) return;
 
-				index = beeDockContainerItem.ႨႠ<ListViewItem>(item, 890, 861);
-				GridStyle.Ⴗ<ListView>(listSelected, 696, 732).Remove(item);
-				GridStyle.Ⴗ<ListView>(listSelected, 664, 764).Insert(index + 1, item);
+				index = beeDockContainerItem.GetIndex<ListViewItem>(item, 890, 861);
+				GridStyle.GetItems<ListView>(listSelected, 696, 732).Remove(item);
+				GridStyle.GetItems<ListView>(listSelected, 664, 764).Insert(index + 1, item);
 
 				ClearListSelection();
 				item.Selected = true;
@@ -645,7 +645,7 @@ namespace beeUI
 		void OkButton_Click(object sender, EventArgs e)
 		{
 			// An empty selection shows a message and the dialog stays open.
-			if (GridStyle.Ⴗ<ListView>(listSelected, 773, 865).Count <= 0)
+			if (GridStyle.GetItems<ListView>(listSelected, 773, 865).Count <= 0)
 			{
 				beeDialogs.ShowTaskMessage(
 					beeUI.Resources.beeUI.ႣႥႠ(),
@@ -658,36 +658,36 @@ namespace beeUI
 			beeUI.Planning.CtlPlannerMonthly.Ⴄ<Control>(this, '̬', 852);
 
 			result.Clear();
-			foreach (object obj in GridStyle.Ⴗ<ListView>(listSelected, 129, 229))
+			foreach (object obj in GridStyle.GetItems<ListView>(listSelected, 129, 229))
 			{
 				ListViewItem item = (ListViewItem)obj;
 				T value;
 				string text;
 
 				if (item == null) continue;
-				if (HorizontalValueMarker.ႠႳ<ListViewItem>(
+				if (HorizontalValueMarker.GetTag<ListViewItem>(
 						item, 23, 30
 					) == null) continue;
 
-				value = (T)HorizontalValueMarker.ႠႳ<ListViewItem>(
+				value = (T)HorizontalValueMarker.GetTag<ListViewItem>(
 					item, 714, 707
 				);
 				// Text comes from textLookup when available, and otherwise from the list item's
 				// own text. Empty text also falls back to the item text.
 				if ((textLookup == null) || !textLookup.TryGetValue(value, out text))
-					text = MouseOperations.ႠႳ<ListViewItem>(item, 297, 288);
+					text = MouseOperations.GetText<ListViewItem>(item, 297, 288);
 
-				if (BidAskVolumeCell.Ⴄ<string>(
+				if (BidAskVolumeCell.IsNullOrEmpty<string>(
 						text, 562, 538
 					))
-					text = MouseOperations.ႠႳ<ListViewItem>(
+					text = MouseOperations.GetText<ListViewItem>(
 						item, 178, 187
 					);
 
 				result.Add(new Tuple<T, string>(value, text));
 			}
 			
-			MouseOperations.ႠႠ<Form>(this, DialogResult.OK, '˔', 'ˈ');
+			MouseOperations.SetDialogResult<Form>(this, DialogResult.OK, '˔', 'ˈ');
 			if (OnDialogSubmit != null)
 				OnDialogSubmit(this, EventArgs.Empty);
 
@@ -699,7 +699,7 @@ namespace beeUI
 		void DefaultButton_Click(object sender, EventArgs e)
 		{
 			// Retry signals "use default" to the caller. No result list is built in this case.
-			MouseOperations.ႠႠ<Form>(this, DialogResult.Retry, 'Å', 'Ù');
+			MouseOperations.SetDialogResult<Form>(this, DialogResult.Retry, 'Å', 'Ù');
 			if (OnDialogSubmit != null)
 				OnDialogSubmit(this, EventArgs.Empty);
 
@@ -709,7 +709,7 @@ namespace beeUI
 		void FilterText_TextChanged(object sender, EventArgs e)
 		{
 			filterText = beeNumericUpDown.ႭႠ<string>(
-				HighlightGridCell.ႤႭ<Control>(textFilter, 750, 687), 'ǚ', 386
+				HighlightGridCell.GetText<Control>(textFilter, 750, 687), 'ǚ', 386
 			);
 			ApplyFilter();
 			UpdateButtons();
@@ -717,9 +717,9 @@ namespace beeUI
 
 		void HelpPicture_Click(object sender, EventArgs e)
 		{
-			if (beeDoubleInput.ႰႨ(54, '\\') == FreeLicenseOverlay.ChineseLanguage)
+			if (beeDoubleInput.GetCurrentLanguageID(54, '\\') == FreeLicenseOverlay.ChineseLanguage)
 			{
-				HighlightGridCell.ႤႣ<string>(beeTableLayoutPanel.Ⴓ(null, 3, 127650459, null), 803, 815);
+				HighlightGridCell.Start<string>(beeTableLayoutPanel.Ⴓ(null, 3, 127650459, null), 803, 815);
 				return;
 			}
 
@@ -751,185 +751,185 @@ namespace beeUI
 			listSelected = new DevComponents.DotNetBar.Controls.ListViewEx();
 			columnHeader = new System.Windows.Forms.ColumnHeader();
 			panelMain = new PanelEx();
-			beeUI.Resources.frmProgress.Ⴅ<Control>(mainLayout, 161, 135);
-			beeUI.Resources.frmProgress.Ⴅ<Control>(buttonLayout, 157, 187);
-			beeUI.Resources.frmProgress.Ⴅ<Control>(moveLayout, 653, 683);
+			beeUI.Resources.frmProgress.SuspendLayout<Control>(mainLayout, 161, 135);
+			beeUI.Resources.frmProgress.SuspendLayout<Control>(buttonLayout, 157, 187);
+			beeUI.Resources.frmProgress.SuspendLayout<Control>(moveLayout, 653, 683);
 			((System.ComponentModel.ISupportInitialize)pictureHelp).BeginInit();
-			beeUI.Resources.frmProgress.Ⴅ<Control>(groupAvailable, 237, 203);
+			beeUI.Resources.frmProgress.SuspendLayout<Control>(groupAvailable, 237, 203);
 			((System.ComponentModel.ISupportInitialize)treeAvailable).BeginInit();
-			beeUI.Resources.frmProgress.Ⴅ<Control>(groupSelected, 186, 156);
-			beeUI.Resources.frmProgress.Ⴅ<Control>(panelMain, 532, 562);
+			beeUI.Resources.frmProgress.SuspendLayout<Control>(groupSelected, 186, 156);
+			beeUI.Resources.frmProgress.SuspendLayout<Control>(panelMain, 532, 562);
 			beeUI.Planning.CtlPlannerMonthly.Ⴄ<Control>(this, '5', 66);
-			frmColorSelection.Ⴜ<Control>(mainLayout, SerializationSupport.Ⴓ(520, 'ɪ'), 161, 211);
-			beeUI.Planning.CtlPlannerWeekly.Ⴃ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 5, '̒', 'ͮ');
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 'ŀ', 'ć'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 'Ȧ', 564);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 'θ', 'Ͽ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Percent, 50F), '3', 33);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(mainLayout, '̏', '͈'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 100F), 'ĥ', 311);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 'Ϛ', 'Ν'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Percent, 50F), 'ʃ', 657);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 'μ', 'ϻ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 'ǌ', 478);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 539, 614), buttonLayout, 1, 5, 116, 103);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 294, 347), moveLayout, 2, 3, 780, 799);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 544, 605), labelFilter, 1, 1, 947, 928);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 295, 346), textFilter, 1, 2, 184, 171);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 390, 507), groupAvailable, 1, 3, 618, 633);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 952, 965), groupSelected, 3, 3, 467, 448);
-			ChartHelpers.Ⴃ<Control>(mainLayout, global::System.Windows.Forms.DockStyle.Fill, '̄', 863);
+			frmColorSelection.SetBackColor<Control>(mainLayout, SerializationSupport.GetTransparent(520, 'ɪ'), 161, 211);
+			beeUI.Planning.CtlPlannerWeekly.SetColumnCount<System.Windows.Forms.TableLayoutPanel>(mainLayout, 5, '̒', 'ͮ');
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 'ŀ', 'ć'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 'Ȧ', 564);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 'θ', 'Ͽ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Percent, 50F), '3', 33);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, '̏', '͈'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 100F), 'ĥ', 311);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 'Ϛ', 'Ν'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Percent, 50F), 'ʃ', 657);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 'μ', 'ϻ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 'ǌ', 478);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(mainLayout, 539, 614), buttonLayout, 1, 5, 116, 103);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(mainLayout, 294, 347), moveLayout, 2, 3, 780, 799);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(mainLayout, 544, 605), labelFilter, 1, 1, 947, 928);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(mainLayout, 295, 346), textFilter, 1, 2, 184, 171);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(mainLayout, 390, 507), groupAvailable, 1, 3, 618, 633);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(mainLayout, 952, 965), groupSelected, 3, 3, 467, 448);
+			ChartHelpers.SetDock<Control>(mainLayout, global::System.Windows.Forms.DockStyle.Fill, '̄', 863);
 			global::beeUI.Resources.beeUI.Ⴄ<Control>(mainLayout, new global::System.Drawing.Point(0, 0), 'g', '{');
-			CrossHairHelper.Ⴗ<Control, string>(mainLayout, HelperIcon.Ⴅ(2, 1, typeof(beeUI.Planning.CtlPlannerMonthly.ႰႭႼႷ), 1736367548), '˻', 676);
-			beeUI.Planning.CtlPlannerWeekly.Ⴃ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 7, 'W', '*');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 383, 'ū'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 510, 'Ǿ');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 153, '\u008D'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 20F), 1023, 'Ͽ');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 104, '|'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 191, '¿');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 44, '8'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Percent, 100F), 895, 'Ϳ');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 198, 'Ò'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 820, '̴');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 86, 'B'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 800, '̠');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(mainLayout, 183, '£'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 1011, 'ϳ');
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(mainLayout, new global::System.Drawing.Size(640, 440), 369, 355);
-			FontData.ႭႰ<System.Windows.Forms.Panel>(mainLayout, false, 'û', '©');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(mainLayout, 0, 155, 216);
-			beeUI.Planning.CtlPlannerWeekly.Ⴃ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 5, 'ϵ', 'Ή');
-			MarketPressureCell.Ⴈ<System.Windows.Forms.TableLayoutPanel, Control>(mainLayout, buttonLayout, 3, '\u000C', 94);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 'ɠ', 'ȧ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 100F), 'Ψ', 954);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, '̀', '͇'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Percent, 100F), '̡', 819);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 'ϐ', 'Η'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 100F), 'Ǝ', 412);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, '͙', '̞'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 'κ', 936);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 'ǘ', 'Ɵ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 100F), 'ǵ', 487);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 897, 1020), buttonOk, 2, 0, 348, 335);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 474, 423), buttonCancel, 4, 0, 60, 47);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 422, 475), buttonDefault, 0, 0, 607, 588);
-			ChartHelpers.Ⴃ<Control>(buttonLayout, global::System.Windows.Forms.DockStyle.Fill, '̩', 882);
+			CrossHairHelper.SetName<Control, string>(mainLayout, HelperIcon.Ⴅ(2, 1, typeof(beeUI.Planning.CtlPlannerMonthly.ႰႭႼႷ), 1736367548), '˻', 676);
+			beeUI.Planning.CtlPlannerWeekly.SetColumnCount<System.Windows.Forms.TableLayoutPanel>(mainLayout, 7, 'W', '*');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 383, 'ū'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 510, 'Ǿ');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 153, '\u008D'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 20F), 1023, 'Ͽ');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 104, '|'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 191, '¿');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 44, '8'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Percent, 100F), 895, 'Ϳ');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 198, 'Ò'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 820, '̴');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 86, 'B'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 800, '̠');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(mainLayout, 183, '£'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 1011, 'ϳ');
+			frmProgress.SetSize<System.Windows.Forms.Control>(mainLayout, new global::System.Drawing.Size(640, 440), 369, 355);
+			FontData.ResumeLayout<System.Windows.Forms.Panel>(mainLayout, false, 'û', '©');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(mainLayout, 0, 155, 216);
+			beeUI.Planning.CtlPlannerWeekly.SetColumnCount<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 5, 'ϵ', 'Ή');
+			MarketPressureCell.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, Control>(mainLayout, buttonLayout, 3, '\u000C', 94);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 'ɠ', 'ȧ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 100F), 'Ψ', 954);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(buttonLayout, '̀', '͇'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Percent, 100F), '̡', 819);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 'ϐ', 'Η'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 100F), 'Ǝ', 412);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(buttonLayout, '͙', '̞'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 'κ', 936);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 'ǘ', 'Ɵ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 100F), 'ǵ', 487);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 897, 1020), buttonOk, 2, 0, 348, 335);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 474, 423), buttonCancel, 4, 0, 60, 47);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 422, 475), buttonDefault, 0, 0, 607, 588);
+			ChartHelpers.SetDock<Control>(buttonLayout, global::System.Windows.Forms.DockStyle.Fill, '̩', 882);
 			beeUI.Resources.beeUI.Ⴄ<Control>(buttonLayout, new global::System.Drawing.Point(8, 404), '͞', '͂');
-			ctlFontSelection.ႥႷ<Control>(buttonLayout, new System.Windows.Forms.Padding(0), 'Ɍ', 'ȹ');
-			CrossHairHelper.Ⴗ<Control, string>(buttonLayout, AppControl.Ⴈ(0, 5, '\u0002', 88498678), 'X', 7);
-			beeUI.Planning.CtlPlannerWeekly.Ⴃ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 1, 'ɵ', 'Ȉ');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 258, 'Ė'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Percent, 100F), 818, '̲');
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(buttonLayout, new global::System.Drawing.Size(624, 28), 146, 128);
-			FontData.ႭႰ<System.Windows.Forms.Panel>(buttonLayout, false, 't', '&');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(buttonLayout, 0, 1001, 938);
-			frmProgress.ႣႰ<System.Windows.Forms.Control>(buttonOk, global::System.Windows.Forms.AccessibleRole.PushButton, 644, 745);
-			ChartHelpers.Ⴃ<Control>(buttonOk, global::System.Windows.Forms.DockStyle.Fill, 'Ê', 145);
+			ctlFontSelection.SetMargin<Control>(buttonLayout, new System.Windows.Forms.Padding(0), 'Ɍ', 'ȹ');
+			CrossHairHelper.SetName<Control, string>(buttonLayout, AppControl.Ⴈ(0, 5, '\u0002', 88498678), 'X', 7);
+			beeUI.Planning.CtlPlannerWeekly.SetColumnCount<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 1, 'ɵ', 'Ȉ');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(buttonLayout, 258, 'Ė'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Percent, 100F), 818, '̲');
+			frmProgress.SetSize<System.Windows.Forms.Control>(buttonLayout, new global::System.Drawing.Size(624, 28), 146, 128);
+			FontData.ResumeLayout<System.Windows.Forms.Panel>(buttonLayout, false, 't', '&');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(buttonLayout, 0, 1001, 938);
+			frmProgress.SetAccessibleRole<System.Windows.Forms.Control>(buttonOk, global::System.Windows.Forms.AccessibleRole.PushButton, 644, 745);
+			ChartHelpers.SetDock<Control>(buttonOk, global::System.Windows.Forms.DockStyle.Fill, 'Ê', 145);
 			beeUI.Resources.frmChoosePropertiesCategory.ႤႭ<Control>(buttonOk, global::System.Windows.Forms.ImeMode.NoControl, 505, 'Ƌ');
 			beeUI.Resources.beeUI.Ⴄ<Control>(buttonOk, new global::System.Drawing.Point(419, 3), '\u0013', '\u000F');
-			CrossHairHelper.Ⴗ<Control, string>(buttonOk, GenericColumnTag.Ⴀ(13, 1664856705, 2), 'ô', 171);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(buttonOk, new global::System.Drawing.Size(94, 22), 387, 401);
-			TransparentPanel.Ⴐ<DevComponents.DotNetBar.PopupItemControl>(buttonOk, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'ƅ', 'ƃ');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(buttonOk, 1010, 123, 56);
-			LastFocusedControl.Ⴓ<string, Control>(buttonOk, beeTableLayoutPanel.Ⴓ(null, 7, 127650384, null), 994, 963);
-			frmProgress.ႣႰ<System.Windows.Forms.Control>(buttonCancel, global::System.Windows.Forms.AccessibleRole.PushButton, 669, 752);
-			frmTaskDialog.ႳႭ<ButtonX>(buttonCancel, global::System.Windows.Forms.DialogResult.Cancel, 'Į', 323);
-			ChartHelpers.Ⴃ<Control>(buttonCancel, global::System.Windows.Forms.DockStyle.Fill, 'ŀ', 283);
+			CrossHairHelper.SetName<Control, string>(buttonOk, GenericColumnTag.Ⴀ(13, 1664856705, 2), 'ô', 171);
+			frmProgress.SetSize<System.Windows.Forms.Control>(buttonOk, new global::System.Drawing.Size(94, 22), 387, 401);
+			TransparentPanel.SetStyle<DevComponents.DotNetBar.PopupItemControl>(buttonOk, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'ƅ', 'ƃ');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(buttonOk, 1010, 123, 56);
+			LastFocusedControl.SetText<string, Control>(buttonOk, beeTableLayoutPanel.Ⴓ(null, 7, 127650384, null), 994, 963);
+			frmProgress.SetAccessibleRole<System.Windows.Forms.Control>(buttonCancel, global::System.Windows.Forms.AccessibleRole.PushButton, 669, 752);
+			frmTaskDialog.SetDialogResult<ButtonX>(buttonCancel, global::System.Windows.Forms.DialogResult.Cancel, 'Į', 323);
+			ChartHelpers.SetDock<Control>(buttonCancel, global::System.Windows.Forms.DockStyle.Fill, 'ŀ', 283);
 			beeUI.Resources.frmChoosePropertiesCategory.ႤႭ<Control>(buttonCancel, global::System.Windows.Forms.ImeMode.NoControl, 868, '̖');
 			beeUI.Resources.beeUI.Ⴄ<Control>(buttonCancel, new global::System.Drawing.Point(527, 3), 'ϰ', 'Ϭ');
-			CrossHairHelper.Ⴗ<Control, string>(buttonCancel, ComboItem.Ⴀ(0, typeof(frmProgress.ႰႭႤႼ), 1560824249), 'ǜ', 387);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(buttonCancel, new global::System.Drawing.Size(94, 22), 338, 320);
-			TransparentPanel.Ⴐ<DevComponents.DotNetBar.PopupItemControl>(buttonCancel, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, '\u0344', '͂');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(buttonCancel, 1020, 478, 413);
-			LastFocusedControl.Ⴓ<string, Control>(buttonCancel, beeTableLayoutPanel.Ⴓ(null, 5, 127650477, null), 703, 670);
-			frmProgress.ႣႰ<System.Windows.Forms.Control>(buttonDefault, global::System.Windows.Forms.AccessibleRole.PushButton, 897, 1004);
-			ChartHelpers.Ⴃ<Control>(buttonDefault, global::System.Windows.Forms.DockStyle.Fill, 'Ȅ', 607);
+			CrossHairHelper.SetName<Control, string>(buttonCancel, ComboItem.Ⴀ(0, typeof(frmProgress.ႰႭႤႼ), 1560824249), 'ǜ', 387);
+			frmProgress.SetSize<System.Windows.Forms.Control>(buttonCancel, new global::System.Drawing.Size(94, 22), 338, 320);
+			TransparentPanel.SetStyle<DevComponents.DotNetBar.PopupItemControl>(buttonCancel, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, '\u0344', '͂');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(buttonCancel, 1020, 478, 413);
+			LastFocusedControl.SetText<string, Control>(buttonCancel, beeTableLayoutPanel.Ⴓ(null, 5, 127650477, null), 703, 670);
+			frmProgress.SetAccessibleRole<System.Windows.Forms.Control>(buttonDefault, global::System.Windows.Forms.AccessibleRole.PushButton, 897, 1004);
+			ChartHelpers.SetDock<Control>(buttonDefault, global::System.Windows.Forms.DockStyle.Fill, 'Ȅ', 607);
 			beeUI.Resources.frmChoosePropertiesCategory.ႤႭ<Control>(buttonDefault, global::System.Windows.Forms.ImeMode.NoControl, 354, 'Đ');
 			beeUI.Resources.beeUI.Ⴄ<Control>(buttonDefault, new global::System.Drawing.Point(3, 3), 'v', 'j');
-			CrossHairHelper.Ⴗ<Control, string>(buttonDefault, ComboItem.Ⴀ(4, typeof(ctlFontSelection), 1560823968), 'ʙ', 710);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(buttonDefault, new global::System.Drawing.Size(94, 22), 702, 684);
-			TransparentPanel.Ⴐ<DevComponents.DotNetBar.PopupItemControl>(buttonDefault, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'ϭ', 'ϫ');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(buttonDefault, 1000, 842, 777);
-			LastFocusedControl.Ⴓ<string, Control>(buttonDefault, ComboItem.Ⴀ(5, typeof(beeCheckBoxList), 1560823978), 626, 595);
-			FormsArrange.Ⴀ<System.Windows.Forms.Control>(buttonDefault, false, 417, 476);
-			beeUI.Planning.CtlPlannerWeekly.Ⴃ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 3, 'ɲ', 'Ȏ');
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 'Ȥ', 'ɣ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 'Ô', 198);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(moveLayout, '\u001B', '\\'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Percent, 100F), 'ô', 230);
-			PriceGridCell2.Ⴜ<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.Ⴅ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 'ə', 'Ȟ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 'Ȅ', 534);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 189, 192), buttonMoveDown, 1, 6, 773, 790);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 718, 691), buttonMoveUp, 1, 5, 187, 168);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 767, 642), buttonRemoveAll, 1, 4, 451, 464);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 302, 339), buttonRemove, 1, 3, 135, 148);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 833, 828), buttonAddAll, 1, 2, 807, 820);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 233, 148), buttonAdd, 1, 1, 647, 660);
-			HighlightGridCell.Ⴀ<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.Ⴄ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 826, 839), pictureHelp, 1, 7, 142, 157);
-			ChartHelpers.Ⴃ<Control>(moveLayout, global::System.Windows.Forms.DockStyle.Fill, 'K', 16);
+			CrossHairHelper.SetName<Control, string>(buttonDefault, ComboItem.Ⴀ(4, typeof(ctlFontSelection), 1560823968), 'ʙ', 710);
+			frmProgress.SetSize<System.Windows.Forms.Control>(buttonDefault, new global::System.Drawing.Size(94, 22), 702, 684);
+			TransparentPanel.SetStyle<DevComponents.DotNetBar.PopupItemControl>(buttonDefault, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'ϭ', 'ϫ');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(buttonDefault, 1000, 842, 777);
+			LastFocusedControl.SetText<string, Control>(buttonDefault, ComboItem.Ⴀ(5, typeof(beeCheckBoxList), 1560823978), 626, 595);
+			FormsArrange.SetEnabled<System.Windows.Forms.Control>(buttonDefault, false, 417, 476);
+			beeUI.Planning.CtlPlannerWeekly.SetColumnCount<System.Windows.Forms.TableLayoutPanel>(moveLayout, 3, 'ɲ', 'Ȏ');
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, 'Ȥ', 'ɣ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 'Ô', 198);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, '\u001B', '\\'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Percent, 100F), 'ô', 230);
+			PriceGridCell2.Add<System.Windows.Forms.TableLayoutColumnStyleCollection, System.Windows.Forms.ColumnStyle>(beeUI.Planning.CtlPlannerMonthly.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, 'ə', 'Ȟ'), new System.Windows.Forms.ColumnStyle(global::System.Windows.Forms.SizeType.Absolute, 8F), 'Ȅ', 534);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(moveLayout, 189, 192), buttonMoveDown, 1, 6, 773, 790);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(moveLayout, 718, 691), buttonMoveUp, 1, 5, 187, 168);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(moveLayout, 767, 642), buttonRemoveAll, 1, 4, 451, 464);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(moveLayout, 302, 339), buttonRemove, 1, 3, 135, 148);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(moveLayout, 833, 828), buttonAddAll, 1, 2, 807, 820);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(moveLayout, 233, 148), buttonAdd, 1, 1, 647, 660);
+			HighlightGridCell.Add<Control, System.Windows.Forms.TableLayoutControlCollection>(beeUI.Resources.frmProgress.GetControls<System.Windows.Forms.TableLayoutPanel>(moveLayout, 826, 839), pictureHelp, 1, 7, 142, 157);
+			ChartHelpers.SetDock<Control>(moveLayout, global::System.Windows.Forms.DockStyle.Fill, 'K', 16);
 			beeUI.Resources.beeUI.Ⴄ<Control>(moveLayout, new global::System.Drawing.Point(273, 59), 'ǵ', 'ǩ');
-			CrossHairHelper.Ⴗ<Control, string>(moveLayout, AppControl.Ⴈ(4, 4, '\u0095', 88498658), '×', 136);
-			beeUI.Planning.CtlPlannerWeekly.Ⴃ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 8, 'Č', 'ű');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 698, 'ʮ'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 256, 'Ā');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 885, '͡'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 708, '˄');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 370, 'Ŧ'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 190, '¾');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 659, 'ʇ'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 817, '̱');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 584, 'ɜ'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 437, 'Ƶ');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 46, ':'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 110, 'n');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 247, 'ã'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 545, 'ȡ');
-			beeDockContainerItem.Ⴀ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.Ⴍ<System.Windows.Forms.TableLayoutPanel>(moveLayout, 454, 'ǒ'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Percent, 100F), 894, ';');
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(moveLayout, new global::System.Drawing.Size(94, 334), 109, 127);
-			FontData.ႭႰ<System.Windows.Forms.Panel>(moveLayout, false, '.', '|');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(moveLayout, 1, 681, 746);
-			frmProgress.ႣႰ<System.Windows.Forms.Control>(buttonMoveDown, global::System.Windows.Forms.AccessibleRole.PushButton, 502, 411);
+			CrossHairHelper.SetName<Control, string>(moveLayout, AppControl.Ⴈ(4, 4, '\u0095', 88498658), '×', 136);
+			beeUI.Planning.CtlPlannerWeekly.SetColumnCount<System.Windows.Forms.TableLayoutPanel>(moveLayout, 8, 'Č', 'ű');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, 698, 'ʮ'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 256, 'Ā');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, 885, '͡'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 708, '˄');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, 370, 'Ŧ'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 190, '¾');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, 659, 'ʇ'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 817, '̱');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, 584, 'ɜ'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 437, 'Ƶ');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, 46, ':'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 110, 'n');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, 247, 'ã'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Absolute, 28F), 545, 'ȡ');
+			beeDockContainerItem.Add<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(ImageGridCell.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(moveLayout, 454, 'ǒ'), new System.Windows.Forms.RowStyle(global::System.Windows.Forms.SizeType.Percent, 100F), 894, ';');
+			frmProgress.SetSize<System.Windows.Forms.Control>(moveLayout, new global::System.Drawing.Size(94, 334), 109, 127);
+			FontData.ResumeLayout<System.Windows.Forms.Panel>(moveLayout, false, '.', '|');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(moveLayout, 1, 681, 746);
+			frmProgress.SetAccessibleRole<System.Windows.Forms.Control>(buttonMoveDown, global::System.Windows.Forms.AccessibleRole.PushButton, 502, 411);
 			beeUI.Resources.frmChoosePropertiesCategory.ႤႭ<Control>(buttonMoveDown, global::System.Windows.Forms.ImeMode.NoControl, 140, 'þ');
 			beeUI.Resources.beeUI.Ⴄ<Control>(buttonMoveDown, new global::System.Drawing.Point(11, 171), '3', '/');
-			CrossHairHelper.Ⴗ<Control, string>(buttonMoveDown, beeTableLayoutPanel.Ⴓ(null, 7, 127650468, null), 'Ϣ', 957);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(buttonMoveDown, new global::System.Drawing.Size(72, 22), 1011, 993);
-			TransparentPanel.Ⴐ<DevComponents.DotNetBar.PopupItemControl>(buttonMoveDown, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'Ή', 'Ώ');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(buttonMoveDown, 80, 827, 888);
-			LastFocusedControl.Ⴓ<string, Control>(buttonMoveDown, AppControl.Ⴈ(2, 2, '$', 88498345), 889, 856);
-			frmProgress.ႣႰ<System.Windows.Forms.Control>(buttonMoveUp, global::System.Windows.Forms.AccessibleRole.PushButton, 117, 24);
+			CrossHairHelper.SetName<Control, string>(buttonMoveDown, beeTableLayoutPanel.Ⴓ(null, 7, 127650468, null), 'Ϣ', 957);
+			frmProgress.SetSize<System.Windows.Forms.Control>(buttonMoveDown, new global::System.Drawing.Size(72, 22), 1011, 993);
+			TransparentPanel.SetStyle<DevComponents.DotNetBar.PopupItemControl>(buttonMoveDown, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'Ή', 'Ώ');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(buttonMoveDown, 80, 827, 888);
+			LastFocusedControl.SetText<string, Control>(buttonMoveDown, AppControl.Ⴈ(2, 2, '$', 88498345), 889, 856);
+			frmProgress.SetAccessibleRole<System.Windows.Forms.Control>(buttonMoveUp, global::System.Windows.Forms.AccessibleRole.PushButton, 117, 24);
 			beeUI.Resources.frmChoosePropertiesCategory.ႤႭ<Control>(buttonMoveUp, global::System.Windows.Forms.ImeMode.NoControl, 894, '̌');
 			beeUI.Resources.beeUI.Ⴄ<Control>(buttonMoveUp, new global::System.Drawing.Point(11, 143), 'ľ', 'Ģ');
-			CrossHairHelper.Ⴗ<Control, string>(buttonMoveUp, ComboItem.Ⴀ(3, typeof(MouseOperations.MouseEventFlags), 1560824022), 'Ɲ', 450);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(buttonMoveUp, new global::System.Drawing.Size(72, 22), 127, 109);
-			TransparentPanel.Ⴐ<DevComponents.DotNetBar.PopupItemControl>(buttonMoveUp, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'L', 'J');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(buttonMoveUp, 70, 680, 747);
-			LastFocusedControl.Ⴓ<string, Control>(buttonMoveUp, GenericColumnTag.Ⴀ(7, 1664856708, 0), 615, 582);
-			frmProgress.ႣႰ<System.Windows.Forms.Control>(buttonRemoveAll, global::System.Windows.Forms.AccessibleRole.PushButton, 285, 368);
+			CrossHairHelper.SetName<Control, string>(buttonMoveUp, ComboItem.Ⴀ(3, typeof(MouseOperations.MouseEventFlags), 1560824022), 'Ɲ', 450);
+			frmProgress.SetSize<System.Windows.Forms.Control>(buttonMoveUp, new global::System.Drawing.Size(72, 22), 127, 109);
+			TransparentPanel.SetStyle<DevComponents.DotNetBar.PopupItemControl>(buttonMoveUp, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'L', 'J');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(buttonMoveUp, 70, 680, 747);
+			LastFocusedControl.SetText<string, Control>(buttonMoveUp, GenericColumnTag.Ⴀ(7, 1664856708, 0), 615, 582);
+			frmProgress.SetAccessibleRole<System.Windows.Forms.Control>(buttonRemoveAll, global::System.Windows.Forms.AccessibleRole.PushButton, 285, 368);
 			beeUI.Resources.frmChoosePropertiesCategory.ႤႭ<Control>(buttonRemoveAll, global::System.Windows.Forms.ImeMode.NoControl, 721, 'ʣ');
 			beeUI.Resources.beeUI.Ⴄ<Control>(buttonRemoveAll, new global::System.Drawing.Point(11, 115), 'ǻ', 'ǧ');
-			CrossHairHelper.Ⴗ<Control, string>(buttonRemoveAll, HelperIcon.Ⴅ(6, 6, typeof(HighlightGridCell.Ⴅ), 1736367549), 'ǰ', 431);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(buttonRemoveAll, new global::System.Drawing.Size(72, 22), 486, 500);
-			TransparentPanel.Ⴐ<DevComponents.DotNetBar.PopupItemControl>(buttonRemoveAll, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'Ƞ', 'Ȧ');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(buttonRemoveAll, 60, 786, 849);
-			LastFocusedControl.Ⴓ<string, Control>(buttonRemoveAll, ComboItem.Ⴀ(3, typeof(PriceGridCell2.ႰႭႨႨ), 1560824019), 853, 884);
-			frmProgress.ႣႰ<System.Windows.Forms.Control>(buttonRemove, global::System.Windows.Forms.AccessibleRole.PushButton, 925, 1008);
+			CrossHairHelper.SetName<Control, string>(buttonRemoveAll, HelperIcon.Ⴅ(6, 6, typeof(HighlightGridCell.Ⴅ), 1736367549), 'ǰ', 431);
+			frmProgress.SetSize<System.Windows.Forms.Control>(buttonRemoveAll, new global::System.Drawing.Size(72, 22), 486, 500);
+			TransparentPanel.SetStyle<DevComponents.DotNetBar.PopupItemControl>(buttonRemoveAll, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'Ƞ', 'Ȧ');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(buttonRemoveAll, 60, 786, 849);
+			LastFocusedControl.SetText<string, Control>(buttonRemoveAll, ComboItem.Ⴀ(3, typeof(PriceGridCell2.ႰႭႨႨ), 1560824019), 853, 884);
+			frmProgress.SetAccessibleRole<System.Windows.Forms.Control>(buttonRemove, global::System.Windows.Forms.AccessibleRole.PushButton, 925, 1008);
 			beeUI.Resources.frmChoosePropertiesCategory.ႤႭ<Control>(buttonRemove, global::System.Windows.Forms.ImeMode.NoControl, 40, 'Z');
 			beeUI.Resources.beeUI.Ⴄ<Control>(buttonRemove, new global::System.Drawing.Point(11, 87), 'ˎ', '˒');
-			CrossHairHelper.Ⴗ<Control, string>(buttonRemove, AppControl.Ⴈ(3, 4, 'Ý', 88498320), 'ȏ', 592);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(buttonRemove, new global::System.Drawing.Size(72, 22), 608, 626);
-			TransparentPanel.Ⴐ<DevComponents.DotNetBar.PopupItemControl>(buttonRemove, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'Â', 'Ä');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(buttonRemove, 50, 907, 968);
-			LastFocusedControl.Ⴓ<string, Control>(buttonRemove, HelperIcon.Ⴅ(4, 3, typeof(frmChoosePropertiesCategory<>.FocusTarget), 1736367524), 63, 30);
-			frmProgress.ႣႰ<System.Windows.Forms.Control>(buttonAddAll, global::System.Windows.Forms.AccessibleRole.PushButton, 29, 112);
+			CrossHairHelper.SetName<Control, string>(buttonRemove, AppControl.Ⴈ(3, 4, 'Ý', 88498320), 'ȏ', 592);
+			frmProgress.SetSize<System.Windows.Forms.Control>(buttonRemove, new global::System.Drawing.Size(72, 22), 608, 626);
+			TransparentPanel.SetStyle<DevComponents.DotNetBar.PopupItemControl>(buttonRemove, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'Â', 'Ä');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(buttonRemove, 50, 907, 968);
+			LastFocusedControl.SetText<string, Control>(buttonRemove, HelperIcon.Ⴅ(4, 3, typeof(frmChoosePropertiesCategory<>.FocusTarget), 1736367524), 63, 30);
+			frmProgress.SetAccessibleRole<System.Windows.Forms.Control>(buttonAddAll, global::System.Windows.Forms.AccessibleRole.PushButton, 29, 112);
 			beeUI.Resources.frmChoosePropertiesCategory.ႤႭ<Control>(buttonAddAll, global::System.Windows.Forms.ImeMode.NoControl, 889, '̋');
 			beeUI.Resources.beeUI.Ⴄ<Control>(buttonAddAll, new global::System.Drawing.Point(11, 59), 'ʑ', 'ʍ');
-			CrossHairHelper.Ⴗ<Control, string>(buttonAddAll, beeTableLayoutPanel.Ⴓ(null, 4, 127650607, null), '-', 114);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(buttonAddAll, new global::System.Drawing.Size(72, 22), 616, 634);
-			TransparentPanel.Ⴐ<DevComponents.DotNetBar.PopupItemControl>(buttonAddAll, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'Ń', 'Ņ');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(buttonAddAll, 40, 963, 896);
-			LastFocusedControl.Ⴓ<string, Control>(buttonAddAll, AppControl.Ⴈ(8, 8, '\u0092', 88498327), 794, 827);
-			frmProgress.ႣႰ<System.Windows.Forms.Control>(buttonAdd, global::System.Windows.Forms.AccessibleRole.PushButton, 493, 384);
+			CrossHairHelper.SetName<Control, string>(buttonAddAll, beeTableLayoutPanel.Ⴓ(null, 4, 127650607, null), '-', 114);
+			frmProgress.SetSize<System.Windows.Forms.Control>(buttonAddAll, new global::System.Drawing.Size(72, 22), 616, 634);
+			TransparentPanel.SetStyle<DevComponents.DotNetBar.PopupItemControl>(buttonAddAll, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'Ń', 'Ņ');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(buttonAddAll, 40, 963, 896);
+			LastFocusedControl.SetText<string, Control>(buttonAddAll, AppControl.Ⴈ(8, 8, '\u0092', 88498327), 794, 827);
+			frmProgress.SetAccessibleRole<System.Windows.Forms.Control>(buttonAdd, global::System.Windows.Forms.AccessibleRole.PushButton, 493, 384);
 			beeUI.Resources.frmChoosePropertiesCategory.ႤႭ<Control>(buttonAdd, global::System.Windows.Forms.ImeMode.NoControl, 279, 'ť');
 			beeUI.Resources.beeUI.Ⴄ<Control>(buttonAdd, new global::System.Drawing.Point(11, 31), 'Ȓ', 'Ȏ');
-			CrossHairHelper.Ⴗ<Control, string>(buttonAdd, beeTableLayoutPanel.Ⴓ(null, 8, 127650641, null), '{', 36);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(buttonAdd, new global::System.Drawing.Size(72, 22), 271, 285);
-			TransparentPanel.Ⴐ<DevComponents.DotNetBar.PopupItemControl>(buttonAdd, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'ϲ', 'ϴ');
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(buttonAdd, 30, 911, 972);
-			LastFocusedControl.Ⴓ<string, Control>(buttonAdd, beeTableLayoutPanel.Ⴓ(null, 8, 127650478, null), 3, 34);
-			frmTaskDialog.ႳႷ<System.Windows.Forms.Cursor, System.Windows.Forms.Control>(pictureHelp, frmDataManagerColumns_dotnetbar.ႳႳ('Ƒ', 504), 987, 926);
-			ChartHelpers.Ⴃ<Control>(pictureHelp, global::System.Windows.Forms.DockStyle.Fill, '´', 239);
-			beeUI.Resources.beeUI.Ⴓ<System.Windows.Forms.PictureBox, global::System.Drawing.Image>(pictureHelp, global::beeUI.Properties.Resources.ႭႥႼ(), 'Û', '¥');
+			CrossHairHelper.SetName<Control, string>(buttonAdd, beeTableLayoutPanel.Ⴓ(null, 8, 127650641, null), '{', 36);
+			frmProgress.SetSize<System.Windows.Forms.Control>(buttonAdd, new global::System.Drawing.Size(72, 22), 271, 285);
+			TransparentPanel.SetStyle<DevComponents.DotNetBar.PopupItemControl>(buttonAdd, global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'ϲ', 'ϴ');
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(buttonAdd, 30, 911, 972);
+			LastFocusedControl.SetText<string, Control>(buttonAdd, beeTableLayoutPanel.Ⴓ(null, 8, 127650478, null), 3, 34);
+			frmTaskDialog.SetCursor<System.Windows.Forms.Cursor, System.Windows.Forms.Control>(pictureHelp, frmDataManagerColumns_dotnetbar.GetHand('Ƒ', 504), 987, 926);
+			ChartHelpers.SetDock<Control>(pictureHelp, global::System.Windows.Forms.DockStyle.Fill, '´', 239);
+			beeUI.Resources.beeUI.Ⴓ<System.Windows.Forms.PictureBox, global::System.Drawing.Image>(pictureHelp, global::beeUI.Properties.Resources.ToBitmap(), 'Û', '¥');
 			beeUI.Resources.beeUI.Ⴄ<Control>(pictureHelp, new global::System.Drawing.Point(11, 199), 'ʃ', 'ʟ');
-			CrossHairHelper.Ⴗ<Control, string>(pictureHelp, GenericColumnTag.Ⴀ(3, 1664856731, 3), 'ȡ', 638);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(pictureHelp, new global::System.Drawing.Size(72, 132), 231, 245);
-			LastVolumeDirectionCell.Ⴈ<System.Windows.Forms.PictureBox>(pictureHelp, global::System.Windows.Forms.PictureBoxSizeMode.CenterImage, 'ϖ', 973);
-			GenericColumnTag.Ⴈ<System.Windows.Forms.PictureBox>(pictureHelp, 90, 'ƭ', 'Ƈ');
-			MarketPressureCell.Ⴗ<System.Windows.Forms.PictureBox>(pictureHelp, false, '¿', 169);
-			frmDataManagerColumns_dotnetbar.ႳႷ<Control>(labelFilter, true, '\u001F', 'k');
-			ChartHelpers.Ⴃ<Control>(labelFilter, global::System.Windows.Forms.DockStyle.Fill, 'Ά', 989);
+			CrossHairHelper.SetName<Control, string>(pictureHelp, GenericColumnTag.Ⴀ(3, 1664856731, 3), 'ȡ', 638);
+			frmProgress.SetSize<System.Windows.Forms.Control>(pictureHelp, new global::System.Drawing.Size(72, 132), 231, 245);
+			LastVolumeDirectionCell.SetSizeMode<System.Windows.Forms.PictureBox>(pictureHelp, global::System.Windows.Forms.PictureBoxSizeMode.CenterImage, 'ϖ', 973);
+			GenericColumnTag.SetTabIndex<System.Windows.Forms.PictureBox>(pictureHelp, 90, 'ƭ', 'Ƈ');
+			MarketPressureCell.SetTabStop<System.Windows.Forms.PictureBox>(pictureHelp, false, '¿', 169);
+			frmDataManagerColumns_dotnetbar.SetAutoSize<Control>(labelFilter, true, '\u001F', 'k');
+			ChartHelpers.SetDock<Control>(labelFilter, global::System.Windows.Forms.DockStyle.Fill, 'Ά', 989);
 			beeUI.Resources.beeUI.Ⴄ<Control>(labelFilter, new global::System.Drawing.Point(11, 8), '»', '§');
-			CrossHairHelper.Ⴗ<Control, string>(labelFilter, beeTableLayoutPanel.Ⴓ(null, 2, 127650604, null), 'ŷ', 296);
-			frmProgress.ႣႠ<System.Windows.Forms.Control>(labelFilter, new global::System.Drawing.Size(256, 20), 247, 229);
-			HelperIcon.Ⴍ<System.Windows.Forms.Control>(labelFilter, 5, 1008, 947);
-			LastFocusedControl.Ⴓ<string, Control>(labelFilter, GenericColumnTag.Ⴀ(3, 1664856728, 5), 869, 836);
-			UIStyler.Ⴈ<string, DevComponents.DotNetBar.ElementStyle>(beeNumericUpDown.ႭႣ<DevComponents.DotNetBar.Controls.TextBoxX>(textFilter, 'Ġ', 'ş'), beeTableLayoutPanel.Ⴓ(null, 2, 127650664, null), 'Ɔ', 421);
-			beeGridDoubleInputEditControl.Ⴍ<DevComponents.DotNetBar.ElementStyle>(beeNumericUpDown.ႭႣ<DevComponents.DotNetBar.Controls.TextBoxX>(textFilter, 'Ţ', 'ĝ'), global::DevComponents.DotNetBar.eCornerType.Square, 'Ǯ', 'ƻ');
-			ChartHelpers.Ⴃ<Control>(textFilter, global::System.Windows.Forms.DockStyle.Fill, 'ɸ', 547);
+			CrossHairHelper.SetName<Control, string>(labelFilter, beeTableLayoutPanel.Ⴓ(null, 2, 127650604, null), 'ŷ', 296);
+			frmProgress.SetSize<System.Windows.Forms.Control>(labelFilter, new global::System.Drawing.Size(256, 20), 247, 229);
+			HelperIcon.SetTabIndex<System.Windows.Forms.Control>(labelFilter, 5, 1008, 947);
+			LastFocusedControl.SetText<string, Control>(labelFilter, GenericColumnTag.Ⴀ(3, 1664856728, 5), 869, 836);
+			UIStyler.SetClass<string, DevComponents.DotNetBar.ElementStyle>(beeNumericUpDown.GetBorder<DevComponents.DotNetBar.Controls.TextBoxX>(textFilter, 'Ġ', 'ş'), beeTableLayoutPanel.Ⴓ(null, 2, 127650664, null), 'Ɔ', 421);
+			beeGridDoubleInputEditControl.SetCornerType<DevComponents.DotNetBar.ElementStyle>(beeNumericUpDown.GetBorder<DevComponents.DotNetBar.Controls.TextBoxX>(textFilter, 'Ţ', 'ĝ'), global::DevComponents.DotNetBar.eCornerType.Square, 'Ǯ', 'ƻ');
+			ChartHelpers.SetDock<Control>(textFilter, global::System.Windows.Forms.DockStyle.Fill, 'ɸ', 547);
 			beeUI.Resources.beeUI.Ⴄ<Control>(textFilter, new global::System.Drawing.Point(11, 31), 'ϋ', 'ϗ');
-			CrossHairHelper.Ⴗ<Control, string>(textFilter, HelperIcon.Ⴅ(4, 1, typeof(frmDownloadFile.ႰႭႤႭ), 1736367528), '΅', 986);
+			CrossHairHelper.SetName<Control, string>(textFilter, HelperIcon.Ⴅ(4, 1, typeof(frmDownloadFile.ႰႭႤႭ), 1736367528), '΅', 986);
 			this.textFilter.PreventEnterBeep = true;
 			this.textFilter.Size = new global::System.Drawing.Size(256, 22);
 			this.textFilter.TabIndex = 0;
@@ -1122,19 +1122,19 @@ namespace beeUI
 
 		void List_Resize(object sender, EventArgs e)
 		{
-			System.Windows.Forms.ColumnHeader column = FormsArrange.Ⴗ<ListView>(listSelected, 820, '̣')[0];
-			System.Drawing.Size size = UIStyler.Ⴍ<Control>(listSelected, 704, 'ˠ');
+			System.Windows.Forms.ColumnHeader column = FormsArrange.GetColumns<ListView>(listSelected, 820, '̣')[0];
+			System.Drawing.Size size = UIStyler.GetClientSize<Control>(listSelected, 704, 'ˠ');
 			// Fits the only column to the client area, leaving room for a vertical scrollbar and a
 			// small margin. For example, with a client width of 250 and a 17-pixel scrollbar, the
 			// column is 250 - 17 - 4 = 229 pixels wide.
-			column.Width = UIStyler.Ⴄ(
+			column.Width = UIStyler.GetWidth(
 				ref size, 'Φ', 962
 			) - System.Windows.Forms.SystemInformation.VerticalScrollBarWidth - 4;
 		}
 
 		void CancelButton_Click(object sender, EventArgs e)
 		{
-			ctlFontSelection.ႷႭ<Form>(this, 222, '\u008F');
+			ctlFontSelection.Close<Form>(this, 222, '\u008F');
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace beeUI.Resources
             {
                 if (resourceMan == null)
                 {
-                    resourceMan = new global::System.Resources.ResourceManager("beeUI.Resources.beeUI", ComboItem.Ⴜ<global::System.Type>(typeof(beeUI), 'ͤ', 'ͤ'));
+                    resourceMan = new global::System.Resources.ResourceManager("beeUI.Resources.beeUI", ComboItem.GetAssembly<global::System.Type>(typeof(beeUI), 'ͤ', 'ͤ'));
                 }
                 return resourceMan;
             }

@@ -35,7 +35,7 @@ namespace beeUI.Resources
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (resourceMan == null) {
-                    resourceMan = new global::System.Resources.ResourceManager("beeUI.Resources.frmChoosePropertiesCategory", ComboItem.Ⴜ<global::System.Type>(typeof(global::beeUI.Resources.frmChoosePropertiesCategory), 'Į', 'Į'));
+                    resourceMan = new global::System.Resources.ResourceManager("beeUI.Resources.frmChoosePropertiesCategory", ComboItem.GetAssembly<global::System.Type>(typeof(global::beeUI.Resources.frmChoosePropertiesCategory), 'Į', 'Į'));
                 }
                 return resourceMan;
             }
