@@ -98,7 +98,7 @@ namespace DataFeed
         {
             internal static GridItemsCollection GetRows<T0>(T0 container, char key1, int key2) where T0 : GridContainer => container.Rows;
 
-            internal static AppDomain ႠႥ(int key1, int key2) => AppDomain.CurrentDomain;
+            internal static AppDomain GetCurrentDomain(int key1, int key2) => AppDomain.CurrentDomain;
         }
     }
 

@@ -39,12 +39,12 @@ namespace DataFeed
 
     public partial class OrderBracketsInfo
     {
-        internal static void Ⴜ<T0>(T0 control, char key1, char key2) where T0 : Control => control.SuspendLayout();
+        internal static void SuspendLayout<T0>(T0 control, char key1, char key2) where T0 : Control => control.SuspendLayout();
     }
 
     public partial class ChartTrailingStop
     {
-        internal static bool Ⴓ<T0>(T0 control, int key1, int key2) where T0 : Control => control.Focus();
+        internal static bool Focus<T0>(T0 control, int key1, int key2) where T0 : Control => control.Focus();
     }
 }
 
@@ -61,14 +61,14 @@ namespace DataFeed.Resources
 
     internal sealed partial class ctlOrderManager
     {
-        internal static string ႭႭ<T0>(T0 domain, int key1, int key2) where T0 : class => (domain as AppDomain).BaseDirectory;
+        internal static string GetBaseDirectory<T0>(T0 domain, int key1, int key2) where T0 : class => (domain as AppDomain).BaseDirectory;
     }
 
     internal sealed partial class BaseOrderManager
     {
-        internal static string Ⴓ<T0, T1, T2>(T0 first, T1 second, T2 third, int key1, int key2) where T0 : class where T1 : class where T2 : class => Path.Combine(first as string, second as string, third as string);
+        internal static string Combine<T0, T1, T2>(T0 first, T1 second, T2 third, int key1, int key2) where T0 : class where T1 : class where T2 : class => Path.Combine(first as string, second as string, third as string);
 
-        internal static void Ⴗ<T0, T1>(T0 form, T1 icon, int key1, char key2) where T0 : Form where T1 : class => form.Icon = icon as Icon;
+        internal static void SetIcon<T0, T1>(T0 form, T1 icon, int key1, char key2) where T0 : Form where T1 : class => form.Icon = icon as Icon;
     }
 }
 
@@ -111,12 +111,12 @@ namespace DataFeed
 
     public partial class FrmGenericEditOrder
     {
-        internal static void ႤႰ<T0>(T0 path, int key1, int key2) where T0 : class => Directory.CreateDirectory(path as string);
+        internal static void CreateDirectory<T0>(T0 path, int key1, int key2) where T0 : class => Directory.CreateDirectory(path as string);
     }
 
     public partial class ChartOrderParameters
     {
-        internal static string Ⴗ<T0, T1>(T0 format, T1 argument, int key1, char key2) where T0 : class where T1 : class => string.Format(format as string, argument);
+        internal static string Format<T0, T1>(T0 format, T1 argument, int key1, char key2) where T0 : class where T1 : class => string.Format(format as string, argument);
     }
 
     public partial class OpenInterestDistribution
@@ -177,7 +177,7 @@ namespace DataFeed.ChartSources
 {
     public partial class FrmChartOrderQuantity
     {
-        internal static string ႠႭ<T0, T1>(T0 first, T1 second, char key1, int key2) where T0 : class where T1 : class => Path.Combine(first as string, second as string);
+        internal static string Combine<T0, T1>(T0 first, T1 second, char key1, int key2) where T0 : class where T1 : class => Path.Combine(first as string, second as string);
     }
 }
 

@@ -34,10 +34,10 @@ namespace App.Charting
             // posted; otherwise the post would have no window to target.
             if (!IsHandleCreated) CreateHandle();
             windowHandle = new HandleRef(this, Handle);
-            object iconFile = DataFeed.Resources.BaseOrderManager.Ⴓ<string, string, string>(DataFeed.Resources.ctlOrderManager.ႭႭ<AppDomain>(DataFeed.OpenInterestByStrike.ChartDataItem.ႠႥ(1016, 920), 93, 107), DataFeed.OrderBracketsInfo.Ⴅ(1672802695, 4, '\u009F'), DataFeed.OptionChainFilters.Ⴄ(null, 2029676503, 1, null), 180, 193);
+            object iconFile = DataFeed.Resources.BaseOrderManager.Combine<string, string, string>(DataFeed.Resources.ctlOrderManager.GetBaseDirectory<AppDomain>(DataFeed.OpenInterestByStrike.ChartDataItem.GetCurrentDomain(1016, 920), 93, 107), DataFeed.OrderBracketsInfo.Ⴅ(1672802695, 4, '\u009F'), DataFeed.OptionChainFilters.Ⴄ(null, 2029676503, 1, null), 180, 193);
             if (OrderConfirmationForm.PathExists<string>(iconFile as string, 'ɝ', 539))
             {
-                DataFeed.Resources.BaseOrderManager.Ⴗ<DevComponents.DotNetBar.OfficeForm, System.Drawing.Icon>(this, new System.Drawing.Icon(iconFile as string), 1, 'u');
+                DataFeed.Resources.BaseOrderManager.SetIcon<DevComponents.DotNetBar.OfficeForm, System.Drawing.Icon>(this, new System.Drawing.Icon(iconFile as string), 1, 'u');
             }
             FormClosing += HandleFormClosing;
             symbolSelection.StatusChanged += OnSymbolStatusChanged;
@@ -55,7 +55,7 @@ namespace App.Charting
             // is handled exactly once per post.
             if (m.Msg == WmDeferredInit)
             {
-                DataFeed.ChartTrailingStop.Ⴓ<Control>(symbolSelection, 712, 695);
+                DataFeed.ChartTrailingStop.Focus<Control>(symbolSelection, 712, 695);
                 return;
             }
             base.WndProc(ref m);
@@ -169,8 +169,8 @@ namespace App.Charting
             okButton = new DevComponents.DotNetBar.ButtonX();
             cancelButton = new DevComponents.DotNetBar.ButtonX();
             panelEx = new DevComponents.DotNetBar.PanelEx();
-            DataFeed.OrderBracketsInfo.Ⴜ<Control>(tableLayoutPanel, 'Ò', '\u0082');
-            DataFeed.OrderBracketsInfo.Ⴜ<Control>(panelEx, 'Ȅ', 'ɔ');
+            DataFeed.OrderBracketsInfo.SuspendLayout<Control>(tableLayoutPanel, 'Ò', '\u0082');
+            DataFeed.OrderBracketsInfo.SuspendLayout<Control>(panelEx, 'Ȅ', 'ɔ');
             DataFeed.Resources.CtlBaseBook.Ⴄ<Control>(this, 47, 78);
             // tableLayoutPanel
             resources.ApplyResources(tableLayoutPanel, DataFeed.OrderBracketsInfo.Ⴅ(1672802599, 7, '\u001E'));

@@ -202,14 +202,14 @@ namespace App.Charting
             {
                 return;
             }
-            var folder = FrmChartOrderQuantity.ႠႭ<string, string>(FrmCancelOrderConfirmation.ႳႰ(945, 942), FrmChartOrderQuantity.GetString(377482120, 0, 7, 'ë'), '¿', 213);
-            FrmGenericEditOrder.ႤႰ<string>(folder, 241, 200);
+            var folder = FrmChartOrderQuantity.Combine<string, string>(FrmCancelOrderConfirmation.ႳႰ(945, 942), FrmChartOrderQuantity.GetString(377482120, 0, 7, 'ë'), '¿', 213);
+            FrmGenericEditOrder.CreateDirectory<string>(folder, 241, 200);
             var fileName = string.Empty;
             // The file name is suggested from the current name text only when that text is not
             // empty; otherwise the save dialog starts with no name.
             if (!string.IsNullOrEmpty(gridHost.textBox.Text))
             {
-                fileName = FrmChartOrderQuantity.ႠႭ<string, string>(folder, ChartOrderParameters.Ⴗ<object, string>(OptionChainFilters.Ⴄ(null, 2029674983, 5, null), gridHost.textBox.Text, 737, '˕'), 'Ž', 279);
+                fileName = FrmChartOrderQuantity.Combine<string, string>(folder, ChartOrderParameters.Format<object, string>(OptionChainFilters.Ⴄ(null, 2029674983, 5, null), gridHost.textBox.Text, 737, '˕'), 'Ž', 279);
             }
             var text = Globals.SaveDialog(IChartSourceAssetsSettingsControl.Ⴐ(1533701788, 8, 'P'), folder, fileName);
             // An empty result means the save dialog was cancelled, so nothing is written.
