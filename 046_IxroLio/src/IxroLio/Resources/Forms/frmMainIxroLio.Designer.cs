@@ -44,7 +44,7 @@ namespace IxroLio.Resources.Forms
 			}
 		}
 
-		internal static System.Reflection.Assembly ႠႤ<T>(T type, int key, int salt) where T : System.Type
+		internal static System.Reflection.Assembly GetAssembly<T>(T type, int key, int salt) where T : System.Type
 		{
 			return type.Assembly;
 		}

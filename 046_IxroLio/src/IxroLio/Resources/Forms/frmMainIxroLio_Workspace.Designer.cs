@@ -32,7 +32,7 @@ namespace IxroLio.Resources.Forms
 			{
 				if (resourceMan == null)
 				{
-					resourceMan = new ResourceManager("IxroLio.Resources.Forms.frmMainIxroLio_Workspace", frmMainIxroLio.ႠႤ<Type>(typeof(frmMainIxroLio_Workspace), 108, 1));
+					resourceMan = new ResourceManager("IxroLio.Resources.Forms.frmMainIxroLio_Workspace", frmMainIxroLio.GetAssembly<Type>(typeof(frmMainIxroLio_Workspace), 108, 1));
 				}
 				return resourceMan;
 			}
