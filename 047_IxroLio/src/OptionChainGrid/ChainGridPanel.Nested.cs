@@ -114,7 +114,7 @@ namespace OptionChainGrid
                     headerText = string.Format(FrmMissingUnderlyingPrice.DecodeString(null, 215175413, 7), ExpirySelection, priceText, stepText);
                     if (this.IsActive)
                     {
-                        headerText = frmQuickComparison.ႨႠ<string, object>(FrmMissingUnderlyingPrice.DecodeString(null, 215175366, 4), headerText, 'ƴ', 'Ǔ') as string;
+                        headerText = frmQuickComparison.Format<string, object>(FrmMissingUnderlyingPrice.DecodeString(null, 215175366, 4), headerText, 'ƴ', 'Ǔ') as string;
                     }
                     // Ⴜ.color takes precedence over the bd choice whenever GetIsEnabled() is
                     // false.

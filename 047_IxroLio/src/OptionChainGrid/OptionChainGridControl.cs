@@ -185,7 +185,7 @@ namespace OptionChainGrid
             // Chooses between two colour sets by comparing a value derived from the default colour
             // generator parameters against 127, the midpoint of a 0 to 255 byte range; one branch
             // is used for a light theme and the other for a dark one.
-            if (IxroLio.Chain.Forms.frmQuickComparison.Ⴈ(IxroLio.Chain.Controls.WhatIfSettings.ႰႭ(ref colorParameters, 79, '\u001A'), 353, 279) > 127)
+            if (IxroLio.Chain.Forms.frmQuickComparison.Luminance(IxroLio.Chain.Controls.WhatIfSettings.ႰႭ(ref colorParameters, 79, '\u001A'), 353, 279) > 127)
             {
                 this.formControls.headerColor = IxroLio.Chain.Forms.frmQuickComparison.ႣႼ(720, 664);
                 this.formControls.borderColor = IxroLio.Chain.Controls.ctlQuickComparison.ResolveColor(30, '<');
@@ -215,7 +215,7 @@ namespace OptionChainGrid
             IxroLio.Chain.Forms.FrmExtendedChain.SetFont<SuperGridControl, Font>(this.formControls.superGrid, PropertyGridCell.GetControlFont<Control>(this, 261, 372), 'ɴ', 596);
             ChainHelpers.SetExpandButtonType<SuperGridControl>(this.formControls.superGrid, ExpandButtonType.NotSet, 598, 562);
             IxroLio.Chain.Resources.ctlChain.SetNoRowsText<GridPanel, string>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<SuperGridControl>(this.formControls.superGrid, 133, 199), IxroLio.Chain.Forms.frmQuickComparison.Ⴜ(null, 2, 5, 1264984401), 874, 847);
-            IxroLio.Chain.Properties.Resources.Ⴅ<Font, VisualStyle>(IxroLio.Chain.Controls.CtlSimpleChain.GetGridPanelStyle<DefaultVisualStyles>(IxroLio.Chain.Resources.ctlComparison.GetDefaultVisualStyles<GridPanel>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<SuperGridControl>(this.formControls.superGrid, 22, 84), 721, '˚'), 958, 'Χ'), new Font(PropertyGridCell.GetControlFont<Control>(this, 652, 765), FontStyle.Regular), 477, 437);
+            IxroLio.Chain.Properties.Resources.SetFont<Font, VisualStyle>(IxroLio.Chain.Controls.CtlSimpleChain.GetGridPanelStyle<DefaultVisualStyles>(IxroLio.Chain.Resources.ctlComparison.GetDefaultVisualStyles<GridPanel>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<SuperGridControl>(this.formControls.superGrid, 22, 84), 721, '˚'), 958, 'Χ'), new Font(PropertyGridCell.GetControlFont<Control>(this, 652, 765), FontStyle.Regular), 477, 437);
             IxroLio.Chain.Resources.ctlComparison.SetTextColor<VisualStyle>(IxroLio.Chain.Controls.CtlSimpleChain.GetGridPanelStyle<DefaultVisualStyles>(IxroLio.Chain.Resources.ctlComparison.GetDefaultVisualStyles<GridPanel>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<SuperGridControl>(this.formControls.superGrid, 618, 552), 810, '\u0321'), 543, 'Ȇ'), IxroLio.Chain.Forms.frmQuickComparison.ႣႼ(958, 1014), 879, 809);
             IxroLio.Chain.Resources.ctlChain.SetExpandButtonType<GridPanel>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<SuperGridControl>(this.formControls.superGrid, 811, 873), ExpandButtonType.Circle, 88, 'o');
             IxroLio.Chain.Resources.Images.SetMultiSelect<GridPanel>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<SuperGridControl>(this.formControls.superGrid, 439, 501), true, 'ɷ', 547);

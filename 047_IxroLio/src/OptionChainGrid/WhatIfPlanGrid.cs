@@ -186,7 +186,7 @@ namespace OptionChainGrid
 				// The title text colour is chosen from the two resolved colours by comparing a
 				// value derived from the colour parameters against 127, the midpoint of a 0..255
 				// byte range.
-				ctl.DefaultVisualStyles.TitleStyles.Default.TextColor = IxroLio.Chain.Forms.frmQuickComparison.Ⴈ(WhatIfSettings.ႰႭ(ref colorParameters, 806, '\u0373'), 466, 420) > 127
+				ctl.DefaultVisualStyles.TitleStyles.Default.TextColor = IxroLio.Chain.Forms.frmQuickComparison.Luminance(WhatIfSettings.ႰႭ(ref colorParameters, 806, '\u0373'), 466, 420) > 127
 					? ctlQuickComparison.ResolveColor(234, '\u00C8')
 					: ctlQuickComparison.ResolveColor(744, '\u02C9');
 				// The bold font is created from CaptionFont before the using block disposes
@@ -322,7 +322,7 @@ namespace OptionChainGrid
 								item.Value = analysisDate.ToString(ctlQuickComparison.DecodeString(966056145, null, 8));
 								break;
 							case ColumnId.Description:
-								item.Value = IxroLio.Chain.Forms.frmQuickComparison.ႠႷ(e, 35, 's');
+								item.Value = IxroLio.Chain.Forms.frmQuickComparison.GetSecurityName(e, 35, 's');
 								break;
 							// Quantity, Realized and UnRealized store the raw value instead of a
 							// string and leave formatting to the column's cell type.

@@ -7,7 +7,7 @@ namespace IxroLio.Chain.Forms
     internal sealed partial class frmQuickComparison
     {
         // Formats the active column group's header text into the decoded format.
-        internal static object ႨႠ<T0, T1>(T0 format, T1 arg, char key, char salt) where T0 : class
+        internal static object Format<T0, T1>(T0 format, T1 arg, char key, char salt) where T0 : class
         {
             return string.Format(format as string, arg);
         }

@@ -6,7 +6,7 @@ namespace IxroLio.Chain.Forms
 {
     internal sealed partial class frmQuickComparison
     {
-        internal static int Ⴈ(Color color, int key, int salt)
+        internal static int Luminance(Color color, int key, int salt)
         {
             return calneVo.Extensions.Luminance(color);
         }
@@ -30,7 +30,7 @@ namespace IxroLio.Chain.Forms
         }
 
         // The Description column of a plan element (WhatIfPlanGrid): the element's one text member.
-        internal static string ႠႷ<T0>(T0 element, int key, char salt) where T0 : galdaLio.WhatIf.WhatIfPlanElement
+        internal static string GetSecurityName<T0>(T0 element, int key, char salt) where T0 : galdaLio.WhatIf.WhatIfPlanElement
         {
             return element.SecurityName;
         }

@@ -193,7 +193,7 @@ namespace IxroLio.Chain.Properties {
             return global::System.AppDomain.CurrentDomain;
         }
 
-        internal static void Ⴅ<T0, T1>(T1 style, T0 font, int tag, int code) where T0 : class where T1 : global::DevComponents.DotNetBar.SuperGrid.Style.VisualStyle {
+        internal static void SetFont<T0, T1>(T1 style, T0 font, int tag, int code) where T0 : class where T1 : global::DevComponents.DotNetBar.SuperGrid.Style.VisualStyle {
             style.Font = font as global::System.Drawing.Font;
         }
     }
