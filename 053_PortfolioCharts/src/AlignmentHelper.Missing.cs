@@ -8,6 +8,6 @@ namespace PortfolioCharts
     {
         internal static string ႰႷ<T0, T1>(T0 format, T1 arg, int key1, char key2) where T0 : class => string.Concat(format, arg);
 
-        internal static void ႰႠ<T0>(T0 control, bool visible, int key1, int key2) where T0 : Control => control.Visible = visible;
+        internal static void SetVisible<T0>(T0 control, bool visible, int key1, int key2) where T0 : Control => control.Visible = visible;
     }
 }

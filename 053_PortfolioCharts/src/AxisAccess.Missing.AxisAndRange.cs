@@ -7,8 +7,8 @@ namespace PortfolioCharts
     // SimulationAnalysisView.RunContext sets on its range beside its maximum and minimum; no file holds them.
     internal sealed partial class AxisAccess
     {
-        internal static Axis ႰႷ<T0>(T0 area, int key1, int key2) where T0 : ChartArea => area.AxisY2;
+        internal static Axis GetAxisY2<T0>(T0 area, int key1, int key2) where T0 : ChartArea => area.AxisY2;
 
-        internal static void ႰႥ<T0>(T0 range, double value, char key1, int key2) where T0 : galdaLio.Analysis.PayoffRange => range.DefaultValue = value;
+        internal static void SetDefaultValue<T0>(T0 range, double value, char key1, int key2) where T0 : galdaLio.Analysis.PayoffRange => range.DefaultValue = value;
     }
 }

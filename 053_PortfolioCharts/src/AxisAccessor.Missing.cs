@@ -7,6 +7,6 @@ namespace PortfolioCharts
     {
         internal static void SetSurfaceOption(Nevron.Chart.NSurfaceSeriesBase surface, bool sync, int key1, char key2) => surface.SyncPaletteWithAxisScale = sync;
 
-        internal static double ႳႰ<T0>(T0 axis, char key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.Axis => axis.Minimum;
+        internal static double GetMinimum<T0>(T0 axis, char key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.Axis => axis.Minimum;
     }
 }

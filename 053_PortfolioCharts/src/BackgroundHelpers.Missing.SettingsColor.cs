@@ -13,7 +13,7 @@ namespace PortfolioCharts
     {
         internal static SeriesCollection ႨႠ<T0>(T0 chart, int key1, int key2) where T0 : Chart => chart.Series;
 
-        internal static void ႰႠ(beeUI.beeDoubleInput input, bool value, int key1, int key2) => input.AutoSetDisplayFormat = value;
+        internal static void SetAutoSetDisplayFormat(beeUI.beeDoubleInput input, bool value, int key1, int key2) => input.AutoSetDisplayFormat = value;
 
         internal static Color GetSettingsColor<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewCashFlowSettings
         {

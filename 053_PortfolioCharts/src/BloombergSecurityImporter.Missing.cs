@@ -8,14 +8,14 @@ namespace PortfolioCharts
     // StrategyChartPart.ControlHolders: the price digits). The trailing keys are obfuscation.
     internal static partial class ChartHelper
     {
-        internal static galdaLio.BloombergImport.DbBloombergImport[] ႠႥ<T0>(T0 data, int key1, int key2) where T0 : galdaLio.BloombergImport.DbBloombergData => data.BloombergImport;
+        internal static galdaLio.BloombergImport.DbBloombergImport[] GetBloombergImport<T0>(T0 data, int key1, int key2) where T0 : galdaLio.BloombergImport.DbBloombergData => data.BloombergImport;
 
         internal static galdaLio.BloombergImport.DbBloombergImport[] GetImports<T0>(T0 data, int key1, int key2) where T0 : galdaLio.BloombergImport.DbBloombergData => data.BloombergImport;
     }
 
     internal static partial class ComponentDisposer
     {
-        internal static CultureInfo ႰႭ(int key1, int key2) => CultureInfo.CurrentCulture;
+        internal static CultureInfo GetCurrentCulture(int key1, int key2) => CultureInfo.CurrentCulture;
 
         internal static void SetDividendYield<T0>(T0 security, double rate, int key1, int key2) where T0 : galdaLio.Security => security.ForeignRiskFreeRate = rate;
     }

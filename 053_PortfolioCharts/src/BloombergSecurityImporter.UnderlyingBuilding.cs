@@ -14,7 +14,7 @@ namespace PortfolioCharts
 	{
 		public override Underlying BuildUnderlying(ref StrategyContext strategy, string ticker, string description, ref OptionPanelState row, object securityType, ref NotionalMode notionalMode, FXPremiumConvention? premiumConvention, FXDeltaConvention? deltaConvention, DbBloombergData bloombergData, bool checkNotional)
 		{
-			if (strategy == null || StrategyHelpers.ႳႳ<StrategyContext>(strategy, 'ɓ', 611) || row == null)
+			if (strategy == null || StrategyHelpers.GetIsDisposed<StrategyContext>(strategy, 'ɓ', 611) || row == null)
 			{
 				ChartPartControl2.LogDebug<zalneBex.Logger, object>(BloombergImportForm.GetDebugLogger(680, 653), IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႷ(null, 1713408858, 11, 7), '̨', 798);
 				return null;
@@ -34,7 +34,7 @@ namespace PortfolioCharts
 					bool useNotional = true;
 					if (bloombergData != null)
 					{
-						DbBloombergImport[] imports = ChartHelper.ႠႥ<DbBloombergData>(bloombergData, 473, 457);
+						DbBloombergImport[] imports = ChartHelper.GetBloombergImport<DbBloombergData>(bloombergData, 473, 457);
 						if (imports != null)
 						{
 							foreach (object entry in imports)
@@ -52,7 +52,7 @@ namespace PortfolioCharts
 								// A rule with AvoidNotionalDelta set, whose regex matches the row
 								// category, keeps the lower bound as the point value. The first
 								// such match wins.
-								if (avoidNotionalDelta && IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ႰႣ<Regex, string>(CurrencyRateControl.GetRegex<DbBloombergImport>(import, 121, 'Q'), row.Category, 333, 297))
+								if (avoidNotionalDelta && IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.IsMatch<Regex, string>(CurrencyRateControl.GetRegex<DbBloombergImport>(import, 121, 'Q'), row.Category, 333, 297))
 								{
 									useNotional = false;
 									break;
@@ -77,14 +77,14 @@ namespace PortfolioCharts
 									{
 										continue;
 									}
-									if (!IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ႰႣ<Regex, string>(SecurityPricer.GetMultiplierRegex<DbBloombergMultipliers>(multiplier, 178, 209), row.Category, 50, 86))
+									if (!IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.IsMatch<Regex, string>(SecurityPricer.GetMultiplierRegex<DbBloombergMultipliers>(multiplier, 178, 209), row.Category, 50, 86))
 									{
 										continue;
 									}
 									// A matching multiplier rule whose value is zero restores the
 									// lower bound as the point value. Only the first rule whose
 									// regex matches the category is looked at.
-									if (IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ႰႭ<DbBloombergMultipliers>(multiplier, 1022, 'Ϟ') == 0)
+									if (IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetUseDeltaRatio<DbBloombergMultipliers>(multiplier, 1022, 'Ϟ') == 0)
 									{
 										pointValue = row.LowerBound;
 									}
@@ -140,11 +140,11 @@ namespace PortfolioCharts
 
 				UnderlyingFuture future = new UnderlyingFuture();
 				ChartElementHelper.ႷႠ<Security, string>(future, ticker, 146, 205);
-				IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ႣႼ<Security>(future, expiry, 106, '5');
+				IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.SetExpiryDate<Security>(future, expiry, 106, '5');
 				ChartPartControl3.SetFutureRiskFreeRate<UnderlyingFuture>(future, 4d, 'ÿ', 224);
-				VarSettingsControl.ႤႥ<DataFeed.SymbolSelection, Security>(future, futureSymbol, 991, 1018);
+				VarSettingsControl.SetSymbol<DataFeed.SymbolSelection, Security>(future, futureSymbol, 991, 1018);
 				// The future is linked to the strategy's main underlying.
-				VarSettingsControl.ႤႳ<UnderlyingFuture, Underlying>(future, SimulationSettingsPanel.GetMainUnderlying(strategy, 'ɛ', 541), 'j', 'R');
+				VarSettingsControl.SetUnderlying<UnderlyingFuture, Underlying>(future, SimulationSettingsPanel.GetMainUnderlying(strategy, 'ɛ', 541), 'j', 'R');
 				security = future;
 			}
 			else if (PortfolioTabsControl.AreStringsEqual<string, string>(kind as string, IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806684, 8L), 832, 813))
@@ -157,7 +157,7 @@ namespace PortfolioCharts
 				indexSymbol.ImportTicker = ticker;
 
 				UnderlyingIndex index = new UnderlyingIndex();
-				VarSettingsControl.ႤႥ<DataFeed.SymbolSelection, Security>(index, indexSymbol, 209, 244);
+				VarSettingsControl.SetSymbol<DataFeed.SymbolSelection, Security>(index, indexSymbol, 209, 244);
 				security = index;
 			}
 			else if (PortfolioTabsControl.AreStringsEqual<string, string>(kind as string, IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(3, 1271191986, null, typeof(IxroLio.Portfolio.Import.CsvImport.ႳႣႨ)), 506, 407))
@@ -176,8 +176,8 @@ namespace PortfolioCharts
 				{
 					string[] parts = HedgeSettingsForm.SplitString<string>(description, new char[] { ' ' }, StringSplitOptions.None, 260, 348);
 					if (parts != null && parts.Length != 0
-						&& !IxroLio.Portfolio.Import.GallalorImport.ႭႳ<IFormatProvider, string>(parts[parts.Length - 1], NumberStyles.Any, PortfolioChartControl2.GetInvariantCulture('̲', 770), ref coupon, 'Ǝ', 446)
-						&& !IxroLio.Portfolio.Import.GallalorImport.ႭႳ<IFormatProvider, string>(parts[parts.Length - 1], NumberStyles.Any, ComponentDisposer.ႰႭ(226, 166), ref coupon, 'ƾ', 398))
+						&& !IxroLio.Portfolio.Import.GallalorImport.TryParse<IFormatProvider, string>(parts[parts.Length - 1], NumberStyles.Any, PortfolioChartControl2.GetInvariantCulture('̲', 770), ref coupon, 'Ǝ', 446)
+						&& !IxroLio.Portfolio.Import.GallalorImport.TryParse<IFormatProvider, string>(parts[parts.Length - 1], NumberStyles.Any, ComponentDisposer.GetCurrentCulture(226, 166), ref coupon, 'ƾ', 398))
 					{
 						coupon = 0d;
 					}

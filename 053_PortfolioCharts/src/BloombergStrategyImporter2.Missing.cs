@@ -6,7 +6,7 @@ namespace PortfolioCharts
     // underlying). The trailing keys are obfuscation.
     internal partial class CashFlowValueResolver
     {
-        internal static galdaLio.BloombergImport.DbBloombergImport[] ႭႷ<T0>(T0 data, char key1, int key2) where T0 : galdaLio.BloombergImport.DbBloombergData
+        internal static galdaLio.BloombergImport.DbBloombergImport[] GetBloombergImport<T0>(T0 data, char key1, int key2) where T0 : galdaLio.BloombergImport.DbBloombergData
         {
             return data.BloombergImport;
         }
@@ -22,7 +22,7 @@ namespace PortfolioCharts
 
     internal static partial class LabelStyleSetter
     {
-        internal static int ႰႨ<T0>(T0 rule, int key1, int key2) where T0 : galdaLio.BloombergImport.DbBloombergMultipliers
+        internal static int GetUseDeltaRatio<T0>(T0 rule, int key1, int key2) where T0 : galdaLio.BloombergImport.DbBloombergMultipliers
         {
             return rule.UseDeltaRatio;
         }
@@ -41,7 +41,7 @@ namespace PortfolioCharts
     // set them in plain code.
     internal sealed partial class ControlDockHelper
     {
-        internal static void ႳႤ<T0>(T0 security, double rate, int key1, int key2) where T0 : galdaLio.Security
+        internal static void SetRiskFreeRate<T0>(T0 security, double rate, int key1, int key2) where T0 : galdaLio.Security
         {
             security.RiskFreeRate = rate;
         }
@@ -69,7 +69,7 @@ namespace IxroLio.Portfolio.Resources.Forms
     // GallalorImport.StrategyFiles: the new forward's symbol.
     internal static partial class FormRenameStrategy
     {
-        internal static void ႭႣ<T0, T1>(T0 security, T1 symbol, int key1, char key2) where T0 : galdaLio.Security where T1 : DataFeed.SymbolSelection
+        internal static void SetSymbol<T0, T1>(T0 security, T1 symbol, int key1, char key2) where T0 : galdaLio.Security where T1 : DataFeed.SymbolSelection
         {
             security.Symbol = symbol;
         }
@@ -88,7 +88,7 @@ namespace IxroLio.Portfolio.Resources.Controls
 {
     internal sealed partial class ctlStrategiesQuickAlerts
     {
-        internal static galdaLio.BloombergImport.DbBloombergMultipliers[] ႠႳ<T0>(T0 data, int key1, char key2) where T0 : galdaLio.BloombergImport.DbBloombergData
+        internal static galdaLio.BloombergImport.DbBloombergMultipliers[] GetBloombergMultipliers<T0>(T0 data, int key1, char key2) where T0 : galdaLio.BloombergImport.DbBloombergData
         {
             return data.BloombergMultipliers;
         }
@@ -97,7 +97,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     internal sealed partial class ctlCommitmentPieChart
     {
         // A rejected row: the text (its table is not in the source) formatted with the row's caption.
-        internal static void ႳႷ<T0, T1, T2>(T2 logger, T1 format, T0 arg, int key1, int key2) where T1 : class where T2 : zalneBex.Logger
+        internal static void ErrorFormat<T0, T1, T2>(T2 logger, T1 format, T0 arg, int key1, int key2) where T1 : class where T2 : zalneBex.Logger
         {
             logger.ErrorFormat((string)(object)format, arg);
         }

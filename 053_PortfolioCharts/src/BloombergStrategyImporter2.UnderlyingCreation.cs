@@ -51,8 +51,8 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 			if (ImportHelpers.ႠႠ<string, string>(settings.Tooltip, KeyHelpers.ႨႨ(6, 5L, 6, 1133357548), 'ʄ', 691)) {
 				useOpacity = true;
 
-				if (bloombergData != null && CashFlowValueResolver.ႭႷ<DbBloombergData>(bloombergData, '̆', 887) != null) {
-					var imports = CashFlowValueResolver.ႭႷ<DbBloombergData>(bloombergData, 'o', 30);
+				if (bloombergData != null && CashFlowValueResolver.GetBloombergImport<DbBloombergData>(bloombergData, '̆', 887) != null) {
+					var imports = CashFlowValueResolver.GetBloombergImport<DbBloombergData>(bloombergData, 'o', 30);
 
 					foreach (var import in imports) {
 						if (import == null || PortfolioSettingsControl3.GetRegex<DbBloombergImport>(import, 138, 236) == null)
@@ -78,8 +78,8 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 			if (useOpacity) {
 				multiplier = settings.Opacity;
 
-				if (bloombergData != null && ctlStrategiesQuickAlerts.ႠႳ<DbBloombergData>(bloombergData, 360, 'Ŀ') != null) {
-					var multipliers = ctlStrategiesQuickAlerts.ႠႳ<DbBloombergData>(bloombergData, 309, 'Ţ');
+				if (bloombergData != null && ctlStrategiesQuickAlerts.GetBloombergMultipliers<DbBloombergData>(bloombergData, 360, 'Ŀ') != null) {
+					var multipliers = ctlStrategiesQuickAlerts.GetBloombergMultipliers<DbBloombergData>(bloombergData, 309, 'Ţ');
 
 					foreach (var rule in multipliers) {
 						if (rule == null || ctlCommitmentPieChart.GetRegex<DbBloombergMultipliers>(rule, 686, 683) == null)
@@ -88,7 +88,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 						if (!frmHedgeSettings.ႠႨ<string, Regex>(ctlCommitmentPieChart.GetRegex<DbBloombergMultipliers>(rule, 991, 986), settings.Note, 76, 'X'))
 							continue;
 
-						if (LabelStyleSetter.ႰႨ<DbBloombergMultipliers>(rule, 827, 848) == 0)
+						if (LabelStyleSetter.GetUseDeltaRatio<DbBloombergMultipliers>(rule, 827, 848) == 0)
 							multiplier = settings.Baseline;
 						break;
 					}
@@ -119,14 +119,14 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 			// A multiplier that fails the check is logged against the caption and replaced by 1 so
 			// the point value is always usable.
 			if (!ImportHelpers.IsValidNumber(multiplier, 404, 'ơ')) {
-				ctlCommitmentPieChart.ႳႷ<object, string, Logger>(RenameDialog.GetLogger('ϴ', 905), ctlGreeksHistogram.ႳႨ(1085296222, null, 1, typeof(ChartPartControl.SliderMode)), settings.Caption, 777, 865);
+				ctlCommitmentPieChart.ErrorFormat<object, string, Logger>(RenameDialog.GetLogger('ϴ', 905), ctlGreeksHistogram.ႳႨ(1085296222, null, 1, typeof(ChartPartControl.SliderMode)), settings.Caption, 777, 865);
 				multiplier = 1d;
 			}
 
 			// A future whose expiry fails this comparison with the reference date is logged and
 			// skipped, and nothing is added to the context.
 			if (PortfolioGridControl.AreSameDate(expiry, referenceDate, '.', 55)) {
-				ctlCommitmentPieChart.ႳႷ<object, string, Logger>(RenameDialog.GetLogger('Ŋ', 311), ctlGreeksHistogram.Ⴈ(6, 205946204, 6), settings.Caption, 26, 114);
+				ctlCommitmentPieChart.ErrorFormat<object, string, Logger>(RenameDialog.GetLogger('Ŋ', 311), ctlGreeksHistogram.Ⴈ(6, 205946204, 6), settings.Caption, 26, 114);
 				return null;
 			}
 

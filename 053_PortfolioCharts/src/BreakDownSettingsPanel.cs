@@ -169,11 +169,11 @@ namespace PortfolioCharts
 					{
 						// The write order mirrors LoadSettings one for one. Keep both lists in
 						// step when adding or removing a colour.
-						KeyHelpers.ႥႷ(obj as global::galdaLio.Portfolio.PortfolioViewBreakDownSettings, this.colorPickerButton1.SelectedColor, 671, '\u02A6');
-						global::IxroLio.Portfolio.Resources.Import.ႰႷ((global::galdaLio.Portfolio.PortfolioViewBreakDownSettings)obj, this.colorPickerButton2.SelectedColor, 599, 594);
+						KeyHelpers.SetBackgroundTopColor(obj as global::galdaLio.Portfolio.PortfolioViewBreakDownSettings, this.colorPickerButton1.SelectedColor, 671, '\u02A6');
+						global::IxroLio.Portfolio.Resources.Import.SetBackgroundBottomColor((global::galdaLio.Portfolio.PortfolioViewBreakDownSettings)obj, this.colorPickerButton2.SelectedColor, 599, 594);
 						PortfolioAnalysisControl2.SetForegroundColor(obj as global::galdaLio.Portfolio.PortfolioViewBreakDownSettings, this.colorPickerButton3.SelectedColor, '\u0320', 813);
-						KeyHelpers.ႥႣ(obj as global::galdaLio.Portfolio.PortfolioViewBreakDownSettings, this.colorPickerButton4.SelectedColor, '\u0149', 328);
-						ctlCommitmentPieChart.ႳႣ(obj as global::galdaLio.Portfolio.PortfolioViewBreakDownSettings, this.colorPickerButton5.SelectedColor, '\u022F', 515);
+						KeyHelpers.SetGridColor(obj as global::galdaLio.Portfolio.PortfolioViewBreakDownSettings, this.colorPickerButton4.SelectedColor, '\u0149', 328);
+						ctlCommitmentPieChart.SetUnderlyingsIncomeColor(obj as global::galdaLio.Portfolio.PortfolioViewBreakDownSettings, this.colorPickerButton5.SelectedColor, '\u022F', 515);
 						((global::galdaLio.Portfolio.PortfolioViewBreakDownSettings)obj).OptionsIncomeColor = this.colorPickerOptionsIncome.SelectedColor;
 						(obj as global::galdaLio.Portfolio.PortfolioViewBreakDownSettings).UnderlyingsOutcomeColor = this.colorPickerUnderlyingsOutcome.SelectedColor;
 						((global::galdaLio.Portfolio.PortfolioViewBreakDownSettings)obj).OptionsOutcomeColor = this.colorPickerOptionsOutcome.SelectedColor;

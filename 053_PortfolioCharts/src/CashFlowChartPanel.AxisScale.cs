@@ -10,34 +10,34 @@ namespace PortfolioCharts
     private void UpdateSecondaryAxisScale()
     {
       int start = 0;
-      if (!ExecutionHelper.ႠႠ(AxisAccessor.ႳႰ<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.ႣႳ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 958, 'Λ'))[0], 575, 'ȶ'), 'ʲ', 765), 478, 439))
-        start = (int) GridAccessor.RoundValue(AxisAccessor.ႳႰ<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.ႣႳ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 356, 'Ł'))[0], 845, '\u0344'), 'ŗ', 280), 'ϓ', 932);
+      if (!ExecutionHelper.ႠႠ(AxisAccessor.GetMinimum<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.GetAxisX<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 958, 'Λ'))[0], 575, 'ȶ'), 'ʲ', 765), 478, 439))
+        start = (int) GridAccessor.RoundValue(AxisAccessor.GetMinimum<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.GetAxisX<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 356, 'Ł'))[0], 845, '\u0344'), 'ŗ', 280), 'ϓ', 932);
       int end = 0;
       foreach (System.Windows.Forms.DataVisualization.Charting.Series series in (Collection<System.Windows.Forms.DataVisualization.Charting.Series>) BackgroundHelpers.ႨႠ<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 'Ō', 282))
       {
-        if (series != null && SecurityImporterBase.IsSeriesEnabled<System.Windows.Forms.DataVisualization.Charting.Series>(series, 611, 623) && !PortfolioAnalysisControl.IsDifferent<string, string>(TextBuilder.ႠႭ<System.Windows.Forms.DataVisualization.Charting.Series>(series, 128, 167), PortfolioMarginsSettingsControl.GetElementName<System.Windows.Forms.DataVisualization.Charting.ChartNamedElement>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 898, 'Χ'))[0], 856, '̺'), 819, 808))
-          end = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ႠႳ(end, ((Collection<System.Windows.Forms.DataVisualization.Charting.DataPoint>) ChartPartControl.GetSeriesPoints<System.Windows.Forms.DataVisualization.Charting.Series>(series, 605, 535)).Count, 584, 626);
+        if (series != null && SecurityImporterBase.IsSeriesEnabled<System.Windows.Forms.DataVisualization.Charting.Series>(series, 611, 623) && !PortfolioAnalysisControl.IsDifferent<string, string>(TextBuilder.GetChartArea<System.Windows.Forms.DataVisualization.Charting.Series>(series, 128, 167), PortfolioMarginsSettingsControl.GetElementName<System.Windows.Forms.DataVisualization.Charting.ChartNamedElement>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 898, 'Χ'))[0], 856, '̺'), 819, 808))
+          end = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Max(end, ((Collection<System.Windows.Forms.DataVisualization.Charting.DataPoint>) ChartPartControl.GetSeriesPoints<System.Windows.Forms.DataVisualization.Charting.Series>(series, 605, 535)).Count, 584, 626);
       }
       // Without any points in the matching series there is nothing to scale, so the axis keeps its
       // previous settings.
       if (end < 1)
         return;
-      if (!ExecutionHelper.ႠႠ(GreeksSettingsPanel.GetAxisValue<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.ႣႳ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 475, 'Ǿ'))[0], 57, '0'), 'ɰ', 'ɞ'), 142, 231))
-        end = (int) GridAccessor.RoundValue(GreeksSettingsPanel.GetAxisValue<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.ႣႳ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 637, 'ɘ'))[0], 850, '͛'), 'ï', 'Á'), 'ż', 267);
-      start = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ႠႳ(start, 0, 309, 271);
+      if (!ExecutionHelper.ႠႠ(GreeksSettingsPanel.GetAxisValue<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.GetAxisX<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 475, 'Ǿ'))[0], 57, '0'), 'ɰ', 'ɞ'), 142, 231))
+        end = (int) GridAccessor.RoundValue(GreeksSettingsPanel.GetAxisValue<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.GetAxisX<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 637, 'ɘ'))[0], 850, '͛'), 'ï', 'Á'), 'ż', 267);
+      start = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Max(start, 0, 309, 271);
       // The infinite seeds let FindValueRange widen the range from the first value it sees, and
       // stay infinite if it sees none.
       double minimum = double.PositiveInfinity;
       double maximum = double.NegativeInfinity;
       foreach (System.Windows.Forms.DataVisualization.Charting.Series series in (Collection<System.Windows.Forms.DataVisualization.Charting.Series>) BackgroundHelpers.ႨႠ<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 'ɞ', 520))
       {
-        if (series != null && SecurityImporterBase.IsSeriesEnabled<System.Windows.Forms.DataVisualization.Charting.Series>(series, 429, 417) && !PortfolioAnalysisControl.IsDifferent<string, string>(TextBuilder.ႠႭ<System.Windows.Forms.DataVisualization.Charting.Series>(series, 427, 396), PortfolioMarginsSettingsControl.GetElementName<System.Windows.Forms.DataVisualization.Charting.ChartNamedElement>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 786, '̷'))[0], 910, 'Ϭ'), 507, 480))
+        if (series != null && SecurityImporterBase.IsSeriesEnabled<System.Windows.Forms.DataVisualization.Charting.Series>(series, 429, 417) && !PortfolioAnalysisControl.IsDifferent<string, string>(TextBuilder.GetChartArea<System.Windows.Forms.DataVisualization.Charting.Series>(series, 427, 396), PortfolioMarginsSettingsControl.GetElementName<System.Windows.Forms.DataVisualization.Charting.ChartNamedElement>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 786, '̷'))[0], 910, 'Ϭ'), 507, 480))
           CashFlowChartPanel.FindValueRange(series, start - 1, end - 1, ref minimum, ref maximum);
       }
       // Both bounds go through the same call before being combined, so the label format chosen
       // below reflects whichever bound it yields.
       maximum = PortfolioChartControl2.MaxOfValues(PortfolioAnalysisControl2.ApplyRounding(maximum, 424, 'Ƨ'), PortfolioAnalysisControl2.ApplyRounding(minimum, 857, '͖'), 833, '̇');
-      LabelStyleSetter.ႷႭ<string, System.Windows.Forms.DataVisualization.Charting.LabelStyle>(OptionPanelState.GetLabelStyle<System.Windows.Forms.DataVisualization.Charting.Axis>(PortfolioLine.GetAxisY<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 943, 'Ί'))[0], 854, 770), '"', '\u0005'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ႠႨ<string>(maximum, TextBuilder.ႨႨ(2, 1L, 12, 1133357921), 1, 8, '\u0011'), 681, 687);
+      LabelStyleSetter.SetFormat<string, System.Windows.Forms.DataVisualization.Charting.LabelStyle>(OptionPanelState.GetLabelStyle<System.Windows.Forms.DataVisualization.Charting.Axis>(PortfolioLine.GetAxisY<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 943, 'Ί'))[0], 854, 770), '"', '\u0005'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ScaleString<string>(maximum, TextBuilder.ႨႨ(2, 1L, 12, 1133357921), 1, 8, '\u0011'), 681, 687);
       // Reset before the second pass so the primary area's range does not leak into the secondary
       // axis.
       minimum = double.PositiveInfinity;
@@ -90,9 +90,9 @@ namespace PortfolioCharts
       // Returning before any indexing keeps an empty points collection from being read at all.
       if (series == null || !SecurityImporterBase.IsSeriesEnabled<System.Windows.Forms.DataVisualization.Charting.Series>(series, 825, 821) || ((Collection<System.Windows.Forms.DataVisualization.Charting.DataPoint>) ChartPartControl.GetSeriesPoints<System.Windows.Forms.DataVisualization.Charting.Series>(series, 209, 155)).Count < 1)
         return;
-      fromIndex = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ႠႳ(fromIndex, 0, 854, 876);
+      fromIndex = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Max(fromIndex, 0, 854, 876);
       fromIndex = HistoryChartForm.MinimumOf(fromIndex, ((Collection<System.Windows.Forms.DataVisualization.Charting.DataPoint>) ChartPartControl.GetSeriesPoints<System.Windows.Forms.DataVisualization.Charting.Series>(series, 377, 307)).Count - 1, 587, 'ȯ');
-      toIndex = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ႠႳ(toIndex, 0, 85, 111);
+      toIndex = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Max(toIndex, 0, 85, 111);
       toIndex = HistoryChartForm.MinimumOf(toIndex, ((Collection<System.Windows.Forms.DataVisualization.Charting.DataPoint>) ChartPartControl.GetSeriesPoints<System.Windows.Forms.DataVisualization.Charting.Series>(series, 340, 286)).Count - 1, 262, 'Ţ');
       // Both ends are inclusive, so when fromIndex equals toIndex exactly one point is read, and
       // when fromIndex is greater than toIndex none is.

@@ -37,12 +37,12 @@ namespace PortfolioCharts
             {
                 // In absolute mode the lookup uses the magnitude, so a negative amount matches the
                 // same point as its positive counterpart.
-                index = ctlExpositionByExpiryHistogram.ႷႣ<DataPointCollection>(series.Points, Math.Abs(value), 'Μ', 'Τ');
+                index = ctlExpositionByExpiryHistogram.AddY<DataPointCollection>(series.Points, Math.Abs(value), 'Μ', 'Τ');
             }
 
             else
             {
-                index = ctlExpositionByExpiryHistogram.ႷႣ<DataPointCollection>(series.Points, value, 'ş', 'ŧ');
+                index = ctlExpositionByExpiryHistogram.AddY<DataPointCollection>(series.Points, value, 'ş', 'ŧ');
             }
 
             // The lookup can return an index outside the collection; both bounds are checked

@@ -9,7 +9,7 @@ namespace PortfolioCharts
     internal static partial class CharConverter
     {
         internal static PortfolioViewGreeksSettings GetPrimaryGreeksSettings<T0>(T0 settings, int key1, char key2) where T0 : PortfolioViewSettings => settings.RealizedGreeks;
-        internal static DateTime ႤႭ(char key1, int key2) => DateTime.Now;
-        internal static bool ႤႳ(System.Windows.Forms.DataVisualization.Charting.Series series, char key1, char key2) => series.Enabled;
+        internal static DateTime GetNow(char key1, int key2) => DateTime.Now;
+        internal static bool GetEnabled(System.Windows.Forms.DataVisualization.Charting.Series series, char key1, char key2) => series.Enabled;
     }
 }

@@ -65,12 +65,12 @@ namespace PortfolioCharts
 				Series series = new Series();
 				series.ChartType = SeriesChartType.Line;
 				PortfolioChartControl2.SetPointColor<DataPointCustomProperties>(series, color, 'ˮ', 745);
-				DoubleComparer.ႥႠ<DataPointCustomProperties>(series, color, 'ȓ', 'ɗ');
-				ctlViewHistoryMesh.ႥႳ<DataPointCustomProperties>(series, 2, '»', 148);
+				DoubleComparer.SetBorderColor<DataPointCustomProperties>(series, color, 'ȓ', 'ɗ');
+				ctlViewHistoryMesh.SetBorderWidth<DataPointCustomProperties>(series, 2, '»', 148);
 				series.BorderDashStyle = ChartDashStyle.Solid;
 				// A new Guid keeps the name unique even when strategy and security text repeat.
 				series.Name = string.Concat(
-					TextBuilder.ႠႠ(security.Strategy, 635, 'ȏ'),
+					TextBuilder.GetName(security.Strategy, 635, 'ȏ'),
 					frmHedgeSettings.Ⴓ(634196609, 7, 9, 12),
 					CsvImport.Ⴍ(security, 586, 607),
 					frmHedgeSettings.Ⴓ(634196611, 5, 7, 12),

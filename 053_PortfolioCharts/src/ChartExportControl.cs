@@ -112,11 +112,11 @@ namespace PortfolioCharts
             this.controlHost.SharedLabels = new ThreadSafeObject<List<string>>(null);
             this.controlHost.IsBusy = new ThreadSafeBool(false);
             this.accentColor = PortfolioColorPanel.PickColor('Ő', 'Ĵ');
-            Color ⴕ = ctlStrategiesGrid.Ⴃ(131, 212);
+            Color ⴕ = ctlStrategiesGrid.GetWhite(131, 212);
             this.controlHost.HighlightColor = ⴕ;
             this.InitializeComponent();
             PortfolioAnalysisControl2.InitializeChart<Chart>(this.chart, 'Ȣ', 622);
-            ctlViewHistoryMesh.ႨႥ<NHRangeSlider>(this.controlHost.StrikeRangeSlider, 'Ί', 'Β');
+            ctlViewHistoryMesh.SetMetroStyle<NHRangeSlider>(this.controlHost.StrikeRangeSlider, 'Ί', 'Β');
             // The series are taken by position in the chart's collection, so the designer order of
             // indexes 0 to 7 must not change.
             this.equitySeries = ((Collection<Series>)BackgroundHelpers.ႨႠ<Chart>(this.chart, 'ι', 1007))[0];
@@ -221,7 +221,7 @@ namespace PortfolioCharts
             };
             // The refresh runs in the background, and the completion continuation runs after it
             // whether or not it faulted.
-            PortfolioLine.ႣႣ<Action>(new Action(context.Refresh), 411, 'Ǵ').ContinueWith(new Action<Task>(context.CompleteRefresh));
+            PortfolioLine.Run<Action>(new Action(context.Refresh), 411, 'Ǵ').ContinueWith(new Action<Task>(context.CompleteRefresh));
         }
     }
 }

@@ -8,8 +8,8 @@ namespace PortfolioCharts
     // no file holds.
     internal static partial class ChartHelper
     {
-        internal static string ႠႷ<T0>(T0 pair, int key1, int key2) where T0 : elbeRen.FXPairIdentifier => pair.CCY1;
-        internal static void ႠႣ<T0>(T0 security, DataFeed.FXDeltaConvention value, int key1, int key2) where T0 : galdaLio.Security => security.OptionDeltaConvention = value;
+        internal static string GetCCY1<T0>(T0 pair, int key1, int key2) where T0 : elbeRen.FXPairIdentifier => pair.CCY1;
+        internal static void SetOptionDeltaConvention<T0>(T0 security, DataFeed.FXDeltaConvention value, int key1, int key2) where T0 : galdaLio.Security => security.OptionDeltaConvention = value;
         internal static galdaLio.Options.OptionMoneyness GetMoneyness<T0>(T0 option, int key1, int key2) where T0 : galdaLio.Options.Option => option.Moneyness;
     }
 
@@ -29,6 +29,6 @@ namespace IxroLio.Portfolio.Resources.Controls
 {
     internal static partial class ctlExpositionByExpiryHistogram
     {
-        internal static void ႠႰ<T0>(T0 security, elbeRen.FXPaymentForeignDomesticEnum value, int key1, char key2) where T0 : galdaLio.Security => security.OptionPaymentForeignDomestic = value;
+        internal static void SetOptionPaymentForeignDomestic<T0>(T0 security, elbeRen.FXPaymentForeignDomesticEnum value, int key1, char key2) where T0 : galdaLio.Security => security.OptionPaymentForeignDomestic = value;
     }
 }

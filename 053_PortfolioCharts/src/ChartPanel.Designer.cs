@@ -14,11 +14,11 @@ internal sealed partial class ChartPanel : IxroLio.UI.AbstractPartControl
         {
             return;
         }
-        if (!CharConverter.ႤႳ(series, 'ƌ', 'Ǫ'))
+        if (!CharConverter.GetEnabled(series, 'ƌ', 'Ǫ'))
         {
             return;
         }
-        object yValues = ((IEnumerable<DataPoint>)ResourceLookup.ႳႠ(series, 927, 'ρ')).Select((point) => point.YValues[0]).ToList();
+        object yValues = ((IEnumerable<DataPoint>)ResourceLookup.GetPoints(series, 927, 'ρ')).Select((point) => point.YValues[0]).ToList();
         if (!(yValues is List<double> values))
         {
             return;
@@ -27,7 +27,7 @@ internal sealed partial class ChartPanel : IxroLio.UI.AbstractPartControl
         {
             return;
         }
-        min = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴐ(min, values.Min(), 979, 1017);
+        min = IxroLio.Portfolio.Resources.Controls.Simulation.Min(min, values.Min(), 979, 1017);
         max = Math.Max(max, values.Max());
     }
 }

@@ -21,14 +21,14 @@ namespace PortfolioCharts
 			}
 			ExecutionHelper.SetBorderColor<DataPointCustomProperties>(series, color, 767, 750);
 			PortfolioViewSettingsPanel.SetDataPointColor<DataPointCustomProperties>(series, ExposureSettingsControl.ColorFromArgb(point, color, 402, 442), 957, 'Μ');
-			StringHelpers.ႠႤ<DataPointCustomProperties>(series, otherColor, 304, 277);
-			foreach (DataPointCustomProperties item in (Collection<DataPoint>)ResourceLookup.ႳႠ<Series>(series, 66, '\u001c'))
+			StringHelpers.SetLabelForeColor<DataPointCustomProperties>(series, otherColor, 304, 277);
+			foreach (DataPointCustomProperties item in (Collection<DataPoint>)ResourceLookup.GetPoints<Series>(series, 66, '\u001c'))
 			{
 				if (!(item is DataPoint))
 				{
 					continue;
 				}
-				if (ctlCommitmentPieChart.ႭႰ<ChartElement>(item as DataPoint, 197, 149) == null)
+				if (ctlCommitmentPieChart.GetTag<ChartElement>(item as DataPoint, 197, 149) == null)
 				{
 					continue;
 				}
@@ -37,13 +37,13 @@ namespace PortfolioCharts
 				double num = double.NaN;
 				try
 				{
-					num = (double)ctlCommitmentPieChart.ႭႰ<ChartElement>(item as DataPoint, 843, 795);
+					num = (double)ctlCommitmentPieChart.GetTag<ChartElement>(item as DataPoint, 843, 795);
 				}
 				catch
 				{
 					num = double.NaN;
 				}
-				if (ctlStrategiesQuickAlerts.Ⴅ(num, 792, 818))
+				if (ctlStrategiesQuickAlerts.IsNaN(num, 792, 818))
 				{
 					continue;
 				}
@@ -62,7 +62,7 @@ namespace PortfolioCharts
 
 		public void ExportChartImage()
 		{
-			DateTime now = CharConverter.ႤႭ('Ʊ', 449);
+			DateTime now = CharConverter.GetNow('Ʊ', 449);
 			object obj = AlignmentHelper.ႰႷ<string, string>("Equity_", JsonSerializerAdapter.FormatDate<string>(ref now, BloombergRateRow.DecodeString(1526011328, null, 8, typeof(PortfolioHistogramControl.KeySelectors)), 1011, 1009), 646, '˲');
 			// The portfolio's name replaces the date-based default only when a portfolio is loaded
 			// and the name passes this check.

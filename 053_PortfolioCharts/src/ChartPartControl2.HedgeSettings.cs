@@ -21,9 +21,9 @@ namespace PortfolioCharts
         {
 			if (this.state.Portfolio != null)
 			{
-				if (IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.state.Portfolio, 'Ī', 'ŵ') == null)
+				if (IxroLio.Portfolio.Resources.Controls.Simulation.GetChartsViewSettings<PortfolioData>(this.state.Portfolio, 'Ī', 'ŵ') == null)
 					return;
-				object extendPortfolioViewSettings = ExposureSettingsView.GetHedgeHistoryChart<PortfolioViewSettings>(IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.state.Portfolio, 'g', '8'), 238, 222);
+				object extendPortfolioViewSettings = ExposureSettingsView.GetHedgeHistoryChart<PortfolioViewSettings>(IxroLio.Portfolio.Resources.Controls.Simulation.GetChartsViewSettings<PortfolioData>(this.state.Portfolio, 'g', '8'), 238, 222);
 				// The settings come back as a plain object, and other settings types can appear.
 				// This type test is what limits the restyling to hedge-history settings.
 				if (extendPortfolioViewSettings is PortfolioViewHedgeHistoryDataSettings)
@@ -35,9 +35,9 @@ namespace PortfolioCharts
 					// The panels and the chart control get their backgrounds before the chart
 					// elements are coloured.
 					ctlCashFlowByExpiryHistogram.Ⴓ<Control>(this.chartPanel, TextDecoder.GetBackgroundTopColor<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 441, 'Ʀ'), '¡', 148);
-					ctlCashFlowByExpiryHistogram.Ⴓ<Control>(this.expositionPanel, frmHedgeSettings.ႰႨ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 483, 499), '˓', 742);
+					ctlCashFlowByExpiryHistogram.Ⴓ<Control>(this.expositionPanel, frmHedgeSettings.GetBackgroundBottomColor<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 483, 499), '˓', 742);
 					ctlCashFlowByExpiryHistogram.Ⴓ<Control>(this.chart, TextDecoder.GetBackgroundTopColor<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 77, 'R'), '½', 136);
-					HedgeChartControl.SetChartBackColor<Chart>(this.chart, frmHedgeSettings.ႰႨ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 630, 614), 867, '̻');
+					HedgeChartControl.SetChartBackColor<Chart>(this.chart, frmHedgeSettings.GetBackgroundBottomColor<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 630, 614), 867, '̻');
 					// Needs at least one legend. Only the first legend is coloured, so any further
 					// legends keep their current colours.
 					SimulationSettingsPanel.SetLegendColors<Legend>(this.chart.Legends[0], HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 406, 510), 244, 'í');
@@ -57,21 +57,21 @@ namespace PortfolioCharts
 					// a colour from a different settings accessor than the first.
 					PortfolioColorSettingsControl.SetLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'é', '\u009F'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 587, 547), 678, 748);
 					GallalorImportPhysical.Ⴅ<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'ʂ', '˴'), 168, 'ô'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 234, 130), 403, 'Ǐ');
-					PortfolioTabsControl.SetGridLineColor<Grid>(ctlViewHistoryMesh.ႤႷ<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'Ͽ', 'Ή'), 'Ɵ', 396), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 907, 995), 892, '͛');
-					PortfolioTabsControl.SetGridLineColor<Grid>(StyleHelper.Ⴗ<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'ˈ', 'ʾ'), 121, 105), ctlStrategiesQuickAlerts.ႭႥ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 452, 493), 267, 'Ĭ');
+					PortfolioTabsControl.SetGridLineColor<Grid>(ctlViewHistoryMesh.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'Ͽ', 'Ή'), 'Ɵ', 396), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 907, 995), 892, '͛');
+					PortfolioTabsControl.SetGridLineColor<Grid>(StyleHelper.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'ˈ', 'ʾ'), 121, 105), ctlStrategiesQuickAlerts.GetBackgroundTopColor<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 452, 493), 267, 'Ĭ');
 
 					// The same steps are repeated for a second axis, which also gets its title
 					// colour.
-					PortfolioColorSettingsControl.SetLineColor<Axis>(HedgeSettingsControl.ႷႰ<ChartArea>(this.chart.ChartAreas[0], 'ŕ', 302), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 880, 792), 742, 684);
-					GallalorImportPhysical.Ⴅ<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(HedgeSettingsControl.ႷႰ<ChartArea>(this.chart.ChartAreas[0], '̎', 885), 140, 'Ð'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 366, 262), 830, '͢');
-					PortfolioTabsControl.SetGridLineColor<Grid>(ctlViewHistoryMesh.ႤႷ<Axis>(HedgeSettingsControl.ႷႰ<ChartArea>(this.chart.ChartAreas[0], '͡', 794), 'Ⱦ', 557), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 952, 976), 696, 'ʟ');
-					PortfolioTabsControl.SetGridLineColor<Grid>(StyleHelper.Ⴗ<Axis>(HedgeSettingsControl.ႷႰ<ChartArea>(this.chart.ChartAreas[0], '̼', 839), 922, 906), ctlStrategiesQuickAlerts.ႭႥ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 539, 562), 376, 'ş');
-					PortfolioSettingsPanel2.SetAxisTitleColor<Axis>(HedgeSettingsControl.ႷႰ<ChartArea>(this.chart.ChartAreas[0], 'ű', 266), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 730, 690), 'ˆ', 652);
+					PortfolioColorSettingsControl.SetLineColor<Axis>(HedgeSettingsControl.GetAxisY<ChartArea>(this.chart.ChartAreas[0], 'ŕ', 302), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 880, 792), 742, 684);
+					GallalorImportPhysical.Ⴅ<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(HedgeSettingsControl.GetAxisY<ChartArea>(this.chart.ChartAreas[0], '̎', 885), 140, 'Ð'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 366, 262), 830, '͢');
+					PortfolioTabsControl.SetGridLineColor<Grid>(ctlViewHistoryMesh.GetMajorGrid<Axis>(HedgeSettingsControl.GetAxisY<ChartArea>(this.chart.ChartAreas[0], '͡', 794), 'Ⱦ', 557), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 952, 976), 696, 'ʟ');
+					PortfolioTabsControl.SetGridLineColor<Grid>(StyleHelper.GetMajorGrid<Axis>(HedgeSettingsControl.GetAxisY<ChartArea>(this.chart.ChartAreas[0], '̼', 839), 922, 906), ctlStrategiesQuickAlerts.GetBackgroundTopColor<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 539, 562), 376, 'ş');
+					PortfolioSettingsPanel2.SetAxisTitleColor<Axis>(HedgeSettingsControl.GetAxisY<ChartArea>(this.chart.ChartAreas[0], 'ű', 266), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 730, 690), 'ˆ', 652);
 
 					// A third axis gets only its line and label colours. Its ticks, grid, title
 					// and strip line are set directly below.
-					PortfolioColorSettingsControl.SetLineColor<Axis>(AxisAccess.ႰႷ<ChartArea>(this.chart.ChartAreas[0], 201, 135), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 776, 864), 374, 316);
-					GallalorImportPhysical.Ⴅ<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(AxisAccess.ႰႷ<ChartArea>(this.chart.ChartAreas[0], 44, 98), 454, 'ƚ'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 724, 700), 458, 'Ɩ');
+					PortfolioColorSettingsControl.SetLineColor<Axis>(AxisAccess.GetAxisY2<ChartArea>(this.chart.ChartAreas[0], 201, 135), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 776, 864), 374, 316);
+					GallalorImportPhysical.Ⴅ<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(AxisAccess.GetAxisY2<ChartArea>(this.chart.ChartAreas[0], 44, 98), 454, 'ƚ'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 724, 700), 458, 'Ɩ');
 					// The secondary Y axis is set directly from the settings' own colours, unlike
 					// the other axes. Its tick marks and title use the foreground colour, and its
 					// major grid uses the grid colour.

@@ -7,6 +7,6 @@ namespace PortfolioCharts
     // class, which no file holds.
     internal static partial class ChartStripLineStyles
     {
-        internal static Color ႣႥ<T0>(T0 button, int key1, int key2) where T0 : ColorPickerButton => button.SelectedColor;
+        internal static Color GetSelectedColor<T0>(T0 button, int key1, int key2) where T0 : ColorPickerButton => button.SelectedColor;
     }
 }

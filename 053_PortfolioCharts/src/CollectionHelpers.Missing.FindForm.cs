@@ -4,6 +4,6 @@ namespace PortfolioCharts
     // with, which no file holds; as PortfolioSettingsControl4.FindParentForm.
     internal static partial class CollectionHelpers
     {
-        internal static object ႣႠ<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control => control.FindForm();
+        internal static object FindForm<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control => control.FindForm();
     }
 }

@@ -129,7 +129,7 @@ namespace PortfolioCharts
                     colorPickerButton3.SelectedColor = PortfolioLegColorsControl.GetForegroundColor(settings, 932, 'έ');
                     colorPickerButton4.SelectedColor = PortfolioForm.GetHistoryColor(settings, 971, 'Ϡ');
                     colorPickerButton5.SelectedColor = ChartSettingsHelper.GetDisabledColor(settings, 187, 'Ö');
-                    colorPickerButton6.SelectedColor = IxroLio.Portfolio.Import.GallalorImportPhysical.ႠႷ(settings, 667, 686);
+                    colorPickerButton6.SelectedColor = IxroLio.Portfolio.Import.GallalorImportPhysical.GetAtNow(settings, 667, 686);
                     colorPickerButton7.SelectedColor = PortfolioSettingsControl2.GetHistoryColor(settings, 172, '¾');
                     colorPickerButton8.SelectedColor = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴍ(settings, 946, 'Ν');
                     colorPickerButton9.SelectedColor = PortfolioLegColorsControl.GetCommitmentColor(settings, 779, 'Ϳ');
@@ -170,7 +170,7 @@ namespace PortfolioCharts
                     // Save order mirrors the load order above, one call per numbered picker.
                     // Reordering is harmless, but dropping a line leaves that colour unsaved.
                     StrategyGridForm.SetChartColors(settings, colorPickerButton1.SelectedColor, 'έ', 'ΰ');
-                    IxroLio.Portfolio.Resources.Controls.CtlAnalysis.ႤႥ(settings, colorPickerButton2.SelectedColor, 665, 'ʅ');
+                    IxroLio.Portfolio.Resources.Controls.CtlAnalysis.SetBackgroundBottomColor(settings, colorPickerButton2.SelectedColor, 665, 'ʅ');
                     StrategyGridForm.SetChartColors(settings, colorPickerButton3.SelectedColor, '̽', '̣');
                     PayoffChartControl.ApplyHistoryColors(settings, colorPickerButton4.SelectedColor, 916, 'ϸ');
                     PayoffChartControl.ApplyHistoryColors(settings, colorPickerButton5.SelectedColor, 786, 'Ϳ');

@@ -10,6 +10,6 @@ namespace PortfolioCharts
 
         internal static bool AreEqual<T0, T1>(T0 first, T1 second, char key1, int key2) where T0 : class where T1 : class => string.Equals(first as string, second as string);
 
-        internal static void Ⴓ<T0, T1>(T1 context, T0 security, char key1, int key2) where T0 : galdaLio.Security where T1 : galdaLio.Strategies.StrategyContext => context.AddSecurity(security);
+        internal static void AddSecurity<T0, T1>(T1 context, T0 security, char key1, int key2) where T0 : galdaLio.Security where T1 : galdaLio.Strategies.StrategyContext => context.AddSecurity(security);
     }
 }

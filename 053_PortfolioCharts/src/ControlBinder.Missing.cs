@@ -4,6 +4,6 @@ namespace PortfolioCharts
     // save dialog picks under the layout folder (false shows the failure); no file holds it.
     internal static partial class ControlBinder
     {
-        internal static bool ႨႰ<T0, T1>(T0 portfolio, T1 path, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioData => portfolio.LayoutSaveToFileBinary(path as string);
+        internal static bool LayoutSaveToFileBinary<T0, T1>(T0 portfolio, T1 path, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioData => portfolio.LayoutSaveToFileBinary(path as string);
     }
 }

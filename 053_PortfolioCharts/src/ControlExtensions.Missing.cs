@@ -9,7 +9,7 @@ namespace PortfolioCharts
     {
         internal static void ConfigureRangeSlider(Nevron.UI.WinForm.Controls.NHRangeSlider slider, char key1, int key2) => beeUI.UIStyler.SetMetroStyle(slider);
         internal static void InitializeSlider(Nevron.UI.WinForm.Controls.NHRangeSlider slider, char key1, int key2) => beeUI.UIStyler.SetMetroStyle(slider);
-        internal static void ႭႣ<T0, T1>(T1 control, T0 method, int key1, int key2) where T0 : System.Delegate where T1 : System.Windows.Forms.Control => control.BeginInvoke(method);
-        internal static System.Drawing.Color ႭႳ<T0>(T0 settings, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioViewHedgeHistoryDataSettings => settings.GridColor;
+        internal static void BeginInvoke<T0, T1>(T1 control, T0 method, int key1, int key2) where T0 : System.Delegate where T1 : System.Windows.Forms.Control => control.BeginInvoke(method);
+        internal static System.Drawing.Color GetGridColor<T0>(T0 settings, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioViewHedgeHistoryDataSettings => settings.GridColor;
     }
 }

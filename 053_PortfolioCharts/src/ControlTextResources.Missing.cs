@@ -8,7 +8,7 @@ namespace PortfolioCharts
     // underlying page's ExposureByUnderlying) call as ControlTextResources, which no file holds.
     internal static partial class ControlTextResources
     {
-        internal static void ႨႤ<T0>(T0 panel, bool value, char key1, int key2) where T0 : GridPanel => panel.ShowRowHeaders = value;
+        internal static void SetShowRowHeaders<T0>(T0 panel, bool value, char key1, int key2) where T0 : GridPanel => panel.ShowRowHeaders = value;
         internal static PortfolioViewExposureSettings GetExposureSettings<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewSettings => settings.ExposureByExpiry;
     }
 }

@@ -55,7 +55,7 @@ namespace PortfolioCharts
             umntDescription.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             umntValue.AllowEmptyState = false;
-            BackgroundHelpers.ႰႠ(umntValue, true, 900, 912);
+            BackgroundHelpers.SetAutoSetDisplayFormat(umntValue, true, 900, 912);
             JsonRestSerializer.SetAutoSetIncrement(umntValue, false, 16, 'P');
             umntValue.BackgroundStyle.Class = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634196449, 3, 11, 8);
             umntValue.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
@@ -72,7 +72,7 @@ namespace PortfolioCharts
             umntValue.ValueChangedTrigger = (DevComponents.Editors.eTriggerType)2;
 
             dblRate.AllowEmptyState = false;
-            BackgroundHelpers.ႰႠ(dblRate, true, 72, 92);
+            BackgroundHelpers.SetAutoSetDisplayFormat(dblRate, true, 72, 92);
             JsonRestSerializer.SetAutoSetIncrement(dblRate, false, 127, '?');
             dblRate.BackgroundStyle.Class = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634196454, 4, 0, 12);
             dblRate.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;

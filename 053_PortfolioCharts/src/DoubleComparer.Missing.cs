@@ -8,6 +8,6 @@ namespace PortfolioCharts
     // file holds.
     internal static partial class DoubleComparer
     {
-        internal static void ႥႠ<T0>(T0 properties, Color color, char key1, char key2) where T0 : DataPointCustomProperties => properties.BorderColor = color;
+        internal static void SetBorderColor<T0>(T0 properties, Color color, char key1, char key2) where T0 : DataPointCustomProperties => properties.BorderColor = color;
     }
 }

@@ -23,7 +23,7 @@ namespace PortfolioCharts
             // Periodicities without their own stored series reuse the nearest finer one: Tick
             // reads 1-minute data and Month reads weekly data. Anything unrecognised reads daily
             // data.
-            Periodicity periodicity = global::IxroLio.Portfolio.Import.GallalorImportPhysical.Ⴗ<PeriodicityPair>(this.chartControls.Periodicity, 939, 953);
+            Periodicity periodicity = global::IxroLio.Portfolio.Import.GallalorImportPhysical.GetPeriodicity<PeriodicityPair>(this.chartControls.Periodicity, 939, 953);
             switch (periodicity)
             {
                 case Periodicity.Ticks:
@@ -32,7 +32,7 @@ namespace PortfolioCharts
                 case Periodicity.Minutely:
                     // Minute multipliers other than 1, 5, 10, 15 and 30 fall back to the 1-minute
                     // series.
-                    multiplier = global::IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႰႰ<PeriodicityPair>(this.chartControls.Periodicity, 685, 748);
+                    multiplier = global::IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetInterval<PeriodicityPair>(this.chartControls.Periodicity, 685, 748);
                     switch (multiplier)
                     {
                         case 1:
@@ -58,7 +58,7 @@ namespace PortfolioCharts
                 case Periodicity.Hourly:
                     // Only 1, 2 and 4 hours have their own series. A multiplier of 3 or any other
                     // value reads the 1-hour series.
-                    multiplier = global::IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႰႰ<PeriodicityPair>(this.chartControls.Periodicity, 542, 607);
+                    multiplier = global::IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetInterval<PeriodicityPair>(this.chartControls.Periodicity, 542, 607);
                     switch (multiplier)
                     {
                         case 1:
@@ -106,7 +106,7 @@ namespace PortfolioCharts
                     return;
                 }
 
-                index = global::IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႥႠ<DataPointCollection>(series.Points, position, value, 979, 903);
+                index = global::IxroLio.Portfolio.Views.ctlViewHistoryMesh.AddXY<DataPointCollection>(series.Points, position, value, 979, 903);
                 // A negative index means no matching point, and the call does nothing.
                 if (index < 0)
                 {
@@ -122,9 +122,9 @@ namespace PortfolioCharts
                 // The label is applied before any visibility check, so even a point that is then
                 // hidden still carries it.
                 BloombergImportApplier.SetCustomAxisLabels<string, DataPointCustomProperties>(point as DataPoint, label, '\u0013', 'P');
-                if (global::IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.Ⴅ(value, 471, 509))
+                if (global::IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.IsNaN(value, 471, 509))
                 {
-                    global::IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.Ⴈ<DataPoint>((DataPoint)point, true, '\u0017', 41);
+                    global::IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.SetIsEmpty<DataPoint>((DataPoint)point, true, '\u0017', 41);
                     return;
                 }
 

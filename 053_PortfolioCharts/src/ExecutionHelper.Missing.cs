@@ -5,6 +5,6 @@ namespace PortfolioCharts
     internal static partial class ExecutionHelper
     {
         internal static bool ႠႠ(double value, int key1, int key2) => double.IsNaN(value);
-        internal static void ႷႭ<T0>(T0 executor, bool value, int key1, int key2) where T0 : IxroLio.Workflow.Executors.ExecWorkflowTextAndSound => executor.SendEmail = value;
+        internal static void SetSendEmail<T0>(T0 executor, bool value, int key1, int key2) where T0 : IxroLio.Workflow.Executors.ExecWorkflowTextAndSound => executor.SendEmail = value;
     }
 }

@@ -95,14 +95,14 @@ namespace PortfolioCharts
             {
                 return;
             }
-            IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow2, OptionPanelState.GetBackgroundTopColor(greeksSettings, '\u0093', 170), 'Ð', 185);
-            IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow3, CurrencyRateEditor.GetGreeksColor(greeksSettings, 355, 'Ę'), 'ɮ', 519);
-            IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow4, IxroLio.Portfolio.Import.GallalorImportPhysical.ႣႳ(greeksSettings, '̢', 877), 'ʱ', 728);
-            IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow5, IxroLio.Portfolio.Import.GallalorImportPhysical.ႣႳ(greeksSettings, 'ɡ', 561), '͜', 821);
-            IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow6, BackgroundHelpers.ႰႷ(greeksSettings, 607, 516), 'ˣ', 650);
-            IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow7, BackgroundHelpers.ႰႷ(greeksSettings, 641, 733), 'ŝ', 308);
-            IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow8, HedgeSettingsControl.GetNegativeValuesColor(greeksSettings, 'ý', '¡'), 'ȡ', 584);
-            IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(deltaColorPicker, CurrencyRateEditor.GetGreeksColor(greeksSettings, 931, 'ϟ'), 'ˋ', 674);
+            IxroLio.Portfolio.Views.ctlViewHistoryMesh.SetSelectedColor(colorPickerRow2, OptionPanelState.GetBackgroundTopColor(greeksSettings, '\u0093', 170), 'Ð', 185);
+            IxroLio.Portfolio.Views.ctlViewHistoryMesh.SetSelectedColor(colorPickerRow3, CurrencyRateEditor.GetGreeksColor(greeksSettings, 355, 'Ę'), 'ɮ', 519);
+            IxroLio.Portfolio.Views.ctlViewHistoryMesh.SetSelectedColor(colorPickerRow4, IxroLio.Portfolio.Import.GallalorImportPhysical.ႣႳ(greeksSettings, '̢', 877), 'ʱ', 728);
+            IxroLio.Portfolio.Views.ctlViewHistoryMesh.SetSelectedColor(colorPickerRow5, IxroLio.Portfolio.Import.GallalorImportPhysical.ႣႳ(greeksSettings, 'ɡ', 561), '͜', 821);
+            IxroLio.Portfolio.Views.ctlViewHistoryMesh.SetSelectedColor(colorPickerRow6, BackgroundHelpers.ႰႷ(greeksSettings, 607, 516), 'ˣ', 650);
+            IxroLio.Portfolio.Views.ctlViewHistoryMesh.SetSelectedColor(colorPickerRow7, BackgroundHelpers.ႰႷ(greeksSettings, 641, 733), 'ŝ', 308);
+            IxroLio.Portfolio.Views.ctlViewHistoryMesh.SetSelectedColor(colorPickerRow8, HedgeSettingsControl.GetNegativeValuesColor(greeksSettings, 'ý', '¡'), 'ȡ', 584);
+            IxroLio.Portfolio.Views.ctlViewHistoryMesh.SetSelectedColor(deltaColorPicker, CurrencyRateEditor.GetGreeksColor(greeksSettings, 931, 'ϟ'), 'ˋ', 674);
             thetaColorPicker.SelectedColor = greeksSettings.ThetaColor;
             vegaColorPicker.SelectedColor = greeksSettings.VegaColor;
             rhoColorPicker.SelectedColor = greeksSettings.RhoColor;
@@ -123,14 +123,14 @@ namespace PortfolioCharts
             {
                 return;
             }
-            IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႠႠ(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow2, 'Ϯ', 926), 514, 635);
-            IxroLio.Portfolio.Import.GallalorImport.ႥႷ(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow3, 'Ͻ', 909), 'Î', 254);
-            PortfolioChartControl2.SetForegroundColor(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow4, 'X', 40), 'ƶ', 'Ǎ');
-            PayloadAttribute.SetGridColor(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow5, 'Ý', 173), 253, 225);
-            IxroLio.Portfolio.Import.GallalorImportPhysical.ႤႷ(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow6, 'ȇ', 631), 834, 825);
-            IxroLio.Portfolio.Import.GallalorImportPhysical.ႤႷ(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow7, '¶', 198), 882, 782);
-            IxroLio.Portfolio.Import.GallalorImportPhysical.ႤႷ(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow8, 'Ͱ', 768), 329, 308);
-            IxroLio.Portfolio.Import.GallalorImport.ႥႷ(greeksSettings, CashFlowValueResolver.ႭႣ(deltaColorPicker, 'ĺ', 330), '\u009F', 174);
+            IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.SetBackgroundTopColor(greeksSettings, CashFlowValueResolver.GetSelectedColor(colorPickerRow2, 'Ϯ', 926), 514, 635);
+            IxroLio.Portfolio.Import.GallalorImport.ႥႷ(greeksSettings, CashFlowValueResolver.GetSelectedColor(colorPickerRow3, 'Ͻ', 909), 'Î', 254);
+            PortfolioChartControl2.SetForegroundColor(greeksSettings, CashFlowValueResolver.GetSelectedColor(colorPickerRow4, 'X', 40), 'ƶ', 'Ǎ');
+            PayloadAttribute.SetGridColor(greeksSettings, CashFlowValueResolver.GetSelectedColor(colorPickerRow5, 'Ý', 173), 253, 225);
+            IxroLio.Portfolio.Import.GallalorImportPhysical.ႤႷ(greeksSettings, CashFlowValueResolver.GetSelectedColor(colorPickerRow6, 'ȇ', 631), 834, 825);
+            IxroLio.Portfolio.Import.GallalorImportPhysical.ႤႷ(greeksSettings, CashFlowValueResolver.GetSelectedColor(colorPickerRow7, '¶', 198), 882, 782);
+            IxroLio.Portfolio.Import.GallalorImportPhysical.ႤႷ(greeksSettings, CashFlowValueResolver.GetSelectedColor(colorPickerRow8, 'Ͱ', 768), 329, 308);
+            IxroLio.Portfolio.Import.GallalorImport.ႥႷ(greeksSettings, CashFlowValueResolver.GetSelectedColor(deltaColorPicker, 'ĺ', 330), '\u009F', 174);
             greeksSettings.ThetaColor = thetaColorPicker.SelectedColor;
             greeksSettings.VegaColor = vegaColorPicker.SelectedColor;
             greeksSettings.RhoColor = rhoColorPicker.SelectedColor;

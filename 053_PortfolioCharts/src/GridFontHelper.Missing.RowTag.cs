@@ -4,6 +4,6 @@ namespace PortfolioCharts
     // the twin AlertsPartControl.22), which no file holds.
     internal static partial class GridFontHelper
     {
-        internal static object ႭႷ<T0>(T0 element, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement => element.Tag;
+        internal static object GetTag<T0>(T0 element, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement => element.Tag;
     }
 }

@@ -11,7 +11,7 @@ internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
     {
         private void FormatRow(DevComponents.DotNetBar.SuperGrid.GridRow row, galdaLio.Security security, DateTime date)
         {
-            IxroLio.Portfolio.Resources.Controls.Simulation.ႰႭ<DevComponents.DotNetBar.SuperGrid.GridRow, Font, galdaLio.Security>(row, security, date, titleFont, 396, 'Ǯ');
+            IxroLio.Portfolio.Resources.Controls.Simulation.UpdateGridRow<DevComponents.DotNetBar.SuperGrid.GridRow, Font, galdaLio.Security>(row, security, date, titleFont, 396, 'Ǯ');
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace PortfolioCharts
 
                 // Reached when no portfolio key matched the context. The strategy is logged by
                 // name and not opened.
-                SecurityFactory.LogErrorFormat<zalneBex.Logger, string, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(360, 351), IxroLio.Portfolio.Properties.Resources.DecodeString(6, 1854806886, 4L), TextDecoder.GetStrategyName<galdaLio.Strategies.StrategyContext>(m, 96, 'y'), 563, 512);
+                SecurityFactory.LogErrorFormat<zalneBex.Logger, string, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetDebugger(360, 351), IxroLio.Portfolio.Properties.Resources.DecodeString(6, 1854806886, 4L), TextDecoder.GetStrategyName<galdaLio.Strategies.StrategyContext>(m, 96, 'y'), 563, 512);
             }
             catch (System.Exception ex)
             {
@@ -65,7 +65,7 @@ namespace PortfolioCharts
                     System.DateTime now;
                     if (security is galdaLio.Underlyings.Underlying)
                     {
-                        string symbol = IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႤႨ<galdaLio.Security>(security as galdaLio.Underlyings.Underlying, 'ņ', 344);
+                        string symbol = IxroLio.Portfolio.Views.ctlViewHistoryMesh.GetName<galdaLio.Security>(security as galdaLio.Underlyings.Underlying, 'ņ', 344);
                         string separator = BloombergSecurityImporter.DecodeString('Î', 790972791, null, 8);
                         now = PortfolioTabsControl.GetTimestamp(563, 'ȟ');
                         fileName = BloombergImportForm.JoinValues<string, string, string>(symbol, separator, CollectionHelpers.Ⴗ<string>(ref now, TextDecoder.LookupString(1020528886, 5, 3), '̡', 794), '͉', 'ͼ');
@@ -94,7 +94,7 @@ namespace PortfolioCharts
                 {
                     if (index == 1)
                     {
-                        path = IxroLio.Portfolio.Import.CsvImport.Ⴀ<string, object>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႠႣ(), fileName, 'ǝ', 'Ɯ');
+                        path = IxroLio.Portfolio.Import.CsvImport.Format<string, object>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႠႣ(), fileName, 'ǝ', 'Ɯ');
                     }
                     else
                     {
@@ -111,7 +111,7 @@ namespace PortfolioCharts
                 }
 
                 fileName = path;
-                ChartPartControl2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(594, 613), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(8, 7, typeof(SimulationChartPanel2), 27349633), fileName, 'ϫ', 'π'), 'ʳ', 645);
+                ChartPartControl2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetDebugger(594, 613), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(8, 7, typeof(SimulationChartPanel2), 27349633), fileName, 'ϫ', 'π'), 'ʳ', 645);
 
                 // The context is renamed and given a fresh ID only for the save, so the file on
                 // disk becomes a distinct strategy under the new file name. Both values are put
@@ -175,7 +175,7 @@ namespace PortfolioCharts
                 {
                     if (index == 1)
                     {
-                        path = IxroLio.Portfolio.Import.CsvImport.Ⴀ<string, object>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႠႣ(), fileName, 'Ŏ', 'ď');
+                        path = IxroLio.Portfolio.Import.CsvImport.Format<string, object>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႠႣ(), fileName, 'Ŏ', 'ď');
                     }
                     else
                     {
@@ -192,7 +192,7 @@ namespace PortfolioCharts
                 }
 
                 fileName = path;
-                ChartPartControl2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(142, 185), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(1, 1, typeof(ArgumentChecker.ႳႳႨ), 27349639), fileName, 'à', 'Ë'), 'Ƴ', 389);
+                ChartPartControl2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetDebugger(142, 185), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(1, 1, typeof(ArgumentChecker.ႳႳႨ), 27349639), fileName, 'à', 'Ë'), 'Ƴ', 389);
 
                 // The source file is copied first, and the copy is then opened, renamed, given a
                 // new ID, saved and closed. This keeps the new file from carrying the source
@@ -264,7 +264,7 @@ namespace PortfolioCharts
                     continue;
                 }
 
-                object owner = CollectionHelpers.ႣႠ<System.Windows.Forms.Control>(this, 148, 145);
+                object owner = CollectionHelpers.FindForm<System.Windows.Forms.Control>(this, 148, 145);
                 if (owner != null)
                 {
                     CorrelationSettingsControl.RaiseOpenStrategy<object, string>(owner, item.Title, true, 175, 140);
@@ -329,7 +329,7 @@ namespace PortfolioCharts
                     continue;
                 }
 
-                changed |= IxroLio.Portfolio.Resources.Controls.ctlPortfolio.ႳႤ<string>(item.Title, 'ή', 'ν');
+                changed |= IxroLio.Portfolio.Resources.Controls.ctlPortfolio.ShutdownStrategy<string>(item.Title, 'ή', 'ν');
             }
 
             if (changed)

@@ -62,11 +62,11 @@ namespace PortfolioCharts
                     }
                     var text = keyValuePair.Key.ToString(chartControls.Symbol);
                     FormatSeriesPoint(chartControls.PriceSeries, num, text, ctlPortfolio.ႷႠ(keyValuePair.Value, 553, 518));
-                    FormatSeriesPoint(chartControls.VolumeSeries, num, text, SeriesAccessor.ႳႼ(keyValuePair.Value, 'Ƒ', 'Ǚ'));
+                    FormatSeriesPoint(chartControls.VolumeSeries, num, text, SeriesAccessor.GetNonHedgeUnRealized(keyValuePair.Value, 'Ƒ', 'Ǚ'));
                     FormatSeriesPoint(chartControls.MovingAverageSeries, num, text, PayloadAttribute.GetNonHedgeAtNow(keyValuePair.Value, 787, '\u036B'));
                     FormatSeriesPoint(primarySeries, num, text, ctlPortfolio.ႷႠ(keyValuePair.Value, 573, 525));
                     FormatSeriesPoint(chartControls.BenchmarkSeries, num, text, PortfolioSettingsPanel3.GetHedgeUnrealized(keyValuePair.Value, 187, 182));
-                    FormatSeriesPoint(secondarySeries, num, text, ctlSimulationSummary.ႨႰ(keyValuePair.Value, 'Û', '\u008F'));
+                    FormatSeriesPoint(secondarySeries, num, text, ctlSimulationSummary.GetHedgeAtNow(keyValuePair.Value, 'Û', '\u008F'));
                     num++;
                 }
                 int paddingCount = (int)GridAccessor.RoundValue(1d * num * 20d / (1d * MultiTimeframeHistoryConstants.NUM_POINTS_PER_TIMEFRAME), 767, 667);

@@ -12,8 +12,8 @@ namespace PortfolioCharts
     {
         internal static Color ႭႳ<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewHedgeHistoryDataSettings => (key1 ^ key2) == 105 ? settings.DisabledColor : settings.ForegroundColor;
 
-        internal static Axis ႷႰ<T0>(T0 area, char key1, int key2) where T0 : ChartArea => area.AxisY;
+        internal static Axis GetAxisY<T0>(T0 area, char key1, int key2) where T0 : ChartArea => area.AxisY;
 
-        internal static void Ⴜ<T0>(T0 range, int steps, int key1, int key2) where T0 : galdaLio.Analysis.PayoffRange => range.NumSteps = steps;
+        internal static void SetNumSteps<T0>(T0 range, int steps, int key1, int key2) where T0 : galdaLio.Analysis.PayoffRange => range.NumSteps = steps;
     }
 }

@@ -6,9 +6,9 @@ namespace PortfolioCharts
     // positive value colour (CashFlowChartPanel.Styling's label colour for non-negative points).
     internal sealed partial class HedgeSettingsForm2
     {
-        internal static System.Windows.Forms.DataVisualization.Charting.Axis ႣႳ<T0>(T0 area, int key1, char key2) where T0 : System.Windows.Forms.DataVisualization.Charting.ChartArea => area.AxisX;
+        internal static System.Windows.Forms.DataVisualization.Charting.Axis GetAxisX<T0>(T0 area, int key1, char key2) where T0 : System.Windows.Forms.DataVisualization.Charting.ChartArea => area.AxisX;
 
-        internal static void ႣႠ(System.Windows.Forms.DataVisualization.Charting.Axis axis, double minimum, int key1, int key2) => axis.Minimum = minimum;
+        internal static void SetMinimum(System.Windows.Forms.DataVisualization.Charting.Axis axis, double minimum, int key1, int key2) => axis.Minimum = minimum;
 
         internal static System.Drawing.Color GetPositiveValueColor<T0>(T0 settings, int key1, char key2) where T0 : galdaLio.Portfolio.PortfolioViewCashFlowSettings => settings.PositiveValueFontColor;
     }

@@ -128,7 +128,7 @@ internal sealed partial class HedgeSummaryPanel : AbstractPartControl
 
 		internal void RefreshChart()
 		{
-			FormRenameStrategy.ႭႨ<AbstractPartControl>(riskRewardChart, 243, 193);
+			FormRenameStrategy.FastRedraw<AbstractPartControl>(riskRewardChart, 243, 193);
 		}
 
 		[SecuritySafeCritical]

@@ -4,6 +4,6 @@ namespace IxroLio.Portfolio.Resources
 {
     internal sealed partial class Import
     {
-        internal static double ႠႷ<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security => security.Last;
+        internal static double GetLast<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security => security.Last;
     }
 }

@@ -9,11 +9,11 @@ namespace PortfolioCharts
     // is ႤႨ's 59).
     internal sealed partial class ImportHelper
     {
-        internal static double ႤႨ<T0>(T0 context, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => context.MarginBaseline_AssetCurrency;
+        internal static double GetMarginBaseline_AssetCurrency<T0>(T0 context, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => context.MarginBaseline_AssetCurrency;
 
-        internal static double GetStrategyOffset<T0>(T0 context, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => ႤႨ(context, key1, key2);
+        internal static double GetStrategyOffset<T0>(T0 context, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => GetMarginBaseline_AssetCurrency(context, key1, key2);
 
-        internal static Color ႤႭ(int key1, char key2) => Color.Black;
+        internal static Color GetBlack(int key1, char key2) => Color.Black;
 
         internal static DevComponents.DotNetBar.SuperGrid.GridRow GetGridRow<T0>(T0 cell, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridCell => cell.GridRow;
     }

@@ -4,7 +4,7 @@ namespace PortfolioCharts
 {
     internal static partial class KeyHelpers
     {
-        internal static double ႥႠ<T0>(T0 context, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => context.DownsideBreakEven;
+        internal static double GetDownsideBreakEven<T0>(T0 context, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => context.DownsideBreakEven;
         internal static string GetStrategyFileName<T0>(T0 context, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => context.FileName;
     }
 }

@@ -8,8 +8,8 @@ namespace PortfolioCharts
     // SecurityImporterBase's heading trim, which no file holds.
     internal static partial class KeyHelpers
     {
-        internal static void ႥႷ(PortfolioViewBreakDownSettings settings, Color color, int key1, char key2) => settings.BackgroundTopColor = color;
-        internal static void ႥႣ(PortfolioViewBreakDownSettings settings, Color color, char key1, int key2) => settings.GridColor = color;
+        internal static void SetBackgroundTopColor(PortfolioViewBreakDownSettings settings, Color color, int key1, char key2) => settings.BackgroundTopColor = color;
+        internal static void SetGridColor(PortfolioViewBreakDownSettings settings, Color color, char key1, int key2) => settings.GridColor = color;
         internal static string CleanText<T0, T1>(T0 text, T1 chars, int key1, int key2) where T0 : class where T1 : class => ((string)(object)text).Trim(((string)(object)chars)?.ToCharArray());
     }
 }

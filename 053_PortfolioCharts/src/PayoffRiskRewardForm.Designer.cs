@@ -28,11 +28,11 @@ namespace PortfolioCharts
         {
             get
             {
-                return IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.Ⴜ<IxroLio.UI.AbstractPartControl>(riskRewardControl, 932, 982);
+                return IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.GetStrategy<IxroLio.UI.AbstractPartControl>(riskRewardControl, 932, 982);
             }
             set
             {
-                IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႥႥ<StrategyContext, IxroLio.UI.AbstractPartControl>(riskRewardControl, value, 756, 753);
+                IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.SetStrategy<StrategyContext, IxroLio.UI.AbstractPartControl>(riskRewardControl, value, 756, 753);
                 if (value != null)
                 {
                     Text = IxroLio.Portfolio.Import.CsvImport.Ⴓ<StrategyContext>(value, 16, 15);
@@ -49,7 +49,7 @@ namespace PortfolioCharts
             {
                 Icon = new Icon(iconPath);
             }
-            IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.ႭႭ<System.Windows.Forms.Form>(this, true, 127, 'Q');
+            IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.SetTopMost<System.Windows.Forms.Form>(this, true, 127, 'Q');
             riskRewardControl.SettingsMenuVisible = false;
             calneVo.DelayedActions.AddAction(1250, new Action(OnDelayedShow));
             Activated += new EventHandler(OnActivated);
@@ -95,7 +95,7 @@ namespace PortfolioCharts
             riskRewardControl.Location = new Point(0, 0);
             riskRewardControl.Name = HistogramSettingsControl.DecryptString(10, 0, 388007605);
             HistogramSettingsControl.SetNumHistoricalBars<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, 150, 171, 238);
-            IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.ႣႷ<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, false, 470, 399);
+            IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.SetOIEnabled<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, false, 470, 399);
             MontecarloSettingsPanel.ApplyRiskRewardOptions<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, true, 514, 531);
             IxroLio.Portfolio.Properties.Resources.ႤႠ<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, true, 395, 444);
             MontecarloSettingsPanel.ApplyRiskRewardOptions<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, false, 686, 702);
@@ -138,14 +138,14 @@ namespace PortfolioCharts
 
         private void OnDelayedShow()
         {
-            ControlExtensions.ႭႣ<Delegate, Control>(this, new MethodInvoker(RestoreWindow), 1014, 975);
+            ControlExtensions.BeginInvoke<Delegate, Control>(this, new MethodInvoker(RestoreWindow), 1014, 975);
         }
 
         private void RestoreWindow()
         {
             HedgeHistoryChartPart.RefreshControl<Control>(this, 840, 882);
-            IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႠႳ<Control>(this, 651, 'ʰ');
-            IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.ႭႭ<System.Windows.Forms.Form>(this, false, 934, 'Έ');
+            IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Focus<Control>(this, 651, 'ʰ');
+            IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.SetTopMost<System.Windows.Forms.Form>(this, false, 934, 'Έ');
             riskRewardControl.Chart_Resize(this, EventArgs.Empty);
         }
     }

@@ -13,8 +13,8 @@ namespace PortfolioCharts
         private void UpdateScales()
         {
             int first = 0;
-            if (!ExecutionHelper.ႠႠ(AxisAccessor.ႳႰ(this.chart.ChartAreas[0].AxisX, 'ϵ', 954), 999, 910))
-                first = (int)GridAccessor.RoundValue(AxisAccessor.ႳႰ(this.chart.ChartAreas[0].AxisX, 'Á', 142), 'Ʋ', 453);
+            if (!ExecutionHelper.ႠႠ(AxisAccessor.GetMinimum(this.chart.ChartAreas[0].AxisX, 'ϵ', 954), 999, 910))
+                first = (int)GridAccessor.RoundValue(AxisAccessor.GetMinimum(this.chart.ChartAreas[0].AxisX, 'Á', 142), 'Ʋ', 453);
 
             int last = 0;
             foreach (Series series in this.chart.Series)
@@ -49,7 +49,7 @@ namespace PortfolioCharts
                 maximum = Math.Max(Math.Abs(maximum), Math.Abs(minimum));
                 minimum = -maximum;
                 calneVo.Extensions.CalculateScales(ref minimum, ref maximum);
-                HedgeSettingsForm2.ႣႠ(this.chart.ChartAreas[0].AxisY, 0d, 340, 322);
+                HedgeSettingsForm2.SetMinimum(this.chart.ChartAreas[0].AxisY, 0d, 340, 322);
                 this.chart.ChartAreas[0].AxisY.Maximum = maximum;
                 this.chart.ChartAreas[0].AxisY.LabelStyle.Format = calneVo.Extensions.ScaleString(maximum, TextBuilder.ႨႨ(8, 13L, 0, 1133357931), 1);
             }

@@ -41,7 +41,7 @@ namespace PortfolioCharts
     {
         internal static string ႥႠ(char key0, int key1, Type key2, int key3) => string.Empty;
 
-        internal static Color ႳႭ<T0>(T0 settings, int key1, char key2) where T0 : PortfolioViewBreakDownSettings => settings.UnderlyingsOutcomeColor;
+        internal static Color GetUnderlyingsOutcomeColor<T0>(T0 settings, int key1, char key2) where T0 : PortfolioViewBreakDownSettings => settings.UnderlyingsOutcomeColor;
 
         internal sealed class ႠႤႤ
         {
@@ -65,9 +65,9 @@ namespace PortfolioCharts
 
     internal static partial class ChartStripLineStyles
     {
-        internal static Color ႠႠ(int key1, char key2) => Color.Black;
+        internal static Color GetBlack(int key1, char key2) => Color.Black;
 
-        internal static PortfolioViewBreakDownSettings ႠႥ<T0>(T0 settings, char key1, int key2) where T0 : PortfolioViewSettings => settings.BreakDownChart;
+        internal static PortfolioViewBreakDownSettings GetBreakDownChart<T0>(T0 settings, char key1, int key2) where T0 : PortfolioViewSettings => settings.BreakDownChart;
 
         internal static Color ႠႭ<T0>(T0 settings, char key1, char key2) where T0 : PortfolioViewBreakDownSettings
         {
@@ -82,9 +82,9 @@ namespace PortfolioCharts
 
     internal sealed partial class SeriesAccessor
     {
-        internal static Color ႳႥ<T0>(T0 settings, int key1, char key2) where T0 : PortfolioViewBreakDownSettings => settings.CashColor;
+        internal static Color GetCashColor<T0>(T0 settings, int key1, char key2) where T0 : PortfolioViewBreakDownSettings => settings.CashColor;
 
-        internal static double ႳႠ<T0>(T0 input, int key1, int key2) where T0 : NNumericUpDown => (double)input.Value;
+        internal static double GetValue<T0>(T0 input, int key1, int key2) where T0 : NNumericUpDown => (double)input.Value;
     }
 
     internal static partial class BindingHelper
@@ -102,7 +102,7 @@ namespace IxroLio.Portfolio.Simulation.Views
 {
     public partial class ctlSimulationSummary
     {
-        internal static Color ႨႥ<T0>(T0 settings, char key1, int key2) where T0 : PortfolioViewBreakDownSettings => settings.OptionsOutcomeColor;
+        internal static Color GetOptionsOutcomeColor<T0>(T0 settings, char key1, int key2) where T0 : PortfolioViewBreakDownSettings => settings.OptionsOutcomeColor;
     }
 }
 
@@ -116,6 +116,6 @@ namespace IxroLio.Portfolio.Resources.Controls
 
     internal static partial class ctlPortfolio
     {
-        internal static void ႷႥ<T0>(T0 portfolio, double cash, int key1, char key2) where T0 : PortfolioData => portfolio.CashAmount = cash;
+        internal static void SetCashAmount<T0>(T0 portfolio, double cash, int key1, char key2) where T0 : PortfolioData => portfolio.CashAmount = cash;
     }
 }

@@ -265,7 +265,7 @@ namespace PortfolioCharts
 					point.BorderColor = PortfolioCorrelationPanel.MakeColor(145, 146);
 					point.Color = GetCategoryColor(pair.Key);
 					point.LabelForeColor = SecurityBuilder.PickColor(1017, 906);
-					point.LabelBackColor = ChartStripLineStyles.ႠႠ(443, '\u01CD');
+					point.LabelBackColor = ChartStripLineStyles.GetBlack(443, '\u01CD');
 					point.LabelBorderColor = SecurityBuilder.PickColor(242, 129);
 					point.ToolTip = string.Format(PortfolioView2.DecodeString(4, 8, 2, 499293860), pair.Key, point.Label);
 				}
@@ -288,7 +288,7 @@ namespace PortfolioCharts
 					// tag leaves its colour as set here.
 					point.IsVisibleInLegend = false;
 					point.LabelForeColor = chartState.borderColor;
-					point.LabelBackColor = ChartStripLineStyles.ႠႠ(54, '@');
+					point.LabelBackColor = ChartStripLineStyles.GetBlack(54, '@');
 					point.LabelBorderColor = SecurityBuilder.PickColor(972, 959);
 					point.ToolTip = string.Format(PortfolioView2.DecodeString(2, 4, 2, 499293858), ControlTextResources.Ⴅ(512694289, 5L, 29, 5), point.Label);
 				}
@@ -419,15 +419,15 @@ namespace PortfolioCharts
 			if (PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartState.portfolioData, '\u0307', 835) == null)
 				return;
 
-			PortfolioViewBreakDownSettings settings = ChartStripLineStyles.ႠႥ<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartState.portfolioData, '\u03F2', 950), ']', 23);
+			PortfolioViewBreakDownSettings settings = ChartStripLineStyles.GetBreakDownChart<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartState.portfolioData, '\u03F2', 950), ']', 23);
 			if (settings == null)
 				return;
 
-			chartState.backColor = SeriesAccessor.ႳႥ<PortfolioViewBreakDownSettings>(settings, 767, '\u02D5');
+			chartState.backColor = SeriesAccessor.GetCashColor<PortfolioViewBreakDownSettings>(settings, 767, '\u02D5');
 			chartState.foreColor = ChartStripLineStyles.ႠႭ<PortfolioViewBreakDownSettings>(settings, '\u0360', '\u0321');
-			chartState.gridColor = ResourceLookup.ႳႭ<PortfolioViewBreakDownSettings>(settings, 879, '\u0313');
+			chartState.gridColor = ResourceLookup.GetUnderlyingsOutcomeColor<PortfolioViewBreakDownSettings>(settings, 879, '\u0313');
 			accentColor = BindingHelper.Ⴀ<PortfolioViewBreakDownSettings>(settings, 32, 103);
-			chartState.lineColor = IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary.ႨႥ<PortfolioViewBreakDownSettings>(settings, '\u020D', 558);
+			chartState.lineColor = IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary.GetOptionsOutcomeColor<PortfolioViewBreakDownSettings>(settings, '\u020D', 558);
 			highlightColor = BindingHelper.Ⴀ<PortfolioViewBreakDownSettings>(settings, 543, 599);
 			chartState.fillColor = ChartStripLineStyles.ႠႭ<PortfolioViewBreakDownSettings>(settings, '\u022A', '\u0268');
 			chartState.borderColor = PortfolioSettingsPanel2.GetBreakDownColor<PortfolioViewBreakDownSettings>(settings, 347, 287);
@@ -498,7 +498,7 @@ namespace PortfolioCharts
 
 		private void OnCashValidated(object sender, EventArgs e)
 		{
-			double cash = SeriesAccessor.ႳႠ<NNumericUpDown>(cashInput, 940, 956);
+			double cash = SeriesAccessor.GetValue<NNumericUpDown>(cashInput, 940, 956);
 			// A negative cash amount is ignored and the portfolio keeps its previous value.
 			if (cash < 0d)
 				return;
@@ -506,7 +506,7 @@ namespace PortfolioCharts
 				return;
 			// The cash is stored first, so the full redraw that follows reads the new amount into
 			// both the field and the cash slice.
-			ctlPortfolio.ႷႥ<PortfolioData>(chartState.portfolioData, cash, 392, '\u0191');
+			ctlPortfolio.SetCashAmount<PortfolioData>(chartState.portfolioData, cash, 392, '\u0191');
 			FullRedraw();
 		}
 
@@ -541,7 +541,7 @@ namespace PortfolioCharts
 			// 
 			chartState.chart.BackColor = Color.FromArgb(31, 50, 56);
 			chartState.chart.BackGradientStyle = GradientStyle.TopBottom;
-			chartState.chart.BackSecondaryColor = ChartStripLineStyles.ႠႠ(189, '\u00CB');
+			chartState.chart.BackSecondaryColor = ChartStripLineStyles.GetBlack(189, '\u00CB');
 			chartArea1.Name = ControlTextResources.Ⴅ(512694758, 14L, 18, 6);
 			chartState.chart.ChartAreas.Add(chartArea1);
 			chartState.chart.Dock = DockStyle.Fill;

@@ -69,7 +69,7 @@ namespace PortfolioCharts
 
             internal double Accumulate(string key, double current)
             {
-                return current + ImportHelper.ႤႨ(entry.Value, 961, 1018);
+                return current + ImportHelper.GetMarginBaseline_AssetCurrency(entry.Value, 961, 1018);
             }
         }
 
@@ -332,7 +332,7 @@ namespace PortfolioCharts
                             // With this pie setting on, strategies whose figure is zero or
                             // negative are left out, which keeps empty or negative slices off the
                             // chart.
-                            if (IxroLio.Portfolio.Resources.Controls.CtlAnalysis.ႤႰ(pieSettings, 964, 945) &&
+                            if (IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetExcludeZeroStrategies(pieSettings, 964, 945) &&
                                 ChartPartControl.GetStrategyValue(accumulator.entry.Value, 999, 960) < double.Epsilon)
                             {
                                 continue;
@@ -360,15 +360,15 @@ namespace PortfolioCharts
                             {
                                 continue;
                             }
-                            if (IxroLio.Portfolio.Resources.Controls.CtlAnalysis.ႤႰ(pieSettings, 78, 59) &&
-                                ImportHelper.ႤႨ(accumulator.entry.Value, 148, 175) < double.Epsilon)
+                            if (IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetExcludeZeroStrategies(pieSettings, 78, 59) &&
+                                ImportHelper.GetMarginBaseline_AssetCurrency(accumulator.entry.Value, 148, 175) < double.Epsilon)
                             {
                                 continue;
                             }
 
                             values.AddOrUpdate(
                                 CorrelationPartControl.GetStrategyName(accumulator.entry.Value, 386, '\u01F6'),
-                                ImportHelper.ႤႨ(accumulator.entry.Value, 777, 818),
+                                ImportHelper.GetMarginBaseline_AssetCurrency(accumulator.entry.Value, 777, 818),
                                 accumulator.Accumulate);
                         }
 
@@ -512,9 +512,9 @@ namespace PortfolioCharts
                               timestamp.ToString(IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(0, 1365469646, typeof(StrategyAmountAccumulator)));
             // A name taken from the portfolio, when it is not empty, replaces the default
             // name-plus-timestamp file name; the extension is appended in both cases.
-            if (_data != null && !string.IsNullOrEmpty(IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.Ⴓ(_data, 516, 548)))
+            if (_data != null && !string.IsNullOrEmpty(IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.GetName(_data, 516, 548)))
             {
-                fileName = IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.Ⴓ(_data, 596, 628);
+                fileName = IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.GetName(_data, 596, 628);
             }
 
             fileName = fileName + PortfolioWorkspaceControl.LookupStringB('i', 0, 864652309);
@@ -555,7 +555,7 @@ namespace PortfolioCharts
             // 
             _chart.BackColor = Color.FromArgb(31, 50, 56);
             _chart.BackGradientStyle = GradientStyle.TopBottom;
-            _chart.BackSecondaryColor = ImportHelper.ႤႭ(149, '\u00A9');
+            _chart.BackSecondaryColor = ImportHelper.GetBlack(149, '\u00A9');
             chartArea1.Area3DStyle.Enable3D = true;
             chartArea1.Area3DStyle.LightStyle = LightStyle.Realistic;
             chartArea1.BackColor = PortfolioGridControl.GetTransparentOrDefault(99, 46);
@@ -597,7 +597,7 @@ namespace PortfolioCharts
             // 
             // _buttonPanel
             // 
-            _buttonPanel.BackColor = ImportHelper.ႤႭ(88, 'd');
+            _buttonPanel.BackColor = ImportHelper.GetBlack(88, 'd');
             _buttonPanel.Controls.Add(_buttonLayout);
             resources.ApplyResources(_buttonPanel, ImportHelper.DecodeText(840861151, 2, null, typeof(PortfolioChartPanel.DelegateCache)));
             _buttonPanel.Name = ImportHelper.DecodeText(840861149, 0, null, typeof(PortfolioWorkspace));

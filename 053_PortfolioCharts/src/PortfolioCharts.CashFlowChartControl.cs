@@ -24,8 +24,8 @@ namespace PortfolioCharts {
 
 			// A non-empty value read from portfolioData replaces the time-stamped default; with no
 			// portfolio data, the default name is kept.
-			if (portfolioData != null && CorrelationSettingsControl.IsNullOrEmptyString<string>(IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.Ⴓ<galdaLio.Portfolio.PortfolioData>(portfolioData, 317, 285), 675, '˵') == false)
-				path = IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.Ⴓ<galdaLio.Portfolio.PortfolioData>(portfolioData, 475, 507);
+			if (portfolioData != null && CorrelationSettingsControl.IsNullOrEmptyString<string>(IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.GetName<galdaLio.Portfolio.PortfolioData>(portfolioData, 317, 285), 675, '˵') == false)
+				path = IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.GetName<galdaLio.Portfolio.PortfolioData>(portfolioData, 475, 507);
 
 			// Runs for both the default and the portfolio-derived name, so either one gets the
 			// same suffix.

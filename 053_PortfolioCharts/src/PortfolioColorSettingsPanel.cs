@@ -123,7 +123,7 @@ namespace PortfolioCharts
 				return;
 			}
 			RenameDialog.SetSelectedColor<ColorPickerButton>(btnBackground, HedgeHistoryChartPart.GetHedgeBackgroundColor<PortfolioViewHedgeHistoryDataSettings>(settings, 788, '\u0344'), 697, '˭');
-			RenameDialog.SetSelectedColor<ColorPickerButton>(btnSecondary, ControlExtensions.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(settings, 1021, 906), 269, 'ř');
+			RenameDialog.SetSelectedColor<ColorPickerButton>(btnSecondary, ControlExtensions.GetGridColor<PortfolioViewHedgeHistoryDataSettings>(settings, 1021, 906), 269, 'ř');
 			RenameDialog.SetSelectedColor<ColorPickerButton>(btnForeground, BloombergCurrencyForm.GetForegroundColor<PortfolioViewHedgeHistoryDataSettings>(settings, 'ϗ', 'π'), 427, 'ǿ');
 			RenameDialog.SetSelectedColor<ColorPickerButton>(btnGrid, ExposureSettingsControl.GetGridColor<PortfolioViewHedgeHistoryDataSettings>(settings, 'Ű', 269), 143, 'Û');
 			btnDisabled.SelectedColor = PortfolioViewSettingsPanel.GetHedgeHistoryColor<PortfolioViewHedgeHistoryDataSettings>(settings, 942, 'ϼ');
@@ -155,11 +155,11 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ႷႷ<PortfolioViewHedgeHistoryDataSettings>(settings, ChartStripLineStyles.ႣႥ<ColorPickerButton>(btnBackground, 135, '\u008C'), 466, 409);
-			PortfolioCorrelationPanel.SetGridColors<PortfolioViewHedgeHistoryDataSettings>(settings, ChartStripLineStyles.ႣႥ<ColorPickerButton>(btnSecondary, 871, '\u036C'), 397, 'Ƭ');
-			ResourceLookup.ႭႨ<PortfolioViewHedgeHistoryDataSettings>(settings, ChartStripLineStyles.ႣႥ<ColorPickerButton>(btnForeground, 718, '˅'), 'ǁ', 421);
-			PortfolioCorrelationPanel.SetGridColors<PortfolioViewHedgeHistoryDataSettings>(settings, ChartStripLineStyles.ႣႥ<ColorPickerButton>(btnGrid, 935, 'ά'), 21, '7');
-			settings.DisabledColor = ChartStripLineStyles.ႣႥ<ColorPickerButton>(btnDisabled, 453, 'ǎ');
+			IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.SetBackgroundTopColor<PortfolioViewHedgeHistoryDataSettings>(settings, ChartStripLineStyles.GetSelectedColor<ColorPickerButton>(btnBackground, 135, '\u008C'), 466, 409);
+			PortfolioCorrelationPanel.SetGridColors<PortfolioViewHedgeHistoryDataSettings>(settings, ChartStripLineStyles.GetSelectedColor<ColorPickerButton>(btnSecondary, 871, '\u036C'), 397, 'Ƭ');
+			ResourceLookup.SetForegroundColor<PortfolioViewHedgeHistoryDataSettings>(settings, ChartStripLineStyles.GetSelectedColor<ColorPickerButton>(btnForeground, 718, '˅'), 'ǁ', 421);
+			PortfolioCorrelationPanel.SetGridColors<PortfolioViewHedgeHistoryDataSettings>(settings, ChartStripLineStyles.GetSelectedColor<ColorPickerButton>(btnGrid, 935, 'ά'), 21, '7');
+			settings.DisabledColor = ChartStripLineStyles.GetSelectedColor<ColorPickerButton>(btnDisabled, 453, 'ǎ');
 			settings.AtNow = btnAtNow.SelectedColor;
 			settings.UnRealized = btnUnrealized.SelectedColor;
 			settings.MarkToMarket = btnMarkToMarket.SelectedColor;

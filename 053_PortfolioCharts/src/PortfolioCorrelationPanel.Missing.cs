@@ -19,6 +19,6 @@ namespace PortfolioCharts
 
     internal static partial class ResourceLookup
     {
-        internal static void ႭႨ<T0>(T0 settings, Color color, char key1, int key2) where T0 : galdaLio.Portfolio.PortfolioViewHedgeHistoryDataSettings => settings.ForegroundColor = color;
+        internal static void SetForegroundColor<T0>(T0 settings, Color color, char key1, int key2) where T0 : galdaLio.Portfolio.PortfolioViewHedgeHistoryDataSettings => settings.ForegroundColor = color;
     }
 }

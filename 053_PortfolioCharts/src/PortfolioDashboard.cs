@@ -138,7 +138,7 @@ namespace PortfolioCharts {
 			// tabControl
 			// 
 			this.tabControl.AutoCloseTabs = false;
-			IxroLio.Portfolio.Properties.Resources.ႳႨ(this.tabControl, false, 238, 145);
+			IxroLio.Portfolio.Properties.Resources.SetCloseButtonOnTabsAlwaysDisplayed(this.tabControl, false, 238, 145);
 			this.tabControl.ControlBox.CloseBox.Name = PortfolioChartControl2.DecodeText(0, 975719435, null);
 			this.tabControl.ControlBox.MenuBox.Name = PortfolioChartControl2.DecodeText(5, 975719438, null);
 			this.tabControl.ControlBox.Name = PortfolioChartControl2.DecodeText(0, 975719435, null);
@@ -152,7 +152,7 @@ namespace PortfolioCharts {
 			this.tabControl.Controls.Add(this.expiryExposureTabPanel);
 			resources.ApplyResources(this.tabControl, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴈ(6, 205945647, 10));
 			this.tabControl.Name = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴈ(0, 205945641, 6);
-			LabelStyleSetter.ႷႥ(this.tabControl, true, 784, 'ͅ');
+			LabelStyleSetter.SetReorderTabsEnabled(this.tabControl, true, 784, 'ͅ');
 			this.tabControl.SelectedTabIndex = 0;
 			this.tabControl.Tabs.AddRange(new DevComponents.DotNetBar.BaseItem[] {
 				this.cashFlowTab,

@@ -63,7 +63,7 @@ namespace PortfolioCharts
             colorSettings.downColorButton.SelectedColor = PortfolioSettingsPanel.GetForegroundColor(settings, '\u0012', 48);
             colorSettings.flatColorButton.SelectedColor = PortfolioSettingsControl2.GetGridColor(settings, 'Ϗ', 927);
             cbOutPutColor.SelectedColor = PortfolioPanel.GetExposureColor(settings, 569, 537);
-            cbOutColor.SelectedColor = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႳႳ(settings, 187, 249);
+            cbOutColor.SelectedColor = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetIncomeColor(settings, 187, 249);
             colorSettings.borderColorButton.SelectedColor = PortfolioPanel.GetExposureColor(settings, 958, 927);
 
             colorSettings.textColorButton.SelectedColor = settings.OutcomeColorPut;
@@ -88,7 +88,7 @@ namespace PortfolioCharts
                 return;
 
             PortfolioChartControl.SetExposureColors(settings, colorSettings.upColorButton.SelectedColor, '΅', 'Ή');
-            IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႤႭ(settings, cbInColor.SelectedColor, 'ψ', 898);
+            IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.SetIncomeColor(settings, cbInColor.SelectedColor, 'ψ', 898);
             ChartPointRangeForm.ApplyExposureColors(settings, colorSettings.downColorButton.SelectedColor, 505, 417);
             ChartPointRangeForm.ApplyExposureColors(settings, colorSettings.flatColorButton.SelectedColor, 35, 122);
             CorrelationPartControl.SetDisabledColor(settings, cbOutPutColor.SelectedColor, '«', 226);

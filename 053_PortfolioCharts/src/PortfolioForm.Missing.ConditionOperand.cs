@@ -4,7 +4,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioForm
     {
-        internal static IxroLio.Workflow.WorkflowOperand ႨႭ<T0>(T0 condition, int key1, int key2) where T0 : IxroLio.Workflow.WorkflowCondition => condition.Operand2;
-        internal static string ႷႤ(int key1, int key2) => System.Environment.NewLine;
+        internal static IxroLio.Workflow.WorkflowOperand GetOperand2<T0>(T0 condition, int key1, int key2) where T0 : IxroLio.Workflow.WorkflowCondition => condition.Operand2;
+        internal static string GetNewLine(int key1, int key2) => System.Environment.NewLine;
     }
 }

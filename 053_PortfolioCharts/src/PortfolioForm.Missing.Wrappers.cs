@@ -13,7 +13,7 @@ namespace PortfolioCharts
         internal static string GetText(int key1, int key2) => System.Environment.NewLine;
         internal static string GetDataFolder(int key1, int key2) => calneVo.UserFolders.AppData;
         internal static void SetSettingsColor<T0>(T0 settings, System.Drawing.Color color, int key1, char key2) where T0 : galdaLio.Portfolio.PortfolioViewHistoryDataSettings => settings.BackgroundBottomColor = color;
-        internal static void ႰႨ<T0, T1>(T0 item, T1 value, int key1, int key2) where T0 : DevComponents.DotNetBar.BaseItem => item.CommandParameter = value;
+        internal static void SetCommandParameter<T0, T1>(T0 item, T1 value, int key1, int key2) where T0 : DevComponents.DotNetBar.BaseItem => item.CommandParameter = value;
         internal static System.DateTime GetStrategyDate<T0>(T0 strategy, char key1, char key2) where T0 : galdaLio.Strategies.StrategyContext => strategy.AnalysisDate;
     }
 }

@@ -70,7 +70,7 @@ namespace PortfolioCharts
 					{
 						// A short call only gets an alert when its strike is below the
 						// underlying's current price; other short calls are skipped.
-						if (!(PortfolioSettingsControl3.GetOptionValue<Option>(option, 1015, 958) < IxroLio.Portfolio.Resources.Import.ႠႷ<Security>(underlying, 186, 140)))
+						if (!(PortfolioSettingsControl3.GetOptionValue<Option>(option, 1015, 958) < IxroLio.Portfolio.Resources.Import.GetLast<Security>(underlying, 186, 140)))
 						{
 							continue;
 						}
@@ -85,12 +85,12 @@ namespace PortfolioCharts
 							continue;
 						}
 						JsonRestSerializer.SetOperandFromProperty<WorkflowOperand, WorkflowOperandProperty>(PortfolioColorPanel.GetOperand1<WorkflowCondition>(callCondition, 584, 532), new WorkflowOperandProperty(Security.Properties.Last), 614, 554);
-						CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(PortfolioColorPanel.GetOperand1<WorkflowCondition>(callCondition, 903, 987), IxroLio.Portfolio.Properties.Resources.ႳႭ<Security>(underlying, 269, 'ũ'), 'Ǥ', 480);
+						CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(PortfolioColorPanel.GetOperand1<WorkflowCondition>(callCondition, 903, 987), IxroLio.Portfolio.Properties.Resources.GetID<Security>(underlying, 269, 'ũ'), 'Ǥ', 480);
 						PortfolioAnalysisControl2.SetWorkflowOperator<WorkflowCondition>(callCondition, WorkflowOperator.Less, 286, 313);
-						JsonRestSerializer.SetOperandFromProperty<WorkflowOperand, WorkflowOperandProperty>(PortfolioForm.ႨႭ<WorkflowCondition>(callCondition, 892, 775), new WorkflowOperandProperty(Security.Properties.Strike), 521, 581);
-						CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(PortfolioForm.ႨႭ<WorkflowCondition>(callCondition, 90, 33), IxroLio.Portfolio.Properties.Resources.ႳႭ<Security>(option, 645, 'ˡ'), 'Ǧ', 482);
-						PortfolioAnalysisControl.ApplyWorkflowText<string, ExecWorkflowTextAndSound>(callExecutor, frmHedgeSettings.ႳႰ<string>(ChartLegendHelpers.ႳႷ<string, string, string>(ChartLegendHelpers.ႳႷ<string, string, string>(PortfolioGridControl.ToText<object>(callCondition, 529, 533), PortfolioForm.ႷႤ(869, 799), ChartTextHelper.ႨႨ(13, 141280584, 5), 'ȟ', 633), PortfolioChartControl2.DecodeText(8, 975719125, null), ChartTextHelper.ႨႨ(3, 141280586, 7), 'ʱ', 727), 475, 400), 982, 'ξ');
-						ExecutionHelper.ႷႭ<ExecWorkflowTextAndSound>(callExecutor, true, 734, 683);
+						JsonRestSerializer.SetOperandFromProperty<WorkflowOperand, WorkflowOperandProperty>(PortfolioForm.GetOperand2<WorkflowCondition>(callCondition, 892, 775), new WorkflowOperandProperty(Security.Properties.Strike), 521, 581);
+						CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(PortfolioForm.GetOperand2<WorkflowCondition>(callCondition, 90, 33), IxroLio.Portfolio.Properties.Resources.GetID<Security>(option, 645, 'ˡ'), 'Ǧ', 482);
+						PortfolioAnalysisControl.ApplyWorkflowText<string, ExecWorkflowTextAndSound>(callExecutor, frmHedgeSettings.Trim<string>(ChartLegendHelpers.Replace<string, string, string>(ChartLegendHelpers.Replace<string, string, string>(PortfolioGridControl.ToText<object>(callCondition, 529, 533), PortfolioForm.GetNewLine(869, 799), ChartTextHelper.ႨႨ(13, 141280584, 5), 'ȟ', 633), PortfolioChartControl2.DecodeText(8, 975719125, null), ChartTextHelper.ႨႨ(3, 141280586, 7), 'ʱ', 727), 475, 400), 982, 'ξ');
+						ExecutionHelper.SetSendEmail<ExecWorkflowTextAndSound>(callExecutor, true, 734, 683);
 						GreeksSettingsPanel.SetWorkflowActive<WorkflowItem>(callHolder.Item, true, 74, 103);
 						HedgeSettingsForm.GetWorkflowManager<WorkflowExtension>(workflowExtension, 'ǽ', 456).QuickAlerts.AddOrUpdate(CurrencyRateEditor.GetWorkflowItemId<WorkflowItem>(callHolder.Item, 'Ϗ', 'Ξ'), callHolder.Item, new Func<Guid, WorkflowItem, WorkflowItem>(callHolder.GetItem));
 						flag = true;
@@ -99,7 +99,7 @@ namespace PortfolioCharts
 					{
 						// A short put only gets an alert when its strike is above the underlying's
 						// current price.
-						if (!(PortfolioSettingsControl3.GetOptionValue<Option>(option, 287, 342) > IxroLio.Portfolio.Resources.Import.ႠႷ<Security>(underlying, 670, 680)))
+						if (!(PortfolioSettingsControl3.GetOptionValue<Option>(option, 287, 342) > IxroLio.Portfolio.Resources.Import.GetLast<Security>(underlying, 670, 680)))
 						{
 							continue;
 						}
@@ -171,9 +171,9 @@ namespace PortfolioCharts
 				// The downside alert is only built when neither downside value fails the check and
 				// the break-even is strictly positive; a zero or negative break-even gives no
 				// alert.
-				if (!ExecutionHelper.ႠႠ(KeyHelpers.ႥႠ<StrategyContext>(strategyContext, 422, 'Ǐ'), 168, 193)
-					&& !ExecutionHelper.ႠႠ(KeyHelpers.ႥႠ<StrategyContext>(strategyContext, 443, 'ǒ'), 677, 719)
-					&& KeyHelpers.ႥႠ<StrategyContext>(strategyContext, 56, 'Q') > double.Epsilon)
+				if (!ExecutionHelper.ႠႠ(KeyHelpers.GetDownsideBreakEven<StrategyContext>(strategyContext, 422, 'Ǐ'), 168, 193)
+					&& !ExecutionHelper.ႠႠ(KeyHelpers.GetDownsideBreakEven<StrategyContext>(strategyContext, 443, 'ǒ'), 677, 719)
+					&& KeyHelpers.GetDownsideBreakEven<StrategyContext>(strategyContext, 56, 'Q') > double.Epsilon)
 				{
 					ItemHolderOmicron downsideHolder = new ItemHolderOmicron();
 					WorkflowCondition condition;
@@ -187,11 +187,11 @@ namespace PortfolioCharts
 						return;
 					}
 					JsonRestSerializer.SetOperandFromProperty<WorkflowOperand, WorkflowOperandProperty>(PortfolioColorPanel.GetOperand1<WorkflowCondition>(condition, 605, 513), new WorkflowOperandProperty(Security.Properties.Last), 813, 865);
-					CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(PortfolioColorPanel.GetOperand1<WorkflowCondition>(condition, 957, 993), IxroLio.Portfolio.Properties.Resources.ႳႭ<Security>(underlying, 589, 'ȩ'), 'U', 81);
+					CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(PortfolioColorPanel.GetOperand1<WorkflowCondition>(condition, 957, 993), IxroLio.Portfolio.Properties.Resources.GetID<Security>(underlying, 589, 'ȩ'), 'U', 81);
 					PortfolioAnalysisControl2.SetWorkflowOperator<WorkflowCondition>(condition, WorkflowOperator.LessEqual, 649, 686);
-					JsonRestSerializer.SetOperandFromProperty<WorkflowOperand, WorkflowOperandProperty>(PortfolioForm.ႨႭ<WorkflowCondition>(condition, 712, 691), new WorkflowOperandProperty(StrategyContext.Properties.DownsideBreakEven), 738, 686);
-					PortfolioAnalysisControl.ApplyWorkflowText<string, ExecWorkflowTextAndSound>(executor, frmHedgeSettings.ႳႰ<string>(ChartLegendHelpers.ႳႷ<string, string, string>(ChartLegendHelpers.ႳႷ<string, string, string>(PortfolioGridControl.ToText<object>(condition, 75, 79), PortfolioForm.ႷႤ(627, 521), ChartTextHelper.ႨႨ(5, 141280590, 3), 'Ū', 268), PortfolioChartControl2.DecodeText(8, 975719125, null), ChartTextHelper.ႨႨ(19, 141280591, 2), 'ˈ', 686), 290, 361), 850, '\u033A');
-					ExecutionHelper.ႷႭ<ExecWorkflowTextAndSound>(executor, true, 550, 595);
+					JsonRestSerializer.SetOperandFromProperty<WorkflowOperand, WorkflowOperandProperty>(PortfolioForm.GetOperand2<WorkflowCondition>(condition, 712, 691), new WorkflowOperandProperty(StrategyContext.Properties.DownsideBreakEven), 738, 686);
+					PortfolioAnalysisControl.ApplyWorkflowText<string, ExecWorkflowTextAndSound>(executor, frmHedgeSettings.Trim<string>(ChartLegendHelpers.Replace<string, string, string>(ChartLegendHelpers.Replace<string, string, string>(PortfolioGridControl.ToText<object>(condition, 75, 79), PortfolioForm.GetNewLine(627, 521), ChartTextHelper.ႨႨ(5, 141280590, 3), 'Ū', 268), PortfolioChartControl2.DecodeText(8, 975719125, null), ChartTextHelper.ႨႨ(19, 141280591, 2), 'ˈ', 686), 290, 361), 850, '\u033A');
+					ExecutionHelper.SetSendEmail<ExecWorkflowTextAndSound>(executor, true, 550, 595);
 					GreeksSettingsPanel.SetWorkflowActive<WorkflowItem>(downsideHolder.Item, true, 707, 750);
 					HedgeSettingsForm.GetWorkflowManager<WorkflowExtension>(workflowExtension, '\u0369', 860).QuickAlerts.AddOrUpdate(CurrencyRateEditor.GetWorkflowItemId<WorkflowItem>(downsideHolder.Item, 'Ȯ', 'ɿ'), downsideHolder.Item, new Func<Guid, WorkflowItem, WorkflowItem>(downsideHolder.GetItem));
 					flag = true;

@@ -8,6 +8,6 @@ namespace PortfolioCharts
     internal sealed partial class PortfolioLine
     {
         internal static Task RunTask(Action action, int key1, char key2) => Task.Run(action);
-        internal static Task ႣႣ<T0>(T0 action, int key1, char key2) where T0 : Delegate => Task.Run((Action)(object)action);
+        internal static Task Run<T0>(T0 action, int key1, char key2) where T0 : Delegate => Task.Run((Action)(object)action);
     }
 }

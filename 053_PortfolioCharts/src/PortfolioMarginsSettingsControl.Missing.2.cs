@@ -27,7 +27,7 @@ namespace PortfolioCharts
 
     internal static partial class DoubleComparer
     {
-        internal static void ႷႠ<T0>(T0 picker, Rectangle rectangle, int key1, char key2) where T0 : ColorPickerButton
+        internal static void SetSelectedColorImageRectangle<T0>(T0 picker, Rectangle rectangle, int key1, char key2) where T0 : ColorPickerButton
         {
             picker.SelectedColorImageRectangle = rectangle;
         }
@@ -40,7 +40,7 @@ namespace PortfolioCharts
             return settings.BackgroundTopColor;
         }
 
-        internal static TableLayoutControlCollection ႰႥ<T0>(T0 table, char key1, int key2) where T0 : TableLayoutPanel
+        internal static TableLayoutControlCollection GetControls<T0>(T0 table, char key1, int key2) where T0 : TableLayoutPanel
         {
             return table.Controls;
         }
@@ -79,7 +79,7 @@ namespace PortfolioCharts
             return settings.TheoreticalColor;
         }
 
-        internal static Color ႭႣ<T0>(T0 picker, char key1, int key2) where T0 : ColorPickerButton
+        internal static Color GetSelectedColor<T0>(T0 picker, char key1, int key2) where T0 : ColorPickerButton
         {
             return picker.SelectedColor;
         }
@@ -115,7 +115,7 @@ namespace PortfolioCharts
 
     internal static partial class TextBuilder
     {
-        internal static void ႥႤ<T0>(T0 input, eTriggerType trigger, char key1, int key2) where T0 : NumericInputBase
+        internal static void SetValueChangedTrigger<T0>(T0 input, eTriggerType trigger, char key1, int key2) where T0 : NumericInputBase
         {
             input.ValueChangedTrigger = trigger;
         }
@@ -163,7 +163,7 @@ namespace PortfolioCharts
 
     internal static partial class ContextResolver
     {
-        internal static object Ⴄ<T0, T1>(T0 resources, T1 name, char key1, int key2) where T0 : ResourceManager where T1 : class
+        internal static object GetObject<T0, T1>(T0 resources, T1 name, char key1, int key2) where T0 : ResourceManager where T1 : class
         {
             return resources.GetObject((string)(object)name);
         }
@@ -174,7 +174,7 @@ namespace IxroLio.Portfolio.Resources
 {
     internal sealed partial class Import
     {
-        internal static void ႳႨ<T0>(T0 control, int key1, char key2) where T0 : System.Windows.Forms.Control
+        internal static void SuspendLayout<T0>(T0 control, int key1, char key2) where T0 : System.Windows.Forms.Control
         {
             control.SuspendLayout();
         }
@@ -185,7 +185,7 @@ namespace IxroLio.Portfolio.Resources.Forms
 {
     internal static partial class FormRenameStrategy
     {
-        internal static void ႥႷ<T0, T1>(T1 button, T0 image, int key1, int key2) where T0 : System.Drawing.Image where T1 : DevComponents.DotNetBar.ButtonX
+        internal static void SetImage<T0, T1>(T1 button, T0 image, int key1, int key2) where T0 : System.Drawing.Image where T1 : DevComponents.DotNetBar.ButtonX
         {
             button.Image = image;
         }
@@ -196,7 +196,7 @@ namespace IxroLio.Portfolio.Import
 {
     public static partial class GallalorImport
     {
-        internal static void Ⴍ<T0>(T0 control, System.Windows.Forms.AccessibleRole role, int key1, int key2) where T0 : System.Windows.Forms.Control
+        internal static void SetAccessibleRole<T0>(T0 control, System.Windows.Forms.AccessibleRole role, int key1, int key2) where T0 : System.Windows.Forms.Control
         {
             control.AccessibleRole = role;
         }

@@ -60,9 +60,9 @@ namespace PortfolioCharts
 			// The header is kept as tall as a data row. GetDesiredHeight counts both heights when
 			// sizing the control.
 			this.grid.PrimaryGrid.ColumnHeader.RowHeight = this.grid.PrimaryGrid.DefaultRowHeight;
-			ControlTextResources.ႨႤ<GridPanel>(this.grid.PrimaryGrid, false, '\u0242', 634);
+			ControlTextResources.SetShowRowHeaders<GridPanel>(this.grid.PrimaryGrid, false, '\u0242', 634);
 			this.grid.PrimaryGrid.AllowEdit = true;
-			SeriesAccessor.Ⴓ<GridContainer>(this.grid.PrimaryGrid, false, 496, '\u0180');
+			SeriesAccessor.SetAllowSelection<GridContainer>(this.grid.PrimaryGrid, false, 496, '\u0180');
 			this.grid.HScrollBar.VisibleChanged += this.OnScrollBarVisibleChanged;
 			this.grid.KeyPress += this.OnGridKeyPress;
 			this.grid.BeginEdit += this.OnGridBeginEdit;
@@ -163,7 +163,7 @@ namespace PortfolioCharts
 						{
 							continue;
 						}
-						if (!ctlSimulationSummary.ႷႷ<GridColumn>(gridColumn, 690, 658) && !gridColumn.Visible)
+						if (!ctlSimulationSummary.GetIsGroupColumn<GridColumn>(gridColumn, 690, 658) && !gridColumn.Visible)
 						{
 							continue;
 						}
@@ -311,7 +311,7 @@ namespace PortfolioCharts
 			int displayIndex = 0;
 			foreach (PortfolioData.Properties property in this.portfolio.PortfolioLayout.TotalsColumns)
 			{
-				GridColumn gridColumn = GallalorImport.ႰႷ<GridPanel, beeSuperGrid, object>(this.grid, property, null, '\u02A0', 745) as GridColumn;
+				GridColumn gridColumn = GallalorImport.GetColumnByID<GridPanel, beeSuperGrid, object>(this.grid, property, null, '\u02A0', 745) as GridColumn;
 				if (gridColumn != null)
 				{
 					gridColumn.Visible = true;
@@ -470,7 +470,7 @@ namespace PortfolioCharts
 			if (properties == PortfolioData.Properties.Notes)
 			{
 				string text = e.EditControl.EditorValue.ToString();
-				ctlViewHistoryMesh.ႳႠ<PortfolioData, string>(this.portfolio, text, 199, '\u0080');
+				ctlViewHistoryMesh.SetNotes<PortfolioData, string>(this.portfolio, text, 199, '\u0080');
 			}
 			else if (properties == PortfolioData.Properties.UserDefinedRealized)
 			{
@@ -587,7 +587,7 @@ namespace PortfolioCharts
 		{
 			try
 			{
-				AlignmentHelper.ႰႠ<Control>(this.grid, true, 666, 733);
+				AlignmentHelper.SetVisible<Control>(this.grid, true, 666, 733);
 				this.grid.BringToFront();
 				this.grid.PrimaryGrid.Visible = true;
 				this.grid.PrimaryGrid.InvalidateRender();
@@ -669,7 +669,7 @@ namespace PortfolioCharts
 			}
 			// A false result reports the failure in a dialog. The layout file is not checked
 			// further here.
-			if (!ControlBinder.ႨႰ<PortfolioData, string>(this.portfolio, path, 915, 1009))
+			if (!ControlBinder.LayoutSaveToFileBinary<PortfolioData, string>(this.portfolio, path, 915, 1009))
 			{
 				beeDialogs.ShowTaskError(ctlStrategiesQuickAlerts.ႣႠ(), ctlStrategiesQuickAlerts.ႣႳ(), true, null);
 			}

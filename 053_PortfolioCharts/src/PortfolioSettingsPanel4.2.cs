@@ -79,9 +79,9 @@ namespace PortfolioCharts
                 return;
             // Both load and save stop without touching anything when this lookup on the portfolio
             // yields null, so the pickers keep whatever colours they already show.
-            if (IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.PortfolioSource, '¼', 'ã') == null)
+            if (IxroLio.Portfolio.Resources.Controls.Simulation.GetChartsViewSettings<PortfolioData>(this.PortfolioSource, '¼', 'ã') == null)
                 return;
-            object settings = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႠႰ<PortfolioViewSettings>(IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.PortfolioSource, 'Ż', 'Ĥ'), 5, '}');
+            object settings = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetCommitment<PortfolioViewSettings>(IxroLio.Portfolio.Resources.Controls.Simulation.GetChartsViewSettings<PortfolioData>(this.PortfolioSource, 'Ż', 'Ĥ'), 5, '}');
             // A direct cast throws InvalidCastException if the settings object is not commitment
             // settings; only a null result leads to the early return below.
             PortfolioViewCommitmentSettings commitmentSettings = (PortfolioViewCommitmentSettings)settings;
@@ -102,9 +102,9 @@ namespace PortfolioCharts
             // With no portfolio, saving does nothing and the pickers' values are dropped.
             if (this.PortfolioSource == null)
                 return;
-            if (IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.PortfolioSource, '̡', ';') == null)
+            if (IxroLio.Portfolio.Resources.Controls.Simulation.GetChartsViewSettings<PortfolioData>(this.PortfolioSource, '̡', ';') == null)
                 return;
-            object settings = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႠႰ<PortfolioViewSettings>(IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.PortfolioSource, 'ʉ', '˖'), 190, 'Æ');
+            object settings = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetCommitment<PortfolioViewSettings>(IxroLio.Portfolio.Resources.Controls.Simulation.GetChartsViewSettings<PortfolioData>(this.PortfolioSource, 'ʉ', '˖'), 190, 'Æ');
             // SaveColors checks the type before writing; unlike LoadColors, a settings object of
             // another type is skipped here instead of throwing on a cast.
             if (!(settings is PortfolioViewCommitmentSettings))

@@ -45,41 +45,41 @@ namespace PortfolioCharts
             // 
             resources.ApplyResources(this.superTabControl1, "superTabControl1");
             this.superTabControl1.BackColor = PortfolioColorPanel.PickColor('\u008D', 'é');
-            IxroLio.Portfolio.Import.CsvImport.ႠႰ<DevComponents.DotNetBar.BaseItem, string>(this.superTabControl1.ControlBox, resources.GetString(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634197261, 2, 13, 5)), 'ͭ', '͖');
+            IxroLio.Portfolio.Import.CsvImport.SetName<DevComponents.DotNetBar.BaseItem, string>(this.superTabControl1.ControlBox, resources.GetString(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634197261, 2, 13, 5)), 'ͭ', '͖');
             // 
             // 
             // 
-            IxroLio.Portfolio.Import.CsvImport.ႠႰ<DevComponents.DotNetBar.BaseItem, string>(this.superTabControl1.ControlBox.CloseBox, resources.GetString(IxroLio.Portfolio.Resources.Import.Ⴓ(null, 4, 375083416, null)), 'U', 'n');
-            PortfolioForm.ႰႨ<DevComponents.DotNetBar.BaseItem, object>(this.superTabControl1.ControlBox.CloseBox, resources.GetObject(PortfolioChartControl2.DecodeText(8, 975718992, null)), 576, 581);
-            LoggerHelper.ႳႤ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, resources.GetString(ChartTextHelper.ႨႨ(19, 141279554, 3)), 949, 914);
+            IxroLio.Portfolio.Import.CsvImport.SetName<DevComponents.DotNetBar.BaseItem, string>(this.superTabControl1.ControlBox.CloseBox, resources.GetString(IxroLio.Portfolio.Resources.Import.Ⴓ(null, 4, 375083416, null)), 'U', 'n');
+            PortfolioForm.SetCommandParameter<DevComponents.DotNetBar.BaseItem, object>(this.superTabControl1.ControlBox.CloseBox, resources.GetObject(PortfolioChartControl2.DecodeText(8, 975718992, null)), 576, 581);
+            LoggerHelper.SetDescription<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, resources.GetString(ChartTextHelper.ႨႨ(19, 141279554, 3)), 949, 914);
             BloombergStrategyImporter.ApplyItemNameAndTooltip<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, "", 564, 'ȷ');
             CurrencyRateEditor.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, resources.GetObject(KeyHelpers.ႨႨ(8, 10L, 7, 1133358399)), 971, 985);
-            IxroLio.Portfolio.Properties.Resources.Ⴜ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႳႨ(1085295879, null, 7, typeof(RegionNameMap.Callbacks))), 344, 302);
+            IxroLio.Portfolio.Properties.Resources.SetName<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႳႨ(1085295879, null, 7, typeof(RegionNameMap.Callbacks))), 344, 302);
             BloombergStrategyImporter.ApplyItemNameAndTooltip<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864663026, 4, null)), 957, 'ι');
-            PortfolioForm.ႰႨ<DevComponents.DotNetBar.BaseItem, object>(this.superTabControl1.ControlBox, resources.GetObject(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634197284, 3, 13, 14)), 882, 887);
-            LoggerHelper.ႳႤ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox, resources.GetString(PortfolioTabView2.LookupString(1879562920, typeof(ႳႥႭ), 3, '!')), 530, 565);
+            PortfolioForm.SetCommandParameter<DevComponents.DotNetBar.BaseItem, object>(this.superTabControl1.ControlBox, resources.GetObject(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634197284, 3, 13, 14)), 882, 887);
+            LoggerHelper.SetDescription<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox, resources.GetString(PortfolioTabView2.LookupString(1879562920, typeof(ႳႥႭ), 3, '!')), 530, 565);
             // 
             // 
             // 
-            IxroLio.Portfolio.Import.CsvImport.ႠႰ<DevComponents.DotNetBar.BaseItem, string>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(KeyHelpers.ႨႨ(4, 1L, 10, 1133358359)), 'Ζ', 'έ');
-            PortfolioForm.ႰႨ<DevComponents.DotNetBar.BaseItem, object>(this.superTabControl1.ControlBox.MenuBox, resources.GetObject(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႳႨ(1085295910, null, 1, typeof(PortfolioAnalysisControl2.StrategyMarginAccumulator))), 575, 570);
-            LoggerHelper.ႳႤ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662992, 6, null)), 947, 916);
+            IxroLio.Portfolio.Import.CsvImport.SetName<DevComponents.DotNetBar.BaseItem, string>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(KeyHelpers.ႨႨ(4, 1L, 10, 1133358359)), 'Ζ', 'έ');
+            PortfolioForm.SetCommandParameter<DevComponents.DotNetBar.BaseItem, object>(this.superTabControl1.ControlBox.MenuBox, resources.GetObject(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႳႨ(1085295910, null, 1, typeof(PortfolioAnalysisControl2.StrategyMarginAccumulator))), 575, 570);
+            LoggerHelper.SetDescription<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662992, 6, null)), 947, 916);
             BloombergStrategyImporter.ApplyItemNameAndTooltip<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, "", 826, '̹');
             CurrencyRateEditor.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, resources.GetObject(ChartTextHelper.ႨႨ(6, 141279672, 5)), 528, 514);
-            IxroLio.Portfolio.Properties.Resources.Ⴜ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(LabelStyleSetter.Ⴐ(424911904, 15L, 8)), 193, 183);
+            IxroLio.Portfolio.Properties.Resources.SetName<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(LabelStyleSetter.Ⴐ(424911904, 15L, 8)), 193, 183);
             BloombergStrategyImporter.ApplyItemNameAndTooltip<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634197315, 4, 12, 1)), 533, 'ȑ');
             BloombergStrategyImporter.ApplyItemNameAndTooltip<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox, PortfolioChartControl2.DecodeText(5, 975719438, null), 474, 'Ǚ');
             this.superTabControl1.ControlBox.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.superTabControl1.ControlBox.MenuBox,
             this.superTabControl1.ControlBox.CloseBox});
             CurrencyRateEditor.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox, resources.GetObject(PortfolioTabView2.LookupString(1879562837, typeof(PortfolioGridControl2.AlertGridPanel.ItemHolderGamma), 5, '&')), 774, 788);
-            IxroLio.Portfolio.Properties.Resources.Ⴜ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox, resources.GetString(PortfolioChartControl2.DecodeText(7, 975719030, null)), 804, 850);
+            IxroLio.Portfolio.Properties.Resources.SetName<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox, resources.GetString(PortfolioChartControl2.DecodeText(7, 975719030, null)), 804, 850);
             BloombergStrategyImporter.ApplyItemNameAndTooltip<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႳႨ(1085295944, null, 7, typeof(IxroLio.Portfolio.Import.CsvImport))), 330, 'Ŏ');
             this.superTabControl1.Controls.Add(this.tabParts.Ⴅ);
             this.superTabControl1.Controls.Add(this.tabParts.Ⴐ);
             this.superTabControl1.Controls.Add(this.superTabControlPanel2);
-            IxroLio.Portfolio.Resources.Controls.CtlAnalysis.Ⴃ<System.Windows.Forms.Control>(this.superTabControl1, QuickAlertsPanel.GetColorOrDefault('\u0083', '\u008D'), 51, '\u000E');
-            CashFlowValueResolver.ႷႤ<string, System.Windows.Forms.Control>(this.superTabControl1, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴈ(3, 205945642, 1), 'ϐ', 'Ϋ');
+            IxroLio.Portfolio.Resources.Controls.CtlAnalysis.SetBackColor<System.Windows.Forms.Control>(this.superTabControl1, QuickAlertsPanel.GetColorOrDefault('\u0083', '\u008D'), 51, '\u000E');
+            CashFlowValueResolver.SetName<string, System.Windows.Forms.Control>(this.superTabControl1, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴈ(3, 205945642, 1), 'ϐ', 'Ϋ');
             this.superTabControl1.ReorderTabsEnabled = true;
             this.superTabControl1.SelectedTabIndex = 0;
             this.superTabControl1.Tabs.AddRange(new DevComponents.DotNetBar.BaseItem[] {

@@ -115,7 +115,7 @@ namespace PortfolioCharts
     internal sealed partial class PortfolioHistoryForm
     {
         // The copy's name, from the path its file is saved to.
-        internal static string ႷႤ<T0>(T0 path, int key1, int key2) where T0 : class
+        internal static string GetFileNameWithoutExtension<T0>(T0 path, int key1, int key2) where T0 : class
         {
             return Path.GetFileNameWithoutExtension((string)(object)path);
         }
@@ -141,7 +141,7 @@ namespace IxroLio.Portfolio.Resources.Forms
     internal static partial class FormRenameStrategy
     {
         // The Clone job's catch: the message says the copy failed, with the exception.
-        internal static void ႰႤ<T0, T1, T2>(T1 logger, T0 message, T2 exception, int key1, int key2) where T1 : Logger where T2 : Exception
+        internal static void Error<T0, T1, T2>(T1 logger, T0 message, T2 exception, int key1, int key2) where T1 : Logger where T2 : Exception
         {
             logger.Error(message, exception);
         }
@@ -153,7 +153,7 @@ namespace IxroLio.Portfolio.Views
     public partial class ctlViewHistoryMesh
     {
         // Its result is set as the copy's notes (PortfolioPanel3.SetNotes).
-        internal static string ႰႥ<T0>(T0 portfolio, char key1, int key2) where T0 : PortfolioData
+        internal static string GetNotes<T0>(T0 portfolio, char key1, int key2) where T0 : PortfolioData
         {
             return portfolio.Notes;
         }

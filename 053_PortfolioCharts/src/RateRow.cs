@@ -114,7 +114,7 @@ namespace PortfolioCharts
       // The ticker is copied only on request; by default the row keeps its own ticker and takes
       // just label, description, name and ratio from the record.
       if (copyTicker)
-        this.SetTicker(PortfolioHistoryForm.ႷႤ<DbBloombergRatesData>(data, 871, '̮'));
+        this.SetTicker(PortfolioHistoryForm.GetFileNameWithoutExtension<DbBloombergRatesData>(data, 871, '̮'));
       this.SetLabel(data.CheapestToDelivery);
       this.SetDescription(data.Description);
       this.SetName(data.Name);

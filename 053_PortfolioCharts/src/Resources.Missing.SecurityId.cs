@@ -5,7 +5,7 @@ namespace IxroLio.Portfolio.Properties
 {
     internal sealed partial class Resources
     {
-        internal static System.Guid ႳႭ<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security => security.ID;
+        internal static System.Guid GetID<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security => security.ID;
         internal static string RegularFont => string.Empty;
         internal static string TitleFont => string.Empty;
         internal static string UndefinedFont => string.Empty;

@@ -213,7 +213,7 @@ namespace PortfolioCharts
                 948, 951);
 
             barrierText = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴄ(25, 3, 456479382);
-            Bd = VarSettingsControl.ႥႣ(ex.Gamma, ex.Vega, 'i', 8);
+            Bd = VarSettingsControl.Min(ex.Gamma, ex.Vega, 'i', 8);
             // Bu is the larger of Gamma and Vega; Bd is computed from the same pair. For example,
             // Gamma 1.30 and Vega 1.10 would make Bu 1.30.
             Bu = OptionPanelState.ComputeMaximum(ex.Gamma, ex.Vega, 18, 83);
@@ -223,7 +223,7 @@ namespace PortfolioCharts
                 || PortfolioTabsControl.AreStringsEqual(text, ChartPartControl2.DecodeString(2, 1813050941, typeof(ChartPartControl.OffsetCalculator), 10L), 206, 163))
             {
                 LogErrorFormat<zalneBex.Logger, string, object>(
-                    IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(390, 433),
+                    IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetDebugger(390, 433),
                     IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴄ(22, 6, 456479380),
                     ex.Label,
                     651, 696);
@@ -235,7 +235,7 @@ namespace PortfolioCharts
                 || PortfolioTabsControl.AreStringsEqual(text, ChartPartControl2.DecodeString(5, 1813050938, typeof(ChartPartControl3.PriceAverage), 8L), 712, 677))
             {
                 LogErrorFormat<zalneBex.Logger, string, object>(
-                    IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(638, 585),
+                    IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetDebugger(638, 585),
                     IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴄ(3, 7, 456479381),
                     ex.Label,
                     660, 679);
@@ -335,7 +335,7 @@ namespace PortfolioCharts
 
             name = PortfolioSettingsPanel3.FormatText<string, object, object>(
                 IxroLio.Portfolio.Properties.Resources.DecodeString(3, 1854806756, 6L),
-                IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႤႨ(m, '\u026F', 625),
+                IxroLio.Portfolio.Views.ctlViewHistoryMesh.GetName(m, '\u026F', 625),
                 ControlHelper2.FormatDate(ref ex.EndDate, TextDecoder.LookupString(1020528882, 14, 7), '\u0364', 863),
                 250, 169);
 

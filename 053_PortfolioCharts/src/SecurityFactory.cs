@@ -15,7 +15,7 @@ namespace PortfolioCharts
 		public override Underlying BuildUnderlying(ref StrategyContext context, string symbol, string key, ref OptionPanelState state, object item, ref NotionalMode notionalMode, FXPremiumConvention? premiumConvention, FXDeltaConvention? deltaConvention, DbBloombergData bloombergData, bool mapAlias)
 		{
 			// A null context or state ends the build with null before any defaults are applied.
-			if (context == null || StrategyHelpers.ႳႳ<StrategyContext>(context, '¶', 134) || state == null)
+			if (context == null || StrategyHelpers.GetIsDisposed<StrategyContext>(context, '¶', 134) || state == null)
 			{
 				return null;
 			}
@@ -34,7 +34,7 @@ namespace PortfolioCharts
 			// and yields null.
 			if (!PortfolioTabsControl.AreStringsEqual(text, ChartElementHelper.ႥႷ(0, 4, typeof(IxroLio.Portfolio.Import.GallalorImportPhysical), 27349764), 913, 1020))
 			{
-				string message = IxroLio.Portfolio.Import.CsvImport.Ⴀ<string, object>(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႷ(null, 1713409133, 1, 2), symbol, 'Ƙ', 'Ǚ');
+				string message = IxroLio.Portfolio.Import.CsvImport.Format<string, object>(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႷ(null, 1713409133, 1, 2), symbol, 'Ƙ', 'Ǚ');
 				ChartPartControl2.LogDebug<Logger, object>(BloombergImportForm.GetDebugLogger(927, 954), message, 'ˏ', 761);
 				BloombergImportForm.ShowTaskErrorDialog<string, string, IWin32Window>(ChartPartControl2.DecodeString(3, 1813049458, typeof(ItemPickerForm.IdentitySelector), 8L), message, true, null, 'ɟ', 624);
 				return null;
@@ -44,7 +44,7 @@ namespace PortfolioCharts
 			// switch together: percent-foreign premium, premium-adjusted spot delta and
 			// foreign-currency payment. Without a currency, the DOMESTIC_PER_FOREIGN, DELTA_SPOT_PIPS and
 			// DomesticCurrency defaults stand.
-			if (!IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.Ⴄ<string>(state.Currency, 'ƚ', 'Ǐ') && ChartAccess.ႭႷ<string, string>(ChartHelper.ႠႷ<FXPairIdentifier>(pair, 796, 864), state.Currency, 905, 'ϙ'))
+			if (!IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.Ⴄ<string>(state.Currency, 'ƚ', 'Ǐ') && ChartAccess.ႭႷ<string, string>(ChartHelper.GetCCY1<FXPairIdentifier>(pair, 796, 864), state.Currency, 905, 'ϙ'))
 			{
 				fXPremiumConvention = FXPremiumConvention.PERCENT_FOREIGN;
 				fXDeltaConvention = FXDeltaConvention.SpotPremiumAdjusted;
@@ -57,7 +57,7 @@ namespace PortfolioCharts
 			selection.LotSize = 1.0;
 			selection.ImportTicker = symbol;
 			UnderlyingCurrencyCross cross = new UnderlyingCurrencyCross();
-			VarSettingsControl.ႤႥ<SymbolSelection, Security>(cross, selection, 822, 787);
+			VarSettingsControl.SetSymbol<SymbolSelection, Security>(cross, selection, 822, 787);
 			security = cross;
 			Underlying underlying = security as Underlying;
 			if (underlying == null)
@@ -65,7 +65,7 @@ namespace PortfolioCharts
 				return null;
 			}
 			ChartPartControl3.AbortUnderlyingDownload<Underlying>(underlying, 1017, 980);
-			ComparisonHelper.Ⴓ<Security, StrategyContext>(context, underlying, 'Ý', 213);
+			ComparisonHelper.AddSecurity<Security, StrategyContext>(context, underlying, 'Ý', 213);
 			// Undefined becomes Currency. Because notionalMode is passed by ref, the caller also
 			// sees the resolved mode.
 			if (notionalMode == NotionalMode.Undefined)
@@ -85,10 +85,10 @@ namespace PortfolioCharts
 			}
 			SuspendedContextPair.LogDebug<Logger, object, object, string, object>(BloombergImportForm.GetDebugLogger(769, 804), IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(3, 1271193102, null, typeof(GridPartControl.CellClickHandler)), symbol, fXPremiumConvention.ToString(), fXDeltaConvention.ToString(), 'ˬ', 731);
 			SimulationAnalysisView.SetOptionPremiumConvention<Security>(underlying, fXPremiumConvention, 346, 'Ŋ');
-			ChartHelper.ႠႣ<Security>(underlying, fXDeltaConvention, 427, 439);
-			IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.ႠႰ<Security>(underlying, pAYMENT_FOREIGN_DOMESTIC, 217, '£');
+			ChartHelper.SetOptionDeltaConvention<Security>(underlying, fXDeltaConvention, 427, 439);
+			IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.SetOptionPaymentForeignDomestic<Security>(underlying, pAYMENT_FOREIGN_DOMESTIC, 217, '£');
 			PayoffSettingsPanel.SetPriceDecimals<Security>(underlying, 8, 'ʚ', 'ˌ');
-			IxroLio.Portfolio.Resources.Controls.ctlPortfolio.ႰႭ<Security>(underlying, 1E-08, 'Ĺ', 284);
+			IxroLio.Portfolio.Resources.Controls.ctlPortfolio.SetFixedMinTick<Security>(underlying, 1E-08, 'Ĺ', 284);
 			double standardDeviation = 0.5;
 			if (AxisAccess.ႰႰ(CurrencyRateControl.GetLastPrice<Security>(underlying, 'ƅ', 487), 794, 830))
 			{
@@ -97,7 +97,7 @@ namespace PortfolioCharts
 				// 0.5 set above is kept.
 				standardDeviation = CurrencyRateControl.GetLastPrice<Security>(underlying, 'ϴ', 918) * 0.05;
 			}
-			IxroLio.Portfolio.Resources.Controls.Simulation.ႰႼ<Underlying>(underlying, 20.0, standardDeviation, 993, 1009);
+			IxroLio.Portfolio.Resources.Controls.Simulation.SetHistoricalVolatilityStandardDeviation<Underlying>(underlying, 20.0, standardDeviation, 993, 1009);
 			BloombergUnderlyingFactory.SetNotionalMode<Security>(underlying, notionalMode, 667, 644);
 			// The tooltip takes priority over the state currency as the display currency. When
 			// both are empty, the symbol's currency is left unchanged.

@@ -14,6 +14,6 @@ namespace PortfolioCharts
 
         internal static void SetPointLabel<T0, T1>(T1 point, T0 text, char key1, int key2) where T0 : class where T1 : DataPointCustomProperties => point.AxisLabel = text as string;
 
-        internal static double ႳႼ(PortfolioHedgeHistoryData data, char key1, char key2) => data.NonHedgeUnRealized;
+        internal static double GetNonHedgeUnRealized(PortfolioHedgeHistoryData data, char key1, char key2) => data.NonHedgeUnRealized;
     }
 }

@@ -8,7 +8,7 @@ namespace PortfolioCharts
     {
         internal static string GetOptionType<T0>(T0 option, int key1, int key2) where T0 : galdaLio.Options.Option => option.TradingClass;
 
-        internal static void Ⴓ<T0>(T0 container, bool value, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer => container.AllowSelection = value;
+        internal static void SetAllowSelection<T0>(T0 container, bool value, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer => container.AllowSelection = value;
 
         internal static double GetFuturePrice<T0>(T0 underlying, System.DateTime date, System.DateTime expiry, double lastPrice, int key1, int key2) where T0 : galdaLio.Underlyings.Underlying => underlying.GetNetPrice(date, expiry, lastPrice);
     }

@@ -32,25 +32,25 @@ namespace PortfolioCharts
 			{
 				bool failed = false;
 				PayoffRange range = new PayoffRange();
-				AxisAccess.ႰႥ(range, 0d, 'â', 157);
+				AxisAccess.SetDefaultValue(range, 0d, 'â', 157);
 				PortfolioTabView.SetMaxValue(range, 0d, 425, 460);
 				PortfolioGridControl.SetMinValue(range, 0d, 876, 835);
-				HedgeSettingsControl.Ⴜ(range, 1, 361, 276);
+				HedgeSettingsControl.SetNumSteps(range, 1, 361, 276);
 				try
 				{
 					StrategyContext strategyContext = new StrategyContext();
 					BloombergUnderlyingFactory.SetSuspended(strategyContext, true, 109, 'N');
-					SecurityPricer.ApplyWhatIf(ctlStrategiesGrid.Ⴃ(strategyContext, 229, 188), true, 852, 828);
+					SecurityPricer.ApplyWhatIf(ctlStrategiesGrid.GetSettings(strategyContext, 229, 188), true, 852, 828);
 					if (Strategies.Count > 0)
 					{
 						StrategyContext first = Strategies.Select((KeyValuePair<string, StrategyContext> pair) => pair.Value).FirstOrDefault();
 						Underlying underlying = first == null ? null : PortfolioChartControl2.ResolveUserUnderlying(first, 'ȣ', 583);
 						if (underlying != null)
 						{
-							Security security = frmHedgeSettings.Ⴓ(underlying, true, true, true, 115, 73);
+							Security security = frmHedgeSettings.CreateCopy(underlying, true, true, true, 115, 73);
 							if (security != null)
 							{
-								ComparisonHelper.Ⴓ<Security, StrategyContext>(strategyContext, security, '\u0011', 25);
+								ComparisonHelper.AddSecurity<Security, StrategyContext>(strategyContext, security, '\u0011', 25);
 							}
 						}
 					}
@@ -82,7 +82,7 @@ namespace PortfolioCharts
 				}
 				// Nothing is summed unless the base grid is complete and the run has not been
 				// cancelled.
-				if (failed || ctlGreeksHistogram.Ⴅ(Owner.cancellationSource, 422, 459))
+				if (failed || ctlGreeksHistogram.GetIsCancellationRequested(Owner.cancellationSource, 422, 459))
 				{
 					return;
 				}
@@ -93,7 +93,7 @@ namespace PortfolioCharts
 					{
 						continue;
 					}
-					if (ctlGreeksHistogram.Ⴅ(Owner.cancellationSource, 12, 97))
+					if (ctlGreeksHistogram.GetIsCancellationRequested(Owner.cancellationSource, 12, 97))
 					{
 						break;
 					}

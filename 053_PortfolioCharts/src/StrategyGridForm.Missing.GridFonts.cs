@@ -8,6 +8,6 @@ namespace PortfolioCharts
 
         internal static System.Drawing.Font GetControlFont<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control => control.Font;
 
-        internal static void ႭႥ<T0, T1>(T0 panel, T1 font, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel where T1 : class => panel.DefaultVisualStyles.CellStyles.Default.Font = font as System.Drawing.Font;
+        internal static void SetFont<T0, T1>(T0 panel, T1 font, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel where T1 : class => panel.DefaultVisualStyles.CellStyles.Default.Font = font as System.Drawing.Font;
     }
 }

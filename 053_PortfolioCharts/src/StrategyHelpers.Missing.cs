@@ -6,7 +6,7 @@ namespace PortfolioCharts
     // and SimulationSettingsPanel make before touching a strategy (IsReady its negation); no file holds it.
     internal static partial class StrategyHelpers
     {
-        internal static bool ႳႳ<T0>(T0 context, char key1, int key2) where T0 : StrategyContext => context.IsDisposed;
+        internal static bool GetIsDisposed<T0>(T0 context, char key1, int key2) where T0 : StrategyContext => context.IsDisposed;
 
         internal static bool IsDisposed<T0>(T0 context, char key1, int key2) where T0 : StrategyContext => context.IsDisposed;
 

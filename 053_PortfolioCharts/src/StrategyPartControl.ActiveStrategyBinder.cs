@@ -35,9 +35,9 @@ namespace PortfolioCharts
                 // When a container is present and the lookup on it returns an element, the font is
                 // taken from that element and this panel is added to the container's rows;
                 // otherwise a font is created here and the panel is marked read-only.
-                if (AlertSettings.Container != null && IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.ႭႠ<DevComponents.DotNetBar.SuperGrid.GridElement>(AlertSettings.Container, 'Ƚ', 'Ʉ') != null)
+                if (AlertSettings.Container != null && IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.GetSuperGrid<DevComponents.DotNetBar.SuperGrid.GridElement>(AlertSettings.Container, 'Ƚ', 'Ʉ') != null)
                 {
-                    gridFont = StrategyGridForm.GetControlFont<System.Windows.Forms.Control>(IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.ႭႠ<DevComponents.DotNetBar.SuperGrid.GridElement>(AlertSettings.Container, 'ʌ', '˵'), 194, 155);
+                    gridFont = StrategyGridForm.GetControlFont<System.Windows.Forms.Control>(IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.GetSuperGrid<DevComponents.DotNetBar.SuperGrid.GridElement>(AlertSettings.Container, 'ʌ', '˵'), 194, 155);
                     StrategyGridForm.GetGridRows<DevComponents.DotNetBar.SuperGrid.GridContainer>(container, 395, 488).Add(this);
                 }
                 else
@@ -52,7 +52,7 @@ namespace PortfolioCharts
                 try
                 {
                     InitializeComponents();
-                    StrategyGridForm.ႭႥ<DevComponents.DotNetBar.SuperGrid.GridPanel, System.Drawing.Font>(this, gridFont, '\u0095', 'Ì');
+                    StrategyGridForm.SetFont<DevComponents.DotNetBar.SuperGrid.GridPanel, System.Drawing.Font>(this, gridFont, '\u0095', 'Ì');
                 }
                 catch
                 {
@@ -62,8 +62,8 @@ namespace PortfolioCharts
                 IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ConfigureGridPanel<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, false, 355, 279);
                 PortfolioSettingsForm.ApplyGridOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, false, 767, '˕');
                 PortfolioChartControl3.SetRowHeadersVisible<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, false, 893, 881);
-                CastHelper.ႷႷ<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, DevComponents.DotNetBar.SuperGrid.SelectionGranularity.Row, '\u0381', 'Υ');
-                IxroLio.Portfolio.Resources.Import.Ⴃ<DevComponents.DotNetBar.SuperGrid.GridElement>(PortfolioWorkspaceControl.GetGridTitle<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, 201, 154), true, 'Ɵ', 393);
+                CastHelper.SetSelectionGranularity<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, DevComponents.DotNetBar.SuperGrid.SelectionGranularity.Row, '\u0381', 'Υ');
+                IxroLio.Portfolio.Resources.Import.SetVisible<DevComponents.DotNetBar.SuperGrid.GridElement>(PortfolioWorkspaceControl.GetGridTitle<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, 201, 154), true, 'Ɵ', 393);
                 IxroLio.Portfolio.Resources.Import.ႣႭ<DevComponents.DotNetBar.SuperGrid.GridTextRow>(PortfolioWorkspaceControl.GetGridTitle<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, 159, 204), 22, 131, 247);
                 PortfolioWorkspaceControl.GetGridTitle<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, 966, 917).Text = IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(7, 1365467504, typeof(MessageTypeRef));
                 base.DefaultVisualStyles.TitleStyles.Default.Font = new System.Drawing.Font(CorrelationPartControl.ResolveText(7, null, 1, 659709415), 10.25f, System.Drawing.FontStyle.Bold);
@@ -132,7 +132,7 @@ namespace PortfolioCharts
                     // A full rebuild runs first only when the redraw mode is Full and the second
                     // check is false; the per-row refresh below runs in either case.
                     if (PayoffChartControl.ResolveRedrawMode<galdaLio.Strategies.StrategyContext>(strategyContext, 807, '͓') == galdaLio.Strategies.StrategyRedrawMode.FULL
-                        && !IxroLio.Portfolio.Resources.Controls.Simulation.Ⴓ<galdaLio.Strategies.StrategyContext>(strategyContext, 460, 412))
+                        && !IxroLio.Portfolio.Resources.Controls.Simulation.GetFullRecalcFromCalendar<galdaLio.Strategies.StrategyContext>(strategyContext, 460, 412))
                     {
                         RefreshGrid();
                     }
@@ -170,7 +170,7 @@ namespace PortfolioCharts
                         {
                             continue;
                         }
-                        galdaLio.Security security = GridFontHelper.ႭႷ<DevComponents.DotNetBar.SuperGrid.GridElement>(row, 'ͼ', 797) as galdaLio.Security;
+                        galdaLio.Security security = GridFontHelper.GetTag<DevComponents.DotNetBar.SuperGrid.GridElement>(row, 'ͼ', 797) as galdaLio.Security;
                         if (security == null)
                         {
                             continue;

@@ -14,7 +14,7 @@ namespace PortfolioCharts
 
         internal static bool IsBefore(DateTime first, DateTime second, int key1, int key2) => first < second;
 
-        internal static Grid Ⴗ<T0>(T0 axis, int key1, int key2) where T0 : Axis => axis.MajorGrid;
+        internal static Grid GetMajorGrid<T0>(T0 axis, int key1, int key2) where T0 : Axis => axis.MajorGrid;
 
         internal static ColorEx GetBackColor<T0>(T0 style, int key1, int key2) where T0 : ItemStyle
         {

@@ -5,9 +5,9 @@ namespace PortfolioCharts
     // CryptoPRO.Portfolio's selector reads, which no file holds.
     internal static partial class TextBuilder
     {
-        internal static string ႠႭ<T0>(T0 series, int key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.Series => series.ChartArea;
+        internal static string GetChartArea<T0>(T0 series, int key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.Series => series.ChartArea;
 
-        internal static string ႠႠ<T0>(T0 strategy, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => strategy.Name;
+        internal static string GetName<T0>(T0 strategy, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => strategy.Name;
 
         internal static string FormatContext<T0>(T0 strategy, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => strategy.Name;
     }

@@ -9,7 +9,7 @@ namespace PortfolioCharts
     // ctlExpositionByExpiryHistogram, which no file holds.
     internal partial class ctlExpositionByExpiryHistogram
     {
-        internal static int ႷႣ<T0>(T0 points, double value, char key1, char key2) where T0 : DataPointCollection => points.AddY(value);
+        internal static int AddY<T0>(T0 points, double value, char key1, char key2) where T0 : DataPointCollection => points.AddY(value);
 
         internal static void SetLegendOption(Legend legend, bool value, int key1, int key2) => legend.IsTextAutoFit = value;
 

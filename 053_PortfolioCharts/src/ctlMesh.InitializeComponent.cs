@@ -47,7 +47,7 @@ namespace PortfolioCharts
 
             chartHost.Chart.BackColor = Color.FromArgb(31, 50, 56);
             chartHost.Chart.BackGradientStyle = GradientStyle.TopBottom;
-            chartHost.Chart.BackSecondaryColor = ImportHelper.ႤႭ(33, '\u001D');
+            chartHost.Chart.BackSecondaryColor = ImportHelper.GetBlack(33, '\u001D');
             // The first area is aligned with another area by plot position along the horizontal
             // orientation. As a result the plot rectangles of the two areas share top and bottom
             // edges even though their axis labels differ in width.

@@ -11,9 +11,9 @@ namespace IxroLio.Portfolio.Resources.Controls
     // reading: 67 the correlation value, 68 the correlation volatility, in PortfolioData's order) call, which no file holds.
     internal static partial class ctlStrategiesGrid
     {
-        internal static Color Ⴃ(int key1, int key2) => Color.White;
+        internal static Color GetWhite(int key1, int key2) => Color.White;
 
-        internal static StrategySettings Ⴃ(StrategyContext context, int key1, int key2) => context.Settings;
+        internal static StrategySettings GetSettings(StrategyContext context, int key1, int key2) => context.Settings;
 
         internal static double GetSymbolPrice<T0, T1>(T1 portfolio, T0 symbol, int key1, int key2) where T0 : class where T1 : PortfolioData
         {

@@ -7,10 +7,10 @@ namespace IxroLio.Portfolio.Resources.Controls
     // minor grids) and GridPartControl.StrategyActions's message texts (resources not in the source: empty).
     internal sealed partial class ctlStrategiesQuickAlerts
     {
-        internal static bool Ⴅ(double value, int key1, int key2) => double.IsNaN(value);
+        internal static bool IsNaN(double value, int key1, int key2) => double.IsNaN(value);
         internal static double GetIncome<T0>(T0 dividend, char key1, int key2) where T0 : renlaVel.DividendEntry => dividend.DividendAmount;
         internal static double GetInputValue(galdaLio.OptionEvaluatorInput input, int key1, int key2) => (key1 ^ key2) == 14 ? input.Minimum : input.Maximum;
-        internal static System.Drawing.Color ႭႥ<T0>(T0 settings, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioViewHedgeHistoryDataSettings => settings.BackgroundTopColor;
+        internal static System.Drawing.Color GetBackgroundTopColor<T0>(T0 settings, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioViewHedgeHistoryDataSettings => settings.BackgroundTopColor;
         internal static string IssuesTitle() => string.Empty;
         internal static string IssuesFormat() => string.Empty;
         internal static string RenamedFormat() => string.Empty;

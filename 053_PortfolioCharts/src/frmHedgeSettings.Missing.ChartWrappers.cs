@@ -19,6 +19,6 @@ namespace IxroLio.Portfolio.Resources.Forms
         internal static double GetUnderlyingValue<T0>(T0 underlying, int key1, int key2) where T0 : Underlying => underlying.Last;
         internal static bool IsPortfolioReady<T0>(T0 portfolio, int key1, int key2) where T0 : PortfolioData => portfolio.IsCorrelationDataReady;
         internal static void PrepareControl<T0>(T0 control, int key1, int key2) where T0 : Control => control.Update();
-        internal static Security Ⴓ(Underlying underlying, bool copyDownloadedData, bool deepCopy, bool lockSource, int key1, int key2) => Underlying.CreateCopy(underlying, copyDownloadedData, deepCopy, lockSource);
+        internal static Security CreateCopy(Underlying underlying, bool copyDownloadedData, bool deepCopy, bool lockSource, int key1, int key2) => Underlying.CreateCopy(underlying, copyDownloadedData, deepCopy, lockSource);
     }
 }

@@ -4,7 +4,7 @@ namespace IxroLio.Portfolio.Resources.Forms
 {
     internal partial class frmHedgeSettings
     {
-        internal static string ႳႰ<T0>(T0 text, int key1, int key2) where T0 : class => ((string)(object)text).Trim();
+        internal static string Trim<T0>(T0 text, int key1, int key2) where T0 : class => ((string)(object)text).Trim();
         internal static DevComponents.DotNetBar.SuperGrid.SuperGridControl GetSuperGrid<T0>(T0 element, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement => element.SuperGrid;
     }
 }

@@ -11,7 +11,7 @@ namespace IxroLio.Portfolio.Resources.Forms
     internal partial class frmHedgeSettings
     {
         internal static Color GetIncomeCallColor<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewCashFlowSettings => settings.IncomeCallColor;
-        internal static Color ႰႨ<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewHedgeHistoryDataSettings => settings.BackgroundBottomColor;
+        internal static Color GetBackgroundBottomColor<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewHedgeHistoryDataSettings => settings.BackgroundBottomColor;
         internal static void UpdateControl<T0>(T0 control, int key1, int key2) where T0 : Control => control.Update();
         internal static void ApplyGridText<T0, T1>(T0 control, T1 text, char key1, int key2) where T0 : Control where T1 : class => control.Text = text as string;
         internal static string CleanName<T0>(T0 name, int key1, int key2) where T0 : class => string.Concat(((string)(object)name).Split(System.IO.Path.GetInvalidFileNameChars()));

@@ -79,7 +79,7 @@ namespace IxroLio.Portfolio
                     }
                     catch (Exception ex)
                     {
-                        FormRenameStrategy.ႰႤ<object, zalneBex.Logger, Exception>(PortfolioRecord.GetLogger('Ǖ', 398), String.Concat(new string[] {
+                        FormRenameStrategy.Error<object, zalneBex.Logger, Exception>(PortfolioRecord.GetLogger('Ǖ', 398), String.Concat(new string[] {
                                     "Error exporting addons for strategy \"",
                                     v.Key,
                                     "\" with due new name \"",
@@ -109,7 +109,7 @@ namespace IxroLio.Portfolio
                     }
                     catch (Exception ex)
                     {
-                        FormRenameStrategy.ႰႤ<object, zalneBex.Logger, Exception>(PortfolioRecord.GetLogger('˒', 649), String.Concat(new string[] {
+                        FormRenameStrategy.Error<object, zalneBex.Logger, Exception>(PortfolioRecord.GetLogger('˒', 649), String.Concat(new string[] {
                                     "Error exporting addons for strategy \"",
                                     v2.Key,
                                     "\" with due new name \"",
@@ -168,8 +168,8 @@ namespace IxroLio.Portfolio
                 {
                     return;
                 }
-                PortfolioSimulationWizard.SetPortfolioName<string, PortfolioData>(portfolioDataStrats, PortfolioHistoryForm.ႷႤ<string>(text2, 13, 5), 832, 885);
-                PortfolioPanel3.SetNotes<string, PortfolioData>(portfolioDataStrats, ctlViewHistoryMesh.ႰႥ<PortfolioData>(Owner.quickAlerts.Portfolio, '\u009A', 240), '÷', '\u009D');
+                PortfolioSimulationWizard.SetPortfolioName<string, PortfolioData>(portfolioDataStrats, PortfolioHistoryForm.GetFileNameWithoutExtension<string>(text2, 13, 5), 832, 885);
+                PortfolioPanel3.SetNotes<string, PortfolioData>(portfolioDataStrats, ctlViewHistoryMesh.GetNotes<PortfolioData>(Owner.quickAlerts.Portfolio, '\u009A', 240), '÷', '\u009D');
                 // Hedge strategy names are copied as they are and are not remapped to the copied
                 // paths, unlike HedgeWeights below.
                 portfolioDataStrats.HedgeStrategyNames.AddRange(Owner.quickAlerts.Portfolio.HedgeStrategyNames);

@@ -40,11 +40,11 @@ namespace IxroLio.Portfolio.Import
 
         internal static string FormatString<T0, T1>(T0 format, T1 arg, char key1, char key2) where T0 : class => string.Format(format as string, arg);
 
-        internal static string Ⴀ<T0, T1>(T0 format, T1 arg, char key1, char key2) where T0 : class => string.Format(format as string, arg);
+        internal static string Format<T0, T1>(T0 format, T1 arg, char key1, char key2) where T0 : class => string.Format(format as string, arg);
 
         internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters GetColorParameters(char key1, int key2) => DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
 
-        internal static void ႠႰ<T0, T1>(T0 item, T1 name, char key1, char key2) where T0 : DevComponents.DotNetBar.BaseItem => item.Name = name as string;
+        internal static void SetName<T0, T1>(T0 item, T1 name, char key1, char key2) where T0 : DevComponents.DotNetBar.BaseItem => item.Name = name as string;
 
         internal static StringBuilder AppendNewLine<T0>(T0 text, char key1, char key2) where T0 : class => (text as StringBuilder).AppendLine();
 

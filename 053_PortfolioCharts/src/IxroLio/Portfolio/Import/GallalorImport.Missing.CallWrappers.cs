@@ -176,7 +176,7 @@ namespace IxroLio.Portfolio.Resources.Controls
 
     internal static partial class CtlAnalysis
     {
-        internal static void ႤႳ<T0>(T0 strategy, int key1, char key2) where T0 : System.IDisposable
+        internal static void Dispose<T0>(T0 strategy, int key1, char key2) where T0 : System.IDisposable
         {
             strategy.Dispose();
         }
@@ -187,7 +187,7 @@ namespace IxroLio.Portfolio.Import
 {
     public static partial class GallalorImport
     {
-        internal static string Ⴗ<T0, T1, T2>(T2 format, T0 arg0, T1 arg1, int key1, char key2) where T2 : class
+        internal static string Format<T0, T1, T2>(T2 format, T0 arg0, T1 arg1, int key1, char key2) where T2 : class
         {
             return string.Format((string)(object)format, arg0, arg1);
         }

@@ -22,7 +22,7 @@ namespace IxroLio.Portfolio.Import
 
         internal sealed class ႠႠႣ { }
 
-        internal static bool ႭႳ<T0, T1>(T1 text, NumberStyles styles, T0 provider, ref double value, char key1, int key2) where T0 : IFormatProvider
+        internal static bool TryParse<T0, T1>(T1 text, NumberStyles styles, T0 provider, ref double value, char key1, int key2) where T0 : IFormatProvider
             => double.TryParse(text as string, styles, provider, out value);
 
         internal static void SetBondValue<T0>(T0 bond, double coupon, int key1, int key2) where T0 : Security => bond.Coupon = coupon;
@@ -37,7 +37,7 @@ namespace IxroLio.Portfolio.Import
                 settings.DeltaColor = color;
         }
 
-        internal static object ႰႷ<T0, T1, T2>(T1 grid, T2 property, T0 panel, char key1, int key2) where T0 : GridPanel where T1 : beeUI.beeSuperGrid
+        internal static object GetColumnByID<T0, T1, T2>(T1 grid, T2 property, T0 panel, char key1, int key2) where T0 : GridPanel where T1 : beeUI.beeSuperGrid
             => grid.GetColumnByID(property, panel);
     }
 }

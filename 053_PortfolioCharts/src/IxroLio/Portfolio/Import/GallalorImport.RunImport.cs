@@ -82,7 +82,7 @@ namespace IxroLio.Portfolio.Import {
                     PayoffChartControl.SetProgressText<frmProgress, string>(ProgressForm, PortfolioWorkspaceControl.LookupStringB('Â', 0, 864652162), 'ˬ', 652);
                     // The portfolio name is derived from the source folder, and it is used both as
                     // the last folder level and in the saved file name.
-                    string portfolioName = PortfolioHistoryForm.ႷႤ<string>(SourceFolder, 630, 638);
+                    string portfolioName = PortfolioHistoryForm.GetFileNameWithoutExtension<string>(SourceFolder, 630, 638);
                     // Setting OutputFolder here is what makes the finally block open the
                     // portfolio; a failure before this line leaves it unset, so nothing is opened.
                     OutputFolder = Path.Combine(IxroLio.UI.Global.portfolioFolder, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(13, 692730141, null, 7), DateTime.Now.ToString(ctlViewHistoryMesh.ResolveCachedText(6, 1365469640, typeof(ExposureChartControl.OffsetCalculator))), portfolioName);

@@ -58,7 +58,7 @@ namespace IxroLio.Portfolio.Import
             // input would split one pair into several files with the same name.
             records.Sort();
 
-            string portfolioName = PortfolioHistoryForm.ႷႤ<string>(name, 420, 428);
+            string portfolioName = PortfolioHistoryForm.GetFileNameWithoutExtension<string>(name, 420, 428);
             var portfolio = new PortfolioData();
             PortfolioSimulationWizard.SetPortfolioName<string, PortfolioData>(portfolio, StateCodeAttribute.FormatText<object, string>(CorrelationPartControl.ResolveText(2, null, 2, 659708641), portfolioName, '\n', '$'), 301, 280);
 
@@ -100,8 +100,8 @@ namespace IxroLio.Portfolio.Import
                 // The key is built in both orders, Strategy/Account and Account/Strategy, so that
                 // a row written in reverse order can join the group the other order opened instead
                 // of starting a new one.
-                string strategyKey = Ⴗ<object, object, string>(ImportHelper.DecodeText(840860523, 8, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertHolder)), row.Context.Strategy, row.Context.Account, 74, '=');
-                string reverseKey = Ⴗ<object, object, string>(ImportHelper.DecodeText(840860515, 0, null, typeof(ctlIxroLioPortfolio.PortfolioSaver)), row.Context.Account, row.Context.Strategy, 312, 'ŏ');
+                string strategyKey = Format<object, object, string>(ImportHelper.DecodeText(840860523, 8, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertHolder)), row.Context.Strategy, row.Context.Account, 74, '=');
+                string reverseKey = Format<object, object, string>(ImportHelper.DecodeText(840860515, 0, null, typeof(ctlIxroLioPortfolio.PortfolioSaver)), row.Context.Account, row.Context.Strategy, 312, 'ŏ');
                 string symbolName = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႳႠ<string>(ItemPickerForm.LookUpString(null, 1379918254, null, 1), new object[]
                 {
                     row.Context.Strategy,
@@ -123,7 +123,7 @@ namespace IxroLio.Portfolio.Import
                         result.Add(strategyPath);
                         // Releases the saved strategy before the next one replaces it; the same
                         // step is done after the last save below.
-                        IxroLio.Portfolio.Resources.Controls.CtlAnalysis.ႤႳ<StrategyContext>(strategy, 503, 'Ƴ');
+                        IxroLio.Portfolio.Resources.Controls.CtlAnalysis.Dispose<StrategyContext>(strategy, 503, 'Ƴ');
                     }
 
                     strategy = new StrategyContext();
@@ -170,18 +170,18 @@ namespace IxroLio.Portfolio.Import
 
                 var forward = new UnderlyingForward();
                 IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.SetSecurityName<string, Security>(forward, symbolName, 66, '\0');
-                IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.ႭႣ<Security, SymbolSelection>(forward, selection, 87, 'E');
-                ControlDockHelper.ႳႤ<Security>(forward, OptionCalc.DEFAULT_RISK_FREE_RATE, 575, 559);
+                IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.SetSymbol<Security, SymbolSelection>(forward, selection, 87, 'E');
+                ControlDockHelper.SetRiskFreeRate<Security>(forward, OptionCalc.DEFAULT_RISK_FREE_RATE, 575, 559);
                 // Which of Ask and Bid is used as the domestic rate and which as the foreign rate
                 // depends on the Strategy value.
                 if (IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴜ<string, string>(row.Context.Strategy, HedgeSettingsPanel.DecryptString(1272593422, 0, typeof(PortfolioEditorPanel)), 197, 185))
                 {
-                    ControlDockHelper.ႳႤ<Security>(forward, row.Context.Ask, 928, 944);
+                    ControlDockHelper.SetRiskFreeRate<Security>(forward, row.Context.Ask, 928, 944);
                     PortfolioGridControl.SetForeignRiskFreeRate<Security>(forward, row.Context.Bid, 'ʝ', 707);
                 }
                 else
                 {
-                    ControlDockHelper.ႳႤ<Security>(forward, row.Context.Bid, 322, 338);
+                    ControlDockHelper.SetRiskFreeRate<Security>(forward, row.Context.Bid, 322, 338);
                     PortfolioGridControl.SetForeignRiskFreeRate<Security>(forward, row.Context.Ask, '̾', 864);
                 }
 

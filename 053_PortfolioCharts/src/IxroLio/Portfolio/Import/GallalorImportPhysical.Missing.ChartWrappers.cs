@@ -18,8 +18,8 @@ namespace IxroLio.Portfolio.Import
 
         internal static void Ⴅ<T0>(T0 style, Color color, int key1, char key2) where T0 : LabelStyle => style.ForeColor = color;
 
-        internal static Color ႠႷ(galdaLio.Portfolio.PortfolioViewHistoryDataSettings settings, int key1, int key2) => settings.AtNow;
+        internal static Color GetAtNow(galdaLio.Portfolio.PortfolioViewHistoryDataSettings settings, int key1, int key2) => settings.AtNow;
 
-        internal static DataFeed.Periodicity Ⴗ<T0>(T0 pair, int key1, int key2) where T0 : DataFeed.PeriodicityPair => pair.Periodicity;
+        internal static DataFeed.Periodicity GetPeriodicity<T0>(T0 pair, int key1, int key2) where T0 : DataFeed.PeriodicityPair => pair.Periodicity;
     }
 }

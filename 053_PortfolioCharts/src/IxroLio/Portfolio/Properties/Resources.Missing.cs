@@ -15,9 +15,9 @@ namespace IxroLio.Portfolio.Properties
 
         internal static void SetControlFlag<T0>(T0 control, bool value, int key1, int key2) where T0 : System.Windows.Forms.Control => control.AllowDrop = value;
 
-        internal static void ႳႨ<T0>(T0 tabs, bool value, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperTabControl => tabs.CloseButtonOnTabsAlwaysDisplayed = value;
+        internal static void SetCloseButtonOnTabsAlwaysDisplayed<T0>(T0 tabs, bool value, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperTabControl => tabs.CloseButtonOnTabsAlwaysDisplayed = value;
 
-        internal static void Ⴜ<T0, T1>(T1 item, T0 name, int key1, int key2) where T0 : class where T1 : DevComponents.DotNetBar.BaseItem => item.Name = (string)(object)name;
+        internal static void SetName<T0, T1>(T1 item, T0 name, int key1, int key2) where T0 : class where T1 : DevComponents.DotNetBar.BaseItem => item.Name = (string)(object)name;
 
         internal static int ShowQuestion<T0, T1, T2, T3, T4, T5>(T5 first, T1 second, string[] buttons, T2 owner, T4 third, T3 fourth, bool flag, T0 fifth, int key1, int key2) where T0 : class where T1 : class where T2 : System.Windows.Forms.IWin32Window where T3 : class where T4 : class where T5 : class
         {

@@ -10,7 +10,7 @@ namespace IxroLio.Portfolio.Resources
     // holds them.
     internal sealed partial class Import
     {
-        internal static void ႰႷ(PortfolioViewBreakDownSettings settings, Color color, int key1, int key2) => settings.BackgroundBottomColor = color;
+        internal static void SetBackgroundBottomColor(PortfolioViewBreakDownSettings settings, Color color, int key1, int key2) => settings.BackgroundBottomColor = color;
 
         internal static void SetHedgeHistoryColor(PortfolioViewHedgeHistoryDataSettings settings, Color color, int key1, char key2) => settings.ForegroundColor = color;
 

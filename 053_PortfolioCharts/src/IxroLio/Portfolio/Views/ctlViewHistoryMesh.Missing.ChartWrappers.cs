@@ -21,11 +21,11 @@ namespace IxroLio.Portfolio.Views
         internal static PortfolioGroupByPeriod GetGroupByPeriod<T0>(T0 portfolio, char key1, char key2) where T0 : PortfolioData => portfolio.GroupingPeriod;
         internal static DateTime GetDate(ref DateTime date, char key1, int key2) => date.Date;
         internal static string GetSecuritySymbol<T0>(T0 security, char key1, int key2) where T0 : Security => security.Symbol.Symbol;
-        internal static Grid ႤႷ<T0>(T0 axis, char key1, int key2) where T0 : Axis => axis.MajorGrid;
-        internal static int ႥႠ<T0>(T0 points, int x, double y, int key1, int key2) where T0 : DataPointCollection => points.AddXY(x, y);
-        internal static void ႥႳ<T0>(T0 series, int width, char key1, int key2) where T0 : DataPointCustomProperties => series.BorderWidth = width;
+        internal static Grid GetMajorGrid<T0>(T0 axis, char key1, int key2) where T0 : Axis => axis.MajorGrid;
+        internal static int AddXY<T0>(T0 points, int x, double y, int key1, int key2) where T0 : DataPointCollection => points.AddXY(x, y);
+        internal static void SetBorderWidth<T0>(T0 series, int width, char key1, int key2) where T0 : DataPointCustomProperties => series.BorderWidth = width;
         internal static void InitializeRangeSlider(Nevron.UI.WinForm.Controls.NHRangeSlider slider, char key1, char key2) => beeUI.UIStyler.SetMetroStyle(slider);
-        internal static void ႨႥ<T0>(T0 slider, char key1, char key2) where T0 : Nevron.UI.WinForm.Controls.NHRangeSlider => beeUI.UIStyler.SetMetroStyle(slider);
+        internal static void SetMetroStyle<T0>(T0 slider, char key1, char key2) where T0 : Nevron.UI.WinForm.Controls.NHRangeSlider => beeUI.UIStyler.SetMetroStyle(slider);
 
         internal static Color GetPositiveValueColor<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewCashFlowSettings
         {

@@ -14,8 +14,8 @@ namespace IxroLio.Portfolio.Views
     {
         internal static Color GetHedgeHistoryColor<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewHedgeHistoryDataSettings => settings.GridColor;
         internal static void SetPanelOption<T0>(T0 panel, bool value, int key1, int key2) where T0 : GridPanel => panel.ShowRowHeaders = value;
-        internal static void ႳႠ<T0, T1>(T0 portfolio, T1 text, int key1, char key2) where T0 : PortfolioData where T1 : class => portfolio.Notes = text as string;
-        internal static string ႤႨ<T0>(T0 underlying, char key1, int key2) where T0 : Security => underlying.Name;
+        internal static void SetNotes<T0, T1>(T0 portfolio, T1 text, int key1, char key2) where T0 : PortfolioData where T1 : class => portfolio.Notes = text as string;
+        internal static string GetName<T0>(T0 underlying, char key1, int key2) where T0 : Security => underlying.Name;
         internal static string GetSecurityName<T0>(T0 security) where T0 : Security => security.Name;
 
         internal sealed class HistoryMeshState { }

@@ -4,11 +4,11 @@ using DevComponents.DotNetBar;
 namespace IxroLio.Portfolio.Views
 {
     // The colour pickers' wrappers GreeksSettingsPanel, PortfolioColorSettingsPanel (and PortfolioMarginsSettingsControl)
-    // call and no file holds: set a picker's colour (ctlViewHistoryMesh.ႭႨ, RenameDialog.SetSelectedColor) and read it back
-    // (CashFlowValueResolver.ႭႣ).
+    // call and no file holds: set a picker's colour (ctlViewHistoryMesh.SetSelectedColor, RenameDialog.SetSelectedColor) and read it back
+    // (CashFlowValueResolver.GetSelectedColor).
     public partial class ctlViewHistoryMesh
     {
-        internal static void ႭႨ<T0>(T0 picker, Color color, char key1, int key2) where T0 : ColorPickerButton => picker.SelectedColor = color;
+        internal static void SetSelectedColor<T0>(T0 picker, Color color, char key1, int key2) where T0 : ColorPickerButton => picker.SelectedColor = color;
     }
 }
 
@@ -21,6 +21,6 @@ namespace PortfolioCharts
 
     internal partial class CashFlowValueResolver
     {
-        internal static Color ႭႣ<T0>(T0 picker, char key1, int key2) where T0 : ColorPickerButton => picker.SelectedColor;
+        internal static Color GetSelectedColor<T0>(T0 picker, char key1, int key2) where T0 : ColorPickerButton => picker.SelectedColor;
     }
 }

@@ -14,6 +14,6 @@ namespace IxroLio.Portfolio.Resources.Controls
         internal static double GetAnalysisTotal(StrategyContext context, int key1, int key2) => context.Delta_AssetCurrency;
         internal static double GetExposure(StrategyContext context, int key1, int key2) => context.UnRealizedDelta_AssetCurrency;
         internal static double GetOptionDelta<T0>(T0 security, char key1, int key2) where T0 : Security => security.Delta;
-        internal static void ႤႥ(galdaLio.Portfolio.PortfolioViewHistoryDataSettings settings, Color color, int key1, char key2) => settings.BackgroundBottomColor = color;
+        internal static void SetBackgroundBottomColor(galdaLio.Portfolio.PortfolioViewHistoryDataSettings settings, Color color, int key1, char key2) => settings.BackgroundBottomColor = color;
     }
 }

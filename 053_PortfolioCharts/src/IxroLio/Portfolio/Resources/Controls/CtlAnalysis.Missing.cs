@@ -9,8 +9,8 @@ namespace IxroLio.Portfolio.Resources.Controls
     internal static partial class CtlAnalysis
     {
         internal static Color GetSeriesBorderColor<T0>(T0 series, int key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.DataPointCustomProperties => series.BorderColor;
-        internal static bool ႤႰ(galdaLio.Portfolio.PortfolioViewMarginsPieChartSettings settings, int key1, int key2) => settings.ExcludeZeroStrategies;
+        internal static bool GetExcludeZeroStrategies(galdaLio.Portfolio.PortfolioViewMarginsPieChartSettings settings, int key1, int key2) => settings.ExcludeZeroStrategies;
         internal static void SetSettingsColor(galdaLio.Portfolio.PortfolioViewHistoryDataSettings settings, Color color, char key1, int key2) => settings.Realized = color;
-        internal static void Ⴃ<T0>(T0 control, Color color, int key1, char key2) where T0 : System.Windows.Forms.Control => control.BackColor = color;
+        internal static void SetBackColor<T0>(T0 control, Color color, int key1, char key2) where T0 : System.Windows.Forms.Control => control.BackColor = color;
     }
 }

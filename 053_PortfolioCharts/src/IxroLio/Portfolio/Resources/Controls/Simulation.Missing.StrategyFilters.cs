@@ -13,7 +13,7 @@ namespace IxroLio.Portfolio.Resources.Controls
         internal static bool ShouldSkipStrategy(PortfolioData portfolio, StrategyContext strategy, char key1, char key2) => portfolio.IsStrategyDisabled(strategy);
         internal static bool ShouldSkipStrategy(StrategyContext strategy, int key1, int key2) => strategy.Suspended;
         internal static bool IsStrategyHidden<T0>(T0 strategy, char key1, int key2) where T0 : StrategyContext => strategy.Suspended;
-        internal static double Ⴐ(double first, double second, int key1, int key2) => System.Math.Min(first, second);
+        internal static double Min(double first, double second, int key1, int key2) => System.Math.Min(first, second);
         internal static void SetLabelFormat<T0, T1>(T1 style, T0 format, int key1, int key2) where T0 : class where T1 : System.Windows.Forms.DataVisualization.Charting.LabelStyle => style.Format = format as string;
         internal static void SetLegendOption<T0>(T0 legend, bool value, int key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.Legend => legend.Enabled = value;
         internal static void AddPaletteEntry<T0>(T0 palette, double level, Color color, int key1, int key2) where T0 : Nevron.Chart.NPalette => palette.Add(level, color);

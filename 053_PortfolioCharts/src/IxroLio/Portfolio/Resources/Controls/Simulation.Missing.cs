@@ -19,11 +19,11 @@ namespace IxroLio.Portfolio.Resources.Controls
 
         internal static bool IsValueSynthetic<T0>(T0 context, int key1, int key2) where T0 : StrategyContext => context.IsDisposed;
 
-        internal static bool Ⴓ<T0>(T0 context, int key1, int key2) where T0 : StrategyContext => context.FullRecalcFromCalendar;
+        internal static bool GetFullRecalcFromCalendar<T0>(T0 context, int key1, int key2) where T0 : StrategyContext => context.FullRecalcFromCalendar;
 
-        internal static PortfolioViewSettings Ⴀ<T0>(T0 portfolio, char key1, char key2) where T0 : galdaLio.Portfolio.PortfolioData => portfolio.ChartsViewSettings;
+        internal static PortfolioViewSettings GetChartsViewSettings<T0>(T0 portfolio, char key1, char key2) where T0 : galdaLio.Portfolio.PortfolioData => portfolio.ChartsViewSettings;
 
-        internal static void ႰႼ<T0>(T0 underlying, double volatility, double deviation, int key1, int key2) where T0 : galdaLio.Underlyings.Underlying
+        internal static void SetHistoricalVolatilityStandardDeviation<T0>(T0 underlying, double volatility, double deviation, int key1, int key2) where T0 : galdaLio.Underlyings.Underlying
             => underlying.SetHistoricalVolatilityStandardDeviation(volatility, deviation);
 
         internal static void ႤႷ<T0>(T0 control, bool value, char key1, char key2) where T0 : IxroLio.Payoff.Controls.ctlXHistoryRiskReward

@@ -9,7 +9,7 @@ namespace IxroLio.Portfolio.Resources.Controls
 {
     // The second title CashFlowChartPart sets (the hidden text GetTitle
     // gives), a series' name, a legend item's colour, the greeks' top background GreeksSettingsPanel saves, the
-    // risk-reward form's strategy (the twin FormRenameStrategy.Ⴜ reads it), the exposure's income colour, the commitment
+    // risk-reward form's strategy (the twin FormRenameStrategy.GetStrategy reads it), the exposure's income colour, the commitment
     // settings, a panel's back colour the settings panels use and the future's underlying price at its expiry
     // SimulationChartPanel.ChartState values (its net price, as the twin PortfolioChartControl reads it), which no file holds.
     internal static partial class ctlCashFlowByExpiryHistogram
@@ -20,13 +20,13 @@ namespace IxroLio.Portfolio.Resources.Controls
 
         internal static void SetLegendColor<T0>(T0 item, Color color, char key1, char key2) where T0 : LegendItem => item.Color = color;
 
-        internal static void ႠႠ(PortfolioViewGreeksSettings settings, Color color, int key1, int key2) => settings.BackgroundTopColor = color;
+        internal static void SetBackgroundTopColor(PortfolioViewGreeksSettings settings, Color color, int key1, int key2) => settings.BackgroundTopColor = color;
 
-        internal static void ႥႥ<T0, T1>(T1 control, T0 strategy, int key1, int key2) where T0 : StrategyContext where T1 : IxroLio.UI.AbstractPartControl => control.Strategy = strategy;
+        internal static void SetStrategy<T0, T1>(T1 control, T0 strategy, int key1, int key2) where T0 : StrategyContext where T1 : IxroLio.UI.AbstractPartControl => control.Strategy = strategy;
 
-        internal static Color ႳႳ(PortfolioViewExposureSettings settings, int key1, int key2) => settings.IncomeColor;
+        internal static Color GetIncomeColor(PortfolioViewExposureSettings settings, int key1, int key2) => settings.IncomeColor;
 
-        internal static object ႠႰ<T0>(T0 settings, int key1, char key2) where T0 : PortfolioViewSettings => settings.Commitment;
+        internal static object GetCommitment<T0>(T0 settings, int key1, char key2) where T0 : PortfolioViewSettings => settings.Commitment;
 
         internal static double GetPriceAtExpiry<T0>(T0 underlying, DateTime date, DateTime expiry, double price, int key1, char key2) where T0 : galdaLio.Underlyings.Underlying => underlying.GetNetPrice(date, expiry, price);
 

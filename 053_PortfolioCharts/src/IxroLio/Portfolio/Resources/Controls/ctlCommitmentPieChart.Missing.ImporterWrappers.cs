@@ -17,6 +17,6 @@ namespace IxroLio.Portfolio.Resources.Controls
 
         internal static void SetPercentMode(Security security, bool value, int key1, char key2) => security.AnalysisPricePercent = value;
 
-        internal static void ႣႼ<T0>(T0 security, DateTime expiry, int key1, char key2) where T0 : Security => security.ExpiryDate = expiry;
+        internal static void SetExpiryDate<T0>(T0 security, DateTime expiry, int key1, char key2) where T0 : Security => security.ExpiryDate = expiry;
     }
 }

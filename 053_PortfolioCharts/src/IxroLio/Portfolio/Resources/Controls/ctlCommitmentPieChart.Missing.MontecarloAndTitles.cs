@@ -16,13 +16,13 @@ namespace IxroLio.Portfolio.Resources.Controls
     {
         internal static void SetMontecarloDays(galdaLio.Portfolio.PortfolioData portfolio, int days, int key1, char key2) => portfolio.MontecarloAnalysisDays = days;
 
-        internal static void ႳႣ(galdaLio.Portfolio.PortfolioViewBreakDownSettings settings, Color color, char key1, int key2) => settings.UnderlyingsIncomeColor = color;
+        internal static void SetUnderlyingsIncomeColor(galdaLio.Portfolio.PortfolioViewBreakDownSettings settings, Color color, char key1, int key2) => settings.UnderlyingsIncomeColor = color;
 
-        internal static int ႠႳ(int value1, int value2, int key1, int key2) => Math.Max(value1, value2);
+        internal static int Max(int value1, int value2, int key1, int key2) => Math.Max(value1, value2);
 
-        internal static string ႠႨ<T0>(double value, T0 format, int decimals, int key1, char key2) where T0 : class => calneVo.Extensions.ScaleString(value, format as string, decimals);
+        internal static string ScaleString<T0>(double value, T0 format, int decimals, int key1, char key2) where T0 : class => calneVo.Extensions.ScaleString(value, format as string, decimals);
 
-        internal static object ႭႰ<T0>(T0 point, int key1, int key2) where T0 : ChartElement => point.Tag;
+        internal static object GetTag<T0>(T0 point, int key1, int key2) where T0 : ChartElement => point.Tag;
 
         internal static TitleCollection GetChartTitles<T0>(T0 chart, int key1, int key2) where T0 : Chart => chart.Titles;
 

@@ -5,7 +5,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     // it) and the chart's open-interest switch (the designer's next property after NumHistoricalBars in name order).
     internal static partial class ctlExpositionByExpiryHistogram
     {
-        internal static void ႭႭ<T0>(T0 form, bool value, int key1, char key2) where T0 : System.Windows.Forms.Form => form.TopMost = value;
-        internal static void ႣႷ<T0>(T0 chart, bool value, int key1, int key2) where T0 : IxroLio.Payoff.Controls.ctlXHistoryRiskReward => chart.OIEnabled = value;
+        internal static void SetTopMost<T0>(T0 form, bool value, int key1, char key2) where T0 : System.Windows.Forms.Form => form.TopMost = value;
+        internal static void SetOIEnabled<T0>(T0 chart, bool value, int key1, int key2) where T0 : IxroLio.Payoff.Controls.ctlXHistoryRiskReward => chart.OIEnabled = value;
     }
 }

@@ -69,7 +69,7 @@ namespace IxroLio.Portfolio.Resources.Controls
         }
 
         internal static bool IsCancelled(CancellationTokenSource source, int key1, int key2) => source.IsCancellationRequested;
-        internal static bool Ⴅ(CancellationTokenSource source, int key1, int key2) => source.IsCancellationRequested;
+        internal static bool GetIsCancellationRequested(CancellationTokenSource source, int key1, int key2) => source.IsCancellationRequested;
 
         internal static bool AreEqual(string left, string right, int key1, int key2) => string.Equals(left, right);
 

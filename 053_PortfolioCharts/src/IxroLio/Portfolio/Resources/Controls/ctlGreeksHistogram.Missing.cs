@@ -13,6 +13,6 @@ namespace IxroLio.Portfolio.Resources.Controls
 
         internal static double GetGreekValue(galdaLio.Portfolio.PortfolioHistoryData data, int key1, int key2) => data.Theta;
 
-        internal static void ႤႭ(PortfolioViewExposureSettings settings, Color color, char key1, int key2) => settings.IncomeColor = color;
+        internal static void SetIncomeColor(PortfolioViewExposureSettings settings, Color color, char key1, int key2) => settings.IncomeColor = color;
     }
 }

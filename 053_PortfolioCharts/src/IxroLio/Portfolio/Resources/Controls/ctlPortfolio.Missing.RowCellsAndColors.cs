@@ -9,7 +9,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     {
         internal static void CreateRowCells(DevComponents.DotNetBar.SuperGrid.GridRow row, DevComponents.DotNetBar.SuperGrid.GridPanel panel, int key1, int key2) => beeUI.GenericColumnTag.CreateRowCells(row, panel);
         internal static void SetControlColor<T0>(T0 control, System.Drawing.Color color, char key1, int key2) where T0 : System.Windows.Forms.Control => control.ForeColor = color;
-        internal static bool ႳႤ<T0>(T0 name, char key1, char key2) where T0 : class => galdaLio.Portfolio.PortfolioData.ShutdownStrategy(name as string);
+        internal static bool ShutdownStrategy<T0>(T0 name, char key1, char key2) where T0 : class => galdaLio.Portfolio.PortfolioData.ShutdownStrategy(name as string);
         internal static double ႷႠ(galdaLio.Portfolio.PortfolioHedgeHistoryData data, int key1, int key2) => (key1 ^ key2) == 47 ? data.NonHedgeMarkToMarket : data.HedgeMarkToMarket;
     }
 }

@@ -13,7 +13,7 @@ namespace IxroLio.Portfolio.Resources.Controls
         internal static Color GetDefaultColor(int key1, int key2) => Color.DimGray;
         internal static Color GetLineColor(int key1, int key2) => Color.DimGray;
         internal static int GetMonth(ref DateTime date, int key1, int key2) => date.Month;
-        internal static int ႰႰ<T0>(T0 periodicity, int key1, int key2) where T0 : DataFeed.PeriodicityPair => periodicity.Interval;
+        internal static int GetInterval<T0>(T0 periodicity, int key1, int key2) where T0 : DataFeed.PeriodicityPair => periodicity.Interval;
         internal static void SetGroupByRowText<T0, T1>(T0 row, T1 text, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridGroupByRow where T1 : class => row.WatermarkText = text as string;
         internal static void FormatCurrencyForGrid(beeUI.CurrencyGridCell cell, string symbol) => cell.CurrencySymbol = symbol;
         internal static void SetChartState<T0, T1>(T1 chart, T0 state, int key1, int key2) where T0 : Nevron.Chart.WinForm.NState where T1 : Nevron.Chart.WinForm.NChartControl => chart.State = state;

@@ -12,7 +12,7 @@ namespace IxroLio.Portfolio.Resources.Forms
     // commitment, as the twin GridPartControl.RiskAlerts reads it) that the portfolio window's forms and parts call, which no file holds.
     internal static partial class FormRenameStrategy
     {
-        internal static StrategyContext Ⴜ<T0>(T0 control, int key1, int key2) where T0 : IxroLio.UI.AbstractPartControl => control.Strategy;
+        internal static StrategyContext GetStrategy<T0>(T0 control, int key1, int key2) where T0 : IxroLio.UI.AbstractPartControl => control.Strategy;
 
         internal static void SetSettingsColor<T0>(T0 settings, Color color, int key1, char key2) where T0 : PortfolioViewHistoryDataSettings
         {

@@ -12,7 +12,7 @@ namespace IxroLio.Portfolio.Resources.Forms
     {
         internal static bool IsUsable<T0>(T0 series, int key1, int key2) where T0 : Series => series.Enabled;
 
-        internal static void Ⴈ<T0>(T0 point, bool empty, char key1, int key2) where T0 : DataPoint => point.IsEmpty = empty;
+        internal static void SetIsEmpty<T0>(T0 point, bool empty, char key1, int key2) where T0 : DataPoint => point.IsEmpty = empty;
 
         internal static NScaleGridStyle ResolveScaleGrid<T0>(T0 configurator, int key1, char key2) where T0 : NScaleConfigurator => configurator.MajorGridStyle;
 

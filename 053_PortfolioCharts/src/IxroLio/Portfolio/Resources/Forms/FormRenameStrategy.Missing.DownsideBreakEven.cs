@@ -7,6 +7,6 @@ namespace IxroLio.Portfolio.Resources.Forms
     {
         internal static double GetDownsideValue<T0>(T0 strategy, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => strategy.DownsideBreakEven;
 
-        internal static DevComponents.DotNetBar.SuperGrid.SuperGridControl ႭႠ<T0>(T0 element, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement => element.SuperGrid;
+        internal static DevComponents.DotNetBar.SuperGrid.SuperGridControl GetSuperGrid<T0>(T0 element, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement => element.SuperGrid;
     }
 }

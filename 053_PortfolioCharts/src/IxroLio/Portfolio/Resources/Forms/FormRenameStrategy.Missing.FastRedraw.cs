@@ -6,7 +6,7 @@ namespace IxroLio.Portfolio.Resources.Forms
     // redraw, round robin), which no file holds: the chart's own fast redraw.
     internal static partial class FormRenameStrategy
     {
-        internal static void ႭႨ<T0>(T0 part, int key1, int key2) where T0 : AbstractPartControl
+        internal static void FastRedraw<T0>(T0 part, int key1, int key2) where T0 : AbstractPartControl
         {
             part.FastRedraw();
         }

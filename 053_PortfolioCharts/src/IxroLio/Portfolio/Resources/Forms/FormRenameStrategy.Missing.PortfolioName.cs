@@ -5,7 +5,7 @@ namespace IxroLio.Portfolio.Resources.Forms
     // control's PortfolioData.Title is read); the trailing keys are obfuscation.
     internal static partial class FormRenameStrategy
     {
-        internal static string Ⴓ<T0>(T0 portfolio, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioData
+        internal static string GetName<T0>(T0 portfolio, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioData
         {
             return portfolio.Name;
         }

@@ -66,7 +66,7 @@ namespace IxroLio.Portfolio.Resources.Forms
             return Logger.Debugger;
         }
 
-        internal static Logger ႣႳ(int unused1, int unused2)
+        internal static Logger GetDebugger(int unused1, int unused2)
         {
             return Logger.Debugger;
         }

@@ -12,6 +12,6 @@ namespace IxroLio.Portfolio.Simulation.Views
 
         internal static void SetItemTag<T0, T1>(T0 item, T1 tag, char key1, int key2) where T0 : ToolStripItem => item.Tag = tag;
 
-        internal static double ႨႰ(PortfolioHedgeHistoryData data, char key1, char key2) => data.HedgeAtNow;
+        internal static double GetHedgeAtNow(PortfolioHedgeHistoryData data, char key1, char key2) => data.HedgeAtNow;
     }
 }

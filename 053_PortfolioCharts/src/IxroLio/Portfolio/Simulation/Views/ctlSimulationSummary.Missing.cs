@@ -16,7 +16,7 @@ namespace IxroLio.Portfolio.Simulation.Views
 
         internal static Color GetMarginsColor<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewMarginsHistogramSettings => settings.BackgroundTopColor;
 
-        internal static bool ႷႷ<T0>(T0 column, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn => column.IsGroupColumn;
+        internal static bool GetIsGroupColumn<T0>(T0 column, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn => column.IsGroupColumn;
 
         internal static void SetChartFlag<T0>(T0 chart, bool value, int key1, char key2) where T0 : Nevron.Chart.WinForm.NChartControl => chart.AutoRefresh = value;
     }
