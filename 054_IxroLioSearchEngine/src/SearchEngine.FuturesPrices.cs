@@ -41,20 +41,20 @@ namespace IxroLio.Search.Engine
                 // no futures to wait for
                 if ( symbols.Count < 1 ) return true;
 
-                int start = SearchResultsUserDefinedLimits.ႣႥ( 980, 998 );
+                int start = SearchResultsUserDefinedLimits.GetTickCount( 980, 998 );
                 while ( true )
                 {
                     bool allValid = true;
                     foreach ( var s in symbols )
                     {
-                        var price = SearchResultStrategyInfo.ႠႥ<SymbolSelection>( s, 195, '\u008B' );
+                        var price = SearchResultStrategyInfo.GetCacheDataByKey<SymbolSelection>( s, 195, '\u008B' );
                         // A symbol whose price is not a Tick counts as invalid and ends the pass
                         // early, since one bad symbol is enough to keep waiting.
                         allValid &= price is Tick;
                         if ( !allValid )
                             break;
                         double d = SearchStrategyAdminParameters.ႰႣ<Tick>( (Tick)price, 577, 579 );
-                        allValid &= SearchResultsUserDefinedLimits.ႣႳ( d, 980, 921 );
+                        allValid &= SearchResultsUserDefinedLimits.IsValidPrice( d, 980, 921 );
                         if ( !allValid )
                             break;
                     }
@@ -63,7 +63,7 @@ namespace IxroLio.Search.Engine
                     // Gives up once more than 10000 elapsed units (about ten seconds) have passed
                     // since start; the symbols still lacking a valid price are then collected
                     // rather than waiting forever.
-                    if ( SearchResultsUserDefinedLimits.ႣႥ( 30, 44 ) - start > 10000 ) // 10 sec
+                    if ( SearchResultsUserDefinedLimits.GetTickCount( 30, 44 ) - start > 10000 ) // 10 sec
                     {
                         // The caller may pass null; the list is created only when the timeout is
                         // hit, so it stays null when every price became valid in time.
@@ -71,10 +71,10 @@ namespace IxroLio.Search.Engine
 
                         foreach ( var s in symbols )
                         {
-                            var price = SearchResultStrategyInfo.ႠႥ<SymbolSelection>( s, 841, '́' );
+                            var price = SearchResultStrategyInfo.GetCacheDataByKey<SymbolSelection>( s, 841, '́' );
                             if ( !(price is Tick) )
                                 invalidFutures.Add( s );
-                            else if ( !SearchResultsUserDefinedLimits.ႣႳ( SearchStrategyAdminParameters.ႰႣ<Tick>( (Tick)price, 751, 749 ), 251, 182 ) )
+                            else if ( !SearchResultsUserDefinedLimits.IsValidPrice( SearchStrategyAdminParameters.ႰႣ<Tick>( (Tick)price, 751, 749 ), 251, 182 ) )
                                 invalidFutures.Add( s );
                         }
 

@@ -8,16 +8,16 @@ namespace IxroLio.Search.Engine
     public partial class SearchResultsUserDefinedLimits
     {
         /// <summary>Milliseconds since the system started.</summary>
-        internal static int ႣႥ(int key, int check) => Environment.TickCount;
+        internal static int GetTickCount(int key, int check) => Environment.TickCount;
 
         /// <summary>A usable price: not NaN, not infinite, above zero.</summary>
-        internal static bool ႣႳ(double value, int key, int check) => calneVo.Extensions.IsValidPrice(value);
+        internal static bool IsValidPrice(double value, int key, int check) => calneVo.Extensions.IsValidPrice(value);
     }
 
     public partial class SearchResultStrategyInfo
     {
         /// <summary>The symbol's last market data (its cached tick), or null.</summary>
-        internal static object ႠႥ<T>(T symbol, int key, char check) where T : SymbolSelection => TickCache.GetCacheDataByKey(symbol.Identifier);
+        internal static object GetCacheDataByKey<T>(T symbol, int key, char check) where T : SymbolSelection => TickCache.GetCacheDataByKey(symbol.Identifier);
     }
 
     public partial class SearchStrategyAdminParameters

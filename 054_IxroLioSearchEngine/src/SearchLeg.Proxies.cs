@@ -7,6 +7,6 @@ namespace IxroLio.Search.Engine
     public partial class SearchLeg
     {
         /// <summary>The search's logger.</summary>
-        internal static Logger Ⴜ(int key, int check) => Logger.Iceberg;
+        internal static Logger GetIceberg(int key, int check) => Logger.Iceberg;
     }
 }

@@ -311,7 +311,7 @@ namespace IxroLio.Search.Engine
             catch (Exception exception)
             {
                 // Every failure is logged and reported as false; nothing is thrown to the caller.
-                SearchLeg.Ⴜ(175, 236).Fatal(exception);
+                SearchLeg.GetIceberg(175, 236).Fatal(exception);
                 return false;
             }
         }
@@ -355,7 +355,7 @@ namespace IxroLio.Search.Engine
                 outException = exception;
                 if (logErrors)
                 {
-                    SearchLeg.Ⴜ(41, 106).Error(exception);
+                    SearchLeg.GetIceberg(41, 106).Error(exception);
                 }
 
                 result = null;

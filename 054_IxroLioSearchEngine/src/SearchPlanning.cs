@@ -8,7 +8,7 @@ namespace IxroLio.Search.Engine
     public partial class SearchPlanning
     {
         /// <summary>Writes the stream as one LoadSave block to the writer.</summary>
-        internal static void Ⴃ<T0, T1>(T1 writer, T0 stream, char key, int check) where T0 : MemoryStream where T1 : BinaryWriter
+        internal static void Write<T0, T1>(T1 writer, T0 stream, char key, int check) where T0 : MemoryStream where T1 : BinaryWriter
             => LoadSave.Write(writer, stream);
     }
 }

@@ -155,7 +155,7 @@ namespace IxroLio.Search.Engine
 
 					// ---
 
-					SearchPlanning.Ⴃ<MemoryStream, BinaryWriter>(f, ms, 'ǻ', 412);
+					SearchPlanning.Write<MemoryStream, BinaryWriter>(f, ms, 'ǻ', 412);
 				}
 			}
 		}
