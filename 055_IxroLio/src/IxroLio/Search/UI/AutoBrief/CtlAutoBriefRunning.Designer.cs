@@ -55,7 +55,7 @@ namespace IxroLio.Search.UI.AutoBrief
             if (!string.IsNullOrEmpty(state))
                 lblMessage.Text = state;
 
-            string message = ControlBinder.ႨႨ(args, 563, 629);
+            string message = ControlBinder.GetUnderlyingName(args, 563, 629);
             if (!string.IsNullOrEmpty(message))
                 lblStatus.Text = message;
 

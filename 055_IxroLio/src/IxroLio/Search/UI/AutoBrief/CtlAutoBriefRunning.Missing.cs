@@ -9,7 +9,7 @@ namespace SearchPanels
     {
         // The run view shows the state (CtlPayoffResultPreview.GetRunnerState) in one label and this in the other: the
         // event's other text, the underlying being worked on.
-        internal static string ႨႨ(OnRunnerStateChangedEventArgs args, int key1, int key2) => args.UnderlyingName;
+        internal static string GetUnderlyingName(OnRunnerStateChangedEventArgs args, int key1, int key2) => args.UnderlyingName;
     }
 
     // Classes the decoders take as key types (typeof) only.
