@@ -499,7 +499,7 @@ namespace StrategyPanels
             // row must be removed only once.
             var rows = new HashSet<GridRow>();
 
-            var selectedElements = IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႰႤ(this.grid, 299, 316);
+            var selectedElements = IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetSelectedElements(this.grid, 299, 316);
 
             if (selectedElements == null)
             {

@@ -16,12 +16,12 @@ namespace IxroLio.Strategy.Resources.Forms
 {
     internal static partial class frmEnterWhatIfVolatilityMessage
     {
-        internal static void ႨႣ<T0>(T0 comboBox, int value, int key1, int key2) where T0 : ComboBoxEx
+        internal static void SetComboItem<T0>(T0 comboBox, int value, int key1, int key2) where T0 : ComboBoxEx
         {
             beeUI.ComboItem.SetComboItem(comboBox, value);
         }
 
-        internal static void ႨႳ<T0>(T0 input, DateTime value, int key1, int key2) where T0 : DateTimeInput
+        internal static void SetValue<T0>(T0 input, DateTime value, int key1, int key2) where T0 : DateTimeInput
         {
             input.Value = value;
         }

@@ -32,28 +32,28 @@ namespace StrategyPanels
                 if (StrategySummaryControl.GetSettings<StrategyContext>(Context, 451, 'ǥ') != null)
                 {
                     SecuritySelectionForm.SetChecked<CheckBoxX>(OptionCheckBox, StrategySummaryControl.GetAutoFinalize<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 780, '̪'), 'Ƽ', 504), 'Ī', 'ħ');
-                    SecurityBasketControl.SetIntegerValue<IntegerInput>(SettingsControls.IntegerInput, IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႼ<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 218, 'ü'), 595, 523), 428, 404);
+                    SecurityBasketControl.SetIntegerValue<IntegerInput>(SettingsControls.IntegerInput, IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetAutoFinalizeIntervalMinutes<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 218, 'ü'), 595, 523), 428, 404);
                     SecuritySelectionForm.SetChecked<CheckBoxX>(SettingsControls.FirstCheckBox, IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႰ<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 172, '\u008A'), 912, 'ώ'), 'Ă', 'ď');
                     SecuritySelectionForm.SetChecked<CheckBoxX>(SettingsControls.SecondCheckBox, IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႰ<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 23, '1'), 922, 'υ'), 'ϲ', 'Ͽ');
                     SecuritySelectionForm.SetChecked<CheckBoxX>(SecondaryCheckBox, IxroLio.Strategy.Properties.Resources.AvoidsStopAndReverse<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 622, 'Ɉ'), 788, 805), 'ł', 'ŏ');
                     SecuritySelectionForm.SetChecked<CheckBoxX>(SettingsControls.ThirdCheckBox, IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetSettingFlag<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 603, 'ɽ'), 'ˑ', 662), 'ͱ', 'ͼ');
-                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႣ<ComboBoxEx>(SettingsControls.ComboBox, (int)IxroLio.Strategy.Resources.Forms.frmStrategySettings.GetMarketSessionTimesMode<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 516, 'Ȣ'), 'ǖ', 'Ə'), 210, '\u0098');
+                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetComboItem<ComboBoxEx>(SettingsControls.ComboBox, (int)IxroLio.Strategy.Resources.Forms.frmStrategySettings.GetMarketSessionTimesMode<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 516, 'Ȣ'), 'ǖ', 'Ə'), 210, '\u0098');
 
                     date = IxroLio.Strategy.Controls.Views.ctlPayoff.GetCurrentTime(746, 660);
                     date = IxroLio.Strategy.Classes.ImportPosition.GetDate(ref date, 657, 749);
                     // The start input is set from today's date with 9 hours passed in. The end
                     // input below uses 17 hours, then 30 more, so both follow the same steps from
                     // the current time.
-                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႳ<DateTimeInput>(SettingsControls.DateTimeInput, PriceFilterDialog.AddHoursToDate(ref date, 9d, 235, 234), 896, 'ϟ');
+                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetValue<DateTimeInput>(SettingsControls.DateTimeInput, PriceFilterDialog.AddHoursToDate(ref date, 9d, 235, 234), 896, 'ϟ');
 
                     // The current time is read again rather than reusing the start value, because
                     // the ref calls above may have changed it.
                     date = IxroLio.Strategy.Controls.Views.ctlPayoff.GetCurrentTime(658, 748);
                     date = IxroLio.Strategy.Classes.ImportPosition.GetDate(ref date, 292, 344);
                     date = PriceFilterDialog.AddHoursToDate(ref date, 17d, 331, 330);
-                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႳ<DateTimeInput>(dateInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.ႤႠ(ref date, 30d, 295, 269), 888, '̧');
+                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetValue<DateTimeInput>(dateInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.AddMinutes(ref date, 30d, 295, 269), 888, '̧');
 
-                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႣ<ComboBoxEx>(ChainViewCombo, (int)IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.GetChainViewMode<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 384, 'Ʀ'), 899, 991), 693, '˿');
+                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetComboItem<ComboBoxEx>(ChainViewCombo, (int)IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.GetChainViewMode<StrategySettings>(StrategySummaryControl.GetSettings<StrategyContext>(Context, 384, 'Ʀ'), 899, 991), 693, '˿');
                 }
                 else
                 {
@@ -63,27 +63,27 @@ namespace StrategyPanels
                     SecuritySelectionForm.SetChecked<CheckBoxX>(SettingsControls.SecondCheckBox, true, '΅', 'Έ');
                     SecuritySelectionForm.SetChecked<CheckBoxX>(SecondaryCheckBox, false, 'Ş', 'œ');
                     SecuritySelectionForm.SetChecked<CheckBoxX>(SettingsControls.ThirdCheckBox, false, 'ƛ', 'Ɩ');
-                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႣ<ComboBoxEx>(SettingsControls.ComboBox, 1, 737, 'ʫ');
+                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetComboItem<ComboBoxEx>(SettingsControls.ComboBox, 1, 737, 'ʫ');
 
                     date = IxroLio.Strategy.Controls.Views.ctlPayoff.GetCurrentTime(856, 806);
                     date = IxroLio.Strategy.Classes.ImportPosition.GetDate(ref date, 176, 204);
-                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႳ<DateTimeInput>(SettingsControls.DateTimeInput, PriceFilterDialog.AddHoursToDate(ref date, 9d, 977, 976), 261, 'Ś');
+                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetValue<DateTimeInput>(SettingsControls.DateTimeInput, PriceFilterDialog.AddHoursToDate(ref date, 9d, 977, 976), 261, 'Ś');
 
                     date = IxroLio.Strategy.Controls.Views.ctlPayoff.GetCurrentTime(351, 289);
                     date = IxroLio.Strategy.Classes.ImportPosition.GetDate(ref date, 611, 543);
                     date = PriceFilterDialog.AddHoursToDate(ref date, 17d, 661, 660);
-                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႳ<DateTimeInput>(dateInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.ႤႠ(ref date, 30d, 335, 357), 973, 'Β');
+                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetValue<DateTimeInput>(dateInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.AddMinutes(ref date, 30d, 335, 357), 973, 'Β');
 
-                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႣ<ComboBoxEx>(ChainViewCombo, 1, 738, 'ʨ');
+                    IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetComboItem<ComboBoxEx>(ChainViewCombo, 1, 738, 'ʨ');
                 }
 
                 // The account combo and its label are usable only when the underlying has a data
                 // feed.
-                if (IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(Context, 'Ų', 'ď') != null
-                    && IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetDataFeed<Security>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(Context, 'ɺ', 'ȇ'), 344, 272) != null)
+                if (IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(Context, 'Ų', 'ď') != null
+                    && IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetDataFeed<Security>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(Context, 'ɺ', 'ȇ'), 344, 272) != null)
                 {
                     int maxWidth = IxroLio.Strategy.Forms.Settings.frmStrategySettings.GetDropDownWidth<System.Windows.Forms.ComboBox>(ChainCombo, 492, 'Ɓ');
-                    dataFeed = IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetDataFeed<Security>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(Context, 'ʀ', '˽'), 46, 102);
+                    dataFeed = IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetDataFeed<Security>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(Context, 'ʀ', '˽'), 46, 102);
 
                     // If the feed returns something other than a List, this is null. No accounts
                     // are listed or selected, but the combo is still enabled.
@@ -183,19 +183,19 @@ namespace StrategyPanels
                 SecuritySelectionForm.SetChecked<CheckBoxX>(SettingsControls.SecondCheckBox, true, 'ɲ', 'ɿ');
                 SecuritySelectionForm.SetChecked<CheckBoxX>(SecondaryCheckBox, false, 'Ÿ', 'ŵ');
                 SecuritySelectionForm.SetChecked<CheckBoxX>(SettingsControls.ThirdCheckBox, false, '»', '¶');
-                IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႣ<ComboBoxEx>(SessionCombo, 3, 297, 'ţ');
-                IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႣ<ComboBoxEx>(SettingsControls.ComboBox, 1, 909, 'χ');
+                IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetComboItem<ComboBoxEx>(SessionCombo, 3, 297, 'ţ');
+                IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetComboItem<ComboBoxEx>(SettingsControls.ComboBox, 1, 909, 'χ');
 
                 date = IxroLio.Strategy.Controls.Views.ctlPayoff.GetCurrentTime(540, 610);
                 date = IxroLio.Strategy.Classes.ImportPosition.GetDate(ref date, 164, 216);
-                IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႳ<DateTimeInput>(SettingsControls.DateTimeInput, PriceFilterDialog.AddHoursToDate(ref date, 9d, 245, 244), 348, 'ă');
+                IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetValue<DateTimeInput>(SettingsControls.DateTimeInput, PriceFilterDialog.AddHoursToDate(ref date, 9d, 245, 244), 348, 'ă');
 
                 date = IxroLio.Strategy.Controls.Views.ctlPayoff.GetCurrentTime(887, 777);
                 date = IxroLio.Strategy.Classes.ImportPosition.GetDate(ref date, 897, 1021);
                 date = PriceFilterDialog.AddHoursToDate(ref date, 17d, 957, 956);
-                IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႳ<DateTimeInput>(dateInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.ႤႠ(ref date, 30d, 615, 589), 307, 'Ŭ');
+                IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetValue<DateTimeInput>(dateInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.AddMinutes(ref date, 30d, 615, 589), 307, 'Ŭ');
 
-                IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႣ<ComboBoxEx>(ChainViewCombo, 1, 718, 'ʄ');
+                IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetComboItem<ComboBoxEx>(ChainViewCombo, 1, 718, 'ʄ');
             }
 
             // Runs only after every checkbox has its final value, so the controls that depend on

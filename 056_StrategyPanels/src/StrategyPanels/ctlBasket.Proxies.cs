@@ -160,7 +160,7 @@ namespace IxroLio.Strategy.Controls.Basket
             return comparison.HasDetachedChain;
         }
 
-        internal static void ႷႨ<T0>(T0 control, AccessibleRole role, char key1, int key2) where T0 : Control
+        internal static void SetAccessibleRole<T0>(T0 control, AccessibleRole role, char key1, int key2) where T0 : Control
         {
             control.AccessibleRole = role;
         }

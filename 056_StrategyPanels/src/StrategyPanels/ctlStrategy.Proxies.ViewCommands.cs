@@ -63,7 +63,7 @@ namespace IxroLio.Strategy.Resources.Forms
             return strategy.MainUnderlying;
         }
 
-        internal static Underlying ႠႤ(StrategyContext strategy, char key1, char key2)
+        internal static Underlying GetMainUnderlying(StrategyContext strategy, char key1, char key2)
         {
             return strategy.MainUnderlying;
         }

@@ -64,7 +64,7 @@ namespace IxroLio.Strategy.Resources
         }
 
         // BasketWarningForm's designer names its controls with it, after ApplyResources, as designers do.
-        internal static void ႰႥ<T0, T1>(T1 control, T0 name, int key1, int key2) where T0 : class where T1 : Control
+        internal static void SetName<T0, T1>(T1 control, T0 name, int key1, int key2) where T0 : class where T1 : Control
         {
             control.Name = name as string;
         }

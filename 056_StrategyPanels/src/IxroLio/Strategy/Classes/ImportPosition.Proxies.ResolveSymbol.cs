@@ -18,7 +18,7 @@ namespace IxroLio.Strategy.Classes
             return double.IsNaN(value);
         }
 
-        internal static void Ⴀ<T0, T1, T2>(T2 resources, T1 control, T0 name, int key1, char key2) where T0 : class where T1 : class where T2 : ComponentResourceManager
+        internal static void ApplyResources<T0, T1, T2>(T2 resources, T1 control, T0 name, int key1, char key2) where T0 : class where T1 : class where T2 : ComponentResourceManager
         {
             resources.ApplyResources(control, name as string);
         }

@@ -251,17 +251,17 @@ namespace IxroLio.Strategy.Controls
       internal void ScheduleVolatilityUpdate()
       {
         List<double> volatilityList = new List<double>();
-        if(StrategySettingsPanel.IsPriceValid(StrategySettingsControl.UnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(owner.strategy, '˾', 'ʃ'), 392, 413), '˴', 715))
+        if(StrategySettingsPanel.IsPriceValid(StrategySettingsControl.UnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(owner.strategy, '˾', 'ʃ'), 392, 413), '˴', 715))
         {
-          volatilityList.Add(StrategySettingsControl.UnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(owner.strategy, 'ž', 'ă'), 169, 188));
+          volatilityList.Add(StrategySettingsControl.UnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(owner.strategy, 'ž', 'ă'), 169, 188));
         }
-        if(StrategySettingsPanel.IsPriceValid(Resources.Forms.frmPendingOrdersWarning.GetHistoricalVolatility30<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(owner.strategy, 'Ĝ', 'š'), 794, 'Ϳ'), 'Ù', 230))
+        if(StrategySettingsPanel.IsPriceValid(Resources.Forms.frmPendingOrdersWarning.GetHistoricalVolatility30<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(owner.strategy, 'Ĝ', 'š'), 794, 'Ϳ'), 'Ù', 230))
         {
-          volatilityList.Add(Resources.Forms.frmPendingOrdersWarning.GetHistoricalVolatility30<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(owner.strategy, 'ǈ', 'Ƶ'), 823, '\u0352'));
+          volatilityList.Add(Resources.Forms.frmPendingOrdersWarning.GetHistoricalVolatility30<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(owner.strategy, 'ǈ', 'Ƶ'), 823, '\u0352'));
         }
         // Validity is checked on one measure, but the value added is HistoricalVolatility200 of
         // the user-defined main underlying.
-        if(FuturesOptionsWarningForm.GetUnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(owner.strategy, '¸', 'Å'), 591, 547).IsValidPrice())
+        if(FuturesOptionsWarningForm.GetUnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(owner.strategy, '¸', 'Å'), 591, 547).IsValidPrice())
         {
           volatilityList.Add(owner.strategy.UserDefinedMainUnderlying.HistoricalVolatility200);
         }
@@ -294,15 +294,15 @@ namespace IxroLio.Strategy.Controls
       internal void ScheduleOptionVolatility()
       {
         List<double> volatilityList = new List<double>();
-        if(StrategySettingsPanel.IsPriceValid(StrategySettingsControl.UnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(owner.strategy, 'Õ', '¨'), 572, 553), 'Ŋ', 373))
+        if(StrategySettingsPanel.IsPriceValid(StrategySettingsControl.UnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(owner.strategy, 'Õ', '¨'), 572, 553), 'Ŋ', 373))
         {
-          volatilityList.Add(StrategySettingsControl.UnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(owner.strategy, '\n', 'w'), 406, 387));
+          volatilityList.Add(StrategySettingsControl.UnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(owner.strategy, '\n', 'w'), 406, 387));
         }
-        if(StrategySettingsPanel.IsPriceValid(Resources.Forms.frmPendingOrdersWarning.GetHistoricalVolatility30<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(owner.strategy, 'ǿ', 'Ƃ'), 760, 'ʝ'), 'Ĳ', 269))
+        if(StrategySettingsPanel.IsPriceValid(Resources.Forms.frmPendingOrdersWarning.GetHistoricalVolatility30<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(owner.strategy, 'ǿ', 'Ƃ'), 760, 'ʝ'), 'Ĳ', 269))
         {
-          volatilityList.Add(Resources.Forms.frmPendingOrdersWarning.GetHistoricalVolatility30<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(owner.strategy, 'Ŷ', 'ċ'), 467, 'ƶ'));
+          volatilityList.Add(Resources.Forms.frmPendingOrdersWarning.GetHistoricalVolatility30<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(owner.strategy, 'Ŷ', 'ċ'), 467, 'ƶ'));
         }
-        if(FuturesOptionsWarningForm.GetUnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(owner.strategy, 'Ǐ', 'Ʋ'), 804, 840).IsValidPrice())
+        if(FuturesOptionsWarningForm.GetUnderlyingVolatility<Underlying>(Resources.Forms.frmEnterWhatIfVolatilityMessage.GetMainUnderlying(owner.strategy, 'Ǐ', 'Ʋ'), 804, 840).IsValidPrice())
         {
           volatilityList.Add(owner.strategy.UserDefinedMainUnderlying.HistoricalVolatility200);
         }

@@ -34,7 +34,7 @@ namespace IxroLio.Strategy.Controls.Views
             component.Dispose();
         }
 
-        internal static void ႥႰ<T0>(T0 combo, DrawMode mode, int key1, int key2) where T0 : ComboBox
+        internal static void SetDrawMode<T0>(T0 combo, DrawMode mode, int key1, int key2) where T0 : ComboBox
         {
             combo.DrawMode = mode;
         }

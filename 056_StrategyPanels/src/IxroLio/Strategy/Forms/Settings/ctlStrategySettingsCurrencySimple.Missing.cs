@@ -11,7 +11,7 @@ namespace IxroLio.Strategy.Forms.Settings
 {
     partial class ctlStrategySettingsCurrencySimple
     {
-        internal static DateTime ႤႠ(ref DateTime date, double minutes, int key1, int key2)
+        internal static DateTime AddMinutes(ref DateTime date, double minutes, int key1, int key2)
         {
             return date.AddMinutes(minutes);
         }

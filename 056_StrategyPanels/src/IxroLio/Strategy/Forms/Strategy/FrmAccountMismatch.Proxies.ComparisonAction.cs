@@ -88,7 +88,7 @@ namespace IxroLio.Strategy.Forms.Strategy
             return list.Editing;
         }
 
-        internal static void ႤႭ<T0>(T0 picture, bool value, char key1, int key2) where T0 : PictureBox
+        internal static void SetTabStop<T0>(T0 picture, bool value, char key1, int key2) where T0 : PictureBox
         {
             picture.TabStop = value;
         }

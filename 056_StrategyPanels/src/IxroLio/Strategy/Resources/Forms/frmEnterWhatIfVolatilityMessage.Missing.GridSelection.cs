@@ -10,12 +10,12 @@ namespace IxroLio.Strategy.Resources.Forms
 {
     partial class frmEnterWhatIfVolatilityMessage
     {
-        internal static DevComponents.DotNetBar.SuperGrid.SelectedElementCollection ႰႤ<T0>(T0 grid, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl
+        internal static DevComponents.DotNetBar.SuperGrid.SelectedElementCollection GetSelectedElements<T0>(T0 grid, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl
         {
             return grid.GetSelectedElements();
         }
 
-        internal static int ႠႼ<T0>(T0 settings, int key1, int key2) where T0 : StrategySettings
+        internal static int GetAutoFinalizeIntervalMinutes<T0>(T0 settings, int key1, int key2) where T0 : StrategySettings
         {
             return settings.AutoFinalizeIntervalMinutes;
         }
