@@ -39,25 +39,25 @@ namespace StrategyWorkspace {
 
 			ctlStrategyEvolutionSegment.AddControlToLayout<Control, TableLayoutControlCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetLayoutControls<TableLayoutPanel>(layoutPanel, 798, '̱'), controlSet.Ⴀ, 0, 1, 'Ί', 903);
 			ResourceHelpers.ApplyDock<Control>(layoutPanel, DockStyle.Fill, 412, 426);
-			ChartHelper.ႨႠ<Control>(layoutPanel, new Point(0, 0), 835, 807);
+			ChartHelper.SetLocation<Control>(layoutPanel, new Point(0, 0), 835, 807);
 
 			ResourceHelpers.ApplyControlText<Control, string>(layoutPanel, ResourceHelpers.DecodeString(8, 13, 883302338), 'ʴ', '˱');
 
 			ResourceHelpers.ApplyTableLayoutCounts<TableLayoutPanel>(layoutPanel, 3, 68, 'm');
-			ChartHelper.ႷႳ<RowStyle, TableLayoutRowStyleCollection>(ResourceHelpers.GetRowStyles<TableLayoutPanel>(layoutPanel, 47, 'e'), new RowStyle(SizeType.Percent, 50F), '̳', 856);
-			ChartHelper.ႷႳ<RowStyle, TableLayoutRowStyleCollection>(ResourceHelpers.GetRowStyles<TableLayoutPanel>(layoutPanel, 75, '\u0001'), new RowStyle(SizeType.Absolute, 50F), 'Q', 58);
-			ChartHelper.ႷႳ<RowStyle, TableLayoutRowStyleCollection>(ResourceHelpers.GetRowStyles<TableLayoutPanel>(layoutPanel, 964, 'Ύ'), new RowStyle(SizeType.Percent, 50F), 'ϔ', 959);
+			ChartHelper.Add<RowStyle, TableLayoutRowStyleCollection>(ResourceHelpers.GetRowStyles<TableLayoutPanel>(layoutPanel, 47, 'e'), new RowStyle(SizeType.Percent, 50F), '̳', 856);
+			ChartHelper.Add<RowStyle, TableLayoutRowStyleCollection>(ResourceHelpers.GetRowStyles<TableLayoutPanel>(layoutPanel, 75, '\u0001'), new RowStyle(SizeType.Absolute, 50F), 'Q', 58);
+			ChartHelper.Add<RowStyle, TableLayoutRowStyleCollection>(ResourceHelpers.GetRowStyles<TableLayoutPanel>(layoutPanel, 964, 'Ύ'), new RowStyle(SizeType.Percent, 50F), 'ϔ', 959);
 
-			ChartHelper.ႨႰ<Control>(layoutPanel, new Size(917, 473), 505, 'ƚ');
+			ChartHelper.SetSize<Control>(layoutPanel, new Size(917, 473), 505, 'ƚ');
 			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetControlLayout<Control>(layoutPanel, 0, 234, 140);
 
 			frmStrategyEvolution.ApplyControlFlags<Control>(controlSet.Ⴀ, true, 530, 530);
 			ResourceHelpers.ApplyDock<Control>(controlSet.Ⴀ, DockStyle.Fill, 646, 688);
-			ctlStrategyEvolutionSegment.ChartPropertyHelper.ႨႠ<Control, Font>(controlSet.Ⴀ, new Font(ResourceHelpers.DecodeString(8, 0, 883300686), 26.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0))), 'ā', 'Ķ');
+			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetFont<Control, Font>(controlSet.Ⴀ, new Font(ResourceHelpers.DecodeString(8, 0, 883300686), 26.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0))), 'ā', 'Ķ');
 			ChartHelper.ႨႳ<Control>(controlSet.Ⴀ, frmStrategyEvolution.PickColor('ƈ', 'ǣ'), 645, 727);
-			ChartHelper.ႨႠ<Control>(controlSet.Ⴀ, new Point(3, 211), 423, 451);
+			ChartHelper.SetLocation<Control>(controlSet.Ⴀ, new Point(3, 211), 423, 451);
 			ResourceHelpers.ApplyControlText<Control, string>(controlSet.Ⴀ, ResourceHelpers.DecodeString(3, 4, 883302378), 'ǿ', 'ƺ');
-			ChartHelper.ႨႰ<Control>(controlSet.Ⴀ, new Size(911, 50), 1017, 'Κ');
+			ChartHelper.SetSize<Control>(controlSet.Ⴀ, new Size(911, 50), 1017, 'Κ');
 			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetControlLayout<Control>(controlSet.Ⴀ, 0, 225, 135);
 			ResourceHelpers.ApplyControlText<Control, string>(controlSet.Ⴀ, ResourceHelpers.DecodeString(7, 15, 883302252), 'ȡ', 'ɥ');
 
@@ -66,9 +66,9 @@ namespace StrategyWorkspace {
 			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetPanelColorScheme<PanelEx>(controlSet.Ⴍ, eDotNetBarStyle.StyleManagerControlled, 'o', 26);
 			ChartHelper.ႷႣ<PanelEx>(controlSet.Ⴍ, Color.Empty, 509, 483);
 			ResourceHelpers.ApplyDock<Control>(controlSet.Ⴍ, DockStyle.Fill, 88, 110);
-			ChartHelper.ႨႠ<Control>(controlSet.Ⴍ, new Point(0, 0), 375, 275);
+			ChartHelper.SetLocation<Control>(controlSet.Ⴍ, new Point(0, 0), 375, 275);
 			ResourceHelpers.ApplyControlText<Control, string>(controlSet.Ⴍ, ResourceHelpers.DecodeString(4, 11, 883302367), 'φ', '\u0383');
-			ChartHelper.ႨႰ<Control>(controlSet.Ⴍ, new Size(917, 473), 127, '\u001C');
+			ChartHelper.SetSize<Control>(controlSet.Ⴍ, new Size(917, 473), 127, '\u001C');
 
 			frmStrategyEvolution.SetItemAlignment<ItemStyle>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetPanelItemStyle<PanelEx>(controlSet.Ⴍ, 'r', 30), StringAlignment.Center, 346, 268);
 			ctlStrategyEvolutionSegment.SetColorSchemePart<ColorEx>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetItemColor<ItemStyle>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetPanelItemStyle<PanelEx>(controlSet.Ⴍ, 'ȝ', 625), 'ʿ', 'ʦ'), eColorSchemePart.PanelBackground, 742, 660);
@@ -81,13 +81,13 @@ namespace StrategyWorkspace {
 			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetControlLayout<Control>(controlSet.Ⴍ, 1, 343, 305);
 			ChartHelper.ႷႣ<PanelEx>(controlSet.Ⴃ, Color.Empty, 424, 437);
 			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetPanelColorScheme<PanelEx>(controlSet.Ⴃ, eDotNetBarStyle.StyleManagerControlled, 'a', 20);
-			ChartHelper.Ⴄ<Control>(controlSet.Ⴃ, 'ŭ', 336).Add(layoutPanel);
+			ChartHelper.GetControls<Control>(controlSet.Ⴃ, 'ŭ', 336).Add(layoutPanel);
 
 			ChartHelper.ႷႣ<PanelEx>(controlSet.Ⴃ, Color.Empty, 963, 989);
 			ResourceHelpers.ApplyDock<Control>(controlSet.Ⴃ, DockStyle.Fill, 751, 729);
-			ChartHelper.ႨႠ<Control>(controlSet.Ⴃ, new Point(0, 0), 64, 36);
+			ChartHelper.SetLocation<Control>(controlSet.Ⴃ, new Point(0, 0), 64, 36);
 			ResourceHelpers.ApplyControlText<Control, string>(controlSet.Ⴃ, ResourceHelpers.DecodeString(2, 1, 883302356), '̐', '͕');
-			ChartHelper.ႨႰ<Control>(controlSet.Ⴃ, new Size(917, 473), 474, 'ƹ');
+			ChartHelper.SetSize<Control>(controlSet.Ⴃ, new Size(917, 473), 474, 'ƹ');
 
 			frmStrategyEvolution.SetItemAlignment<ItemStyle>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetPanelItemStyle<PanelEx>(controlSet.Ⴃ, 'Ϭ', 896), StringAlignment.Center, 1014, 928);
 			ctlStrategyEvolutionSegment.SetColorSchemePart<ColorEx>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetItemColor<ItemStyle>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetPanelItemStyle<PanelEx>(controlSet.Ⴃ, 'f', 10), 'ɉ', 'ɐ'), eColorSchemePart.PanelBackground, 629, 519);
@@ -100,15 +100,15 @@ namespace StrategyWorkspace {
 			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetControlLayout<Control>(controlSet.Ⴃ, 0, 483, 389);
 			frmStrategyEvolution.ApplyControlFlags<Control>(controlSet.Ⴃ, false, 842, 843);
 
-			ChartHelper.ႠႠ<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 839, 795), eShortcut.F1, 'Υ', 978);
-			ChartHelper.ႠႠ<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 14, 82), eShortcut.CtrlC, 'ǁ', 438);
-			ChartHelper.ႠႠ<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 586, 534), eShortcut.CtrlA, 'Å', 178);
-			ChartHelper.ႠႠ<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 261, 345), eShortcut.CtrlV, 'Ͽ', 904);
-			ChartHelper.ႠႠ<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 371, 303), eShortcut.CtrlX, 'o', 24);
-			ChartHelper.ႠႠ<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 310, 362), eShortcut.CtrlZ, '\u009F', 232);
-			ChartHelper.ႠႠ<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 698, 742), eShortcut.CtrlY, '|', 11);
-			ChartHelper.ႠႠ<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 98, 62), eShortcut.Del, 'Ν', 1002);
-			ChartHelper.ႠႠ<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 189, 225), eShortcut.Ins, '˿', 648);
+			ChartHelper.Add<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 839, 795), eShortcut.F1, 'Υ', 978);
+			ChartHelper.Add<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 14, 82), eShortcut.CtrlC, 'ǁ', 438);
+			ChartHelper.Add<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 586, 534), eShortcut.CtrlA, 'Å', 178);
+			ChartHelper.Add<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 261, 345), eShortcut.CtrlV, 'Ͽ', 904);
+			ChartHelper.Add<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 371, 303), eShortcut.CtrlX, 'o', 24);
+			ChartHelper.Add<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 310, 362), eShortcut.CtrlZ, '\u009F', 232);
+			ChartHelper.Add<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 698, 742), eShortcut.CtrlY, '|', 11);
+			ChartHelper.Add<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 98, 62), eShortcut.Del, 'Ν', 1002);
+			ChartHelper.Add<ShortcutsCollection>(ctlStrategyEvolutionSegment.ChartPropertyHelper.GetShortcuts<DotNetBarManager>(controlSet.Ⴈ, 189, 225), eShortcut.Ins, '˿', 648);
 
 			ctlStrategyEvolutionSegment.AssignDockSites<DockSite, DotNetBarManager>(controlSet.Ⴈ, controlSet.Ⴐ, 200, '±');
 			ChartHelper.ႠႭ<DotNetBarManager>(controlSet.Ⴈ, false, '̯', 850);
@@ -129,21 +129,21 @@ namespace StrategyWorkspace {
 			ResourceHelpers.ApplyAccessibleRole<Control>(controlSet.Ⴐ, AccessibleRole.Window, 878, '̥');
 			ResourceHelpers.ApplyDock<Control>(controlSet.Ⴐ, DockStyle.Bottom, 276, 290);
 			ctlStrategyEvolutionSegment.AssignDocumentDockContainer<DocumentDockContainer, DockSite>(controlSet.Ⴐ, new DocumentDockContainer(), 551, 'Ȗ');
-			ChartHelper.ႨႠ<Control>(controlSet.Ⴐ, new Point(0, 473), 254, 154);
+			ChartHelper.SetLocation<Control>(controlSet.Ⴐ, new Point(0, 473), 254, 154);
 			ResourceHelpers.ApplyControlText<Control, string>(controlSet.Ⴐ, ResourceHelpers.DecodeString(2, 10, 883302390), '̱', '\u0374'); // key U+0374 (text tools fold it into U+02B9): ApplyControlText acts only on its pair
-			ChartHelper.ႨႰ<Control>(controlSet.Ⴐ, new Size(917, 0), 482, 'Ɓ');
+			ChartHelper.SetSize<Control>(controlSet.Ⴐ, new Size(917, 0), 482, 'Ɓ');
 			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetControlLayout<Control>(controlSet.Ⴐ, 10, 152, 254);
 			frmStrategyEvolution.ApplyControlFlags<Control>(controlSet.Ⴐ, false, 518, 516);
 
 			ResourceHelpers.ApplyAccessibleRole<Control>(fillDockSite, AccessibleRole.Window, 1022, 'ε');
 
-			ChartHelper.Ⴄ<Control>(fillDockSite, 'Ȳ', 527).Add(snapshotsBar);
+			ChartHelper.GetControls<Control>(fillDockSite, 'Ȳ', 527).Add(snapshotsBar);
 
 			ResourceHelpers.ApplyDock<Control>(fillDockSite, DockStyle.Fill, 637, 587);
 			ctlStrategyEvolutionSegment.AssignDocumentDockContainer<DocumentDockContainer, DockSite>(fillDockSite, new DocumentDockContainer(new DocumentBaseContainer[] { new DocumentBarContainer(snapshotsBar, 917, 473) }, eOrientation.Horizontal), 919, 'Φ');
-			ChartHelper.ႨႠ<Control>(fillDockSite, new Point(0, 0), 1016, 924);
+			ChartHelper.SetLocation<Control>(fillDockSite, new Point(0, 0), 1016, 924);
 			ResourceHelpers.ApplyControlText<Control, string>(fillDockSite, ResourceHelpers.DecodeString(2, 9, 883301397), 'ǎ', 'Ƌ');
-			ChartHelper.ႨႰ<Control>(fillDockSite, new Size(917, 473), 247, '\u0094');
+			ChartHelper.SetSize<Control>(fillDockSite, new Size(917, 473), 247, '\u0094');
 			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetControlLayout<Control>(fillDockSite, 15, 366, 264);
 			frmStrategyEvolution.ApplyControlFlags<Control>(fillDockSite, false, 604, 606);
 
@@ -161,11 +161,11 @@ namespace StrategyWorkspace {
 			ResourceHelpers.ApplyBarFlags<Bar>(snapshotsBar, false, '1', 179);
 			frmStrategyEvolution.SetDockTabAlignment<Bar>(snapshotsBar, eTabStripAlignment.Top, 234, '\u0083');
 			ResourceHelpers.ApplyDoubleClickBehavior<Bar>(snapshotsBar, eDoubleClickBarBehavior.Always, 305, 'Ĥ');
-			ctlStrategyEvolutionSegment.ChartPropertyHelper.ႨႠ<Control, Font>(snapshotsBar, new Font(ResourceHelpers.DecodeString(8, 8, 883300686), 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))), 'M', 'z');
+			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetFont<Control, Font>(snapshotsBar, new Font(ResourceHelpers.DecodeString(8, 8, 883300686), 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))), 'M', 'z');
 			ResourceHelpers.ApplyBarFlags<Bar>(snapshotsBar, false, 'é', 98);
 			ResourceHelpers.ApplyLayoutType<Bar>(snapshotsBar, eLayoutType.DockContainer, 798, '̵');
 			ResourceHelpers.ApplyBarLocation<Bar>(snapshotsBar, new Point(0, 0), '˺', '˱');
-			ChartHelper.ႠႰ<Bar, string>(snapshotsBar, ResourceHelpers.DecodeString(4, 15, 883302378), 597, 636);
+			ChartHelper.SetName<Bar, string>(snapshotsBar, ResourceHelpers.DecodeString(4, 15, 883302378), 597, 636);
 
 			ctlStrategyEvolutionSegment.SetBarSize<Bar>(snapshotsBar, new Size(917, 473), 'Υ', 896);
 			snapshotsBar.Stretch = true;

@@ -68,7 +68,7 @@ namespace StrategyWorkspace {
 
 			if(control != null) {
 				ResourceHelpers.ApplyDock<Control>(control, DockStyle.Fill, 226, 212);
-				ChartHelper.Ⴄ<Control>(p, 'υ', 1016).Add(control);
+				ChartHelper.GetControls<Control>(p, 'υ', 1016).Add(control);
 			}
 
 			// create the dock container item pane
@@ -102,7 +102,7 @@ namespace StrategyWorkspace {
 			PanelDockContainer panel = ctlStrategyEvolutionSegment.GetDockContainerControl<DockContainerItem>(item, 906, 'ϰ') as PanelDockContainer;
 			if(panel == null) return null;
 			// The segment is the first child of the panel; a panel with no children yields null.
-			return ChartHelper.ႠႨ<ArrangedElementCollection>(ChartHelper.Ⴄ<Control>(panel, 'û', 198), '̏', '͟') >= 1 ? panel.Controls[0] : null;
+			return ChartHelper.GetCount<ArrangedElementCollection>(ChartHelper.GetControls<Control>(panel, 'û', 198), '̏', '͟') >= 1 ? panel.Controls[0] : null;
 		}
 
 		private void OnActiveDockContainerChanged(object s, ActiveDockContainerChangedEventArgs e) {

@@ -47,11 +47,11 @@ namespace StrategyWorkspace {
 				manager.SuspendLayout = value;
 		}
 
-		internal static Control.ControlCollection Ⴄ<T0>(T0 control, char key1, int key2) where T0 : Control {
+		internal static Control.ControlCollection GetControls<T0>(T0 control, char key1, int key2) where T0 : Control {
 			return control.Controls;
 		}
 
-		internal static int ႠႨ<T0>(T0 collection, char key1, char key2) where T0 : ArrangedElementCollection {
+		internal static int GetCount<T0>(T0 collection, char key1, char key2) where T0 : ArrangedElementCollection {
 			return collection.Count;
 		}
 
@@ -63,15 +63,15 @@ namespace StrategyWorkspace {
 				control.BackColor = color;
 		}
 
-		internal static void ႨႠ<T0>(T0 control, Point location, int key1, int key2) where T0 : Control {
+		internal static void SetLocation<T0>(T0 control, Point location, int key1, int key2) where T0 : Control {
 			control.Location = location;
 		}
 
-		internal static void ႨႰ<T0>(T0 control, Size size, int key1, char key2) where T0 : Control {
+		internal static void SetSize<T0>(T0 control, Size size, int key1, char key2) where T0 : Control {
 			control.Size = size;
 		}
 
-		internal static int ႷႳ<T0, T1>(T1 styles, T0 style, char key1, int key2) where T0 : RowStyle where T1 : TableLayoutRowStyleCollection {
+		internal static int Add<T0, T1>(T1 styles, T0 style, char key1, int key2) where T0 : RowStyle where T1 : TableLayoutRowStyleCollection {
 			return styles.Add(style);
 		}
 
@@ -83,11 +83,11 @@ namespace StrategyWorkspace {
 				panel.CanvasColor = color;
 		}
 
-		internal static void ႠႠ<T0>(T0 shortcuts, eShortcut shortcut, char key1, int key2) where T0 : ShortcutsCollection {
+		internal static void Add<T0>(T0 shortcuts, eShortcut shortcut, char key1, int key2) where T0 : ShortcutsCollection {
 			shortcuts.Add(shortcut);
 		}
 
-		internal static void ႠႰ<T0, T1>(T0 bar, T1 name, int key1, int key2) where T0 : Bar where T1 : class {
+		internal static void SetName<T0, T1>(T0 bar, T1 name, int key1, int key2) where T0 : Bar where T1 : class {
 			bar.Name = name as string;
 		}
 
@@ -98,7 +98,7 @@ namespace StrategyWorkspace {
 		internal static void Ⴀ(ref Message m, int key1, int key2) {
 		}
 
-		internal static bool ႷႼ(HandleRef hwnd, uint message, IntPtr wParam, IntPtr lParam, char key1, int key2) {
+		internal static bool PostMessage(HandleRef hwnd, uint message, IntPtr wParam, IntPtr lParam, char key1, int key2) {
 			return UIExtensions.PostMessage(hwnd, message, wParam, lParam);
 		}
 	}

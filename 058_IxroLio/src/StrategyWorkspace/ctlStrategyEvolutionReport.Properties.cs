@@ -16,7 +16,7 @@ namespace StrategyWorkspace {
 			set {
 				// Does not reload directly; it posts a window message to the control's handle.
 				periodicity = value;
-				ChartHelper.ႷႼ(HWND, 11025u, IntPtr.Zero, IntPtr.Zero, 'G', 53);
+				ChartHelper.PostMessage(HWND, 11025u, IntPtr.Zero, IntPtr.Zero, 'G', 53);
 			}
 		}
 

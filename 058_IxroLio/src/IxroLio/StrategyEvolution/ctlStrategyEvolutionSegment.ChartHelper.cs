@@ -134,7 +134,7 @@ namespace IxroLio.StrategyEvolution
                 control.TabIndex = tabIndex;
             }
 
-            internal static void ႨႠ<T0, T1>(T0 control, T1 font, char key1, char key2) where T0 : Control where T1 : class
+            internal static void SetFont<T0, T1>(T0 control, T1 font, char key1, char key2) where T0 : Control where T1 : class
             {
                 control.Font = font as Font;
             }
