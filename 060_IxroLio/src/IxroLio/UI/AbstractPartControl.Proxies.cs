@@ -4,7 +4,7 @@ namespace IxroLio.UI
 {
     public partial class AbstractPartControl
     {
-        internal static TableLayoutControlCollection ႳႳ<T0>(T0 panel, char key1, int key2) where T0 : TableLayoutPanel
+        internal static TableLayoutControlCollection GetControls<T0>(T0 panel, char key1, int key2) where T0 : TableLayoutPanel
         {
             return panel.Controls;
         }

@@ -8,7 +8,7 @@ namespace IxroLio.UI
             return "";
         }
 
-        internal static void ႥႳ<T0>(T0 input, DevComponents.Editors.eTriggerType trigger, int key1, int key2) where T0 : DevComponents.Editors.NumericInputBase
+        internal static void SetValueChangedTrigger<T0>(T0 input, DevComponents.Editors.eTriggerType trigger, int key1, int key2) where T0 : DevComponents.Editors.NumericInputBase
         {
             input.ValueChangedTrigger = trigger;
         }

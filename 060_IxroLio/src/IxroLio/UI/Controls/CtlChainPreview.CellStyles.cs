@@ -105,13 +105,13 @@ namespace IxroLio.UI.Controls
             if (updateCall)
             {
                 // The call side uses Column3 and the put side uses Column7.
-                PriceGridCell callCell = TShortPutExercisePosition.ႤႤ<GridRow, beeSuperGrid, object>(superGrid, row, ColumnKey.Column3, 831, 780) as PriceGridCell;
+                PriceGridCell callCell = TShortPutExercisePosition.GetCell<GridRow, beeSuperGrid, object>(superGrid, row, ColumnKey.Column3, 831, 780) as PriceGridCell;
                 if (callCell != null)
                     callCell.EnableHighlight = highlight;
             }
             if (updatePut)
             {
-                PriceGridCell putCell = TShortPutExercisePosition.ႤႤ<GridRow, beeSuperGrid, object>(superGrid, row, ColumnKey.Column7, 51, 0) as PriceGridCell;
+                PriceGridCell putCell = TShortPutExercisePosition.GetCell<GridRow, beeSuperGrid, object>(superGrid, row, ColumnKey.Column7, 51, 0) as PriceGridCell;
                 if (putCell != null)
                     putCell.EnableHighlight = highlight;
             }

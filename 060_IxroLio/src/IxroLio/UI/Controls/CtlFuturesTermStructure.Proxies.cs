@@ -17,7 +17,7 @@ namespace IxroLio.UI.Controls
         {
         }
 
-        internal static void ႨႠ<T0, T1>(T0 style, T1 name, int key1, char key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        internal static void SetClass<T0, T1>(T0 style, T1 name, int key1, char key2) where T0 : DevComponents.DotNetBar.ElementStyle
         {
             style.Class = name as string;
         }

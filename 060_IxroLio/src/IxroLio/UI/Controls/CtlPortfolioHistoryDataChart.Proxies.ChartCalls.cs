@@ -154,7 +154,7 @@ namespace IxroLio.UI.Forms.Portfolio
     public partial class FrmAnalysisOutputSetup
     {
         // the size of a value (the info panel colours a value by its sign only when it is not zero)
-        internal static double ႳႳ(double value, int key1, int key2)
+        internal static double Abs(double value, int key1, int key2)
         {
             return Math.Abs(value);
         }
@@ -187,7 +187,7 @@ namespace IxroLio.UI.Resources
     internal sealed partial class frmCustomFilterStrikes
     {
         // an amount with its currency symbol (the twin: ChainLookup.FormatAmount(sd, currency); as 027's FormatCurrency)
-        internal static string ႳႨ<T0>(double value, T0 currency, char key1, int key2) where T0 : class
+        internal static string ToCurrencyString<T0>(double value, T0 currency, char key1, int key2) where T0 : class
         {
             return calneVo.Extensions.ToCurrencyString(value, currency as string);
         }

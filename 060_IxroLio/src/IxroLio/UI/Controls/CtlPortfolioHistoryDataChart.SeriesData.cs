@@ -105,7 +105,7 @@ namespace IxroLio.UI.Controls
 							currency = Resources.ctlStrategyHistoricalGreeksComposition.GetCurrencyName(StrategyEditorControl.GetMonetaryExchangeInfo(strategy, 812, '͍'), 520, 560);
 						}
 					}
-					chart.Titles[3].Text = string.Format(Resources.ctlPortfolioHistoryDataChart.StdDevRange(), numStdDev.ToString(CtlDailyRealizedGeneric.DecodeString(6, null, null, 823595821), ResolveCulture('ý', 'è')), Resources.frmCustomFilterStrikes.ႳႨ<string>(range, currency, 'Ȁ', 578));
+					chart.Titles[3].Text = string.Format(Resources.ctlPortfolioHistoryDataChart.StdDevRange(), numStdDev.ToString(CtlDailyRealizedGeneric.DecodeString(6, null, null, 823595821), ResolveCulture('ý', 'è')), Resources.frmCustomFilterStrikes.ToCurrencyString<string>(range, currency, 'Ȁ', 578));
 					chart.Titles[3].Visible = true;
 				}
 			}

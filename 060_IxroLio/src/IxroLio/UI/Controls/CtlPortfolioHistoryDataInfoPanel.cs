@@ -82,7 +82,7 @@ namespace IxroLio.UI.Controls
             layoutControls.HighlightColor = IxroLio.UI.Resources.ctlStrategyHistoricalGreeksComposition.ႣႰ<galdaLio.Portfolio.PortfolioViewHistoryDataSettings>(settings, 409, 436);
             layoutControls.BorderColor = CtlDailyRealizedGeneric.GetPositiveColor<galdaLio.Portfolio.PortfolioViewHistoryDataSettings>(settings, 980, 965);
             negativeColor = UnderlyingSettingsPanel.GetHistoryColor<galdaLio.Portfolio.PortfolioViewHistoryDataSettings>(settings, 'd', 25);
-            IxroLio.UI.Controls.Parts.CtlStrategyMixedLegsSnapshot.ႨႨ<Control>(panel, UnderlyingSettingsPanel.GetHistoryColor<galdaLio.Portfolio.PortfolioViewHistoryDataSettings>(settings, 'Ź', 263), 130, 128);
+            IxroLio.UI.Controls.Parts.CtlStrategyMixedLegsSnapshot.SetBackColor<Control>(panel, UnderlyingSettingsPanel.GetHistoryColor<galdaLio.Portfolio.PortfolioViewHistoryDataSettings>(settings, 'Ź', 263), 130, 128);
             IxroLio.UI.Resources.CtlFuturesTermStructure.ႷႳ<Control>(layoutControls.DeltaLabel, IxroLio.UI.Resources.ctlStrategyHistoricalGreeksComposition.ႣႰ<galdaLio.Portfolio.PortfolioViewHistoryDataSettings>(settings, 398, 419), 537, 634);
             IxroLio.UI.Resources.CtlFuturesTermStructure.ႷႳ<Control>(lblAtNowUnAccountedCaption, IxroLio.UI.Resources.ctlStrategyHistoricalGreeksComposition.ႣႰ<galdaLio.Portfolio.PortfolioViewHistoryDataSettings>(settings, 713, 740), 909, 1006);
             IxroLio.UI.Resources.CtlFuturesTermStructure.ႷႳ<Control>(lblMarkToMarketCaption, IxroLio.UI.Resources.ctlStrategyHistoricalGreeksComposition.ႣႰ<galdaLio.Portfolio.PortfolioViewHistoryDataSettings>(settings, 114, 95), 786, 881);
@@ -142,13 +142,13 @@ namespace IxroLio.UI.Controls
                 label.Text = string.Empty;
                 return;
             }
-            label.Text = IxroLio.UI.Resources.frmCustomFilterStrikes.ႳႨ<string>(value, CurrencySymbol, 'ϛ', 921);
+            label.Text = IxroLio.UI.Resources.frmCustomFilterStrikes.ToCurrencyString<string>(value, CurrencySymbol, 'ϛ', 921);
 
             // The neutral colour applies unless the helper's result exceeds double.Epsilon. Above
             // that threshold, values greater than 0 take BorderColor and the rest take
             // negativeColor.
             Color color = layoutControls.HighlightColor;
-            if (IxroLio.UI.Forms.Portfolio.FrmAnalysisOutputSetup.ႳႳ(value, 597, 631) > double.Epsilon) {
+            if (IxroLio.UI.Forms.Portfolio.FrmAnalysisOutputSetup.Abs(value, 597, 631) > double.Epsilon) {
                 if (value > 0) color = layoutControls.BorderColor;
                 else           color = negativeColor;
             }

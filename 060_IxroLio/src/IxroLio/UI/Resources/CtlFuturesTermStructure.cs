@@ -44,7 +44,7 @@ namespace IxroLio.UI.Resources
             }
         }
 
-        internal static void ႳႤ<T0>(T0 input, bool value, char key1, char key2) where T0 : beeUI.beeDoubleInput
+        internal static void SetAutoSetIncrement<T0>(T0 input, bool value, char key1, char key2) where T0 : beeUI.beeDoubleInput
         {
             input.AutoSetIncrement = value;
         }

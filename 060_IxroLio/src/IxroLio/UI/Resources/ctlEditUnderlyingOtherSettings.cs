@@ -29,7 +29,7 @@ namespace IxroLio.UI.Resources
 
         // key1 XOR key2 is 122, as at every call of this class's CanTrade, IsTradable and IsOrderable (the same
         // security check under other names): the security can be traded.
-        internal static bool Ⴓ<T0>(T0 security, int key1, char key2) where T0 : galdaLio.Security
+        internal static bool GetCanTrade<T0>(T0 security, int key1, char key2) where T0 : galdaLio.Security
         {
             return security.CanTrade;
         }

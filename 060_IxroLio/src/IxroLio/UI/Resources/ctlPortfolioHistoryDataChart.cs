@@ -16,7 +16,7 @@ namespace IxroLio.UI.Resources
             return Globals.SaveDialog(filter, directory, fileName);
         }
 
-        internal static void ႷႣ<T0>(T0 control, bool enabled, char key1, char key2) where T0 : System.Windows.Forms.Control
+        internal static void SetEnabled<T0>(T0 control, bool enabled, char key1, char key2) where T0 : System.Windows.Forms.Control
         {
             control.Enabled = enabled;
         }

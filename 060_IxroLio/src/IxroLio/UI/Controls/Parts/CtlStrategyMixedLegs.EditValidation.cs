@@ -87,7 +87,7 @@ namespace IxroLio.UI.Controls.Parts
 
             if (property == galdaLio.Security.Properties.Volatility)
             {
-                if (!IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.Ⴓ<galdaLio.Security>(security, 534, 'ɬ'))
+                if (!IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.GetCanTrade<galdaLio.Security>(security, 534, 'ɬ'))
                 {
                     e.Cancel = true;
                     return;

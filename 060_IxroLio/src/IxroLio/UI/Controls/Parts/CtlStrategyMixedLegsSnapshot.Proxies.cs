@@ -15,7 +15,7 @@ namespace IxroLio.UI.Controls.Parts
             return option.Hidden;
         }
 
-        internal static void ႨႨ<T0>(T0 control, System.Drawing.Color color, int key1, int key2) where T0 : System.Windows.Forms.Control
+        internal static void SetBackColor<T0>(T0 control, System.Drawing.Color color, int key1, int key2) where T0 : System.Windows.Forms.Control
         {
             control.BackColor = color;
         }

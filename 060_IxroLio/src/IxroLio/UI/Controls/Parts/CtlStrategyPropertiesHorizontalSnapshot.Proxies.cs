@@ -25,7 +25,7 @@ namespace IxroLio.UI.Controls.Parts
             return value >= double.MaxValue || value <= double.MinValue;
         }
 
-        internal static void ႰႤ<T0>(T0 input, bool value, int key1, int key2) where T0 : beeUI.beeDoubleInput
+        internal static void SetAutoSetDisplayFormat<T0>(T0 input, bool value, int key1, int key2) where T0 : beeUI.beeDoubleInput
         {
             input.AutoSetDisplayFormat = value;
         }

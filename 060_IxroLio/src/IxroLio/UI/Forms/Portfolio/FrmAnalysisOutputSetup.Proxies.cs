@@ -4,7 +4,7 @@ namespace IxroLio.UI.Forms.Portfolio
 {
     public partial class FrmAnalysisOutputSetup
     {
-        internal static ElementStyle ႨႳ<T0>(T0 control, char key1, int key2) where T0 : BaseItemControl
+        internal static ElementStyle GetBackgroundStyle<T0>(T0 control, char key1, int key2) where T0 : BaseItemControl
         {
             return control.BackgroundStyle;
         }

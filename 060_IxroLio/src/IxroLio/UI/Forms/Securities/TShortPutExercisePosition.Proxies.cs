@@ -16,17 +16,17 @@ namespace IxroLio.UI.Forms.Securities
             return column.ColumnIndex < cells.Count ? cells[column] : null;
         }
     
-        internal static object ႤႤ<T0, T1, T2>(T1 grid, T0 row, T2 columnId, int key1, int key2) where T0 : GridRow where T1 : beeUI.beeSuperGrid
+        internal static object GetCell<T0, T1, T2>(T1 grid, T0 row, T2 columnId, int key1, int key2) where T0 : GridRow where T1 : beeUI.beeSuperGrid
         {
             return grid.GetCell(row, columnId);
         }
 
-        internal static void ႤႣ<T0>(T0 input, bool value, char key1, int key2) where T0 : DevComponents.Editors.NumericInputBase
+        internal static void SetAllowEmptyState<T0>(T0 input, bool value, char key1, int key2) where T0 : DevComponents.Editors.NumericInputBase
         {
             input.AllowEmptyState = value;
         }
 
-        internal static DevComponents.Editors.InputButtonSettings ႤႨ<T0>(T0 input, int key1, char key2) where T0 : DevComponents.Editors.NumericInputBase
+        internal static DevComponents.Editors.InputButtonSettings GetButtonFreeText<T0>(T0 input, int key1, char key2) where T0 : DevComponents.Editors.NumericInputBase
         {
             return input.ButtonFreeText;
         }

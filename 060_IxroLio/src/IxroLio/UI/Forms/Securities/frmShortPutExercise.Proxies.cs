@@ -16,7 +16,7 @@ namespace IxroLio.UI.Forms.Securities
             internal System.Windows.Forms.ToolStripMenuItem menuItem;
         }
 
-        internal static void ႨႼ<T0, T1>(T0 controls, T1 control, int column, int row, char key1, int key2) where T0 : System.Windows.Forms.TableLayoutControlCollection where T1 : System.Windows.Forms.Control
+        internal static void Add<T0, T1>(T0 controls, T1 control, int column, int row, char key1, int key2) where T0 : System.Windows.Forms.TableLayoutControlCollection where T1 : System.Windows.Forms.Control
         {
             controls.Add(control, column, row);
         }

@@ -25,7 +25,7 @@ namespace IxroLio.UI.Forms.Securities
             panel.SetColumnSpan(control, span);
         }
 
-        internal static void ႳႼ<T0>(T0 style, DevComponents.DotNetBar.eCornerType corner, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        internal static void SetCornerType<T0>(T0 style, DevComponents.DotNetBar.eCornerType corner, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
         {
             style.CornerType = corner;
         }

@@ -10,7 +10,7 @@ namespace IxroLio.UI.Forms.Security_Editors
             control.Invalidate();
         }
 
-        internal static void ႤႰ<T0, T1>(T0 control, T1 text, int key1, char key2) where T0 : Control where T1 : class
+        internal static void SetText<T0, T1>(T0 control, T1 text, int key1, char key2) where T0 : Control where T1 : class
         {
             control.Text = text as string;
         }
