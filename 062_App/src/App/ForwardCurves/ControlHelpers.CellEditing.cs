@@ -284,7 +284,7 @@ namespace App.ForwardCurves
 
                 // Sends message 0x401 (WM_USER + 1) to the host window to report that a timeframe
                 // has changed.
-                IxroLio.WhatIf.Resources.frmSimulation.ႷႼ(this.forwardTestState.Handle, 0x401, IntPtr.Zero, IntPtr.Zero, 552, 'Ȱ');
+                IxroLio.WhatIf.Resources.frmSimulation.PostMessage(this.forwardTestState.Handle, 0x401, IntPtr.Zero, IntPtr.Zero, 552, 'Ȱ');
 
                 GridStyle.AutoSizeColumns(this.superGrid.PrimaryGrid, this.Font);
                 RaiseSelectionChanged();

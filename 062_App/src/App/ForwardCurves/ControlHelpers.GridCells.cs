@@ -26,27 +26,27 @@ internal sealed partial class ControlHelpers : UserControl
             {
                 return;
             }
-            if (ctlGeneratorPreview.ႷႰ<GridCell>(GetEventCell<GridCellEventArgs>(e, 38, '2'), '\u010D', '\u0142') == null)
+            if (ctlGeneratorPreview.GetGridColumn<GridCell>(GetEventCell<GridCellEventArgs>(e, 38, '2'), '\u010D', '\u0142') == null)
             {
                 return;
             }
 
             // The segment is read from the row's tag, and rows with no segment are skipped.
-            ForwardCurveSegment segment = ctlForwardTest.Ⴜ<GridElement>(GetCellRow<GridCell>(GetEventCell<GridCellEventArgs>(e, 523, '\u021F'), 383, 361), 823, 776) as ForwardCurveSegment;
+            ForwardCurveSegment segment = ctlForwardTest.GetTag<GridElement>(GetCellRow<GridCell>(GetEventCell<GridCellEventArgs>(e, 523, '\u021F'), 383, 361), 823, 776) as ForwardCurveSegment;
             if (segment == null)
             {
                 return;
             }
 
-            MetroColorGeneratorParameters parameters = ctlGeneratorPreview.ႷႳ(300, '\u0110');
-            int brightness = ctlForwardTest.ႰႤ(ctlForwardTest.ႰႭ(ref parameters, '\u01DD', '\u01E4'), 312, 340);
+            MetroColorGeneratorParameters parameters = ctlGeneratorPreview.GetMetroColorGeneratorParameters(300, '\u0110');
+            int brightness = ctlForwardTest.ႰႤ(ctlForwardTest.GetCanvasColor(ref parameters, '\u01DD', '\u01E4'), 312, 340);
 
             // A brightness above 127 means a light theme, so dark text is chosen; otherwise light
             // text is used on a dark background.
             Color textColor = brightness > 127
                 ? ctlGeneratorPreview.ႷႠ(681, '\u0285')
                 : ExtensionMethods.GetIndicatorColor(684, '\u028C');
-            Color backColor = GetBackgroundColor<Background>(ExtensionMethods.GetVisualStyleBackground<VisualStyle>(frmSimulation.ႤႭ<GridGetCellStyleEventArgs>(e, '\u03A0', '\u038D'), 58, '\u001A'), '\u023B', 591);
+            Color backColor = GetBackgroundColor<Background>(ExtensionMethods.GetVisualStyleBackground<VisualStyle>(frmSimulation.GetStyle<GridGetCellStyleEventArgs>(e, '\u03A0', '\u038D'), 58, '\u001A'), '\u023B', 591);
 
             if (!segment.IsValid)
             {
@@ -58,7 +58,7 @@ internal sealed partial class ControlHelpers : UserControl
             }
             else
             {
-                GenericColumnTag columnTag = ctlForwardTest.Ⴜ<GridElement>(ctlGeneratorPreview.ႷႰ<GridCell>(GetEventCell<GridCellEventArgs>(e, 476, '\u01C8'), '\u0216', '\u0259'), 146, 173) as GenericColumnTag;
+                GenericColumnTag columnTag = ctlForwardTest.GetTag<GridElement>(ctlGeneratorPreview.GetGridColumn<GridCell>(GetEventCell<GridCellEventArgs>(e, 476, '\u01C8'), '\u0216', '\u0259'), 146, 173) as GenericColumnTag;
                 // Only column 5 gets the rise, fall or flat text colour; every other column of a
                 // valid segment keeps the theme text colour.
                 if (columnTag != null && (ColumnId)columnTag.columnID == ColumnId.StartPrice)
@@ -132,7 +132,7 @@ internal sealed partial class ControlHelpers : UserControl
             {
                 return;
             }
-            if (ctlGeneratorPreview.ႷႰ<GridCell>(GetEventCell<GridCellEventArgs>(e, 386, '\u0196'), '\u03B6', '\u03F9') == null)
+            if (ctlGeneratorPreview.GetGridColumn<GridCell>(GetEventCell<GridCellEventArgs>(e, 386, '\u0196'), '\u03B6', '\u03F9') == null)
             {
                 return;
             }
@@ -141,7 +141,7 @@ internal sealed partial class ControlHelpers : UserControl
                 return;
             }
 
-            ForwardCurveSegment segment = ctlForwardTest.Ⴜ<GridElement>(GetCellRow<GridCell>(GetEventCell<GridCellEventArgs>(e, 804, '\u0330'), 438, 416), 361, 342) as ForwardCurveSegment;
+            ForwardCurveSegment segment = ctlForwardTest.GetTag<GridElement>(GetCellRow<GridCell>(GetEventCell<GridCellEventArgs>(e, 804, '\u0330'), 438, 416), 361, 342) as ForwardCurveSegment;
             // The row may still be bound to a segment that has since left the curve, so editing is
             // refused for any segment the curve no longer holds.
             if (segment == null || !forwardCurve.Segments.Contains(segment))
@@ -150,7 +150,7 @@ internal sealed partial class ControlHelpers : UserControl
             }
 
             bool isFirstSegment = forwardCurve.Segments.IndexOf(segment) == 0;
-            GenericColumnTag columnTag = ctlForwardTest.Ⴜ<GridElement>(ctlGeneratorPreview.ႷႰ<GridCell>(GetEventCell<GridCellEventArgs>(e, 426, '\u01BE'), '\u01A2', '\u01ED'), 738, 733) as GenericColumnTag;
+            GenericColumnTag columnTag = ctlForwardTest.GetTag<GridElement>(ctlGeneratorPreview.GetGridColumn<GridCell>(GetEventCell<GridCellEventArgs>(e, 426, '\u01BE'), '\u01A2', '\u01ED'), 738, 733) as GenericColumnTag;
             if (columnTag == null || columnTag.columnID == null)
             {
                 return;

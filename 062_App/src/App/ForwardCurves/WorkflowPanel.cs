@@ -372,8 +372,8 @@ namespace App.ForwardCurves
                 Color colour2 = IxroLio.WhatIf.Resources.ctlGeneratorPreview.ႷႠ(716, '˥');
                 Color colour4 = IxroLio.WhatIf.Resources.ctlGeneratorPreview.ႷႠ(636, 'ɖ');
 
-                MetroColorGeneratorParameters colorParameters = IxroLio.WhatIf.Resources.ctlGeneratorPreview.ႷႳ(325, 'Ź');
-                if (IxroLio.WhatIf.Resources.ctlForwardTest.ႰႤ(IxroLio.WhatIf.Resources.ctlForwardTest.ႰႭ(ref colorParameters, '%', '\u001C'), 369, 285) > 127)
+                MetroColorGeneratorParameters colorParameters = IxroLio.WhatIf.Resources.ctlGeneratorPreview.GetMetroColorGeneratorParameters(325, 'Ź');
+                if (IxroLio.WhatIf.Resources.ctlForwardTest.ႰႤ(IxroLio.WhatIf.Resources.ctlForwardTest.GetCanvasColor(ref colorParameters, '%', '\u001C'), 369, 285) > 127)
                 {
                     colour = IxroLio.WhatIf.Resources.ctlGeneratorPreview.ႷႠ(988, 'Ϸ');
                     colour3 = ExtensionMethods.GetIndicatorColor(60, '"');

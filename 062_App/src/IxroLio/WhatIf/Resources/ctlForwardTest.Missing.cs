@@ -34,10 +34,10 @@ namespace IxroLio.WhatIf.Resources
     internal static partial class ctlForwardTest
     {
         // The element's Tag (a row's segment, a column's GenericColumnTag).
-        internal static object Ⴜ<T0>(T0 element, int key1, int key2) where T0 : GridElement => element.Tag;
+        internal static object GetTag<T0>(T0 element, int key1, int key2) where T0 : GridElement => element.Tag;
 
         // The theme's canvas colour, and a colour's brightness on a 0-255 scale.
-        internal static System.Drawing.Color ႰႭ(ref DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters, char key1, char key2) => parameters.CanvasColor;
+        internal static System.Drawing.Color GetCanvasColor(ref DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters, char key1, char key2) => parameters.CanvasColor;
 
         internal static int ႰႤ(System.Drawing.Color color, int key1, int key2) => (int)(color.GetBrightness() * 255);
 

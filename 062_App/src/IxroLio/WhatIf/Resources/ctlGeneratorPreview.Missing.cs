@@ -16,9 +16,9 @@ namespace IxroLio.WhatIf.Resources
         internal static Color ႷႠ(int key1, char key2) => Color.Empty;
 
         // The column of a cell (its Tag holds the column's GenericColumnTag).
-        internal static GridColumn ႷႰ<T0>(T0 cell, char key1, char key2) where T0 : GridCell => cell.GridColumn;
+        internal static GridColumn GetGridColumn<T0>(T0 cell, char key1, char key2) where T0 : GridCell => cell.GridColumn;
 
-        internal static MetroColorGeneratorParameters ႷႳ(int key1, char key2) => StyleManager.MetroColorGeneratorParameters;
+        internal static MetroColorGeneratorParameters GetMetroColorGeneratorParameters(int key1, char key2) => StyleManager.MetroColorGeneratorParameters;
 
         internal static void SetGridExpandButtonType<T0>(T0 grid, ExpandButtonType type, char key1, char key2) where T0 : SuperGridControl => grid.PrimaryGrid.ExpandButtonType = type;
 

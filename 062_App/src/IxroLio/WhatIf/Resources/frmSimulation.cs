@@ -12,7 +12,7 @@ namespace IxroLio.WhatIf.Resources
 {
     internal static partial class frmSimulation
     {
-        internal static bool ႷႼ(HandleRef hwnd, int message, IntPtr wParam, IntPtr lParam, int key1, char key2) => beeUI.UIExtensions.PostMessage(hwnd, (uint)message, wParam, lParam);
+        internal static bool PostMessage(HandleRef hwnd, int message, IntPtr wParam, IntPtr lParam, int key1, char key2) => beeUI.UIExtensions.PostMessage(hwnd, (uint)message, wParam, lParam);
 
         internal static bool SendMessage(HandleRef hwnd, uint message, IntPtr wParam, IntPtr lParam) => beeUI.UIExtensions.SendMessage(hwnd, message, wParam, lParam);
 
@@ -22,6 +22,6 @@ namespace IxroLio.WhatIf.Resources
 
         internal static GridTextRow GetTextRow<T0>(T0 panel, int key1, int key2) where T0 : GridPanel => panel.Footer;
 
-        internal static VisualStyle ႤႭ<T0>(T0 e, char key1, char key2) where T0 : GridGetCellStyleEventArgs => e.Style;
+        internal static VisualStyle GetStyle<T0>(T0 e, char key1, char key2) where T0 : GridGetCellStyleEventArgs => e.Style;
     }
 }
