@@ -104,7 +104,7 @@ namespace IxroLio.Workflow.Executors
             if (Manager != null)
                 item = Manager.GetItemByID(m_itemID);
             if (item != null)
-                return IxroLio.Workflow.Core.Resources.ctlExecWorkflow.ႠႤ<string, string>(ctlExecWorkflowActivateDeactivate.ႷႰ(322314440, '¥', 2), item.Name, 673, 756);
+                return IxroLio.Workflow.Core.Resources.ctlExecWorkflow.Format<string, string>(ctlExecWorkflowActivateDeactivate.ႷႰ(322314440, '¥', 2), item.Name, 673, 756);
             return ctlExecWorkflowTrailingStopSingle.ႥႠ(4L, 0, 126723543, typeof(ExecWorkflowRollingSimple));
         }
         /// <summary>
@@ -124,11 +124,11 @@ namespace IxroLio.Workflow.Executors
                     // The order here is the on-disk format: magic number, version, base fields,
                     // then the item identifier. ReadBinaryReader reads back in the same order, so
                     // a change on one side must be mirrored on the other.
-                    ctlExecWorkflowTrailingStopSingle.ႥႨ<BinaryWriter>(ibw, MAGIC_NUMBER, 733, 'ʮ');
-                    ctlExecWorkflowTrailingStopSingle.ႥႨ<BinaryWriter>(ibw, BINARYWRITER_VERSION, 143, 'ü');
+                    ctlExecWorkflowTrailingStopSingle.Write<BinaryWriter>(ibw, MAGIC_NUMBER, 733, 'ʮ');
+                    ctlExecWorkflowTrailingStopSingle.Write<BinaryWriter>(ibw, BINARYWRITER_VERSION, 143, 'ü');
                     INT_SaveBinaryWriter(ibw);
-                    ctlExecWorkflowTrailingStopAll.ႷႷ<BinaryWriter>(ibw, ctlExecWorkflowFlatAll.Ⴄ(ref m_itemID, 696, 708), 676, 'ʭ');
-                    ctlExecWorkflowRollingSimple.ႳႨ<BinaryWriter, MemoryStream>(bw, ms, 403, 411);
+                    ctlExecWorkflowTrailingStopAll.Write<BinaryWriter>(ibw, ctlExecWorkflowFlatAll.ToByteArray(ref m_itemID, 696, 708), 676, 'ʭ');
+                    ctlExecWorkflowRollingSimple.Write<BinaryWriter, MemoryStream>(bw, ms, 403, 411);
                 }
             }
         }
@@ -143,7 +143,7 @@ namespace IxroLio.Workflow.Executors
                 return null;
             using (MemoryStream ms = new MemoryStream())
             {
-                ctlExecWorkflowRollingSimple.ႳႳ<MemoryStream, BinaryReader>(br, ms, 196, 236);
+                ctlExecWorkflowRollingSimple.Read<MemoryStream, BinaryReader>(br, ms, 196, 236);
                 return ReadBinaryReader(ms);
             }
         }
@@ -158,23 +158,23 @@ namespace IxroLio.Workflow.Executors
                 return null;
             // The stream is rewound first because the caller may hand over a buffer whose position
             // is at its end after being filled.
-            ctlWorkflowItemBaseEditor.ႷႤ<Stream>(ms, 0L, SeekOrigin.Begin, 436, 444);
+            ctlWorkflowItemBaseEditor.Seek<Stream>(ms, 0L, SeekOrigin.Begin, 436, 444);
             using (BinaryReader br = new BinaryReader(ms))
             {
                 // A stream that does not start with MAGIC_NUMBER is rejected with null before any
                 // executor is built, so foreign data never produces a partially read instance.
-                if (ctlExecWorkflowNotificationSound.ႥႳ<BinaryReader>(br, 'ȝ', 'ɦ') != MAGIC_NUMBER)
+                if (ctlExecWorkflowNotificationSound.ReadInt32<BinaryReader>(br, 'ȝ', 'ɦ') != MAGIC_NUMBER)
                     return null;
                 // The version is read even though no field depends on it yet, so the reader stays
                 // aligned with the writer's header.
-                Int32 ver = ctlExecWorkflowNotificationSound.ႥႳ<BinaryReader>(br, 'Ț', 'ɡ');
+                Int32 ver = ctlExecWorkflowNotificationSound.ReadInt32<BinaryReader>(br, 'Ț', 'ɡ');
                 WorkflowItem owner = null;
                 // The loaded executor has no owner; whoever loads it must attach one before it is
                 // used.
                 ExecWorkflowActivate rVal = new ExecWorkflowActivate(ref owner);
                 rVal.INT_ReadBinaryReader(br);
                 // A Guid is always 16 bytes, matching the raw identifier written on save.
-                rVal.m_itemID = new Guid(IxroLio.Workflow.Core.Resources.frmQuickAlertNotification.ႭႷ<BinaryReader>(br, 16, 'ͦ', 775));
+                rVal.m_itemID = new Guid(IxroLio.Workflow.Core.Resources.frmQuickAlertNotification.ReadBytes<BinaryReader>(br, 16, 'ͦ', 775));
 
                 return rVal;
             }

@@ -80,14 +80,14 @@ namespace IxroLio.Workflow.Core.Forms
             // -1 is kept only until the constructor reads the real thread id below.
             this.uiThreadId = -1;
             this.InitializeComponent();
-            string iconPath = Frames.ctlExecWorkflowRollingSimple.ႷႼ<string, string, string>(Frames.ctlExecWorkflowTrailingStopAll.ႭႥ<AppDomain>(Frames.ctlExecWorkflowFlatSingle.ႠႰ(98, 119), 172, 189), Frames.ctlExecWorkflowTrailingStopSingle.ႥႠ(15L, 7, 126723656, typeof(Frames.ctlExecWorkflowFlatAll)), Frames.ctlWorkflowItemBaseEditor.Ⴗ(4, null, 1341062301, 1L), 974, 914);
-            if (Frames.ctlExecWorkflowFlatAll.Ⴐ<string>(iconPath, 'ñ', 'ö'))
+            string iconPath = Frames.ctlExecWorkflowRollingSimple.Concat<string, string, string>(Frames.ctlExecWorkflowTrailingStopAll.GetBaseDirectory<AppDomain>(Frames.ctlExecWorkflowFlatSingle.GetCurrentDomain(98, 119), 172, 189), Frames.ctlExecWorkflowTrailingStopSingle.ႥႠ(15L, 7, 126723656, typeof(Frames.ctlExecWorkflowFlatAll)), Frames.ctlWorkflowItemBaseEditor.Ⴗ(4, null, 1341062301, 1L), 974, 914);
+            if (Frames.ctlExecWorkflowFlatAll.Exists<string>(iconPath, 'ñ', 'ö'))
             {
-                Frames.ctlExecWorkflowFlatAll.ႰႣ<OfficeForm, Icon>(this, new Icon(iconPath), 'ǟ', 456);
+                Frames.ctlExecWorkflowFlatAll.SetIcon<OfficeForm, Icon>(this, new Icon(iconPath), 'ǟ', 456);
             }
 
             Frames.ctlExecWorkflowTrailingStopAll.ႷႠ<Control>(this, 670, 657);
-            if (!Frames.ctlExecWorkflowNotificationSound.ႥႥ<Control>(this, 1005, 925))
+            if (!Frames.ctlExecWorkflowNotificationSound.GetIsDisposed<Control>(this, 1005, 925))
             {
                 // The handle must exist before formHandle is captured, because background threads
                 // post to it before the window is ever shown.
@@ -97,13 +97,13 @@ namespace IxroLio.Workflow.Core.Forms
             // A HandleRef keeps the form alive for the duration of the native post call made with
             // this handle.
             this.formHandle = new HandleRef(this, this.Handle);
-            this.uiThreadId = Frames.ctlExecWorkflowTrailingStopSingle.ႤႭ<Thread>(Frames.ctlExecWorkflowTrailingStopAll.ႷႳ(614, 544), 16, '1');
-            Frames.ctlExecWorkflowRollingSimple.ႨႥ<Form>(this, true, 971, 995);
+            this.uiThreadId = Frames.ctlExecWorkflowTrailingStopSingle.GetManagedThreadId<Thread>(Frames.ctlExecWorkflowTrailingStopAll.GetCurrentThread(614, 544), 16, '1');
+            Frames.ctlExecWorkflowRollingSimple.SetTopMost<Form>(this, true, 971, 995);
             this.CreateColumns();
-            Frames.ctlExecWorkflowRollingSimple.ႨႳ<Font, SuperGridControl>(this.grid, Frames.ctlExecWorkflowTrailingStopSingle.ႰႭ<Control>(this, 690, 667), '͈', 877);
-            IxroLio.Workflow.SerializationSupport.SetShowRowHeaders<GridPanel>(Frames.ctlExecWorkflowFlatAll.ႰႭ<SuperGridControl>(this.grid, 'ˀ', 763), false, 'Ǽ', 'ǆ');
-            Frames.ctlExecWorkflowRollingSimple.ႨႷ<GridPanel>(Frames.ctlExecWorkflowFlatAll.ႰႭ<SuperGridControl>(this.grid, 'ƥ', 414), false, 1007, 951);
-            Frames.ctlExecWorkflowFlatAll.ႰႭ<SuperGridControl>(this.grid, 'ȱ', 522).ReadOnly = true;
+            Frames.ctlExecWorkflowRollingSimple.SetFont<Font, SuperGridControl>(this.grid, Frames.ctlExecWorkflowTrailingStopSingle.GetFont<Control>(this, 690, 667), '͈', 877);
+            IxroLio.Workflow.SerializationSupport.SetShowRowHeaders<GridPanel>(Frames.ctlExecWorkflowFlatAll.GetPrimaryGrid<SuperGridControl>(this.grid, 'ˀ', 763), false, 'Ǽ', 'ǆ');
+            Frames.ctlExecWorkflowRollingSimple.SetShowTreeLines<GridPanel>(Frames.ctlExecWorkflowFlatAll.GetPrimaryGrid<SuperGridControl>(this.grid, 'ƥ', 414), false, 1007, 951);
+            Frames.ctlExecWorkflowFlatAll.GetPrimaryGrid<SuperGridControl>(this.grid, 'ȱ', 522).ReadOnly = true;
             this.grid.PrimaryGrid.MultiSelect = false;
             this.grid.PrimaryGrid.GroupByRow.Visible = false;
             this.grid.AllowDrop = false;
@@ -114,7 +114,7 @@ namespace IxroLio.Workflow.Core.Forms
 
         public static void ShowNotification(string portfolioName, string strategyName, string text, double atNow, double maxRisk, double maxProfit, double atNowPercent, string currencySymbol, WorkflowExecutor executor)
         {
-            text = Frames.ctlExecWorkflowRollingSimple.ႷႼ<string, string, string>(Frames.ctlExecWorkflowRollingSimple.ႷႼ<string, string, string>(text, Frames.ctlExecWorkflowTrailingStopSingle.ႥႠ(15L, 4, 126724019, typeof(WorkflowItem.ElementTagType)), Frames.ctlWorkflowItemBaseEditor.Ⴗ(5, null, 1341062284, 3L), 5, 88), Frames.ctlExecWorkflowTrailingStopSingle.ႥႠ(4L, 4, 126724030, typeof(Frames.ctlExecWorkflowEnableDisableHedge)), Frames.ctlWorkflowItemBaseEditor.Ⴗ(1, null, 1341062280, 7L), 27, 70);
+            text = Frames.ctlExecWorkflowRollingSimple.Concat<string, string, string>(Frames.ctlExecWorkflowRollingSimple.Concat<string, string, string>(text, Frames.ctlExecWorkflowTrailingStopSingle.ႥႠ(15L, 4, 126724019, typeof(WorkflowItem.ElementTagType)), Frames.ctlWorkflowItemBaseEditor.Ⴗ(5, null, 1341062284, 3L), 5, 88), Frames.ctlExecWorkflowTrailingStopSingle.ႥႠ(4L, 4, 126724030, typeof(Frames.ctlExecWorkflowEnableDisableHedge)), Frames.ctlWorkflowItemBaseEditor.Ⴗ(1, null, 1341062280, 7L), 27, 70);
 
             // Every call replaces the stored instance with the returned value, so returning null
             // here leaves no form recorded and the next call tries again.
@@ -157,8 +157,8 @@ namespace IxroLio.Workflow.Core.Forms
                     // as it is; posting a close to it would target a handle that may no longer
                     // exist.
                     if (form == null
-                        || Frames.ctlExecWorkflowNotificationSound.ႥႥ<Control>(form, 81, 32)
-                        || Frames.ctlExecWorkflowRollingSimple.ႷႨ<Control>(form, 527, 544))
+                        || Frames.ctlExecWorkflowNotificationSound.GetIsDisposed<Control>(form, 81, 32)
+                        || Frames.ctlExecWorkflowRollingSimple.GetDisposing<Control>(form, 527, 544))
                     {
                         return form;
                     }
@@ -168,8 +168,8 @@ namespace IxroLio.Workflow.Core.Forms
                     DelayedActions.AddAction(10, () =>
                     {
                         if (form == null
-                            || Frames.ctlExecWorkflowNotificationSound.ႥႥ<Control>(form, 902, 1015)
-                            || Frames.ctlExecWorkflowRollingSimple.ႷႨ<Control>(form, 724, 763))
+                            || Frames.ctlExecWorkflowNotificationSound.GetIsDisposed<Control>(form, 902, 1015)
+                            || Frames.ctlExecWorkflowRollingSimple.GetDisposing<Control>(form, 724, 763))
                         {
                             return;
                         }
@@ -205,7 +205,7 @@ namespace IxroLio.Workflow.Core.Forms
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            if (Frames.ctlExecWorkflowTrade.ႭႼ(ref m, '̖', 888) == WmProcessQueue)
+            if (Frames.ctlExecWorkflowTrade.GetMsg(ref m, '̖', 888) == WmProcessQueue)
             {
                 QueuedNotification notification;
                 while (this.pendingNotifications.TryDequeue(out notification))
@@ -235,7 +235,7 @@ namespace IxroLio.Workflow.Core.Forms
                 new GenericColumnTag { Alignment = Alignment.MiddleRight, AutoSize = true, columnID = NotificationColumn.MaxProfit, HeaderText = CoreResources.frmQuickAlertNotification.ႭႨ(), ReadOnly = true, CellType = typeof(CurrencyGridCell) }
             };
 
-            GenericColumnTag.CreateColumns(Frames.ctlExecWorkflowFlatAll.ႰႭ<SuperGridControl>(this.grid, 'Ι', 930), columnTags, this.Font);
+            GenericColumnTag.CreateColumns(Frames.ctlExecWorkflowFlatAll.GetPrimaryGrid<SuperGridControl>(this.grid, 'Ι', 930), columnTags, this.Font);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
@@ -253,7 +253,7 @@ namespace IxroLio.Workflow.Core.Forms
         {
             // Alerts arriving at a form that fails either of these state checks are discarded
             // rather than queued.
-            if (Frames.ctlExecWorkflowNotificationSound.ႥႥ<Control>(this, 643, 753) || Frames.ctlExecWorkflowRollingSimple.ႷႨ<Control>(this, 736, 720))
+            if (Frames.ctlExecWorkflowNotificationSound.GetIsDisposed<Control>(this, 643, 753) || Frames.ctlExecWorkflowRollingSimple.GetDisposing<Control>(this, 736, 720))
             {
                 return;
             }
@@ -261,7 +261,7 @@ namespace IxroLio.Workflow.Core.Forms
             // Off the UI thread the data is copied into a queue item and a message is posted. The
             // grid is never touched from here; WndProc later calls this method again on the right
             // thread.
-            if (Frames.ctlExecWorkflowTrailingStopSingle.ႤႭ<Thread>(Frames.ctlExecWorkflowTrailingStopAll.ႷႳ(986, 924), 9, '(') != this.uiThreadId)
+            if (Frames.ctlExecWorkflowTrailingStopSingle.GetManagedThreadId<Thread>(Frames.ctlExecWorkflowTrailingStopAll.GetCurrentThread(986, 924), 9, '(') != this.uiThreadId)
             {
                 this.pendingNotifications.Enqueue(new QueuedNotification
                 {
@@ -275,7 +275,7 @@ namespace IxroLio.Workflow.Core.Forms
                     CurrencySymbol = currencySymbol,
                     Executor = executor
                 });
-                Frames.ctlExecWorkflowEnableDisableHedge.ႨႤ(this.formHandle, WmProcessQueue, IntPtr.Zero, IntPtr.Zero, 'ɼ', 'ɔ');
+                Frames.ctlExecWorkflowEnableDisableHedge.PostMessage(this.formHandle, WmProcessQueue, IntPtr.Zero, IntPtr.Zero, 'ɼ', 'ɔ');
                 return;
             }
 
@@ -289,45 +289,45 @@ namespace IxroLio.Workflow.Core.Forms
             GridRow row = new GridRow();
             // The executor is stored on the row so a click in the Ignore column can recover which
             // strategy to mute.
-            Frames.ctlExecWorkflowRollingSimple.ႨႨ<object, GridElement>(row, executor, 'Ν', 930);
-            Frames.ctlExecWorkflowEnableDisableHedge.ႭႠ<GridPanel, GridRow>(row, Frames.ctlExecWorkflowFlatAll.ႰႭ<SuperGridControl>(this.grid, '\u0011', 42), 639, 621);
-            Frames.ctlExecWorkflowFlatSingle.ႠႣ<GridContainer>(Frames.ctlExecWorkflowFlatAll.ႰႭ<SuperGridControl>(this.grid, 'l', 87), 235, 228).Add(row);
+            Frames.ctlExecWorkflowRollingSimple.SetTag<object, GridElement>(row, executor, 'Ν', 930);
+            Frames.ctlExecWorkflowEnableDisableHedge.CreateCells<GridPanel, GridRow>(row, Frames.ctlExecWorkflowFlatAll.GetPrimaryGrid<SuperGridControl>(this.grid, '\u0011', 42), 639, 621);
+            Frames.ctlExecWorkflowFlatSingle.GetRows<GridContainer>(Frames.ctlExecWorkflowFlatAll.GetPrimaryGrid<SuperGridControl>(this.grid, 'l', 87), 235, 228).Add(row);
 
-            GridCell timeCell = CoreResources.ctlExecWorkflow.ႭႤ<beeSuperGrid, object, GridRow>(this.grid, row, NotificationColumn.Time, 393, 407);
+            GridCell timeCell = CoreResources.ctlExecWorkflow.GetCell<beeSuperGrid, object, GridRow>(this.grid, row, NotificationColumn.Time, 393, 407);
             if (timeCell != null)
             {
-                Frames.ctlExecWorkflowFlatSingle.ႠႠ<GridCell, object>(timeCell, Frames.ctlExecWorkflowEnableDisableHedge.ႭႰ(425, 'Ɠ'), 'Ͻ', 911);
+                Frames.ctlExecWorkflowFlatSingle.SetValue<GridCell, object>(timeCell, Frames.ctlExecWorkflowEnableDisableHedge.GetNow(425, 'Ɠ'), 'Ͻ', 911);
             }
 
-            GridCell portfolioCell = CoreResources.ctlExecWorkflow.ႭႤ<beeSuperGrid, object, GridRow>(this.grid, row, NotificationColumn.Portfolio, 393, 407);
+            GridCell portfolioCell = CoreResources.ctlExecWorkflow.GetCell<beeSuperGrid, object, GridRow>(this.grid, row, NotificationColumn.Portfolio, 393, 407);
             if (portfolioCell != null)
             {
-                Frames.ctlExecWorkflowFlatSingle.ႠႠ<GridCell, object>(portfolioCell, portfolioName, 'ͤ', 790);
+                Frames.ctlExecWorkflowFlatSingle.SetValue<GridCell, object>(portfolioCell, portfolioName, 'ͤ', 790);
             }
 
-            GridCell strategyCell = CoreResources.ctlExecWorkflow.ႭႤ<beeSuperGrid, object, GridRow>(this.grid, row, NotificationColumn.Strategy, 658, 652);
+            GridCell strategyCell = CoreResources.ctlExecWorkflow.GetCell<beeSuperGrid, object, GridRow>(this.grid, row, NotificationColumn.Strategy, 658, 652);
             if (strategyCell != null)
             {
-                Frames.ctlExecWorkflowFlatSingle.ႠႠ<GridCell, object>(strategyCell, strategyName, 'Ĝ', 366);
+                Frames.ctlExecWorkflowFlatSingle.SetValue<GridCell, object>(strategyCell, strategyName, 'Ĝ', 366);
                 // The strategy cell is tinted from atNowPercent within -100..100; the text colour
                 // is then derived from that background so it stays readable.
                 Color backColor = Frames.ctlExecWorkflowEnableDisableHedge.ႭႥ(atNowPercent, -100d, 100d, 255, 250, 'Á');
                 Color textColor = Frames.ctlExecWorkflowEnableDisableHedge.ႭႳ(backColor, 754, 696);
-                Frames.ctlExecWorkflowNotificationSound.ႨႷ<Background>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႣ<VisualStyle>(Frames.ctlExecWorkflowTrailingStopAll.ႭႠ<GridCell>(strategyCell, 764, 747).Default, 661, 652), backColor, 448, 'Ƥ');
-                Frames.ctlExecWorkflowTrade.ႣႰ<Background>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႣ<VisualStyle>(Frames.ctlExecWorkflowTrailingStopAll.ႭႠ<GridCell>(strategyCell, 563, 548).Default, 602, 579), backColor, 42, 'e');
-                Frames.ctlExecWorkflowFlatAll.ႰႷ<VisualStyle>(Frames.ctlExecWorkflowTrailingStopAll.ႭႠ<GridCell>(strategyCell, 782, 793).Default, textColor, 706, 646);
+                Frames.ctlExecWorkflowNotificationSound.SetColor1<Background>(Frames.ctlExecWorkflowTrailingStopSingle.GetBackground<VisualStyle>(Frames.ctlExecWorkflowTrailingStopAll.GetCellStyles<GridCell>(strategyCell, 764, 747).Default, 661, 652), backColor, 448, 'Ƥ');
+                Frames.ctlExecWorkflowTrade.SetColor2<Background>(Frames.ctlExecWorkflowTrailingStopSingle.GetBackground<VisualStyle>(Frames.ctlExecWorkflowTrailingStopAll.GetCellStyles<GridCell>(strategyCell, 563, 548).Default, 602, 579), backColor, 42, 'e');
+                Frames.ctlExecWorkflowFlatAll.SetTextColor<VisualStyle>(Frames.ctlExecWorkflowTrailingStopAll.GetCellStyles<GridCell>(strategyCell, 782, 793).Default, textColor, 706, 646);
             }
 
-            GridCell messageCell = CoreResources.ctlExecWorkflow.ႭႤ<beeSuperGrid, object, GridRow>(this.grid, row, NotificationColumn.Message, 86, 72);
+            GridCell messageCell = CoreResources.ctlExecWorkflow.GetCell<beeSuperGrid, object, GridRow>(this.grid, row, NotificationColumn.Message, 86, 72);
             if (messageCell != null)
             {
-                Frames.ctlExecWorkflowFlatSingle.ႠႠ<GridCell, object>(messageCell, text, 'ʇ', 757);
+                Frames.ctlExecWorkflowFlatSingle.SetValue<GridCell, object>(messageCell, text, 'ʇ', 757);
             }
 
-            GridCell percentCell = CoreResources.ctlExecWorkflow.ႭႤ<beeSuperGrid, object, GridRow>(this.grid, row, NotificationColumn.AtNowPercent, 601, 583);
+            GridCell percentCell = CoreResources.ctlExecWorkflow.GetCell<beeSuperGrid, object, GridRow>(this.grid, row, NotificationColumn.AtNowPercent, 601, 583);
             if (percentCell != null)
             {
-                Frames.ctlExecWorkflowFlatSingle.ႠႠ<GridCell, object>(percentCell, Frames.ctlExecWorkflowFlatSingle.ႣႠ(atNowPercent, 2, 914, 972), 'Ȣ', 592);
+                Frames.ctlExecWorkflowFlatSingle.SetValue<GridCell, object>(percentCell, Frames.ctlExecWorkflowFlatSingle.Round(atNowPercent, 2, 914, 972), 'Ȣ', 592);
                 Color valueColor;
                 MetroColorGeneratorParameters theme;
                 // Any value at or below double.Epsilon, including zero, takes the second branch.
@@ -335,20 +335,20 @@ namespace IxroLio.Workflow.Core.Forms
                 // bright the theme colour is.
                 if (atNowPercent > double.Epsilon)
                 {
-                    theme = Frames.ctlExecWorkflowTrade.ႰႤ(275, 364);
-                    valueColor = Frames.ctlExecWorkflowActivateDeactivate.ႷႼ(Frames.ctlExecWorkflowTrade.ႰႰ(ref theme, 0, 10), 'Ǻ', 427) > 127
-                        ? Frames.ctlWorkflowItemBaseEditor.ႷႳ(632, 586)
-                        : Frames.ctlExecWorkflowFlatAll.ႰႨ(264, 304);
+                    theme = Frames.ctlExecWorkflowTrade.GetMetroColorGeneratorParameters(275, 364);
+                    valueColor = Frames.ctlExecWorkflowActivateDeactivate.ႷႼ(Frames.ctlExecWorkflowTrade.GetBaseColor(ref theme, 0, 10), 'Ǻ', 427) > 127
+                        ? Frames.ctlWorkflowItemBaseEditor.GetBlack(632, 586)
+                        : Frames.ctlExecWorkflowFlatAll.GetWhite(264, 304);
                 }
                 else
                 {
-                    theme = Frames.ctlExecWorkflowTrade.ႰႤ(738, 669);
-                    valueColor = Frames.ctlExecWorkflowActivateDeactivate.ႷႼ(Frames.ctlExecWorkflowTrade.ႰႰ(ref theme, 200, 194), 'Ɏ', 543) > 127
-                        ? Frames.ctlExecWorkflowFlatAll.ႰႤ(891, 789)
-                        : Frames.ctlExecWorkflowFlatAll.ႰႨ(476, 485);
+                    theme = Frames.ctlExecWorkflowTrade.GetMetroColorGeneratorParameters(738, 669);
+                    valueColor = Frames.ctlExecWorkflowActivateDeactivate.ႷႼ(Frames.ctlExecWorkflowTrade.GetBaseColor(ref theme, 200, 194), 'Ɏ', 543) > 127
+                        ? Frames.ctlExecWorkflowFlatAll.GetBlack(891, 789)
+                        : Frames.ctlExecWorkflowFlatAll.GetWhite(476, 485);
                 }
 
-                Frames.ctlExecWorkflowFlatAll.ႰႷ<VisualStyle>(Frames.ctlExecWorkflowTrailingStopAll.ႭႠ<GridCell>(percentCell, 440, 431).Default, valueColor, 428, 488);
+                Frames.ctlExecWorkflowFlatAll.SetTextColor<VisualStyle>(Frames.ctlExecWorkflowTrailingStopAll.GetCellStyles<GridCell>(percentCell, 440, 431).Default, valueColor, 428, 488);
             }
 
             CurrencyGridCell atNowCell = this.grid.GetCell(row, NotificationColumn.AtNow) as CurrencyGridCell;
@@ -408,14 +408,14 @@ namespace IxroLio.Workflow.Core.Forms
         private void OnGetCellFormattedValue(object sender, GridGetCellFormattedValueEventArgs e)
         {
             if (e == null
-                || Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 565, 579) == null
-                || Frames.ctlExecWorkflowFlatSingle.ႠႥ<GridCell>(Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 972, 954), 'Ȳ', 606) == null
-                || Frames.ctlExecWorkflowTrailingStopAll.ႭႳ<GridCell>(Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 700, 714), 'ɛ', 580) == null)
+                || Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 565, 579) == null
+                || Frames.ctlExecWorkflowFlatSingle.GetGridRow<GridCell>(Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 972, 954), 'Ȳ', 606) == null
+                || Frames.ctlExecWorkflowTrailingStopAll.GetGridColumn<GridCell>(Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 700, 714), 'ɛ', 580) == null)
             {
                 return;
             }
 
-            GenericColumnTag columnTag = Frames.ctlWorkflowItemBaseEditor.ႠႤ<GridElement>(Frames.ctlExecWorkflowTrailingStopAll.ႭႳ<GridCell>(Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 717, 699), 'ͫ', 884), 700, 'ʨ') as GenericColumnTag;
+            GenericColumnTag columnTag = Frames.ctlWorkflowItemBaseEditor.GetTag<GridElement>(Frames.ctlExecWorkflowTrailingStopAll.GetGridColumn<GridCell>(Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 717, 699), 'ͫ', 884), 700, 'ʨ') as GenericColumnTag;
             if (columnTag == null)
             {
                 return;
@@ -429,14 +429,14 @@ namespace IxroLio.Workflow.Core.Forms
                 DateTime time = DateTime.MinValue;
                 try
                 {
-                    time = (DateTime)Frames.ctlExecWorkflowEnableDisableHedge.ႭႣ<GridCell>(Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 979, 933), 'ͬ', 879);
+                    time = (DateTime)Frames.ctlExecWorkflowEnableDisableHedge.GetValue<GridCell>(Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 979, 933), 'ͬ', 879);
                 }
                 catch
                 {
                     time = DateTime.MinValue;
                 }
 
-                Frames.ctlExecWorkflowNotificationSound.ႨႤ<string, GridGetCellFormattedValueEventArgs>(e, Frames.ctlExecWorkflowTrailingStopSingle.ႰႨ(time, DateTime.MinValue, 603, 568) ? string.Empty : CoreResources.ctlExecWorkflow.ႭႠ<string>(ref time, Frames.ctlExecWorkflowActivateDeactivate.ႷႰ(322315188, 'ô', 3), 528, 'ȋ'), 159, 129);
+                Frames.ctlExecWorkflowNotificationSound.SetFormattedValue<string, GridGetCellFormattedValueEventArgs>(e, Frames.ctlExecWorkflowTrailingStopSingle.ႰႨ(time, DateTime.MinValue, 603, 568) ? string.Empty : CoreResources.ctlExecWorkflow.ႭႠ<string>(ref time, Frames.ctlExecWorkflowActivateDeactivate.ႷႰ(322315188, 'ô', 3), 528, 'ȋ'), 159, 129);
                 return;
             }
 
@@ -462,15 +462,15 @@ namespace IxroLio.Workflow.Core.Forms
         private void OnGetCellStyle(object sender, GridGetCellStyleEventArgs e)
         {
             if (e == null
-                || Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 321, 311) == null
-                || Frames.ctlExecWorkflowTrailingStopAll.ႭႳ<GridCell>(Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 394, 508), 'ħ', 312) == null
-                || Frames.ctlWorkflowItemBaseEditor.ႠႠ<GridGetCellStyleEventArgs>(e, 289, 'ĉ') != StyleType.Default
+                || Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 321, 311) == null
+                || Frames.ctlExecWorkflowTrailingStopAll.GetGridColumn<GridCell>(Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 394, 508), 'ħ', 312) == null
+                || Frames.ctlWorkflowItemBaseEditor.GetStyleType<GridGetCellStyleEventArgs>(e, 289, 'ĉ') != StyleType.Default
                 || Frames.ctlExecWorkflowTrade.ႣႣ<GridGetCellStyleEventArgs>(e, 902, 'θ') == null)
             {
                 return;
             }
 
-            GenericColumnTag columnTag = Frames.ctlWorkflowItemBaseEditor.ႠႤ<GridElement>(Frames.ctlExecWorkflowTrailingStopAll.ႭႳ<GridCell>(Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 786, 868), 'ˈ', 727), 513, 'ȕ') as GenericColumnTag;
+            GenericColumnTag columnTag = Frames.ctlWorkflowItemBaseEditor.GetTag<GridElement>(Frames.ctlExecWorkflowTrailingStopAll.GetGridColumn<GridCell>(Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 786, 868), 'ˈ', 727), 513, 'ȕ') as GenericColumnTag;
             if (columnTag == null || (NotificationColumn)columnTag.columnID != NotificationColumn.Strategy)
             {
                 return;
@@ -494,14 +494,14 @@ namespace IxroLio.Workflow.Core.Forms
         private void OnCellClick(object sender, GridCellClickEventArgs e)
         {
             if (e == null
-                || Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 425, 479) == null
-                || Frames.ctlExecWorkflowFlatSingle.ႠႥ<GridCell>(Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 218, 172), '\u0015', 121) == null
-                || Frames.ctlExecWorkflowTrailingStopAll.ႭႳ<GridCell>(Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 289, 343), 'Ϛ', 965) == null)
+                || Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 425, 479) == null
+                || Frames.ctlExecWorkflowFlatSingle.GetGridRow<GridCell>(Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 218, 172), '\u0015', 121) == null
+                || Frames.ctlExecWorkflowTrailingStopAll.GetGridColumn<GridCell>(Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 289, 343), 'Ϛ', 965) == null)
             {
                 return;
             }
 
-            GenericColumnTag columnTag = Frames.ctlWorkflowItemBaseEditor.ႠႤ<GridElement>(Frames.ctlExecWorkflowTrailingStopAll.ႭႳ<GridCell>(Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 980, 930), '͙', 838), 17, '\u0005') as GenericColumnTag;
+            GenericColumnTag columnTag = Frames.ctlWorkflowItemBaseEditor.GetTag<GridElement>(Frames.ctlExecWorkflowTrailingStopAll.GetGridColumn<GridCell>(Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 980, 930), '͙', 838), 17, '\u0005') as GenericColumnTag;
             if (columnTag == null || (NotificationColumn)columnTag.columnID != NotificationColumn.Ignore)
             {
                 return;
@@ -509,7 +509,7 @@ namespace IxroLio.Workflow.Core.Forms
 
             // Only rows whose Tag holds an executor with a non-empty ID can be muted; clicks on
             // other rows do nothing.
-            WorkflowExecutor executor = Frames.ctlExecWorkflowFlatSingle.ႠႥ<GridCell>(Frames.ctlExecWorkflowFlatSingle.ႠႷ<GridCellEventArgs>(e, 788, 866), '·', 219).Tag as WorkflowExecutor;
+            WorkflowExecutor executor = Frames.ctlExecWorkflowFlatSingle.GetGridRow<GridCell>(Frames.ctlExecWorkflowFlatSingle.GetGridCell<GridCellEventArgs>(e, 788, 866), '·', 219).Tag as WorkflowExecutor;
             if (executor == null || executor.ID == Guid.Empty)
             {
                 return;
@@ -536,58 +536,58 @@ namespace IxroLio.Workflow.Core.Forms
             Frames.ctlExecWorkflowFlatSingle.ႣႥ<Control>(this.contentPanel, 684, 698);
             Frames.ctlExecWorkflowTrailingStopAll.ႷႠ<Control>(this, 148, 132);
 
-            Frames.ctlExecWorkflowTrade.ႰႠ<Control>(this.layoutPanel, Frames.ctlWorkflowItemBaseEditor.ႷႳ(197, 244), '\u00AD', '\u0087');
-            Frames.ctlExecWorkflowNotificationSound.ႨႣ<TableLayoutPanel>(this.layoutPanel, 5, 'ǵ', 394);
-            CoreResources.ctlExecWorkflow.ႭႭ<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.ႷႨ<TableLayoutPanel>(this.layoutPanel, 598, 519), new ColumnStyle(SizeType.Absolute, 8f), 83, 103);
-            CoreResources.ctlExecWorkflow.ႭႭ<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.ႷႨ<TableLayoutPanel>(this.layoutPanel, 608, 561), new ColumnStyle(SizeType.Percent, 50f), 454, 498);
-            CoreResources.ctlExecWorkflow.ႭႭ<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.ႷႨ<TableLayoutPanel>(this.layoutPanel, 933, 1012), new ColumnStyle(SizeType.Absolute, 100f), 86, 98);
-            CoreResources.ctlExecWorkflow.ႭႭ<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.ႷႨ<TableLayoutPanel>(this.layoutPanel, 892, 813), new ColumnStyle(SizeType.Percent, 50f), 1021, 969);
-            CoreResources.ctlExecWorkflow.ႭႭ<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.ႷႨ<TableLayoutPanel>(this.layoutPanel, 324, 277), new ColumnStyle(SizeType.Absolute, 8f), 39, 19);
-            CoreResources.ctlExecWorkflow.ႭႭ<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.ႷႨ<TableLayoutPanel>(this.layoutPanel, 633, 552), new ColumnStyle(SizeType.Absolute, 20f), 441, 397);
-            Frames.ctlExecWorkflowRollingSimple.ႳႭ<TableLayoutControlCollection, Control>(IxroLio.Workflow.SerializationSupport.GetControls<TableLayoutPanel>(this.layoutPanel, 150, 132), this.actionButton, 2, 2, '\u0096', 'ú');
-            Frames.ctlExecWorkflowRollingSimple.ႳႭ<TableLayoutControlCollection, Control>(IxroLio.Workflow.SerializationSupport.GetControls<TableLayoutPanel>(this.layoutPanel, 738, 752), this.grid, 1, 1, 'Ű', 'Ĝ');
-            CoreResources.ctlExecWorkflow.ႭႣ<Control>(this.layoutPanel, DockStyle.Fill, 226, 179);
-            CoreResources.ctlExecWorkflow.ႭႨ<Control>(this.layoutPanel, new Point(0, 0), '˚', 699);
-            CoreResources.ctlExecWorkflow.ႠႣ<string, Control>(this.layoutPanel, Frames.ctlWorkflowItemBaseEditor.Ⴗ(0, null, 1341062629, 15L), 845, 856);
-            CoreResources.frmQuickAlertNotification.ႷႣ<TableLayoutPanel>(this.layoutPanel, 4, 'y', 61);
-            Frames.ctlExecWorkflowFlatAll.ႰႼ<TableLayoutRowStyleCollection, RowStyle>(Frames.ctlExecWorkflowTrailingStopAll.ႭႣ<TableLayoutPanel>(this.layoutPanel, 578, 532), new RowStyle(SizeType.Absolute, 8f), '˳', 721);
-            Frames.ctlExecWorkflowFlatAll.ႰႼ<TableLayoutRowStyleCollection, RowStyle>(Frames.ctlExecWorkflowTrailingStopAll.ႭႣ<TableLayoutPanel>(this.layoutPanel, 21, 67), new RowStyle(SizeType.Percent, 100f), 'ǡ', 451);
-            Frames.ctlExecWorkflowFlatAll.ႰႼ<TableLayoutRowStyleCollection, RowStyle>(Frames.ctlExecWorkflowTrailingStopAll.ႭႣ<TableLayoutPanel>(this.layoutPanel, 832, 790), new RowStyle(SizeType.Absolute, 28f), 'ί', 909);
-            Frames.ctlExecWorkflowFlatAll.ႰႼ<TableLayoutRowStyleCollection, RowStyle>(Frames.ctlExecWorkflowTrailingStopAll.ႭႣ<TableLayoutPanel>(this.layoutPanel, 98, 52), new RowStyle(SizeType.Absolute, 8f), 'ʿ', 669);
-            Frames.ctlExecWorkflowEnableDisableHedge.ႭႤ<Control>(this.layoutPanel, new Size(780, 339), '\u001B', '\u001B');
-            Frames.ctlExecWorkflowFlatSingle.ႠႤ<Control>(this.layoutPanel, 0, 781, '̼');
+            Frames.ctlExecWorkflowTrade.SetForeColor<Control>(this.layoutPanel, Frames.ctlWorkflowItemBaseEditor.GetBlack(197, 244), '\u00AD', '\u0087');
+            Frames.ctlExecWorkflowNotificationSound.SetColumnCount<TableLayoutPanel>(this.layoutPanel, 5, 'ǵ', 394);
+            CoreResources.ctlExecWorkflow.Add<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.GetColumnStyles<TableLayoutPanel>(this.layoutPanel, 598, 519), new ColumnStyle(SizeType.Absolute, 8f), 83, 103);
+            CoreResources.ctlExecWorkflow.Add<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.GetColumnStyles<TableLayoutPanel>(this.layoutPanel, 608, 561), new ColumnStyle(SizeType.Percent, 50f), 454, 498);
+            CoreResources.ctlExecWorkflow.Add<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.GetColumnStyles<TableLayoutPanel>(this.layoutPanel, 933, 1012), new ColumnStyle(SizeType.Absolute, 100f), 86, 98);
+            CoreResources.ctlExecWorkflow.Add<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.GetColumnStyles<TableLayoutPanel>(this.layoutPanel, 892, 813), new ColumnStyle(SizeType.Percent, 50f), 1021, 969);
+            CoreResources.ctlExecWorkflow.Add<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.GetColumnStyles<TableLayoutPanel>(this.layoutPanel, 324, 277), new ColumnStyle(SizeType.Absolute, 8f), 39, 19);
+            CoreResources.ctlExecWorkflow.Add<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.GetColumnStyles<TableLayoutPanel>(this.layoutPanel, 633, 552), new ColumnStyle(SizeType.Absolute, 20f), 441, 397);
+            Frames.ctlExecWorkflowRollingSimple.Add<TableLayoutControlCollection, Control>(IxroLio.Workflow.SerializationSupport.GetControls<TableLayoutPanel>(this.layoutPanel, 150, 132), this.actionButton, 2, 2, '\u0096', 'ú');
+            Frames.ctlExecWorkflowRollingSimple.Add<TableLayoutControlCollection, Control>(IxroLio.Workflow.SerializationSupport.GetControls<TableLayoutPanel>(this.layoutPanel, 738, 752), this.grid, 1, 1, 'Ű', 'Ĝ');
+            CoreResources.ctlExecWorkflow.SetDock<Control>(this.layoutPanel, DockStyle.Fill, 226, 179);
+            CoreResources.ctlExecWorkflow.SetLocation<Control>(this.layoutPanel, new Point(0, 0), '˚', 699);
+            CoreResources.ctlExecWorkflow.SetName<string, Control>(this.layoutPanel, Frames.ctlWorkflowItemBaseEditor.Ⴗ(0, null, 1341062629, 15L), 845, 856);
+            CoreResources.frmQuickAlertNotification.SetRowCount<TableLayoutPanel>(this.layoutPanel, 4, 'y', 61);
+            Frames.ctlExecWorkflowFlatAll.Add<TableLayoutRowStyleCollection, RowStyle>(Frames.ctlExecWorkflowTrailingStopAll.GetRowStyles<TableLayoutPanel>(this.layoutPanel, 578, 532), new RowStyle(SizeType.Absolute, 8f), '˳', 721);
+            Frames.ctlExecWorkflowFlatAll.Add<TableLayoutRowStyleCollection, RowStyle>(Frames.ctlExecWorkflowTrailingStopAll.GetRowStyles<TableLayoutPanel>(this.layoutPanel, 21, 67), new RowStyle(SizeType.Percent, 100f), 'ǡ', 451);
+            Frames.ctlExecWorkflowFlatAll.Add<TableLayoutRowStyleCollection, RowStyle>(Frames.ctlExecWorkflowTrailingStopAll.GetRowStyles<TableLayoutPanel>(this.layoutPanel, 832, 790), new RowStyle(SizeType.Absolute, 28f), 'ί', 909);
+            Frames.ctlExecWorkflowFlatAll.Add<TableLayoutRowStyleCollection, RowStyle>(Frames.ctlExecWorkflowTrailingStopAll.GetRowStyles<TableLayoutPanel>(this.layoutPanel, 98, 52), new RowStyle(SizeType.Absolute, 8f), 'ʿ', 669);
+            Frames.ctlExecWorkflowEnableDisableHedge.SetSize<Control>(this.layoutPanel, new Size(780, 339), '\u001B', '\u001B');
+            Frames.ctlExecWorkflowFlatSingle.SetTabIndex<Control>(this.layoutPanel, 0, 781, '̼');
 
-            Frames.ctlWorkflowItemBaseEditor.ႤႭ<Control>(this.actionButton, AccessibleRole.PushButton, 476, 494);
-            CoreResources.ctlExecWorkflow.ႭႣ<Control>(this.actionButton, DockStyle.Fill, 705, 656);
-            CoreResources.ctlExecWorkflow.ႭႨ<Control>(this.actionButton, new Point(343, 306), 'ɥ', 516);
-            CoreResources.ctlExecWorkflow.ႠႣ<string, Control>(this.actionButton, Frames.ctlWorkflowItemBaseEditor.Ⴗ(4, null, 1341062609, 10L), 12, 25);
-            Frames.ctlExecWorkflowEnableDisableHedge.ႭႤ<Control>(this.actionButton, new Size(94, 22), 'ƙ', 'ƙ');
+            Frames.ctlWorkflowItemBaseEditor.SetAccessibleRole<Control>(this.actionButton, AccessibleRole.PushButton, 476, 494);
+            CoreResources.ctlExecWorkflow.SetDock<Control>(this.actionButton, DockStyle.Fill, 705, 656);
+            CoreResources.ctlExecWorkflow.SetLocation<Control>(this.actionButton, new Point(343, 306), 'ɥ', 516);
+            CoreResources.ctlExecWorkflow.SetName<string, Control>(this.actionButton, Frames.ctlWorkflowItemBaseEditor.Ⴗ(4, null, 1341062609, 10L), 12, 25);
+            Frames.ctlExecWorkflowEnableDisableHedge.SetSize<Control>(this.actionButton, new Size(94, 22), 'ƙ', 'ƙ');
             Frames.ctlExecWorkflowEnableDisableHedge.ႭႨ<PopupItemControl>(this.actionButton, eDotNetBarStyle.StyleManagerControlled, 143, 248);
-            Frames.ctlExecWorkflowFlatSingle.ႠႤ<Control>(this.actionButton, 1, 668, 'ʭ');
-            CoreResources.ctlExecWorkflow.ႠႣ<string, Control>(this.actionButton, Frames.ctlWorkflowItemBaseEditor.Ⴗ(0, null, 1341063027, 6L), 963, 983);
+            Frames.ctlExecWorkflowFlatSingle.SetTabIndex<Control>(this.actionButton, 1, 668, 'ʭ');
+            CoreResources.ctlExecWorkflow.SetName<string, Control>(this.actionButton, Frames.ctlWorkflowItemBaseEditor.Ⴗ(0, null, 1341063027, 6L), 963, 983);
             Frames.ctlExecWorkflowFlatAll.ႰႥ<EventHandler, Control>(this.actionButton, new EventHandler(this.OnActionButtonClick), 'ʸ', 654);
 
-            Frames.ctlExecWorkflowNotificationSound.ႨႰ<PanelEx>(this.contentPanel, Color.Empty, 'ϝ', 969);
+            Frames.ctlExecWorkflowNotificationSound.SetCanvasColor<PanelEx>(this.contentPanel, Color.Empty, 'ϝ', 969);
             IxroLio.Workflow.SerializationSupport.SetColorSchemeStyle<PanelEx>(this.contentPanel, eDotNetBarStyle.StyleManagerControlled, 'ċ', 265);
-            Frames.ctlExecWorkflowFlatSingle.ႣႤ<Control>(this.contentPanel, 'ȃ', 600).Add(this.layoutPanel);
-            Frames.ctlExecWorkflowTrade.ႣႨ<PanelEx>(this.contentPanel, Color.Empty, 872, 774);
-            CoreResources.ctlExecWorkflow.ႭႣ<Control>(this.contentPanel, DockStyle.Fill, 947, 994);
-            CoreResources.ctlExecWorkflow.ႭႨ<Control>(this.contentPanel, new Point(0, 0), 'ʹ', 789);
-            CoreResources.ctlExecWorkflow.ႠႣ<string, Control>(this.contentPanel, Frames.ctlWorkflowItemBaseEditor.Ⴗ(4, null, 1341062629, 11L), 336, 325);
-            Frames.ctlExecWorkflowEnableDisableHedge.ႭႤ<Control>(this.contentPanel, new Size(780, 339), 'ť', 'ť');
-            Frames.ctlExecWorkflowNotificationSound.ႨႠ<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 511, 451), StringAlignment.Center, 549, 'ɞ');
-            Frames.ctlExecWorkflowActivateDeactivate.ႤႳ<ColorEx>(IxroLio.Workflow.SerializationSupport.GetBackColor1<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 280, 292), 'ŗ', 'ĕ'), eColorSchemePart.PanelBackground, 554, 'Ȍ');
-            Frames.ctlExecWorkflowTrade.ႣႷ<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 804, 792), eBorderType.SingleLine, 838, 847);
-            Frames.ctlExecWorkflowActivateDeactivate.ႤႳ<ColorEx>(IxroLio.Workflow.SerializationSupport.GetItemColor<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 800, 796), 586, 549), eColorSchemePart.PanelBorder, 269, 'ī');
-            Frames.ctlExecWorkflowActivateDeactivate.ႤႳ<ColorEx>(IxroLio.Workflow.SerializationSupport.GetItemColor<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 115, 79), 661, 741), eColorSchemePart.PanelText, 130, '¤');
-            Frames.ctlExecWorkflowFlatAll.ႤႨ<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 701, 641), 90, 294, 283);
-            Frames.ctlExecWorkflowFlatSingle.ႠႤ<Control>(this.contentPanel, 2, 17, ' ');
+            Frames.ctlExecWorkflowFlatSingle.GetControls<Control>(this.contentPanel, 'ȃ', 600).Add(this.layoutPanel);
+            Frames.ctlExecWorkflowTrade.SetBackColor<PanelEx>(this.contentPanel, Color.Empty, 872, 774);
+            CoreResources.ctlExecWorkflow.SetDock<Control>(this.contentPanel, DockStyle.Fill, 947, 994);
+            CoreResources.ctlExecWorkflow.SetLocation<Control>(this.contentPanel, new Point(0, 0), 'ʹ', 789);
+            CoreResources.ctlExecWorkflow.SetName<string, Control>(this.contentPanel, Frames.ctlWorkflowItemBaseEditor.Ⴗ(4, null, 1341062629, 11L), 336, 325);
+            Frames.ctlExecWorkflowEnableDisableHedge.SetSize<Control>(this.contentPanel, new Size(780, 339), 'ť', 'ť');
+            Frames.ctlExecWorkflowNotificationSound.SetAlignment<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 511, 451), StringAlignment.Center, 549, 'ɞ');
+            Frames.ctlExecWorkflowActivateDeactivate.SetColorSchemePart<ColorEx>(IxroLio.Workflow.SerializationSupport.GetBackColor1<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 280, 292), 'ŗ', 'ĕ'), eColorSchemePart.PanelBackground, 554, 'Ȍ');
+            Frames.ctlExecWorkflowTrade.SetBorder<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 804, 792), eBorderType.SingleLine, 838, 847);
+            Frames.ctlExecWorkflowActivateDeactivate.SetColorSchemePart<ColorEx>(IxroLio.Workflow.SerializationSupport.GetItemColor<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 800, 796), 586, 549), eColorSchemePart.PanelBorder, 269, 'ī');
+            Frames.ctlExecWorkflowActivateDeactivate.SetColorSchemePart<ColorEx>(IxroLio.Workflow.SerializationSupport.GetItemColor<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 115, 79), 661, 741), eColorSchemePart.PanelText, 130, '¤');
+            Frames.ctlExecWorkflowFlatAll.SetGradientAngle<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 701, 641), 90, 294, 283);
+            Frames.ctlExecWorkflowFlatSingle.SetTabIndex<Control>(this.contentPanel, 2, 17, ' ');
 
-            Frames.ctlExecWorkflowActivateDeactivate.ႤႥ<Control, TableLayoutPanel>(this.layoutPanel, this.grid, 3, 70, 31);
-            CoreResources.ctlExecWorkflow.ႭႣ<Control>(this.grid, DockStyle.Fill, 416, 497);
-            Frames.ctlExecWorkflowFlatAll.ႤႰ<SuperGridControl>(this.grid, ExpandButtonType.NotSet, 994, 'Σ');
-            CoreResources.frmQuickAlertNotification.ႷႥ<SuperGridControl, string>(this.grid, Frames.ctlExecWorkflowActivateDeactivate.ႷႰ(322315102, '\u001E', 3), 354, 375);
-            CoreResources.ctlExecWorkflow.ႭႨ<Control>(this.grid, new Point(11, 11), '̥', 836);
+            Frames.ctlExecWorkflowActivateDeactivate.SetColumnSpan<Control, TableLayoutPanel>(this.layoutPanel, this.grid, 3, 70, 31);
+            CoreResources.ctlExecWorkflow.SetDock<Control>(this.grid, DockStyle.Fill, 416, 497);
+            Frames.ctlExecWorkflowFlatAll.SetExpandButtonType<SuperGridControl>(this.grid, ExpandButtonType.NotSet, 994, 'Σ');
+            CoreResources.frmQuickAlertNotification.SetName<SuperGridControl, string>(this.grid, Frames.ctlExecWorkflowActivateDeactivate.ႷႰ(322315102, '\u001E', 3), 354, 375);
+            CoreResources.ctlExecWorkflow.SetLocation<Control>(this.grid, new Point(11, 11), '̥', 836);
             this.grid.Name = Frames.ctlExecWorkflowTrailingStopSingle.ႥႠ(11L, 8, 126723450, typeof(WorkflowCondition));
             this.grid.PrimaryGrid.AllowEdit = false;
             this.grid.PrimaryGrid.AllowRowHeaderResize = true;
@@ -651,7 +651,7 @@ namespace IxroLio.Workflow.Core.Forms
             {
                 // The stamp is taken when the item is built on the producer thread, so it records
                 // when the alert was queued, not when it was shown.
-                this.Created = Frames.ctlExecWorkflowEnableDisableHedge.ႭႰ(773, '̿');
+                this.Created = Frames.ctlExecWorkflowEnableDisableHedge.GetNow(773, '̿');
             }
 
             public DateTime Created { get; private set; }

@@ -33,18 +33,18 @@ namespace IxroLio.Workflow.Core.Resources
 			input.Value = value;
 		}
 
-		internal static void ႠႳ<T>(T control, int a, char b) where T : Control
+		internal static void Invalidate<T>(T control, int a, char b) where T : Control
 		{
 			control.Invalidate();
 		}
 
 		// Formats the text with one argument.
-		internal static string ႠႤ<T, U>(T format, U arg, int a, int b)
+		internal static string Format<T, U>(T format, U arg, int a, int b)
 		{
 			return string.Format(format as string, arg);
 		}
 
-		internal static void ႠႣ<T, C>(C control, T name, int a, int b) where C : Control
+		internal static void SetName<T, C>(C control, T name, int a, int b) where C : Control
 		{
 			control.Name = name as string;
 		}
@@ -60,22 +60,22 @@ namespace IxroLio.Workflow.Core.Resources
 			return time.ToString(format as string);
 		}
 
-		internal static void ႭႣ<C>(C control, DockStyle dock, int a, int b) where C : Control
+		internal static void SetDock<C>(C control, DockStyle dock, int a, int b) where C : Control
 		{
 			control.Dock = dock;
 		}
 
-		internal static GridCell ႭႤ<G, K, R>(G grid, R row, K column, int a, int b) where G : beeSuperGrid where R : GridRow
+		internal static GridCell GetCell<G, K, R>(G grid, R row, K column, int a, int b) where G : beeSuperGrid where R : GridRow
 		{
 			return grid.GetCell(row, column);
 		}
 
-		internal static void ႭႨ<C>(C control, System.Drawing.Point location, char a, int b) where C : Control
+		internal static void SetLocation<C>(C control, System.Drawing.Point location, char a, int b) where C : Control
 		{
 			control.Location = location;
 		}
 
-		internal static void ႭႭ<S, L>(L styles, S style, int a, int b) where S : ColumnStyle where L : TableLayoutColumnStyleCollection
+		internal static void Add<S, L>(L styles, S style, int a, int b) where S : ColumnStyle where L : TableLayoutColumnStyleCollection
 		{
 			styles.Add(style);
 		}

@@ -13,7 +13,7 @@ namespace IxroLio.Workflow.Core.Resources
 		}
 
 		// Reads count bytes from the reader.
-		internal static byte[] ႭႷ<T>(T br, int count, char c, int n) where T : BinaryReader
+		internal static byte[] ReadBytes<T>(T br, int count, char c, int n) where T : BinaryReader
 		{
 			return br.ReadBytes(count);
 		}
@@ -28,17 +28,17 @@ namespace IxroLio.Workflow.Core.Resources
 		internal static string ႭႣ() { return ""; }
 		internal static string ႭႨ() { return ""; }
 
-		internal static void ႷႣ<T>(T panel, int rows, char a, int b) where T : TableLayoutPanel
+		internal static void SetRowCount<T>(T panel, int rows, char a, int b) where T : TableLayoutPanel
 		{
 			panel.RowCount = rows;
 		}
 
-		internal static void ႷႥ<G, T>(G grid, T name, int a, int b) where G : SuperGridControl
+		internal static void SetName<G, T>(G grid, T name, int a, int b) where G : SuperGridControl
 		{
 			grid.Name = name as string;
 		}
 
-		internal static TableLayoutColumnStyleCollection ႷႨ<T>(T panel, int a, int b) where T : TableLayoutPanel
+		internal static TableLayoutColumnStyleCollection GetColumnStyles<T>(T panel, int a, int b) where T : TableLayoutPanel
 		{
 			return panel.ColumnStyles;
 		}

@@ -31,12 +31,12 @@ namespace IxroLio.Workflow.Edit.Frames
             return (color.R * 299 + color.G * 587 + color.B * 114) / 1000;
         }
 
-        internal static void ႤႥ<C, T>(T panel, C control, int span, int a, int b) where C : Control where T : TableLayoutPanel
+        internal static void SetColumnSpan<C, T>(T panel, C control, int span, int a, int b) where C : Control where T : TableLayoutPanel
         {
             panel.SetColumnSpan(control, span);
         }
 
-        internal static void ႤႳ<T>(T color, eColorSchemePart part, int a, char b) where T : ColorEx
+        internal static void SetColorSchemePart<T>(T color, eColorSchemePart part, int a, char b) where T : ColorEx
         {
             color.ColorSchemePart = part;
         }

@@ -12,7 +12,7 @@ namespace IxroLio.Workflow.Edit.Frames
     // Proxy wrappers the workflow files call on this class.
     public partial class ctlExecWorkflowEnableDisableHedge
     {
-        internal static void ႨႤ(HandleRef handle, uint message, IntPtr wParam, IntPtr lParam, char a, char b)
+        internal static void PostMessage(HandleRef handle, uint message, IntPtr wParam, IntPtr lParam, char a, char b)
         {
             UIExtensions.PostMessage(handle, message, wParam, lParam);
         }
@@ -22,17 +22,17 @@ namespace IxroLio.Workflow.Edit.Frames
             return x == y;
         }
 
-        internal static void ႭႠ<P, R>(R row, P panel, int a, int b) where P : GridPanel where R : GridRow
+        internal static void CreateCells<P, R>(R row, P panel, int a, int b) where P : GridPanel where R : GridRow
         {
             row.CreateCells(panel);
         }
 
-        internal static object ႭႣ<C>(C cell, char a, int b) where C : GridCell
+        internal static object GetValue<C>(C cell, char a, int b) where C : GridCell
         {
             return cell.Value;
         }
 
-        internal static void ႭႤ<C>(C control, Size size, char a, char b) where C : Control
+        internal static void SetSize<C>(C control, Size size, char a, char b) where C : Control
         {
             control.Size = size;
         }
@@ -51,7 +51,7 @@ namespace IxroLio.Workflow.Edit.Frames
             control.Style = style;
         }
 
-        internal static DateTime ႭႰ(int a, char b)
+        internal static DateTime GetNow(int a, char b)
         {
             return DateTime.Now;
         }

@@ -140,12 +140,12 @@ namespace IxroLio.Workflow.Edit.Frames
 
         private void numAnchorHour_ValueChanged(object sender, System.EventArgs e)
         {
-            IxroLio.Workflow.Core.Resources.ctlExecWorkflow.ႠႳ<DevComponents.Editors.VisualControlBase>(this.integerInput1, 371, 'ş');
+            IxroLio.Workflow.Core.Resources.ctlExecWorkflow.Invalidate<DevComponents.Editors.VisualControlBase>(this.integerInput1, 371, 'ş');
         }
 
         private void numYPos_ValueChanged(object sender, System.EventArgs e)
         {
-            IxroLio.Workflow.Core.Resources.ctlExecWorkflow.ႠႳ<DevComponents.Editors.VisualControlBase>(this.integerInput1, 970, 'Ϧ');
+            IxroLio.Workflow.Core.Resources.ctlExecWorkflow.Invalidate<DevComponents.Editors.VisualControlBase>(this.integerInput1, 970, 'Ϧ');
         }
 
         [SecuritySafeCritical]

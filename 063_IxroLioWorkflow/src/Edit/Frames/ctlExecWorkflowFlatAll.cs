@@ -17,32 +17,32 @@ namespace IxroLio.Workflow.Edit.Frames
         {
         }
 
-        internal static byte[] Ⴄ(ref Guid id, int a, int b)
+        internal static byte[] ToByteArray(ref Guid id, int a, int b)
         {
             return id.ToByteArray();
         }
 
-        internal static void ႤႨ<S>(S style, int angle, int a, int b) where S : ItemStyle
+        internal static void SetGradientAngle<S>(S style, int angle, int a, int b) where S : ItemStyle
         {
             style.GradientAngle = angle;
         }
 
-        internal static void ႤႰ<G>(G grid, ExpandButtonType type, int a, char b) where G : SuperGridControl
+        internal static void SetExpandButtonType<G>(G grid, ExpandButtonType type, int a, char b) where G : SuperGridControl
         {
             grid.PrimaryGrid.ExpandButtonType = type;
         }
 
-        internal static bool Ⴐ<T>(T path, char a, char b) where T : class
+        internal static bool Exists<T>(T path, char a, char b) where T : class
         {
             return System.IO.File.Exists(path as string);
         }
 
-        internal static void ႰႣ<F, I>(F form, I icon, char a, int b) where F : Form
+        internal static void SetIcon<F, I>(F form, I icon, char a, int b) where F : Form
         {
             form.Icon = icon as Icon;
         }
 
-        internal static Color ႰႤ(int a, int b)
+        internal static Color GetBlack(int a, int b)
         {
             return Color.Black;
         }
@@ -52,17 +52,17 @@ namespace IxroLio.Workflow.Edit.Frames
             control.Click += handler as EventHandler;
         }
 
-        internal static Color ႰႨ(int a, int b)
+        internal static Color GetWhite(int a, int b)
         {
             return Color.White;
         }
 
-        internal static GridPanel ႰႭ<G>(G grid, char a, int b) where G : SuperGridControl
+        internal static GridPanel GetPrimaryGrid<G>(G grid, char a, int b) where G : SuperGridControl
         {
             return grid.PrimaryGrid;
         }
 
-        internal static void ႰႷ<S>(S style, Color color, int a, int b) where S : VisualStyle
+        internal static void SetTextColor<S>(S style, Color color, int a, int b) where S : VisualStyle
         {
             style.TextColor = color;
         }
@@ -77,7 +77,7 @@ namespace IxroLio.Workflow.Edit.Frames
             return input.Value;
         }
 
-        internal static void ႰႼ<L, R>(L styles, R style, char a, int b) where L : TableLayoutRowStyleCollection where R : RowStyle
+        internal static void Add<L, R>(L styles, R style, char a, int b) where L : TableLayoutRowStyleCollection where R : RowStyle
         {
             styles.Add(style);
         }

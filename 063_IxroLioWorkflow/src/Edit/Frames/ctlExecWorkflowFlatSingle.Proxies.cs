@@ -7,42 +7,42 @@ namespace IxroLio.Workflow.Edit.Frames
     // Proxy wrappers the workflow files call on this class.
     public partial class ctlExecWorkflowFlatSingle
     {
-        internal static void ႠႠ<C, V>(C cell, V value, char a, int b) where C : GridCell
+        internal static void SetValue<C, V>(C cell, V value, char a, int b) where C : GridCell
         {
             cell.Value = value;
         }
 
-        internal static GridItemsCollection ႠႣ<T>(T container, int a, int b) where T : GridContainer
+        internal static GridItemsCollection GetRows<T>(T container, int a, int b) where T : GridContainer
         {
             return container.Rows;
         }
 
-        internal static void ႠႤ<C>(C control, int index, int a, char b) where C : Control
+        internal static void SetTabIndex<C>(C control, int index, int a, char b) where C : Control
         {
             control.TabIndex = index;
         }
 
-        internal static GridRow ႠႥ<C>(C cell, char a, int b) where C : GridCell
+        internal static GridRow GetGridRow<C>(C cell, char a, int b) where C : GridCell
         {
             return cell.GridRow;
         }
 
-        internal static AppDomain ႠႰ(int a, int b)
+        internal static AppDomain GetCurrentDomain(int a, int b)
         {
             return AppDomain.CurrentDomain;
         }
 
-        internal static GridCell ႠႷ<T>(T e, int a, int b) where T : GridCellEventArgs
+        internal static GridCell GetGridCell<T>(T e, int a, int b) where T : GridCellEventArgs
         {
             return e.GridCell;
         }
 
-        internal static double ႣႠ(double value, int digits, int a, int b)
+        internal static double Round(double value, int digits, int a, int b)
         {
             return Math.Round(value, digits);
         }
 
-        internal static Control.ControlCollection ႣႤ<C>(C control, char a, int b) where C : Control
+        internal static Control.ControlCollection GetControls<C>(C control, char a, int b) where C : Control
         {
             return control.Controls;
         }

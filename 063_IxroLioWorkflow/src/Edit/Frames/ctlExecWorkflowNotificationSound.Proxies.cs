@@ -10,7 +10,7 @@ namespace IxroLio.Workflow.Edit.Frames
     // Proxy wrappers the workflow files call on this class.
     public partial class ctlExecWorkflowNotificationSound
     {
-        internal static bool ႥႥ<C>(C control, int a, int b) where C : Control
+        internal static bool GetIsDisposed<C>(C control, int a, int b) where C : Control
         {
             return control.IsDisposed;
         }
@@ -25,32 +25,32 @@ namespace IxroLio.Workflow.Edit.Frames
             return control.Text;
         }
 
-        internal static int ႥႳ<R>(R br, char a, char b) where R : BinaryReader
+        internal static int ReadInt32<R>(R br, char a, char b) where R : BinaryReader
         {
             return br.ReadInt32();
         }
 
-        internal static void ႨႠ<S>(S style, StringAlignment alignment, int a, char b) where S : ItemStyle
+        internal static void SetAlignment<S>(S style, StringAlignment alignment, int a, char b) where S : ItemStyle
         {
             style.Alignment = alignment;
         }
 
-        internal static void ႨႣ<T>(T panel, int columns, char a, int b) where T : TableLayoutPanel
+        internal static void SetColumnCount<T>(T panel, int columns, char a, int b) where T : TableLayoutPanel
         {
             panel.ColumnCount = columns;
         }
 
-        internal static void ႨႤ<V, E>(E e, V value, int a, int b) where E : GridGetCellFormattedValueEventArgs
+        internal static void SetFormattedValue<V, E>(E e, V value, int a, int b) where E : GridGetCellFormattedValueEventArgs
         {
             e.FormattedValue = value as string;
         }
 
-        internal static void ႨႰ<P>(P panel, Color color, char a, int b) where P : PanelEx
+        internal static void SetCanvasColor<P>(P panel, Color color, char a, int b) where P : PanelEx
         {
             panel.CanvasColor = color;
         }
 
-        internal static void ႨႷ<B>(B background, Color color, int a, char b) where B : Background
+        internal static void SetColor1<B>(B background, Color color, int a, char b) where B : Background
         {
             background.Color1 = color;
         }

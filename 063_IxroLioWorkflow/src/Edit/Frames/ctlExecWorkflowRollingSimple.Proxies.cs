@@ -22,47 +22,47 @@ namespace IxroLio.Workflow.Edit.Frames
             internal DevComponents.DotNetBar.Controls.TextBoxX TextAbbreviation;
         }
 
-        internal static void ႨႥ<F>(F form, bool value, int a, int b) where F : Form
+        internal static void SetTopMost<F>(F form, bool value, int a, int b) where F : Form
         {
             form.TopMost = value;
         }
 
-        internal static void ႨႨ<V, E>(E element, V tag, char a, int b) where E : GridElement
+        internal static void SetTag<V, E>(E element, V tag, char a, int b) where E : GridElement
         {
             element.Tag = tag;
         }
 
-        internal static void ႨႳ<F, G>(G grid, F font, char a, int b) where G : SuperGridControl
+        internal static void SetFont<F, G>(G grid, F font, char a, int b) where G : SuperGridControl
         {
             grid.Font = font as Font;
         }
 
-        internal static void ႨႷ<P>(P panel, bool value, int a, int b) where P : GridPanel
+        internal static void SetShowTreeLines<P>(P panel, bool value, int a, int b) where P : GridPanel
         {
             panel.ShowTreeLines = value;
         }
 
-        internal static void ႳႨ<W, M>(W bw, M ms, int a, int b) where W : BinaryWriter where M : MemoryStream
+        internal static void Write<W, M>(W bw, M ms, int a, int b) where W : BinaryWriter where M : MemoryStream
         {
             LoadSave.Write(bw, ms);
         }
 
-        internal static void ႳႭ<L, C>(L controls, C control, int column, int row, char a, char b) where L : TableLayoutControlCollection where C : Control
+        internal static void Add<L, C>(L controls, C control, int column, int row, char a, char b) where L : TableLayoutControlCollection where C : Control
         {
             controls.Add(control, column, row);
         }
 
-        internal static void ႳႳ<M, R>(R br, M ms, int a, int b) where M : MemoryStream where R : BinaryReader
+        internal static void Read<M, R>(R br, M ms, int a, int b) where M : MemoryStream where R : BinaryReader
         {
             LoadSave.Read(br, ms);
         }
 
-        internal static bool ႷႨ<C>(C control, int a, int b) where C : Control
+        internal static bool GetDisposing<C>(C control, int a, int b) where C : Control
         {
             return control.Disposing;
         }
 
-        internal static string ႷႼ<A, B, C>(A first, B second, C third, int a, int b)
+        internal static string Concat<A, B, C>(A first, B second, C third, int a, int b)
         {
             return string.Concat(first, second, third);
         }

@@ -15,37 +15,37 @@ namespace IxroLio.Workflow.Edit.Frames
             return e.Style;
         }
 
-        internal static void ႣႨ<P>(P panel, Color color, int a, int b) where P : PanelEx
+        internal static void SetBackColor<P>(P panel, Color color, int a, int b) where P : PanelEx
         {
             panel.BackColor = color;
         }
 
-        internal static void ႣႰ<B>(B background, Color color, int a, char b) where B : Background
+        internal static void SetColor2<B>(B background, Color color, int a, char b) where B : Background
         {
             background.Color2 = color;
         }
 
-        internal static void ႣႷ<S>(S style, eBorderType border, int a, int b) where S : ItemStyle
+        internal static void SetBorder<S>(S style, eBorderType border, int a, int b) where S : ItemStyle
         {
             style.Border = border;
         }
 
-        internal static uint ႭႼ(ref Message m, char a, int b)
+        internal static uint GetMsg(ref Message m, char a, int b)
         {
             return (uint)m.Msg;
         }
 
-        internal static void ႰႠ<C>(C control, Color color, char a, char b) where C : Control
+        internal static void SetForeColor<C>(C control, Color color, char a, char b) where C : Control
         {
             control.ForeColor = color;
         }
 
-        internal static MetroColorGeneratorParameters ႰႤ(int a, int b)
+        internal static MetroColorGeneratorParameters GetMetroColorGeneratorParameters(int a, int b)
         {
             return StyleManager.MetroColorGeneratorParameters;
         }
 
-        internal static Color ႰႰ(ref MetroColorGeneratorParameters parameters, int a, int b)
+        internal static Color GetBaseColor(ref MetroColorGeneratorParameters parameters, int a, int b)
         {
             return parameters.BaseColor;
         }

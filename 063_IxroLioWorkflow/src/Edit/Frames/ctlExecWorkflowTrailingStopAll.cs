@@ -16,22 +16,22 @@ namespace IxroLio.Workflow.Edit.Frames
         {
         }
 
-        internal static CellVisualStyles ႭႠ<C>(C cell, int a, int b) where C : GridCell
+        internal static CellVisualStyles GetCellStyles<C>(C cell, int a, int b) where C : GridCell
         {
             return cell.CellStyles;
         }
 
-        internal static TableLayoutRowStyleCollection ႭႣ<T>(T panel, int a, int b) where T : TableLayoutPanel
+        internal static TableLayoutRowStyleCollection GetRowStyles<T>(T panel, int a, int b) where T : TableLayoutPanel
         {
             return panel.RowStyles;
         }
 
-        internal static string ႭႥ<D>(D domain, int a, int b)
+        internal static string GetBaseDirectory<D>(D domain, int a, int b)
         {
             return (domain as AppDomain).BaseDirectory;
         }
 
-        internal static GridColumn ႭႳ<C>(C cell, char a, int b) where C : GridCell
+        internal static GridColumn GetGridColumn<C>(C cell, char a, int b) where C : GridCell
         {
             return cell.GridColumn;
         }
@@ -46,12 +46,12 @@ namespace IxroLio.Workflow.Edit.Frames
             checkBox.Checked = value;
         }
 
-        internal static Thread ႷႳ(int a, int b)
+        internal static Thread GetCurrentThread(int a, int b)
         {
             return Thread.CurrentThread;
         }
 
-        internal static void ႷႷ<W>(W bw, byte[] data, int a, char b) where W : BinaryWriter
+        internal static void Write<W>(W bw, byte[] data, int a, char b) where W : BinaryWriter
         {
             bw.Write(data);
         }

@@ -21,17 +21,17 @@ namespace IxroLio.Workflow.Edit.Frames
             return "";
         }
 
-        internal static int ႤႭ<T>(T thread, int a, char b)
+        internal static int GetManagedThreadId<T>(T thread, int a, char b)
         {
             return (thread as Thread).ManagedThreadId;
         }
 
-        internal static void ႥႨ<W>(W bw, int value, int a, char b) where W : BinaryWriter
+        internal static void Write<W>(W bw, int value, int a, char b) where W : BinaryWriter
         {
             bw.Write(value);
         }
 
-        internal static Background ႰႣ<S>(S style, int a, int b) where S : VisualStyle
+        internal static Background GetBackground<S>(S style, int a, int b) where S : VisualStyle
         {
             return style.Background;
         }
@@ -41,7 +41,7 @@ namespace IxroLio.Workflow.Edit.Frames
             return x == y;
         }
 
-        internal static System.Drawing.Font ႰႭ<C>(C control, int a, int b) where C : Control
+        internal static System.Drawing.Font GetFont<C>(C control, int a, int b) where C : Control
         {
             return control.Font;
         }

@@ -21,12 +21,12 @@ namespace IxroLio.Workflow.Edit.Frames
             return null;
         }
 
-        internal static StyleType ႠႠ<T>(T e, int a, char b) where T : GridGetCellStyleEventArgs
+        internal static StyleType GetStyleType<T>(T e, int a, char b) where T : GridGetCellStyleEventArgs
         {
             return e.StyleType;
         }
 
-        internal static object ႠႤ<T>(T element, int a, char b) where T : GridElement
+        internal static object GetTag<T>(T element, int a, char b) where T : GridElement
         {
             return element.Tag;
         }
@@ -41,17 +41,17 @@ namespace IxroLio.Workflow.Edit.Frames
             return x != y;
         }
 
-        internal static void ႤႭ<C>(C control, AccessibleRole role, int a, int b) where C : Control
+        internal static void SetAccessibleRole<C>(C control, AccessibleRole role, int a, int b) where C : Control
         {
             control.AccessibleRole = role;
         }
 
-        internal static void ႷႤ<S>(S stream, long offset, SeekOrigin origin, int a, int b) where S : Stream
+        internal static void Seek<S>(S stream, long offset, SeekOrigin origin, int a, int b) where S : Stream
         {
             stream.Seek(offset, origin);
         }
 
-        internal static Color ႷႳ(int a, int b)
+        internal static Color GetBlack(int a, int b)
         {
             return Color.Black;
         }
