@@ -27,7 +27,7 @@ namespace IB
         }
 
         /// <summary>Cancels a positions-by-model subscription (the dispatcher's position cancel request).</summary>
-        internal static void ႷႣ<T>(T client, int requestId, int key1, int key2) where T : EClient
+        internal static void cancelPositionsMulti<T>(T client, int requestId, int key1, int key2) where T : EClient
         {
             client.cancelPositionsMulti(requestId);
         }

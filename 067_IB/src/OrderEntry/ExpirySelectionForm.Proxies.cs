@@ -18,7 +18,7 @@ namespace OrderEntry
         }
 
         /// <summary>Cancels a historical data request.</summary>
-        internal static void ႳႣ<T>(T client, int id, char key1, int key2) where T : EClient
+        internal static void cancelHistoricalData<T>(T client, int id, char key1, int key2) where T : EClient
         {
             client.cancelHistoricalData(id);
         }

@@ -338,7 +338,7 @@ namespace OrderEntry
 			{
 				if (client != null)
 				{
-					IB.ctlBookSettings.ႷႣ<EClient>(client, Id, 567, 518);
+					IB.ctlBookSettings.cancelPositionsMulti<EClient>(client, Id, 567, 518);
 				}
 			}
 		}
@@ -465,7 +465,7 @@ namespace OrderEntry
 			{
 				if (client != null)
 				{
-					ExpirySelectionForm.ႳႣ<EClient>(client, Id, 'f', 54);
+					ExpirySelectionForm.cancelHistoricalData<EClient>(client, Id, 'f', 54);
 				}
 			}
 		}
@@ -588,7 +588,7 @@ namespace OrderEntry
 			IsRunning = new ThreadSafeBool(false);
 			lastSentTicks = new ConcurrentDictionary<Type, int>();
 			queue = new ConcurrentQueue<Request>();
-			logger = IB.Properties.Resources.ႰႷ<string>(ref logger, IB.SerializationSupport.Ⴃ(0, null, 1076821454), 518, 'ɟ');
+			logger = IB.Properties.Resources.GetLoggerInstance<string>(ref logger, IB.SerializationSupport.Ⴃ(0, null, 1076821454), 518, 'ɟ');
 			connection.clientSocket = client;
 			Thread thread = new Thread(RunWorker);
 			thread.Name = ItemGridControl.ReadResourceName(7, 'e', 2125342218, 7L);

@@ -17,9 +17,9 @@ namespace IB
 {
     static partial class SerializationSupport
     {
-        internal static Color ႠႭ(ref MetroColorGeneratorParameters parameters, int key1, char key2) => parameters.CanvasColor;
+        internal static Color GetCanvasColor(ref MetroColorGeneratorParameters parameters, int key1, char key2) => parameters.CanvasColor;
 
-        internal static int ႠႨ(Color color, int key1, char key2) => calneVo.Extensions.Luminance(color);
+        internal static int Luminance(Color color, int key1, char key2) => calneVo.Extensions.Luminance(color);
 
         /// <summary>Double Enter in the grid chooses every row (App.Trading copy: SelectAllRows).</summary>
         internal static void ProcessGridPanel(GridPanel panel, int key1, char key2) => panel.SelectAll();
@@ -27,9 +27,9 @@ namespace IB
 
     static partial class frmLoginNotice
     {
-        internal static Color ႨႣ(int key1, char key2) => SystemColors.Window;
+        internal static Color GetWindow(int key1, char key2) => SystemColors.Window;
 
-        internal static bool ႨႭ<T0>(T0 control, char key1, int key2) where T0 : Control => control.Focus();
+        internal static bool Focus<T0>(T0 control, char key1, int key2) where T0 : Control => control.Focus();
 
         internal static bool IsMissingValue(double value, int key1, int key2) => double.IsNaN(value);
 
@@ -38,9 +38,9 @@ namespace IB
 
     partial class ctlBookSettings
     {
-        internal static void ႠႣ<T0, T1>(T1 grid, T0 font, int key1, char key2) where T0 : class where T1 : Control => grid.Font = font as Font;
+        internal static void SetFont<T0, T1>(T1 grid, T0 font, int key1, char key2) where T0 : class where T1 : Control => grid.Font = font as Font;
 
-        internal static void ႠႤ<T0>(T0 element, bool visible, char key1, char key2) where T0 : GridElement => element.Visible = visible;
+        internal static void SetVisible<T0>(T0 element, bool visible, char key1, char key2) where T0 : GridElement => element.Visible = visible;
     }
 }
 
@@ -48,13 +48,13 @@ namespace IB.Properties
 {
     partial class Resources
     {
-        internal static Color Ⴃ(char key1, int key2) => SystemColors.Window;
+        internal static Color GetWindow(char key1, int key2) => SystemColors.Window;
 
         /// <summary>The grid's columns: the securities columns of the symbol manager.</summary>
-        internal static void Ⴜ<T0, T1>(T1 panel, T0 font, int key1, int key2) where T0 : class where T1 : GridPanel =>
+        internal static void CreateColumns<T0, T1>(T1 panel, T0 font, int key1, int key2) where T0 : class where T1 : GridPanel =>
             UnderlyingGrid.CreateColumns(panel, font as Font);
 
-        internal static GridElement ႰႭ<T0>(T0 panel, int key1, int key2) where T0 : GridPanel => panel.GroupByRow;
+        internal static GridElement GetGroupByRow<T0>(T0 panel, int key1, int key2) where T0 : GridPanel => panel.GroupByRow;
     }
 }
 
@@ -67,7 +67,7 @@ namespace IB.Resources
 
         internal static string ႠႷ() => string.Empty;
 
-        internal static GridColumn Ⴃ<T0, T1, T2>(T0 grid, T2 id, T1 panel, int key1, char key2) where T0 : beeUI.beeSuperGrid where T1 : GridPanel =>
+        internal static GridColumn GetColumnByID<T0, T1, T2>(T0 grid, T2 id, T1 panel, int key1, char key2) where T0 : beeUI.beeSuperGrid where T1 : GridPanel =>
             grid.GetColumnByID(id, panel);
     }
 }
@@ -86,14 +86,14 @@ namespace OrderEntry
 
     static partial class GenericHelpers
     {
-        internal static void ႭႥ<T0>(T0 container, bool expanded, char key1, int key2) where T0 : GridContainer => container.Expanded = expanded;
+        internal static void SetExpanded<T0>(T0 container, bool expanded, char key1, int key2) where T0 : GridContainer => container.Expanded = expanded;
 
-        internal static void ႭႷ<T0>(T0 filter, int rowHeight, int key1, int key2) where T0 : GridFilter => filter.RowHeight = rowHeight;
+        internal static void SetRowHeight<T0>(T0 filter, int rowHeight, int key1, int key2) where T0 : GridFilter => filter.RowHeight = rowHeight;
     }
 
     partial class ExpirySelectionForm
     {
-        internal static void ႠႭ<T0>(T0 panel, bool show, char key1, char key2) where T0 : GridPanel => panel.ShowInsertRow = show;
+        internal static void SetShowInsertRow<T0>(T0 panel, bool show, char key1, char key2) where T0 : GridPanel => panel.ShowInsertRow = show;
 
         internal static string GetAssemblyLocation(Assembly assembly, int key1, char key2) => assembly.Location;
 

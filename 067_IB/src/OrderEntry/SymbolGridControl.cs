@@ -136,39 +136,39 @@ namespace OrderEntry
             MetroColorGeneratorParameters colorParameters = DataFeedSettingsPanel.GetMetroColorParameters(75, 115);
             // Colour depends on a brightness test against the midpoint 127 of a 0 to 255 range,
             // choosing one of two colours for the current theme.
-            leftPanel.BackColor = IB.SerializationSupport.ႠႨ(IB.SerializationSupport.ႠႭ(ref colorParameters, 1018, 'Ϣ'), 76, 'j') > 127
-                ? IB.frmLoginNotice.ႨႣ(386, 'Ɨ')
+            leftPanel.BackColor = IB.SerializationSupport.Luminance(IB.SerializationSupport.GetCanvasColor(ref colorParameters, 1018, 'Ϣ'), 76, 'j') > 127
+                ? IB.frmLoginNotice.GetWindow(386, 'Ɨ')
                 : IB.Resources.frmCustomFilterExpiries.PickColor('Ξ', 951);
 
             colorParameters = DataFeedSettingsPanel.GetMetroColorParameters(825, 769);
-            centerPanel.BackColor = IB.SerializationSupport.ႠႨ(IB.SerializationSupport.ႠႭ(ref colorParameters, 109, 'u'), 650, 'ʬ') > 127
-                ? IB.Properties.Resources.Ⴃ('ų', 366)
+            centerPanel.BackColor = IB.SerializationSupport.Luminance(IB.SerializationSupport.GetCanvasColor(ref colorParameters, 109, 'u'), 650, 'ʬ') > 127
+                ? IB.Properties.Resources.GetWindow('ų', 366)
                 : DisclaimerForm.PickHighlightColor('Z', 117);
 
             gridHost.ContentPanel.BackColor = SymbolSelectionPanel.PickStateColor(100, 15);
             footerPanel.BackColor = leftPanel.BackColor;
-            IB.Properties.Resources.Ⴜ<System.Drawing.Font, GridPanel>(gridHost.GridControl.PrimaryGrid, Font, 542, 522);
-            IB.ctlBookSettings.ႠႣ<System.Drawing.Font, SuperGridControl>(gridHost.GridControl, Font, 149, 'è');
+            IB.Properties.Resources.CreateColumns<System.Drawing.Font, GridPanel>(gridHost.GridControl.PrimaryGrid, Font, 542, 522);
+            IB.ctlBookSettings.SetFont<System.Drawing.Font, SuperGridControl>(gridHost.GridControl, Font, 149, 'è');
             gridHost.GridControl.PrimaryGrid.ShowRowHeaders = true;
             SymbolSelectionPanel.ApplyGridPanelOptions(gridHost.GridControl.PrimaryGrid, false, 112, 'j');
             gridHost.GridControl.PrimaryGrid.ReadOnly = true;
             AccountDetailsView.ApplyGridOptions(gridHost.GridControl.PrimaryGrid, false, 'ə', 549);
             IB.Resources.ResourceBatch.Ⴍ<GridPanel>(gridHost.GridControl.PrimaryGrid, (ExpandButtonType)2, 245, '\u008C');
-            GenericHelpers.ႭႥ<GridContainer>(gridHost.GridControl.PrimaryGrid, false, '¯', 230);
+            GenericHelpers.SetExpanded<GridContainer>(gridHost.GridControl.PrimaryGrid, false, '¯', 230);
             SymbolSelectionPanel.ApplyGridPanelOptions(gridHost.GridControl.PrimaryGrid, false, 187, '\u00A0');
             AccountDetailsView.ApplyGridOptions(gridHost.GridControl.PrimaryGrid, false, 'Ͱ', 781);
-            ExpirySelectionForm.ႠႭ<GridPanel>(gridHost.GridControl.PrimaryGrid, false, '\u0381', 'ρ');
-            IB.ctlBookSettings.ႠႤ<GridElement>(IB.Properties.Resources.ႰႭ<GridPanel>(gridHost.GridControl.PrimaryGrid, 770, 848), true, 'ʱ', '˚');
+            ExpirySelectionForm.SetShowInsertRow<GridPanel>(gridHost.GridControl.PrimaryGrid, false, '\u0381', 'ρ');
+            IB.ctlBookSettings.SetVisible<GridElement>(IB.Properties.Resources.GetGroupByRow<GridPanel>(gridHost.GridControl.PrimaryGrid, 770, 848), true, 'ʱ', '˚');
             gridHost.GridControl.PrimaryGrid.SelectionGranularity = SelectionGranularity.Row;
             gridHost.GridControl.PrimaryGrid.NoRowsText = IB.Resources.ResourceBatch.ႠႷ();
-            IB.ctlBookSettings.ႠႤ<GridElement>(IB.Properties.Resources.ႰႭ<GridPanel>(gridHost.GridControl.PrimaryGrid, 99, 49), false, 'ơ', 'Ǌ');
+            IB.ctlBookSettings.SetVisible<GridElement>(IB.Properties.Resources.GetGroupByRow<GridPanel>(gridHost.GridControl.PrimaryGrid, 99, 49), false, 'ơ', 'Ǌ');
             AccountDetailsView.SetGroupRowHeaderVisibility(gridHost.GridControl.PrimaryGrid, (RowHeaderVisibility)1, 507, 477);
             gridHost.GridControl.PrimaryGrid.EnableFiltering = true;
             gridHost.GridControl.PrimaryGrid.EnableRowFiltering = true;
             ItemGridControl.ApplyFilterMatchCase(gridHost.GridControl.PrimaryGrid, true, 959, '΅');
             gridHost.GridControl.PrimaryGrid.FilterLevel = (FilterLevel)5;
             gridHost.GridControl.PrimaryGrid.FilterMatchType = (FilterMatchType)3;
-            GenericHelpers.ႭႷ<GridFilter>(gridHost.GridControl.PrimaryGrid.Filter, 22, 918, 920);
+            GenericHelpers.SetRowHeight<GridFilter>(gridHost.GridControl.PrimaryGrid.Filter, 22, 918, 920);
 
             gridHost.GridControl.PrimaryGrid.Filter.ShowToolTips = false;
             gridHost.GridControl.PrimaryGrid.Filter.ShowPanelFilterExpr = false;
@@ -232,9 +232,9 @@ namespace OrderEntry
 
         internal void ActivateColumnFilter()
         {
-            IB.frmLoginNotice.ႨႭ<Control>(gridHost.GridControl, 'Ψ', 927);
+            IB.frmLoginNotice.Focus<Control>(gridHost.GridControl, 'Ψ', 927);
             // Looks up the Symbol column; when none is found no filter editor is opened.
-            GridElement b = IB.Resources.ResourceBatch.Ⴃ<beeSuperGrid, GridPanel, object>(gridHost.GridControl, UnderlyingGrid.SecuritiesColumns.SYMBOL, null, 577, 'ɶ');
+            GridElement b = IB.Resources.ResourceBatch.GetColumnByID<beeSuperGrid, GridPanel, object>(gridHost.GridControl, UnderlyingGrid.SecuritiesColumns.SYMBOL, null, 577, 'ɶ');
 
             if (!ReferenceEquals(b, null))
             {

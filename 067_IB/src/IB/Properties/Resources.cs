@@ -6,7 +6,7 @@ namespace IB.Properties
     internal partial class Resources
     {
         /// <summary>Gets (creating it once) the named logger into the given field.</summary>
-        internal static Logger ႰႷ<T>(ref Logger logger, T logName, int key1, char key2)
+        internal static Logger GetLoggerInstance<T>(ref Logger logger, T logName, int key1, char key2)
         {
             return Logger.GetLoggerInstance(ref logger, logName as string);
         }
