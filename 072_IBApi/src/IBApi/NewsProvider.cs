@@ -27,7 +27,7 @@ namespace IBApi
         }
     
         // Text form of a protobuf message.
-        internal static string Ⴓ<T>(T message, char a, int b) where T : Google.Protobuf.IMessage
+        internal static string ToDiagnosticString<T>(T message, char a, int b) where T : Google.Protobuf.IMessage
         {
             return Google.Protobuf.JsonFormatter.ToDiagnosticString(message);
         }
