@@ -255,7 +255,7 @@ namespace IBApi
         public bool PreOpen { get; set; }
     
         // Writes a one-byte protobuf tag.
-        internal static void Ⴗ(ref Google.Protobuf.WriteContext output, byte tag, int a, char b)
+        internal static void WriteRawTag(ref Google.Protobuf.WriteContext output, byte tag, int a, char b)
         {
             output.WriteRawTag(tag);
         }
@@ -324,7 +324,7 @@ namespace IBApi
         }
     
         // Bytes of a base64 protobuf descriptor text.
-        internal static byte[] Ⴈ<T>(T text, int a, int b) where T : class
+        internal static byte[] FromBase64String<T>(T text, int a, int b) where T : class
         {
             return Convert.FromBase64String((string)(object)text);
         }
@@ -358,7 +358,7 @@ namespace IBApi
         }
     
         // Reads a double protobuf field value.
-        internal static double Ⴓ(ref Google.Protobuf.ParseContext input, char a, int b)
+        internal static double ReadDouble(ref Google.Protobuf.ParseContext input, char a, int b)
         {
             return input.ReadDouble();
         }
@@ -383,7 +383,7 @@ namespace IBApi
         }
 
         // Writes an int32 protobuf field value.
-        internal static void Ⴃ(ref Google.Protobuf.WriteContext output, int value, int a, char b)
+        internal static void WriteInt32(ref Google.Protobuf.WriteContext output, int value, int a, char b)
         {
             output.WriteInt32(value);
         }
@@ -407,7 +407,7 @@ namespace IBApi
         }
     
         // Copy of a protobuf message's unknown fields.
-        internal static T Ⴀ<T>(T unknownFields, int a, char b) where T : class
+        internal static T Clone<T>(T unknownFields, int a, char b) where T : class
         {
             return (T)(object)Google.Protobuf.UnknownFieldSet.Clone(unknownFields as Google.Protobuf.UnknownFieldSet);
         }

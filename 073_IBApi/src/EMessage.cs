@@ -20,7 +20,7 @@ namespace IBApi
         }
     
         // Size of an int32 protobuf field value.
-        internal static int Ⴀ(int value, char a, char b)
+        internal static int ComputeInt32Size(int value, char a, char b)
         {
             return CodedOutputStream.ComputeInt32Size(value);
         }

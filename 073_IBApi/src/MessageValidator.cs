@@ -61,7 +61,7 @@ namespace IBApi
         }
     
         // Reads an int32 field value of a protobuf message.
-        internal static int Ⴃ(ref ParseContext input, int a, int b)
+        internal static int ReadInt32(ref ParseContext input, int a, int b)
         {
             return input.ReadInt32();
         }

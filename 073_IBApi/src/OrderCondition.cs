@@ -130,7 +130,7 @@ namespace IBApi
         }
     
         // Joins the pieces of a protobuf descriptor text.
-        internal static string Ⴈ(string[] parts, int a, int b)
+        internal static string Concat(string[] parts, int a, int b)
         {
             return string.Concat(parts);
         }

@@ -9,7 +9,7 @@ namespace IBApi
     {
         internal static class ႼႠ
         {
-            internal static void Ⴓ<TMessage, TOutput>(TOutput output, TMessage message, int a, int b) where TMessage : IMessage where TOutput : class
+            internal static void WriteRawMessage<TMessage, TOutput>(TOutput output, TMessage message, int a, int b) where TMessage : IMessage where TOutput : class
             {
                 (output as CodedOutputStream).WriteRawMessage(message);
             }
@@ -17,7 +17,7 @@ namespace IBApi
 
         internal static class ႼႳ
         {
-            internal static void Ⴗ(ref WriteContext output, double value, int a, char b)
+            internal static void WriteDouble(ref WriteContext output, double value, int a, char b)
             {
                 output.WriteDouble(value);
             }
@@ -26,7 +26,7 @@ namespace IBApi
 
     internal static class ah
     {
-        internal static int Ⴀ<T>(T unknownFields, char a, int b) where T : class
+        internal static int CalculateSize<T>(T unknownFields, char a, int b) where T : class
         {
             return (unknownFields as UnknownFieldSet).CalculateSize();
         }
@@ -34,7 +34,7 @@ namespace IBApi
 
     internal static class ScannerSubscription
     {
-        internal static T ႷႠ<T>(T unknownFields, ref ParseContext input, int a, int b) where T : class
+        internal static T MergeFieldFrom<T>(T unknownFields, ref ParseContext input, int a, int b) where T : class
         {
             return (T)(object)UnknownFieldSet.MergeFieldFrom(unknownFields as UnknownFieldSet, ref input);
         }
@@ -50,12 +50,12 @@ namespace IBApi
 
     public class OrderAllocation
     {
-        internal static T1 Ⴃ<T1, T2>(T1 unknownFields, T2 other, char a, char b) where T1 : class where T2 : class
+        internal static T1 MergeFrom<T1, T2>(T1 unknownFields, T2 other, char a, char b) where T1 : class where T2 : class
         {
             return (T1)(object)UnknownFieldSet.MergeFrom(unknownFields as UnknownFieldSet, other as UnknownFieldSet);
         }
 
-        internal static void Ⴗ<TInput, TMessage>(TInput input, TMessage message, int a, int b) where TInput : class where TMessage : IMessage
+        internal static void ReadRawMessage<TInput, TMessage>(TInput input, TMessage message, int a, int b) where TInput : class where TMessage : IMessage
         {
             (input as CodedInputStream).ReadRawMessage(message);
         }

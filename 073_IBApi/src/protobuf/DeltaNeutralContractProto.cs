@@ -22,7 +22,7 @@ namespace IBApi.protobuf {
     /// </summary>
     static DeltaNeutralContractReflection() {
       descriptor = pbr::FileDescriptor.FromGeneratedCode(
-          HistoricalTickLast.Ⴈ<string>(global::IBApi.OrderCondition.Ⴈ(new string[] { global::IBApi.OrderState.ႣႥ(1177511813, 3, null), EReaderMonitorSignal.Ⴄ(1, 4939938, null), PriceCondition.Ⴄ(452364211, '\u0007', 7, 10L), global::IBApi.OrderState.ႣႷ(2, 8, 7L, 1544538451), global::IBApi.Execution.Ⴜ(887015785, 8, 15L), global::IBApi.Execution.ႤႭ(0, 5, 2113620782) }, 362, 369), 605, 618),
+          HistoricalTickLast.FromBase64String<string>(global::IBApi.OrderCondition.Concat(new string[] { global::IBApi.OrderState.ႣႥ(1177511813, 3, null), EReaderMonitorSignal.Ⴄ(1, 4939938, null), PriceCondition.Ⴄ(452364211, '\u0007', 7, 10L), global::IBApi.OrderState.ႣႷ(2, 8, 7L, 1544538451), global::IBApi.Execution.Ⴜ(887015785, 8, 15L), global::IBApi.Execution.ႤႭ(0, 5, 2113620782) }, 362, 369), 605, 618),
           new pbr::FileDescriptor[] { },
           new pbr::GeneratedClrTypeInfo(null, null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::IBApi.protobuf.DeltaNeutralContract), global::IBApi.protobuf.DeltaNeutralContract.Parser, new[]{ EReaderMonitorSignal.Ⴄ(5, 4942399, null), PriceCondition.Ⴄ(452362269, 'P', 6, 5L), EReaderMonitorSignal.Ⴄ(6, 4942372, null) }, new[]{ EReaderMonitorSignal.Ⴄ(8, 4942386, null), PriceCondition.Ⴄ(452362268, '\t', 7, 4L), EReaderMonitorSignal.Ⴄ(6, 4942372, null) }, null, null, null)
@@ -86,7 +86,7 @@ namespace IBApi.protobuf {
       conId_.Ⴓ = other.conId_.Ⴓ;
       delta_ = other.delta_;
       price_ = other.price_;
-      _unknownFields = DepthMktDataDescription.Ⴀ<pb::UnknownFieldSet>(other._unknownFields, 411, 'ƭ');
+      _unknownFields = DepthMktDataDescription.Clone<pb::UnknownFieldSet>(other._unknownFields, 411, 'ƭ');
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE0079:Remove unnecessary suppression", Justification = "protobuf generated code")]
@@ -235,14 +235,14 @@ namespace IBApi.protobuf {
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE1006:Naming Styles", Justification = "protobuf generated code")]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public override string ToString() {
-      return NewsProvider.Ⴓ<pb::IMessage>(this, 'ĸ', 307);
+      return NewsProvider.ToDiagnosticString<pb::IMessage>(this, 'ĸ', 307);
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE0079:Remove unnecessary suppression", Justification = "protobuf generated code")]
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE1006:Naming Styles", Justification = "protobuf generated code")]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void WriteTo(pb::CodedOutputStream output) {
-      ႠႥ.ႼႠ.Ⴓ<pb::IMessage, pb::CodedOutputStream>(output, this, 797, 859);
+      ႠႥ.ႼႠ.WriteRawMessage<pb::IMessage, pb::CodedOutputStream>(output, this, 797, 859);
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE0079:Remove unnecessary suppression", Justification = "protobuf generated code")]
@@ -252,17 +252,17 @@ namespace IBApi.protobuf {
       // Fields are written in field-number order and only when present. Tag 8 is field 1 with wire
       // type 0 (1 × 8 + 0).
       if (HasConId) {
-        TickAttrib.Ⴗ(ref output, 8, 892, '́');
-        FamilyCode.Ⴃ(ref output, ConId, 101, 'e');
+        TickAttrib.WriteRawTag(ref output, 8, 892, '́');
+        FamilyCode.WriteInt32(ref output, ConId, 101, 'e');
       }
       // Tag 17 is field 2 with wire type 1, a fixed 64-bit value (2 × 8 + 1).
       if (HasDelta) {
-        TickAttrib.Ⴗ(ref output, 17, 733, 'ʠ');
-        ႠႥ.ႼႳ.Ⴗ(ref output, Delta, 615, 'ɔ');
+        TickAttrib.WriteRawTag(ref output, 17, 733, 'ʠ');
+        ႠႥ.ႼႳ.WriteDouble(ref output, Delta, 615, 'ɔ');
       }
       // Tag 25 is field 3 with wire type 1 (3 × 8 + 1).
       if (HasPrice) {
-        TickAttrib.Ⴗ(ref output, 25, 294, 'ś');
+        TickAttrib.WriteRawTag(ref output, 25, 294, 'ś');
         output.WriteDouble(Price);
       }
       // Unknown fields kept from parsing are written back last, so a round trip keeps data this
@@ -280,7 +280,7 @@ namespace IBApi.protobuf {
       if (HasConId) {
         // One byte for the tag plus the varint length of the id; a negative int takes the full ten
         // bytes as a varint.
-        size += 1 + EMessage.Ⴀ(ConId, 'Y', 'U');
+        size += 1 + EMessage.ComputeInt32Size(ConId, 'Y', 'U');
       }
       if (HasDelta) {
         // One tag byte plus eight bytes for the double, nine in all.
@@ -290,7 +290,7 @@ namespace IBApi.protobuf {
         size += 1 + 8;
       }
       if (_unknownFields != null) {
-        size += ah.Ⴀ<pb::UnknownFieldSet>(_unknownFields, 'Ͼ', 973);
+        size += ah.CalculateSize<pb::UnknownFieldSet>(_unknownFields, 'Ͼ', 973);
       }
       return size;
     }
@@ -314,14 +314,14 @@ namespace IBApi.protobuf {
       if (other.HasPrice) {
         Price = other.Price;
       }
-      _unknownFields = global::IBApi.OrderAllocation.Ⴃ<pb::UnknownFieldSet, pb::UnknownFieldSet>(_unknownFields, other._unknownFields, 'ο', 'ϟ');
+      _unknownFields = global::IBApi.OrderAllocation.MergeFrom<pb::UnknownFieldSet, pb::UnknownFieldSet>(_unknownFields, other._unknownFields, 'ο', 'ϟ');
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE0079:Remove unnecessary suppression", Justification = "protobuf generated code")]
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE1006:Naming Styles", Justification = "protobuf generated code")]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void MergeFrom(pb::CodedInputStream input) {
-      global::IBApi.OrderAllocation.Ⴗ<pb::CodedInputStream, pb::IMessage>(input, this, 763, 698);
+      global::IBApi.OrderAllocation.ReadRawMessage<pb::CodedInputStream, pb::IMessage>(input, this, 763, 698);
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE0079:Remove unnecessary suppression", Justification = "protobuf generated code")]
@@ -339,16 +339,16 @@ namespace IBApi.protobuf {
           // Any tag not listed, including a known field number sent with a different wire type, is
           // kept as an unknown field instead of being dropped.
           default:
-            _unknownFields = ScannerSubscription.ႷႠ<pb::UnknownFieldSet>(_unknownFields, ref input, 919, 939);
+            _unknownFields = ScannerSubscription.MergeFieldFrom<pb::UnknownFieldSet>(_unknownFields, ref input, 919, 939);
             break;
           // Each setter also turns on the matching presence bit, so parsed fields report as set
           // even when the value is zero.
           case 8: {
-            ConId = MessageValidator.Ⴃ(ref input, 292, 286);
+            ConId = MessageValidator.ReadInt32(ref input, 292, 286);
             break;
           }
           case 17: {
-            Delta = PriceIncrement.Ⴓ(ref input, '͑', 868);
+            Delta = PriceIncrement.ReadDouble(ref input, '͑', 868);
             break;
           }
           case 25: {

@@ -8,7 +8,7 @@ namespace IBApi.protobuf {
     public void MergeFrom(pb::CodedInputStream input) {
       // Parses the stream into this order through a shared routine; the two fixed numbers are
       // passed unchanged.
-      global::IBApi.OrderAllocation.Ⴗ<pb::CodedInputStream, pb::IMessage>(input, this, 261, 324);
+      global::IBApi.OrderAllocation.ReadRawMessage<pb::CodedInputStream, pb::IMessage>(input, this, 261, 324);
     }
   }
 }
