@@ -19,7 +19,7 @@ namespace App.Streaming
             // or the wait cursor is shown.
             try
             {
-                if (AccountDetailsControl.Ⴓ<Control>(this, 732, '\u029A'))
+                if (AccountDetailsControl.GetInvokeRequired<Control>(this, 732, '\u029A'))
                     return;
                 if (MarginOverviewPanel.IsControlDisposing<Control>(this, 212, 165))
                     return;
@@ -55,7 +55,7 @@ namespace App.Streaming
                 if (ClientDetailsPanel.IsNullOrEmptyString<string>(CodeMarkerAttribute.GetControlText<Control>(searchState.SearchTextBox, '\u0148', '\u0107'), '3', 16)
                     || BalanceDetailsControl.GetStringLength<string>(CodeMarkerAttribute.GetControlText<Control>(searchState.SearchTextBox, '\u0176', '\u0139'), 933, 952) < 3)
                 {
-                    ComboBoxHelper.ႷႷ<GridContainer>(ControlFinder.Ⴄ<SuperGridControl>(resultsGrid, 808, 817), 491, 422);
+                    ComboBoxHelper.Clear<GridContainer>(ControlFinder.Ⴄ<SuperGridControl>(resultsGrid, 808, 817), 491, 422);
                     StreamingClient.SetEnabled<Control>(searchState.HeaderPanel, true, 482, 497);
                     return;
                 }
@@ -91,7 +91,7 @@ namespace App.Streaming
 
                 // The grid is cleared before the update begins, so stale rows never mix with new
                 // results, even when the search returns null.
-                ComboBoxHelper.ႷႷ<GridContainer>(ControlFinder.Ⴄ<SuperGridControl>(resultsGrid, 528, 521), 616, 549);
+                ComboBoxHelper.Clear<GridContainer>(ControlFinder.Ⴄ<SuperGridControl>(resultsGrid, 528, 521), 616, 549);
                 BalanceDetailsControl.BeginGridUpdate<GridPanel>(ControlFinder.Ⴄ<SuperGridControl>(resultsGrid, 292, 317), '\u01F7', 467);
                 updating = true;
 
@@ -226,7 +226,7 @@ namespace App.Streaming
         private void ScheduleSearch(object state)
         {
             if (searchState.RefreshTimer != null)
-                AppHelpers.ႷႭ<System.Threading.Timer>(searchState.RefreshTimer, Timeout.Infinite, Timeout.Infinite, 180, '\u00CC');
+                AppHelpers.Change<System.Threading.Timer>(searchState.RefreshTimer, Timeout.Infinite, Timeout.Infinite, 180, '\u00CC');
 
             PopulateGrid();
         }

@@ -73,7 +73,7 @@ internal sealed partial class InstrumentSearchWindow : SymbolSelectionWindow
             if (!string.IsNullOrEmpty(searchState.SearchTextBox.Text))
                 return;
 
-            ComboBoxHelper.ႷႷ(resultsGrid.PrimaryGrid, 851, 798);
+            ComboBoxHelper.Clear(resultsGrid.PrimaryGrid, 851, 798);
             return;
         }
 

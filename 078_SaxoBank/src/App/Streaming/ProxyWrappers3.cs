@@ -51,7 +51,7 @@ namespace App.Streaming
             symbol.Name = text as string;
         }
 
-        internal static bool Ⴓ<T0>(T0 control, int keyA, char keyB) where T0 : Control
+        internal static bool GetInvokeRequired<T0>(T0 control, int keyA, char keyB) where T0 : Control
         {
             return control.InvokeRequired;
         }

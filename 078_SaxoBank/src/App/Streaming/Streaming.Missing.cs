@@ -79,7 +79,7 @@ namespace App.Streaming
 
     internal static partial class ComboBoxHelper
     {
-        internal static void ႷႷ<T0>(T0 panel, int keyA, int keyB) where T0 : GridContainer
+        internal static void Clear<T0>(T0 panel, int keyA, int keyB) where T0 : GridContainer
         {
             panel.Rows.Clear();
         }

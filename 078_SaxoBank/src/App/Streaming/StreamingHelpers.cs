@@ -188,7 +188,7 @@ namespace App.Streaming
             return "";
         }
 
-        internal static void ႷႭ<T0>(System.Threading.Timer timer, int dueTime, int period, int keyA, char keyB)
+        internal static void Change<T0>(System.Threading.Timer timer, int dueTime, int period, int keyA, char keyB)
         {
             timer.Change(dueTime, period);
         }
