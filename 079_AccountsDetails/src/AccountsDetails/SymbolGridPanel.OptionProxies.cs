@@ -302,7 +302,7 @@ namespace AccountsDetails
                 // used for both the check and the launch, so they always agree.
                 string path = FeedHelpers.CombinePaths<string, string>(
                     SymbolGridPanel.ResolveFolderName<string>(
-                        OblaRel.Properties.Resources.ႳႤ<Assembly>(BalanceGridControl.GetStartupAssembly(180, 160), '\u032C', '\u0302'),
+                        OblaRel.Properties.Resources.GetLocation<Assembly>(BalanceGridControl.GetStartupAssembly(180, 160), '\u032C', '\u0302'),
                         '\u009A', 207),
                     AccountTabsControl.LookupString(null, 7, 1658871053, null),
                     1008, 938);

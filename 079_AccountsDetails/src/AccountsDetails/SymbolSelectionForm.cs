@@ -102,7 +102,7 @@ namespace AccountsDetails
                     // shown again.
                     if (!superTabControl.Tabs.Contains(superTabItemMIFID))
                         superTabControl.Tabs.Insert(0, superTabItemMIFID);
-                    OblaRel.Properties.Resources.ႳႷ<SuperTabItem, SuperTabControl>(superTabControl, superTabItemMIFID, 'ʊ', 'ʰ');
+                    OblaRel.Properties.Resources.SetSelectedTab<SuperTabItem, SuperTabControl>(superTabControl, superTabItemMIFID, 'ʊ', 'ʰ');
                     if (superTabControl.Tabs.Contains(searchPage.tabItem))
                         superTabControl.Tabs.Remove(searchPage.tabItem);
                 }
@@ -124,7 +124,7 @@ namespace AccountsDetails
                 {
                     if (!superTabControl.Tabs.Contains(searchPage.tabItem))
                         superTabControl.Tabs.Add(searchPage.tabItem);
-                    OblaRel.Properties.Resources.ႳႷ<SuperTabItem, SuperTabControl>(superTabControl, searchPage.tabItem, 'Ƒ', 'ƫ');
+                    OblaRel.Properties.Resources.SetSelectedTab<SuperTabItem, SuperTabControl>(superTabControl, searchPage.tabItem, 'Ƒ', 'ƫ');
                     if (superTabControl.Tabs.Contains(superTabItemMIFID))
                         superTabControl.Tabs.Remove(superTabItemMIFID);
                 }
@@ -145,7 +145,7 @@ namespace AccountsDetails
             {
                 if (showOnlyPredefined)
                 {
-                    OblaRel.Properties.Resources.ႳႷ<SuperTabItem, SuperTabControl>(superTabControl, superTabItemMIFID, 'Ŝ', 'Ŧ');
+                    OblaRel.Properties.Resources.SetSelectedTab<SuperTabItem, SuperTabControl>(superTabControl, superTabItemMIFID, 'Ŝ', 'Ŧ');
                     superTabControl.Tabs.Remove(searchPage.tabItem);
                 }
                 else if (!superTabControl.Tabs.Contains(searchPage.tabItem))
@@ -376,7 +376,7 @@ namespace AccountsDetails
             var stopwatch = new Stopwatch();
             stopwatch.Restart();
             FillComboBoxes();
-            OblaRel.frmMIFID2.ႥႭ<string, GridPanel>(searchPage.superGrid.PrimaryGrid, ComponentHelpers.ResolveCachedString(1714043278, 1, null), 8, 73);
+            OblaRel.frmMIFID2.ReadSecuritiesFromPreloadedSecurities<string, GridPanel>(searchPage.superGrid.PrimaryGrid, ComponentHelpers.ResolveCachedString(1714043278, 1, null), 8, 73);
             NamedEntry.ConfigureGridPanel<GridPanel>(searchPage.superGrid.PrimaryGrid, chkBoxGroupByUnderlying.Checked, '\u008B', 156);
             // Loading is cleared before the queued actions run, so actions queued earlier see the
             // finished grid.
@@ -424,7 +424,7 @@ namespace AccountsDetails
 
         private void RefreshControl()
         {
-            OblaRel.Properties.Resources.ႷႭ<Control>(this, 667, 692);
+            OblaRel.Properties.Resources.Refresh<Control>(this, 667, 692);
         }
 
         private void SelectMatchingRow()
@@ -436,7 +436,7 @@ namespace AccountsDetails
 
             // The row is expanded before it is made active, so that EnsureVisible can scroll to
             // it.
-            OblaRel.Properties.Resources.ႳႣ<GridContainer>(matchingGridRow, true, 631, 518);
+            OblaRel.Properties.Resources.SetExpanded<GridContainer>(matchingGridRow, true, 631, 518);
             LoginPanel.SetActiveGridCell<GridPanel, GridCell>(
                 searchPage.superGrid.PrimaryGrid,
                 NamedEntry.GetGridCell<object, GridRow, beeUI.beeSuperGrid>(searchPage.superGrid, matchingGridRow, UnderlyingGrid.SecuritiesColumns.SYMBOL, '̤', 799),

@@ -412,17 +412,17 @@ namespace OblaRel.Properties
             return string.Equals(first as string, second as string);
         }
 
-        internal static void ႳႷ<T0, T1>(T1 tabControl, T0 tab, char keyA, char keyB) where T0 : DevComponents.DotNetBar.SuperTabItem where T1 : DevComponents.DotNetBar.SuperTabControl
+        internal static void SetSelectedTab<T0, T1>(T1 tabControl, T0 tab, char keyA, char keyB) where T0 : DevComponents.DotNetBar.SuperTabItem where T1 : DevComponents.DotNetBar.SuperTabControl
         {
             tabControl.SelectedTab = tab;
         }
 
-        internal static void ႷႭ<T0>(T0 control, int keyA, int keyB) where T0 : System.Windows.Forms.Control
+        internal static void Refresh<T0>(T0 control, int keyA, int keyB) where T0 : System.Windows.Forms.Control
         {
             control.Refresh();
         }
 
-        internal static void ႳႣ<T0>(T0 container, bool expanded, int keyA, int keyB) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer
+        internal static void SetExpanded<T0>(T0 container, bool expanded, int keyA, int keyB) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer
         {
             container.Expanded = expanded;
         }

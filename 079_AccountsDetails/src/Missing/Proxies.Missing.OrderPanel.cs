@@ -206,7 +206,7 @@ namespace OblaRel
         }
 
         // The account window's grid (SymbolSelectionForm.LoadGrid) filled from the feed's preloaded securities.
-        internal static void ႥႭ<T0, T1>(T1 panel, T0 datafeedName, int keyA, int keyB) where T0 : class where T1 : GridPanel
+        internal static void ReadSecuritiesFromPreloadedSecurities<T0, T1>(T1 panel, T0 datafeedName, int keyA, int keyB) where T0 : class where T1 : GridPanel
         {
             UnderlyingGrid.ReadSecuritiesFromPreloadedSecurities(panel, datafeedName as string);
         }
@@ -242,7 +242,7 @@ namespace OblaRel.Properties
         }
 
         // The startup assembly's file path, whose folder holds the account link's tool (SymbolGridPanel.OpenAccountLink).
-        internal static string ႳႤ<T0>(T0 assembly, char keyA, char keyB) where T0 : System.Reflection.Assembly
+        internal static string GetLocation<T0>(T0 assembly, char keyA, char keyB) where T0 : System.Reflection.Assembly
         {
             return assembly.Location;
         }
