@@ -265,7 +265,7 @@ namespace Charting
                 }
             }
 
-            Chart.ႷႠႳ(g, points, Color, LineWidth);
+            Chart.DrawLines(g, points, Color, LineWidth);
         }
 
         [System.Security.SecuritySafeCritical]

@@ -108,7 +108,7 @@ namespace StockChartDX
         internal void ႤႠႥ(string key, ObjectType type) => RaiseUserDrawingComplete(key, type);
         internal void OnSymbolClicked(ObjectType type, string key) => RaiseItemSelected(type, key);
         internal void OnSymbolMoved(string key, ObjectType type) => RaiseUserDrawingComplete(key, type);
-        internal void ႷႠႳ(D2DGraphics graphics, D2DPoint[] points, D2DColor color, float width) => graphics.DrawLines(points, color, width);
+        internal void DrawLines(D2DGraphics graphics, D2DPoint[] points, D2DColor color, float width) => graphics.DrawLines(points, color, width);
         internal void DrawPolyline(D2DGraphics graphics, D2DPoint[] points, D2DColor color, float width) => graphics.DrawLines(points, color, width);
         internal void FillPolygon(D2DGraphics graphics, D2DPoint[] points, D2DColor color, float width) => graphics.DrawPolygon(points, color, width, D2DDashStyle.Solid, color);
 
