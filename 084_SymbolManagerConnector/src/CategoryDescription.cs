@@ -5,12 +5,12 @@ namespace SymbolManagerConnector
     /// </summary>
     public class CategoryDescription
     {
-        internal static void Ⴜ<T0, T1>(T1 logger, T0 exception, int keyA, int keyB) where T0 : System.Exception where T1 : zalneBex.Logger
+        internal static void Error<T0, T1>(T1 logger, T0 exception, int keyA, int keyB) where T0 : System.Exception where T1 : zalneBex.Logger
         {
             logger.Error(exception);
         }
 
-        internal static void ႠႳ<T0, T1>(T0 costs, T1 name, int keyA, int keyB) where T0 : calneVo.BrokerCosts where T1 : class
+        internal static void SetName<T0, T1>(T0 costs, T1 name, int keyA, int keyB) where T0 : calneVo.BrokerCosts where T1 : class
         {
             costs.Name = (string)(object)name;
         }

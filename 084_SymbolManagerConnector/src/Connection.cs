@@ -52,11 +52,11 @@ namespace SymbolManagerConnector
 			using (var dtr = cmd.ExecuteReader()) {
 				while (dtr.Read()) {
 					BrokerCosts brc = new BrokerCosts();
-					POTransaction.ႥႠ<BrokerCosts>(brc, dtr.GetInt32(0), 'Γ', 933);
-					CategoryDescription.ႠႳ<BrokerCosts, string>(brc, dtr.GetString(1), 'ȝ', 546);
+					POTransaction.SetID<BrokerCosts>(brc, dtr.GetInt32(0), 'Γ', 933);
+					CategoryDescription.SetName<BrokerCosts, string>(brc, dtr.GetString(1), 'ȝ', 546);
 					POTransaction.ႥႨ<BrokerCosts>(brc, dtr.GetInt32(2) != 0, 994, 1001);
 					POTransaction.ႥႨ<BrokerCosts>(brc, dtr.GetInt32(3) != 0, 632, 628);
-					SymbolManagerConnector.Resources.Columns.ႨႥ<BrokerCosts>(brc, dtr.GetDouble(4), 193, 140);
+					SymbolManagerConnector.Resources.Columns.SetValue<BrokerCosts>(brc, dtr.GetDouble(4), 193, 140);
 					brc.Max = dtr.GetDouble(5);
 					brc.Min = dtr.GetDouble(6);
 					BC.AddOrUpdate(brc.ID, brc, (k, cache) => brc);
@@ -75,7 +75,7 @@ namespace SymbolManagerConnector
 				}
 				catch (Exception e)
 				{
-					CategoryDescription.Ⴜ<Exception, Logger>(SymbolManagerConnector.Resources.Columns.ႨႣ(929, 963), e, 752, 'ˤ');
+					CategoryDescription.Error<Exception, Logger>(SymbolManagerConnector.Resources.Columns.GetSymbolManager(929, 963), e, 752, 'ˤ');
 				}
 				finally
 				{
@@ -100,7 +100,7 @@ namespace SymbolManagerConnector
 					DateTime dt_auth = new DateTime(authorizationCheck);
 					if (dt_auth.Kind != DateTimeKind.Utc)
 						dt_auth = DateTime.SpecifyKind(dt_auth, DateTimeKind.Utc);
-					long authTicks = MarketDescription.Ⴜ(ref dt_auth, 'ŏ', 'š');
+					long authTicks = MarketDescription.GetTicks(ref dt_auth, 'ŏ', 'š');
 					if (authorization != authTicks.ToString(MarketDescription.Ⴗ(3, null, 286833361, 12L)))
 						withWritePermission = ForcedDBPermissions.READ_ONLY;
 				}
@@ -120,7 +120,7 @@ namespace SymbolManagerConnector
 					}
 					catch (Exception e)
 					{
-						CategoryDescription.Ⴜ<Exception, Logger>(SymbolManagerConnector.Resources.Columns.ႨႣ(58, 88), e, 832, '͔');
+						CategoryDescription.Error<Exception, Logger>(SymbolManagerConnector.Resources.Columns.GetSymbolManager(58, 88), e, 832, '͔');
 						if (conn != null)
 							conn.Dispose();
 						conn = null;
@@ -576,7 +576,7 @@ namespace SymbolManagerConnector
 
 				if (analysisIsExpiry)
 					tsStartTime = tsStartTime.Add(
-						MarketDescription.ႥႣ(
+						MarketDescription.Negate(
 							CategoryDescription.ႨႤ(
 								CategoryDescription.ႠႠ(ref dtEnd, 934, 990),
 								CategoryDescription.ႠႠ(ref dtStart, 483, 411),
@@ -672,13 +672,13 @@ namespace SymbolManagerConnector
 
 			if (!markets.TryGetValue(market_id, out var m) || m == null)
 			{
-				POTransaction.ႥႤ<object, Logger>(SymbolManagerConnector.Resources.Columns.ႨႣ(63, 93), SymbolManagerConnector.Resources.Columns.ႨႰ<string, string>(MarketDescription.Ⴗ(8, null, 286828252, 3L), market_id.ToString(), 886, '͐'), 'ŕ', 'Ă');
+				POTransaction.Warn<object, Logger>(SymbolManagerConnector.Resources.Columns.GetSymbolManager(63, 93), SymbolManagerConnector.Resources.Columns.Format<string, string>(MarketDescription.Ⴗ(8, null, 286828252, 3L), market_id.ToString(), 886, '͐'), 'ŕ', 'Ă');
 				return;
 			}
 
 			if (!MarketTimes.marketTimes.TryGetValue(market_id, out var sm) || sm == null)
 			{
-				POTransaction.ႥႤ<object, Logger>(SymbolManagerConnector.Resources.Columns.ႨႣ(391, 485), SymbolManagerConnector.Resources.Columns.ႨႰ<string, string>(MarketDescription.Ⴗ(1, null, 286828133, 12L), market_id.ToString(), 148, '²'), 'Ϋ', 'ϼ');
+				POTransaction.Warn<object, Logger>(SymbolManagerConnector.Resources.Columns.GetSymbolManager(391, 485), SymbolManagerConnector.Resources.Columns.Format<string, string>(MarketDescription.Ⴗ(1, null, 286828133, 12L), market_id.ToString(), 148, '²'), 'Ϋ', 'ϼ');
 				return;
 			}
 
@@ -691,12 +691,12 @@ namespace SymbolManagerConnector
 			List<Tuple<DateTime, DateTime>> lst = sm.GetCurrentSessions();
 			if (lst == null || lst.Count < 1)
 			{
-				POTransaction.ႥႰ<Logger, object, string>(SymbolManagerConnector.Resources.Columns.ႨႣ(957, 991), MarketDescription.Ⴗ(2, null, 286828460, 10L), market_id.ToString(), '`', '.');
+				POTransaction.WarnFormat<Logger, object, string>(SymbolManagerConnector.Resources.Columns.GetSymbolManager(957, 991), MarketDescription.Ⴗ(2, null, 286828460, 10L), market_id.ToString(), '`', '.');
 				return;
 			}
 
 			if (analysisDate == DateTime.MinValue)
-				analysisDate = POTransaction.Ⴈ(33, '\u0016');
+				analysisDate = POTransaction.GetNow(33, '\u0016');
 			analysisDate = CategoryDescription.ႠႠ(ref analysisDate, 503, 397);
 
 			DateTime sessionStart = DateTime.MinValue;
@@ -759,7 +759,7 @@ namespace SymbolManagerConnector
 
 			DateTime today = analysisDate;
 			if (today == DateTime.MinValue)
-				today = POTransaction.Ⴈ(389, 'Ʋ');
+				today = POTransaction.GetNow(389, 'Ʋ');
 			DayOfWeek todayWeekDay = today.DayOfWeek;
 
 			foreach (MarketSession session in mt.sessions)

@@ -16,12 +16,12 @@ namespace SymbolManagerConnector
             return string.Empty;
         }
 
-        internal static long Ⴜ(ref DateTime value, int keyA, int keyB)
+        internal static long GetTicks(ref DateTime value, int keyA, int keyB)
         {
             return value.Ticks;
         }
 
-        internal static TimeSpan ႥႣ(TimeSpan value, int keyA, int keyB)
+        internal static TimeSpan Negate(TimeSpan value, int keyA, int keyB)
         {
             return value.Negate();
         }

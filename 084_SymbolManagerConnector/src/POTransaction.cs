@@ -8,7 +8,7 @@ namespace SymbolManagerConnector
     /// </summary>
     public class POTransaction : IDisposable
     {
-        internal static void ႥႠ<T0>(T0 costs, int id, int keyA, int keyB) where T0 : calneVo.BrokerCosts
+        internal static void SetID<T0>(T0 costs, int id, int keyA, int keyB) where T0 : calneVo.BrokerCosts
         {
             costs.ID = id;
         }
@@ -24,17 +24,17 @@ namespace SymbolManagerConnector
                 costs.ValueBased = value;
         }
 
-        internal static void ႥႤ<T0, T1>(T1 logger, T0 message, int keyA, int keyB) where T1 : zalneBex.Logger
+        internal static void Warn<T0, T1>(T1 logger, T0 message, int keyA, int keyB) where T1 : zalneBex.Logger
         {
             logger.Warn(message);
         }
 
-        internal static void ႥႰ<T0, T1, T2>(T0 logger, T1 format, T2 arg, int keyA, int keyB) where T0 : zalneBex.Logger
+        internal static void WarnFormat<T0, T1, T2>(T0 logger, T1 format, T2 arg, int keyA, int keyB) where T0 : zalneBex.Logger
         {
             logger.WarnFormat((string)(object)format, arg);
         }
 
-        internal static DateTime Ⴈ(int keyA, int keyB)
+        internal static DateTime GetNow(int keyA, int keyB)
         {
             return DateTime.Now;
         }

@@ -27,17 +27,17 @@ namespace SymbolManagerConnector.Resources
         public static string TICK_ID => string.Empty;
         public static string TOTAL_RETURN => string.Empty;
 
-        internal static Logger ႨႣ(int keyA, int keyB)
+        internal static Logger GetSymbolManager(int keyA, int keyB)
         {
             return Logger.SymbolManager;
         }
 
-        internal static void ႨႥ<T0>(T0 costs, double value, int keyA, int keyB) where T0 : calneVo.BrokerCosts
+        internal static void SetValue<T0>(T0 costs, double value, int keyA, int keyB) where T0 : calneVo.BrokerCosts
         {
             costs.Value = value;
         }
 
-        internal static string ႨႰ<T0, T1>(T0 format, T1 arg, int keyA, int keyB) where T0 : class
+        internal static string Format<T0, T1>(T0 format, T1 arg, int keyA, int keyB) where T0 : class
         {
             return string.Format((string)(object)format, arg);
         }
