@@ -14,9 +14,9 @@ namespace SymbolGrid
 
 		public static void StartWorker()
 		{
-			Obbeno.Resources.Errors.Ⴗ<ThreadSafeBool>(AsyncLogger._stopped, false, 920, 'Ϋ');
+			Obbeno.Resources.Errors.SetValue<ThreadSafeBool>(AsyncLogger._stopped, false, 920, 'Ϋ');
 			Thread thread = new Thread(new ThreadStart(AsyncLogger.ProcessEntries));
-			Obbeno.Resources.Errors.ႥႰ<string, Thread>(thread, SymbolSelectionDialog.GetCachedString(911227908, 3L, 1, 10), 26, 4);
+			Obbeno.Resources.Errors.SetName<string, Thread>(thread, SymbolSelectionDialog.GetCachedString(911227908, 3L, 1, 10), 26, 4);
 			thread.Priority = ThreadPriority.BelowNormal;
 			thread.IsBackground = true;
 			AsyncLogger._workerThread = thread;
@@ -25,10 +25,10 @@ namespace SymbolGrid
 
 		public static void StopWorker()
 		{
-			Obbeno.Resources.Errors.Ⴗ<ThreadSafeBool>(AsyncLogger._stopped, true, 529, 'Ȣ');
+			Obbeno.Resources.Errors.SetValue<ThreadSafeBool>(AsyncLogger._stopped, true, 529, 'Ȣ');
 			if (AsyncLogger._workerThread != null)
 			{
-				ValueTriple.ႥႨ<Thread>(AsyncLogger._workerThread, 786, 794);
+				ValueTriple.Join<Thread>(AsyncLogger._workerThread, 786, 794);
 				AsyncLogger._workerThread = null;
 			}
 		}
@@ -61,7 +61,7 @@ namespace SymbolGrid
 						{
 							// Stores the new connection on the entry, so a later Disconnect entry
 							// must carry that same FeedBridge as its target.
-							entry.Target = new FeedBridge(CollectionChecks.ႨႠ<string, object>(entry.Message, ValueTriple.GetUserDataPath(746, 701), 352, 369), entry.Category);
+							entry.Target = new FeedBridge(CollectionChecks.Concat<string, object>(entry.Message, ValueTriple.GetUserDataPath(746, 701), 352, 369), entry.Category);
 						}
 					}
 					else if (level == LogLevel.Disconnect)
@@ -81,7 +81,7 @@ namespace SymbolGrid
 					Thread.Sleep(75);
 					entry = null;
 				}
-				Obbeno.Resources.Obbeno.ႷႼ(75, 122, '\u001D');
+				Obbeno.Resources.Obbeno.Sleep(75, 122, '\u001D');
 			}
 		}
 

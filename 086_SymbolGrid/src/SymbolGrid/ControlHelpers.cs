@@ -30,12 +30,12 @@ namespace SymbolGrid
 			List<string> lines = new List<string>();
 			// Bytes past count are ignored; count is the number received, so only the filled part
 			// of the array is decoded.
-			string text = LiquiditySummary.ReadText<Encoding>(Encoding2.ႠႨ('͇', '̑'), data, 0, count, 123, 37);
+			string text = LiquiditySummary.ReadText<Encoding>(Encoding2.GetASCII('͇', '̑'), data, 0, count, 123, 37);
 			// The shared buffer carries an unfinished line from one call to the next, so a line
 			// split across two receives still comes out whole.
 			lock (bufferLock)
 			{
-				buffer = CollectionChecks.ႨႠ<string, string>(buffer, text, 366, 383);
+				buffer = CollectionChecks.Concat<string, string>(buffer, text, 366, 383);
 				// Only lines ending in CR LF are taken. With buffer "AB\r\nC" this returns "AB"
 				// and keeps "C" for the next call.
 				while (true)
@@ -47,7 +47,7 @@ namespace SymbolGrid
 					{
 						break;
 					}
-					lines.Add(Resources.ႭႭ<string>(buffer, 0, index, 632, 520));
+					lines.Add(Resources.Substring<string>(buffer, 0, index, 632, 520));
 					// This removes the line and its CR LF terminator.
 					buffer = buffer.Substring(index + "\r\n".Length);
 				}

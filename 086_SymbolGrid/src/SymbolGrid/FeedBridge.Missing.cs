@@ -123,7 +123,7 @@ namespace SymbolGrid
     {
         internal static bool GetBoolValue<T>(T flag, int key1, int key2) where T : ThreadSafeBool => flag.Value;
 
-        internal static void ႥႨ<T>(T thread, int key1, int key2) where T : class => ((Thread)(object)thread).Join();
+        internal static void Join<T>(T thread, int key1, int key2) where T : class => ((Thread)(object)thread).Join();
     }
 
     internal sealed partial class SymbolGridPanel
@@ -191,15 +191,15 @@ namespace Obbeno.Resources
 
         internal static IFormatProvider GetCulture(char key1, int key2) => CultureInfo.InvariantCulture;
 
-        internal static void ႣႰ(Socket socket, bool noDelay, char key1, char key2) => socket.NoDelay = noDelay;
+        internal static void SetNoDelay(Socket socket, bool noDelay, char key1, char key2) => socket.NoDelay = noDelay;
 
-        internal static void ႷႼ(int milliseconds, int key1, char key2) => Thread.Sleep(milliseconds);
+        internal static void Sleep(int milliseconds, int key1, char key2) => Thread.Sleep(milliseconds);
     }
 
     internal static partial class Errors
     {
-        internal static void Ⴗ<T>(T flag, bool value, int key1, char key2) where T : ThreadSafeBool => flag.Value = value;
+        internal static void SetValue<T>(T flag, bool value, int key1, char key2) where T : ThreadSafeBool => flag.Value = value;
 
-        internal static void ႥႰ<T0, T1>(T1 thread, T0 name, int key1, int key2) where T0 : class where T1 : class => ((Thread)(object)thread).Name = name as string;
+        internal static void SetName<T0, T1>(T1 thread, T0 name, int key1, int key2) where T0 : class where T1 : class => ((Thread)(object)thread).Name = name as string;
     }
 }

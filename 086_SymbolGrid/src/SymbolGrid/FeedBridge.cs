@@ -176,7 +176,7 @@ namespace SymbolGrid
 				Connections.TryAdd(this.Data.Ⴈ, this);
 
 				this.Data.Ⴈ.LingerState.Enabled = false;
-				Obbeno.Resources.Obbeno.ႣႰ(this.Data.Ⴈ, true, 'U', 'H');
+				Obbeno.Resources.Obbeno.SetNoDelay(this.Data.Ⴈ, true, 'U', 'H');
 				SymbolEditor.SetSocketTimeout(this.Data.Ⴈ, 1000, '\u000C', 46);
 				SymbolEditor.SetSocketTimeout(this.Data.Ⴈ, 10, 'Ƨ', 388);
 				try

@@ -37,7 +37,7 @@ namespace SymbolGrid
     {
       // Bid, Ask and Last are formatted with separate format strings and providers. Last always
       // uses the invariant culture, so its decimal separator does not follow the user's locale.
-      return string.Format(SymbolSelectionForm.DecodeString(6, 9, null, 1413243562), this.Bid.ToString(Obbeno.Properties.Resources.Ⴓ(null, 1123797760, 2), CellWriter.ႤႤ('Ğ', 'š')), this.Ask.ToString(Obbeno.Properties.Resources.Ⴓ(null, 1123797766, 4), CellWriter.ႤႤ('Ǘ', 'ƨ')), this.Last.ToString(Obbeno.Properties.Resources.Ⴓ(null, 1123797767, 5), CultureInfo.InvariantCulture));
+      return string.Format(SymbolSelectionForm.DecodeString(6, 9, null, 1413243562), this.Bid.ToString(Obbeno.Properties.Resources.Ⴓ(null, 1123797760, 2), CellWriter.GetInvariantCulture('Ğ', 'š')), this.Ask.ToString(Obbeno.Properties.Resources.Ⴓ(null, 1123797766, 4), CellWriter.GetInvariantCulture('Ǘ', 'ƨ')), this.Last.ToString(Obbeno.Properties.Resources.Ⴓ(null, 1123797767, 5), CultureInfo.InvariantCulture));
     }
 
     internal static void PreloadSymbolSecurities<TConnection, TFirst, TSecond, TThird>(TConnection connection, TFirst first, TSecond second, TThird third, int keyA, char keyB)

@@ -56,7 +56,7 @@ namespace SymbolGrid
     {
         // The format provider of a quote's bid and ask text (Obbeno.MyClasses), whose last price the same line formats in
         // the invariant culture.
-        internal static IFormatProvider ႤႤ(char key1, char key2) => System.Globalization.CultureInfo.InvariantCulture;
+        internal static IFormatProvider GetInvariantCulture(char key1, char key2) => System.Globalization.CultureInfo.InvariantCulture;
 
         internal static int SelectRowByValue<TGrid, TRows, TValue>(TGrid grid, TRows rows, TValue value, Enum column, bool caseSensitive, char key1, int key2)
             where TGrid : beeSuperGrid where TRows : GridItemsCollection
@@ -67,7 +67,7 @@ namespace SymbolGrid
     // FindRow and ApplyRowVisibility).
     internal static class ArrayOps
     {
-        internal static int ႳႥ<T>(T row, int key1, int key2) where T : SymbolManagerConnector.GridRowExt => row.SecurityID;
+        internal static int GetSecurityID<T>(T row, int key1, int key2) where T : SymbolManagerConnector.GridRowExt => row.SecurityID;
     }
 
     internal static class ComboBoxExtensions
@@ -80,17 +80,17 @@ namespace SymbolGrid
     // (OrderFeed.LineSplitter: ASCII, as the session connects with, IndexOf and concatenation).
     internal static class Encoding2
     {
-        internal static Encoding ႠႨ(char key1, char key2) => Encoding.ASCII;
+        internal static Encoding GetASCII(char key1, char key2) => Encoding.ASCII;
     }
 
     internal static partial class CollectionChecks
     {
-        internal static string ႨႠ<T0, T1>(T0 first, T1 second, int key1, int key2) where T0 : class where T1 : class
+        internal static string Concat<T0, T1>(T0 first, T1 second, int key1, int key2) where T0 : class where T1 : class
             => string.Concat(first as string, second as string);
     }
 
     internal static partial class StringSearch
     {
-        internal static int ႷႼ<T>(T text, char value, char key1, int key2) where T : class => ((string)(object)text).IndexOf(value);
+        internal static int IndexOf<T>(T text, char value, char key1, int key2) where T : class => ((string)(object)text).IndexOf(value);
     }
 }

@@ -46,7 +46,7 @@ namespace SymbolGrid
 
 			internal void OnFilterPopupLoad(object b, GridFilterPopupLoadEventArgs f)
 			{
-				CellWriter.Ⴈ<GridFilterPopupLoadEventArgs>(f, true, 'ĺ', 292);
+				CellWriter.SetCancel<GridFilterPopupLoadEventArgs>(f, true, 'ĺ', 292);
 			}
 
 			internal void OnFilterHelpOpening(object b, GridFilterHelpOpeningEventArgs f)
@@ -61,13 +61,13 @@ namespace SymbolGrid
 
 			internal void OnGetCellStyle(object b, GridGetCellStyleEventArgs f)
 			{
-				EventRaiser.ႷႥ<GridGetCellStyleEventArgs>(f, 924, 931);
+				EventRaiser.GetCellStyle<GridGetCellStyleEventArgs>(f, 924, 931);
 			}
 
 			internal void OpenSupportLink(object b, EventArgs f)
 			{
-				string path = LiquiditySummary.CombinePath<string, string>(EventArgsHelper.ႨႷ<string>(SymbolSelectionDialog.GetAssemblyLocation<Assembly>(DelegateHelper.ႳႠ(788, '̌'), 'ǭ', 414), 'ċ', 323), EventArgsHelper.Ⴐ(448979021, typeof(Obbeno.Obbeno), 4), 59, 7);
-				if (!Obbeno.Resources.Obbeno.ႭႳ<string>(path, '-', 't'))
+				string path = LiquiditySummary.CombinePath<string, string>(EventArgsHelper.GetDirectoryName<string>(SymbolSelectionDialog.GetAssemblyLocation<Assembly>(DelegateHelper.GetExecutingAssembly(788, '̌'), 'ǭ', 414), 'ċ', 323), EventArgsHelper.Ⴐ(448979021, typeof(Obbeno.Obbeno), 4), 59, 7);
+				if (!Obbeno.Resources.Obbeno.Exists<string>(path, '-', 't'))
 				{
 					return;
 				}

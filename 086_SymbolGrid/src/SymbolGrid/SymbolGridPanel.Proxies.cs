@@ -55,7 +55,7 @@ namespace SymbolGrid
 
         internal static Color GetCanvasColor(int key1, char key2) => SystemColors.Control;
 
-        internal static Assembly ႳႠ(int key1, char key2) => Assembly.GetExecutingAssembly();
+        internal static Assembly GetExecutingAssembly(int key1, char key2) => Assembly.GetExecutingAssembly();
     }
 
     internal static class EventRaiser
@@ -71,7 +71,7 @@ namespace SymbolGrid
 
         internal static T NormalizeText<T>(T text, int key1, int key2) where T : class => (T)(object)((string)(object)text).Trim();
 
-        internal static void ႷႥ<T>(T args, int key1, int key2) where T : GridGetCellStyleEventArgs => UnderlyingGrid.GetCellStyle(args);
+        internal static void GetCellStyle<T>(T args, int key1, int key2) where T : GridGetCellStyleEventArgs => UnderlyingGrid.GetCellStyle(args);
     }
 
     internal static class EventArgsHelper
@@ -88,7 +88,7 @@ namespace SymbolGrid
 
         internal static void ApplyGridText(Control grid, string text, char key1, int key2) => grid.Text = text;
 
-        internal static T ႨႷ<T>(T path, char key1, int key2) where T : class => (T)(object)Path.GetDirectoryName((string)(object)path);
+        internal static T GetDirectoryName<T>(T path, char key1, int key2) where T : class => (T)(object)Path.GetDirectoryName((string)(object)path);
     }
 
     internal sealed partial class ValueTriple
@@ -142,7 +142,7 @@ namespace SymbolGrid
 
     internal static partial class CellWriter
     {
-        internal static void Ⴈ<T>(T args, bool cancel, char key1, int key2) where T : GridFilterPopupLoadEventArgs => args.Cancel = cancel;
+        internal static void SetCancel<T>(T args, bool cancel, char key1, int key2) where T : GridFilterPopupLoadEventArgs => args.Cancel = cancel;
 
         // As the built store reads the defaults (SymbolCache.RefreshSymbolCache: LineSplitter.LoadDefaults).
         internal static void ApplySetting<T0, T1>(T0 connection, bool canHaveOptions, T1 optionsTable, char key1, int key2) where T1 : class
@@ -254,10 +254,10 @@ namespace Obbeno.Resources
 
         internal static IFormatProvider GetNumberFormat(char key1, int key2) => NumberFormatInfo.InvariantInfo;
 
-        // As QuoteSnapshot.ToString reads the same provider (CellWriter.ႤႤ).
-        internal static IFormatProvider ႭႣ(char key1, int key2) => SymbolGrid.CellWriter.ႤႤ(key1, (char)key2);
+        // As QuoteSnapshot.ToString reads the same provider (CellWriter.GetInvariantCulture).
+        internal static IFormatProvider ႭႣ(char key1, int key2) => SymbolGrid.CellWriter.GetInvariantCulture(key1, (char)key2);
 
-        internal static bool ႭႳ<T>(T path, char key1, char key2) where T : class => File.Exists(path as string);
+        internal static bool Exists<T>(T path, char key1, char key2) where T : class => File.Exists(path as string);
 
         internal static void Pause(int milliseconds, int key1, char key2) => Thread.Sleep(milliseconds);
     }

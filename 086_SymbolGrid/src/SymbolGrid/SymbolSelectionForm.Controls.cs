@@ -110,7 +110,7 @@ namespace SymbolGrid
                     continue;
                 }
 
-                if (ArrayOps.ႳႥ<GridRowExt>(sgr, 379, 267) == symbolSelection.SecurityID)
+                if (ArrayOps.GetSecurityID<GridRowExt>(sgr, 379, 267) == symbolSelection.SecurityID)
                 {
                     return sgr;
                 }

@@ -15,7 +15,7 @@ namespace Obbeno.Properties
 
         internal static string Ⴓ(object table, int key, int salt) => string.Empty;
 
-        internal static string ႭႭ<T>(T text, int start, int length, int key1, int key2) where T : class => ((string)(object)text).Substring(start, length);
+        internal static string Substring<T>(T text, int start, int length, int key1, int key2) where T : class => ((string)(object)text).Substring(start, length);
 
         internal static object InvokeOnControl(Control control, Delegate method, int key1, char key2) => control.Invoke(method);
 
