@@ -1,5 +1,5 @@
 // Stand-in for DevComponents DotNetBar (not served): the bar manager's layout text, which the report window copies
-// (BackTestReportBase_Aggregate.ႷႥ). It holds what is set.
+// (BackTestReportBase_Aggregate.GetLayoutDefinition). It holds what is set.
 namespace DevComponents.DotNetBar
 {
     public partial class DotNetBarManager
