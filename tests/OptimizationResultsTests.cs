@@ -33,6 +33,11 @@ namespace Tests.OptimizationResults
                 // A file that holds no result opens as nothing rather than failing.
                 File.WriteAllText(file, "not a result");
                 Assert.Null(OptimizationResult.LoadOptimizationResult(file));
+
+                // A file naming a type that no saved result holds is refused, not built.
+                saved.ElencoParametri[0] = new Param("Len", "", 0, 0, 0, false, new Version(1, 2), "", typeof(int));
+                using (var fs = File.Create(file)) new BinaryFormatter().Serialize(fs, saved);
+                Assert.Null(OptimizationResult.LoadOptimizationResult(file));
             }
             finally
             {

@@ -21,7 +21,7 @@ namespace Tests.ResultAnalyzerButtons
 
         // A result of the optimizer's back-tester: one combination per LEVEL value, each with its own
         // combination number (the grid's first measure, which it sorts on, highest first).
-        private static OptimizationResult Result(params double[] levels)
+        internal static OptimizationResult Result(params double[] levels)
         {
             var bars = new SortedList<DateTime, DataFeed.Bar>();
             for (int i = 0; i < 20; i++)

@@ -59,7 +59,8 @@ namespace Tests.RibbonProgram
         // Job 10: the application menu's chartItem05 (ForwardChartEventB: InitializeAnalyzer) shows the backtest report window
         // beeAnalyzerUI on the report of the open charts (none here: no backtest); analysisItem03 (ForwardChartEventI:
         // OpenAnalyzerReport) shows another, which asks for a saved project and, once told not to save its own report first,
-        // shows the report read from the file it is given.
+        // shows the report read from the file it is given; analysisItem04 (ForwardChartEventJ: OpenOptimizationResult) shows a
+        // saved optimisation result in ResultAnalyzer, but not a file that names a type no saved result holds.
         [Fact]
         public void Job10_BacktestItems_OpenTheReportWindow_AndTheSavedProject()
         {
@@ -69,8 +70,10 @@ namespace Tests.RibbonProgram
             Assert.Equal("True", result["ForwardChartEventB"]);
             Assert.Equal("True|0", result["report"]);
             Assert.Equal("True", result["ForwardChartEventI"]);
-            Assert.Equal(new[] { "DialogForm", "frmTaskDialog" }, result.Dialogs.Select(d => d.Split('|')[0]));
+            Assert.Equal(new[] { "DialogForm", "frmTaskDialog", "DialogForm", "DialogForm" }, result.Dialogs.Select(d => d.Split('|')[0]));
             Assert.Equal("Saved project", result["project"]);
+            Assert.Equal("True", result["optimisation 10"]);
+            Assert.Equal("False", result["optimisation 1.2"]);
         }
 
         private static void OpenBacktestReport(RibbonJob job)
@@ -88,6 +91,20 @@ namespace Tests.RibbonProgram
             job.OnDialog(dialog => AnswerFile(dialog, file) || AnswerTask(dialog, 101));
             job.Fact("ForwardChartEventI", job.Click(job.Item(menu, "ForwardChartEventI")));
             job.Fact("project", ((beeAnalyzer.beeAnalyzerUI)job.Window("beeAnalyzerUI"))?.MyReportCompleto.ReportName);
+            string optimisation = Path.Combine(Path.GetDirectoryName(job.BarFile), "result.binres");
+            foreach (object value in new object[] { 10.0, new Version(1, 2) })
+            {
+                beeOptimizer.OptimizationResult saved = ResultAnalyzerButtons.ResultAnalyzerButtonsTests.Result(10);
+                saved.VettoreRisultati[0]._Trades = null;
+                saved.ElencoParametri[0] = new beeScripts.Param("LEVEL", "", 0, 0, 0, false, value, "", typeof(double));
+                using (var stream = File.Create(optimisation))
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, saved);
+                job.OnDialog(dialog => AnswerFile(dialog, optimisation));
+                job.Click(job.Item(menu, "ForwardChartEventJ"));
+                Form window = job.Window("ResultAnalyzer");
+                job.Fact("optimisation " + value, window != null);
+                window?.Close();
+            }
         }
 
         // Job 6: the periodicity tab's items set the periodicity of the open strategy view (GetStrategy); its openers are

@@ -86,7 +86,7 @@ public class ReportGeneralTemplate
 				}
 				else
 				{
-					BinaryFormatter binaryFormatter = new BinaryFormatter();
+					BinaryFormatter binaryFormatter = new BinaryFormatter { Binder = new calneVo.LoadSave.SavedTypesBinder(typeof(ReportGeneralTemplate)) };
 					byte[] bytes = MyProject.Computer.FileSystem.ReadAllBytes(CompleteFileName);
 					using MemoryStream serializationStream = new MemoryStream(bytes);
 					ReportGeneralTemplate reportGeneralTemplate = (ReportGeneralTemplate)binaryFormatter.Deserialize(serializationStream);

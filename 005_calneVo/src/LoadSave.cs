@@ -72,7 +72,7 @@ namespace calneVo
 					stream.Seek(0L, SeekOrigin.Begin);
 					using (StreamReader streamReader = new StreamReader(stream))
 					{
-						result = (T)new BinaryFormatter().Deserialize(streamReader.BaseStream);
+						result = (T)new BinaryFormatter { Binder = new SavedTypesBinder() }.Deserialize(streamReader.BaseStream);
 					}
 				}
 				return result;

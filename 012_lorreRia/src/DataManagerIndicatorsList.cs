@@ -83,7 +83,7 @@ namespace lorreRia
                     List<DataManagerScriptedIndicator> valuesLegacy = null;
                     using (var fs = new FileStream(fileName, FileMode.Open))
                     {
-                        var formatter = new BinaryFormatter();
+                        var formatter = new BinaryFormatter { Binder = new LoadSave.SavedTypesBinder(typeof(DataManagerScriptedIndicator), typeof(brameDor.ScriptedIndicator), typeof(beeScripts.Param)) };
                         valuesLegacy = (List<DataManagerScriptedIndicator>)(formatter.Deserialize(fs));
                     }
                     values = (valuesLegacy == null ? null : new DataManagerIndicatorsList(valuesLegacy));

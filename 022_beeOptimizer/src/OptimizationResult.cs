@@ -75,7 +75,7 @@ namespace beeOptimizer
         {
             try
             {
-                BinaryFormatter binaryFormatter = new BinaryFormatter();
+                BinaryFormatter binaryFormatter = new BinaryFormatter { Binder = new calneVo.LoadSave.SavedTypesBinder(typeof(OptimizationResult), typeof(BackTestResultsOptimizzer), typeof(Param)) };
 
                 byte[] r = My.MyProject.Computer.FileSystem.ReadAllBytes(CompleteFileName);
                 MemoryStream v = new MemoryStream(r);

@@ -312,7 +312,7 @@ namespace beeOptimizer
 			System.IO.Stream serializationStream = new System.IO.FileStream(Conversions.ToString(fileName), System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
 			try
 			{
-				result = (OptimizationResult)new BinaryFormatter().Deserialize(serializationStream);
+				result = (OptimizationResult)new BinaryFormatter { Binder = new calneVo.LoadSave.SavedTypesBinder(typeof(OptimizationResult), typeof(fenviLin.BackTestResultsOptimizzer), typeof(Param)) }.Deserialize(serializationStream);
 			}
 			catch (Exception ex3)
 			{

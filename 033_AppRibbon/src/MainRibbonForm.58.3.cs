@@ -99,7 +99,7 @@ namespace App.Ribbon
 			FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			try
 			{
-				result = (OptimizationResult)brameDor.Resources.Forms.frmMain.ႨႤ<BinaryFormatter, Stream>(new BinaryFormatter(), stream, 'ħ', 'ċ');
+				result = (OptimizationResult)brameDor.Resources.Forms.frmMain.ႨႤ<BinaryFormatter, Stream>(new BinaryFormatter { Binder = new LoadSave.SavedTypesBinder(typeof(OptimizationResult), typeof(fenviLin.BackTestResultsOptimizzer), typeof(beeScripts.Param)) }, stream, 'ħ', 'ċ');
 			}
 			catch (Exception ex)
 			{

@@ -102,7 +102,7 @@ namespace App.Ribbon
 			FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			try
 			{
-				result = (OptimizationResult)brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySkew.Deserialize<Stream, BinaryFormatter>(new BinaryFormatter(), fileStream, 875, '̢');
+				result = (OptimizationResult)brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySkew.Deserialize<Stream, BinaryFormatter>(new BinaryFormatter { Binder = new LoadSave.SavedTypesBinder(typeof(OptimizationResult), typeof(fenviLin.BackTestResultsOptimizzer), typeof(beeScripts.Param)) }, fileStream, 875, '̢');
 			}
 			catch (Exception ex)
 			{

@@ -157,7 +157,7 @@ namespace App.Ribbon
 
             try
             {
-                result = (OptimizationResult)new BinaryFormatter().Deserialize(stream);
+                result = (OptimizationResult)new BinaryFormatter { Binder = new LoadSave.SavedTypesBinder(typeof(OptimizationResult), typeof(fenviLin.BackTestResultsOptimizzer), typeof(beeScripts.Param)) }.Deserialize(stream);
             }
             catch (Exception ex)
             {

@@ -45,8 +45,8 @@ namespace App.Ribbon
 
         // A saved optimisation result opened in the optimiser's result window, as its twins OnOpenOptimizationResultClick
         // (MainRibbonForm.58.3.cs) and OnOpenOptimizationFile (MainRibbonForm.61.4.cs): the file chosen in the optimisations folder
-        // (the dialog's filter text is hidden, so it lists every file) is read back with the BinaryFormatter it was written with; a file
-        // that does not read is logged and opens nothing.
+        // (the dialog's filter text is hidden, so it lists every file) is read back with the BinaryFormatter it was written with, binding
+        // only the types that such a file holds; a file that does not read is logged and opens nothing.
         private void OpenOptimizationResult(object sender, EventArgs e)
         {
             string fileName = beeUI.Globals.OpenDialog(string.Empty, brameDorFolders.optimizationsFolder);
@@ -58,7 +58,7 @@ namespace App.Ribbon
             FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             try
             {
-                result = (beeOptimizer.OptimizationResult)new BinaryFormatter().Deserialize(stream);
+                result = (beeOptimizer.OptimizationResult)new BinaryFormatter { Binder = new LoadSave.SavedTypesBinder(typeof(beeOptimizer.OptimizationResult), typeof(fenviLin.BackTestResultsOptimizzer), typeof(beeScripts.Param)) }.Deserialize(stream);
             }
             catch (Exception ex)
             {
