@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using calneVo;
 using Xunit;
@@ -200,6 +201,12 @@ namespace Tests.SharedHelpersAndNetwork
             Assert.Equal("10:15", beeSettings.Iceberg.Strategy.RecalcTime);
             Assert.Equal("trader", beeSettings.BarChart.LastLoginUserName);
             Assert.Equal(0, beeSettings.Iceberg.Chain.StrikeOrder);
+
+            // The remembered password reads back as typed, but the settings store does not hold it as typed.
+            beeSettings.BarChart.LastLoginPassword = "s3cret";
+            Assert.Equal("s3cret", beeSettings.BarChart.LastLoginPassword);
+            object store = typeof(beeSettings.Settings).GetProperty("Instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Assert.NotEqual("s3cret", store.GetType().GetMethod("GetStringSetting", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(store, new object[] { "barchart_logon_password", string.Empty }));
         }
     }
 
