@@ -60,9 +60,9 @@ namespace ComboEditing
                 try
                 {
                     MySqlParameter userParameter = null;
-                    // UpdateField is formatted straight into the SQL text as the column name, so
-                    // only known column names may be passed in.
-                    string sqlCommand = string.Format(FormLegend.DecodeString(3, 10L, null, 539267900), UpdateField);
+                    // UpdateField is the column name, which cannot be a parameter, so it is escaped
+                    // and any backtick is doubled before being formatted into the SQL text.
+                    string sqlCommand = string.Format(FormLegend.DecodeString(3, 10L, null, 539267900), MySqlHelper.EscapeString(UpdateField).Replace("`", "``"));
                     // Without unrestricted rights, the statement is narrowed by a user key
                     // parameter that is added to the command before the value and id parameters.
                     if (FormWizardCommissioni.IsUnrestricted(441, 408))

@@ -143,7 +143,7 @@ namespace SecurityGrid
                 try
                 {
                     MySqlParameter managerParameter = null;
-                    var query = string.Format("UPDATE dbinstrinfo SET `{0}` = @SYMBOL WHERE ID = @ID", columnName);
+                    var query = string.Format("UPDATE dbinstrinfo SET `{0}` = @SYMBOL WHERE ID = @ID", MySqlHelper.EscapeString(columnName).Replace("`", "``"));
                     if (FeatureFlags.IsEnabled(75, 115))
                         query += " AND STYP <> 'R'";
                     else

@@ -87,10 +87,12 @@ namespace App.Forms
 															try
 															{
 																fo = ((MySqlParameter)null);
-																// The statement text is built from the cell text in
-																// @as, with an optional extra part; the selected id
+																// The statement text is built from the column name in
+																// @as, which cannot be a parameter and so is escaped
+																// with any backtick doubled, with an optional extra
+																// part; the selected id
 																// and the row id go in as Int32 parameters.
-																fp = BrokerSelectionForm.FormatText<object, string>(SymbolComboHelper.DecryptString(1814567198, 4, 3L, 'þ'), @as, 94, 61);
+																fp = BrokerSelectionForm.FormatText<object, string>(SymbolComboHelper.DecryptString(1814567198, 4, 3L, 'þ'), MySqlHelper.EscapeString(@as).Replace("`", "``"), 94, 61);
 																if (SymbolManager2.Resources.Forms.FormLegend.Ⴓ('ͳ', 872))
 																{
 																	fp = DataFeedForm2.ConcatToString<string, string>(fp, SymbolManager2.Resources.Forms.OptionsPanel.LookupText(0L, 224319317, @as, 1), 'š', 259);

@@ -109,7 +109,7 @@ namespace App.Forms
 					// Stays null on the flagged branch, where the query text carries no extra
 					// condition to bind.
 					MySqlParameter extraParameter = null;
-					string sql = (string)BrokerSelectionForm.FormatText<object, string>(StringDecoder.Decode('õ', id, 1455502979, 4), fieldName, 729, 698);
+					string sql = (string)BrokerSelectionForm.FormatText<object, string>(StringDecoder.Decode('õ', id, 1455502979, 4), MySqlHelper.EscapeString(fieldName).Replace("`", "``"), 729, 698);
 					if (FormLegend.IsFlagSet('ă', 280))
 					{
 						sql = DataFeedForm2.ConcatToString<string, string>(sql, OptionsPanel.LookupText(10L, 224319315, fieldName, 7), '˾', 668);
