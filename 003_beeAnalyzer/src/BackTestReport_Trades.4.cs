@@ -54,8 +54,7 @@ namespace beeAnalyzer
 			}
 
 			// DateDiff gives a negative count because the end date is passed first; Abs makes it
-			// positive. From the 1st to the 11th of a month gives 10. The whole day count is
-			// shown, not divided by the trade count.
+			// positive. From the 1st to the 11th of a month gives 10, so 5 trades show 0.50 a day.
 			int value = (int)Math.Abs(DateAndTime.DateDiff(DateInterval.Day, ReportManager1.MetaInfoManager1.SettingsEndDate, ReportManager1.MetaInfoManager1.SettingsStartDate, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1));
 			double num3 = 0.0;
 
@@ -69,7 +68,7 @@ namespace beeAnalyzer
 			GridFooter obj = panel1.Footer;
 
 			string item2 = "Trades:    " + Tools.FormatAlignedText(10, num2.ToString(), Color.Empty, true, Tools.TextAlignment.left);
-			string item3 = "Trades Per Day:  " + Tools.FormatAlignedText(10, value.ToString(), Color.Empty, true, Tools.TextAlignment.left);
+			string item3 = "Trades Per Day:  " + Tools.FormatAlignedText(10, (num2 / value).ToString("F2"), Color.Empty, true, Tools.TextAlignment.left);
 			string item4 = "Net Profit:  " + Tools.FormatAlignedText(10, Tools.DoubleToString(num, "F2", DoubleToStringNaNSymbol.NA), (num > 0.0) ? Color.Empty : Color.Red, true, Tools.TextAlignment.left);
 			string item6 = "Abs Equity MaxEquityRunUp:  " + Tools.FormatAlignedText(10, num3.ToString("F0"), Color.Empty, true, Tools.TextAlignment.left);
 			obj.Text = item2 + item3 + item4 + item6;
