@@ -71,7 +71,7 @@ namespace SymbolGrid
 				{
 					return;
 				}
-				string arguments = string.Format("email={0}&password={1}&utm_source=obbeno&utm_campaign=desktop-online-trader", UserInfo.EMail, UserInfo.Password);
+				string arguments = string.Format("email={0}&password={1}&utm_source=obbeno&utm_campaign=desktop-online-trader", Uri.EscapeDataString(UserInfo.EMail), Uri.EscapeDataString(UserInfo.Password));
 				Process.Start(path, arguments);
 			}
 
