@@ -376,9 +376,9 @@ namespace calneVo
             [MethodImpl(MethodImplOptions.AggressiveInlining)]
             get
             {
-                // Exchanging the field with itself performs an atomic 64-bit read, which plain
-                // double reads do not guarantee on 32-bit processes.
-                return Interlocked.Exchange(ref m_value, m_value);
+                // A compare-exchange that never changes the field performs an atomic 64-bit read,
+                // which plain double reads do not guarantee on 32-bit processes.
+                return Interlocked.CompareExchange(ref m_value, 0d, 0d);
             }
             [MethodImpl(MethodImplOptions.AggressiveInlining)]
             set
