@@ -46,6 +46,10 @@ namespace Tests.BookDepthGrid
                     Assert.Equal((10.0 * (i + 1), 100 - 0.25 * i, 100.25 + 0.25 * i, 5.0 * (i + 1)),
                         ((double)cells[1].Value, (double)cells[2].Value, (double)cells[4].Value, (double)cells[5].Value));
                 }
+                // the best levels are kept as the book's best bid (askPrice2) and best ask (askPrice), which its profit
+                // and loss prices read
+                double Kept(string field) => ((calneVo.ThreadSafeDouble)typeof(beeBook.ctlBook2).GetField(field, Any).GetValue(book)).Value;
+                Assert.Equal((100.0, 100.25), (Kept("askPrice2"), Kept("askPrice")));
             }
         }
     }

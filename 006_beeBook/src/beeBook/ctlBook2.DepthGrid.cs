@@ -51,7 +51,7 @@ namespace beeBook
                             // loops.
                             if (price == 0)
                             {
-                                if (double.IsNaN(depth.Price))
+                                if (!double.IsNaN(depth.Price))
                                 {
                                     gotBid = true;
 
@@ -97,7 +97,7 @@ namespace beeBook
                             // side's 0 entry.
                             if (price == 0)
                             {
-                                if (double.IsNaN(depth.Price))
+                                if (!double.IsNaN(depth.Price))
                                 {
                                     gotAsk = true;
 
