@@ -222,9 +222,8 @@ namespace Charting
             // The check is on for any scale type other than 2. At line 482, checked writes type 1
             // and unchecked writes type 2.
             this.settingsPanel.optionCheckEight.Checked = c.StockChartX1.ScaleType != (STOCKCHARTXLib.ScaleType)2;
-            // Background symbol text counts as enabled when the chart has a non-empty display
-            // symbol.
-            this.settingsPanel.enableCheck.Checked = !string.IsNullOrEmpty(c.StockChartX1.DisplaySymbol);
+            // The box shows the chart's background text flag, which OK writes back.
+            this.settingsPanel.enableCheck.Checked = c.EnableBackgroundText;
             this.settingsPanel.optionCheckNine.Checked = c.DisplayOpenPositionLine;
             this.settingsPanel.optionCheckTen.Checked = c.IncludeDrawingsInTemplate;
             // Index 0 means show the background symbol and index 1 means hide it. Line 487 reads

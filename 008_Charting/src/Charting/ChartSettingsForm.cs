@@ -136,7 +136,7 @@ namespace Charting
 			this.generalSettings.ShowMarkersCheck.Checked = chart.StockChartX1.DarvasBoxes;
 			// Inverted so that the checkbox reads as linear scale.
 			this.generalSettings.ShowLabelsCheck.Checked = chart.StockChartX1.ScaleType != STOCKCHARTXLib.ScaleType.stSemiLogScale;
-			this.generalSettings.EnableCheck.Checked = !string.IsNullOrEmpty(chart.StockChartX1.DisplaySymbol);
+			this.generalSettings.EnableCheck.Checked = chart.EnableBackgroundText;
 			this.generalSettings.ShowNotesCheck.Checked = chart.DisplayOpenPositionLine;
 			this.generalSettings.ShowBordersCheck.Checked = chart.IncludeDrawingsInTemplate;
 			// Index 0 means the background symbol is shown. The combo is enabled only while

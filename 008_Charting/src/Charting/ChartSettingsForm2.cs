@@ -173,9 +173,8 @@ namespace Charting
             // Checked means any scale other than SemiLog. On OK, checked writes Linear, so any
             // other scale type comes back as Linear.
             chartSettings.titleCheck.Checked = c.StockChartX1.ScaleType != ScaleType.SemiLog;
-            // This box is checked when DisplaySymbol is non-empty. On OK it is written to
-            // EnableBackgroundText.
-            chartSettings.showVolumeCheck.Checked = !string.IsNullOrEmpty(c.StockChartX1.DisplaySymbol);
+            // This box shows EnableBackgroundText, and OK writes it back there.
+            chartSettings.showVolumeCheck.Checked = c.EnableBackgroundText;
             chartSettings.axisCheck.Checked = c.DisplayOpenPositionLine;
             chartSettings.markersCheck.Checked = c.IncludeDrawingsInTemplate;
             // Index 0 means the background symbol is shown. The combo is enabled only while

@@ -183,7 +183,7 @@ namespace App.Optimization
             optionPanel.checkBoxH.Checked = !(c.StockChartX1.ScaleType == STOCKCHARTXLib.ScaleType.stSemiLogScale);
 
             //  Background text
-            optionPanel.enableCheck.Checked = !string.IsNullOrEmpty(c.StockChartX1.DisplaySymbol);
+            optionPanel.enableCheck.Checked = c.EnableBackgroundText;
      
             //  OpenPositionLine
             optionPanel.checkBoxI.Checked = c.DisplayOpenPositionLine;
