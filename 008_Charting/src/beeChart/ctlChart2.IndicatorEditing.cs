@@ -99,14 +99,10 @@ namespace beeChart
 
                     #endregion
 
-                    // The order matters here: the flag must be captured before the reset on the
-                    // next statement, or the full redraw would never run.
+                    // A requested full redraw holds for every output; the flag is reset after the
+                    // loop once an output was written, so it happens only once.
                     bool fullRedraw = frmSelectChartGroup.GetScriptedRedrawFlag<ScriptedIndicator>(c.script, 'a', 76)
                         || frmSelectChartGroup.GetScriptedRedrawFlag<ScriptedIndicator>(c.script, 'Ϡ', 974);
-
-                    // The redraw flag is read first and then reset, so a requested full redraw
-                    // happens only once.
-                    OrderSignalHandler.SetFullRedrawOnce<ScriptedIndicator>(c.script, false, 'Ź', 'ś');
 
                     if (fullRedraw)
                     {
@@ -226,6 +222,9 @@ namespace beeChart
                         StockChartX1.Update();
                     }
                 }
+
+                if (!isFirstOutput)
+                    OrderSignalHandler.SetFullRedrawOnce<ScriptedIndicator>(c.script, false, 'Ź', 'ś');
             }
             catch (Exception ex)
             {

@@ -198,12 +198,12 @@ namespace beeChart
                             RealMarketOrder filled = action.Submission.Order;
                             BarSerieInterface bars = backtest.Bars;
 
-                            // Buy, Buy_To_Cover and Sell_Short are all grouped as the buy side, so
-                            // each gets a buy-at-market signal and buy marker; every other side
-                            // counts as a sell.
+                            // Buy, BuyToCover and BuyToOpen are grouped as the buy side, so each
+                            // gets a buy-at-market signal and buy marker; every other side counts
+                            // as a sell.
                             bool is_buy = ChartSettingsPanel2.ResolveSide<RealMarketOrder>(filled, 'ˡ', 650) == Side.Buy
                                 || ChartSettingsPanel2.ResolveSide<RealMarketOrder>(filled, 'Ɗ', 481) == Side.BuyToCover
-                                || ChartSettingsPanel2.ResolveSide<RealMarketOrder>(filled, 'ų', 280) == Side.SellShort;
+                                || ChartSettingsPanel2.ResolveSide<RealMarketOrder>(filled, 'ų', 280) == Side.BuyToOpen;
 
                             Trade trade = new Trade()
                             {

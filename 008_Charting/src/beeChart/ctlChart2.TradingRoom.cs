@@ -77,7 +77,7 @@ namespace beeChart
 						int value;
 						// Drain every queued id and sum the values, so several queued updates
 						// collapse into one pass. An empty queue leaves total at 0, and
-						// BuildDescription below then gets false.
+						// ReadSignal below then gets false; a queued update gives true.
 						while (this.backtest.PendingIds.TryDequeue(out value))
 						{
 							total += value;
@@ -92,7 +92,7 @@ namespace beeChart
 						}
 						if (!ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetCurrentName(), 153, 223))
 						{
-							description = this.chartHost.OptionsPanel.ReadSignal(total > 1, ref index);
+							description = this.chartHost.OptionsPanel.ReadSignal(total > 0, ref index);
 						}
 						if (this.chartHost.ContentPanel.GetCount() > 0)
 						{
