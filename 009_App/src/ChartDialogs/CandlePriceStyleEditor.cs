@@ -72,7 +72,7 @@ namespace ChartDialogs
 
             this.designer.UpColorButton.SelectedColor = candlesParameters.UpColor.ToGDIColor();
             this.designer.DownColorButton.SelectedColor = candlesParameters.DownColor.ToGDIColor();
-            this.BackgroundColorButton.SelectedColor = candlesParameters.DownColor.ToGDIColor();
+            this.BackgroundColorButton.SelectedColor = candlesParameters.ShadowColor.ToGDIColor();
             this.designer.OutlineCheckBox.Checked = candlesParameters.DrawOutlines;
             this.clrUpOutline.SelectedColor = candlesParameters.UpOutlineColor.ToGDIColor();
             this.clrDownOutline.SelectedColor = candlesParameters.DownOutlineColor.ToGDIColor();
@@ -105,7 +105,7 @@ namespace ChartDialogs
             // callers see changes made through earlier reads too.
             this.designer.ChartParameters.UpColor = unvell.D2DLib.D2DColor.FromGDIColor(this.designer.UpColorButton.SelectedColor);
             this.designer.ChartParameters.DownColor = unvell.D2DLib.D2DColor.FromGDIColor(this.designer.DownColorButton.SelectedColor);
-            this.designer.ChartParameters.DownColor = unvell.D2DLib.D2DColor.FromGDIColor(this.BackgroundColorButton.SelectedColor);
+            this.designer.ChartParameters.ShadowColor = unvell.D2DLib.D2DColor.FromGDIColor(this.BackgroundColorButton.SelectedColor);
             this.designer.ChartParameters.DrawOutlines = this.designer.OutlineCheckBox.Checked;
             this.designer.ChartParameters.UpOutlineColor = unvell.D2DLib.D2DColor.FromGDIColor(this.clrUpOutline.SelectedColor);
             this.designer.ChartParameters.DownOutlineColor = unvell.D2DLib.D2DColor.FromGDIColor(this.clrDownOutline.SelectedColor);

@@ -199,15 +199,20 @@ namespace ChartDialogs
         /// <returns>The number of listed areas</returns>
         private int FillColoredAreaList(ctlChart InChart, int InChartOffset, Guid? InSelectedIdentifier = null)
         {
-            // Every return path below leaves BeginUpdate unmatched when the chart is null or has
-            // no area list, so the list view stays in update mode after an early return.
+            // Each return path below ends the update begun here, so the list view repaints.
             m_ListView.BeginUpdate();
             m_ListView.Items.Clear();
             if (InChart == null)
+            {
+                m_ListView.EndUpdate();
                 return 0;
+            }
             var InAreas = InChart.StockChartX1.GetColoredAreas(InChartOffset);
             if (!(InAreas is List<ColoredAreaData>))
+            {
+                m_ListView.EndUpdate();
                 return 0;
+            }
 
             int InCount = 0;
             ListViewItem InSelectedListViewItem = null;

@@ -237,8 +237,8 @@ namespace ChartDialogs
             this.controlSet.Ⴃ.Name = "tableLayoutPanel5";
             componentResourceManager.ApplyResources(this.controlSet.Ⴓ, "label6");
             this.controlSet.Ⴓ.Name = "label6";
-            componentResourceManager.ApplyResources(this.slippageLabel, "label6");
-            this.slippageLabel.Name = "label6";
+            componentResourceManager.ApplyResources(this.slippageLabel, "label2");
+            this.slippageLabel.Name = "label2";
             componentResourceManager.ApplyResources(this.EntriesLabel, "label4");
             this.EntriesLabel.Name = "label4";
             componentResourceManager.ApplyResources(this.ContractsLabel, "label5");

@@ -58,13 +58,13 @@ namespace ChartDialogs
 			{
 				if (kind == StockChartDX.VolumeOverlay.Intrabars)
 				{
-					c = new VolumeOverlaySettingsPanel();
+					c = new VolumeOverlayForm();
 				}
 				else
 				{
 					if (kind == StockChartDX.VolumeOverlay.RealTime)
 					{
-						c = new VolumeOverlayForm();
+						c = new VolumeOverlaySettingsPanel();
 					}
 				}
 			}

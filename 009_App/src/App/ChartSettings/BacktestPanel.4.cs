@@ -50,12 +50,15 @@ namespace App.ChartSettings
                 }
                 else
                 {
-                    // Every row is re-applied on each edit, not just the edited cell, so the map
-                    // and params match the whole grid.
+                    // Every row is re-applied on each edit, not just the edited cell, so the
+                    // params match the whole grid; a row showing a value is not marked for
+                    // optimisation and leaves the map.
                     BarStylePanel.SetParamValue(param, text, 318, 'č');
+                    chartRef.ParamsByName.Remove(HeatmapSettingsForm.GetDeclarationName(param, 789, 868));
+                    continue;
                 }
-                // The remove-then-add keeps one entry per declaration name, so re-editing a row
-                // replaces its param instead of making Add throw on a duplicate key.
+                // The remove-then-add keeps one entry per marked declaration name, so re-editing a
+                // row replaces its param instead of making Add throw on a duplicate key.
                 if (chartRef.ParamsByName.ContainsKey(HeatmapSettingsForm.GetDeclarationName(param, 758, 647)))
                 {
                     chartRef.ParamsByName.Remove(HeatmapSettingsForm.GetDeclarationName(param, 789, 868));

@@ -72,7 +72,7 @@ namespace App.ChartSettings
             // callers must check the result before showing a panel.
             switch (overlay)
             {
-                case StockChartDX.VolumeOverlay.Regular:
+                case StockChartDX.VolumeOverlay.IntrabarsVolume:
                     {
                         // The factory returns the derived panel typed as this base class, so
                         // callers work only through the virtual members.

@@ -67,7 +67,7 @@ namespace App.PriceStyles
             // null, so callers must check for null before use.
             switch ( volumeOverlay )
             {
-                case (StockChartDX.VolumeOverlay.VolumeProfile): volumeOverlayPanel = new VolumeOverlayOptionsPanel(); break;
+                case (StockChartDX.VolumeOverlay.IntrabarsVolume): volumeOverlayPanel = new VolumeOverlayOptionsPanel(); break;
                 case (StockChartDX.VolumeOverlay.VolumeByPrice): volumeOverlayPanel = new VolumeByPriceSettingsForm(); break;
                 case (StockChartDX.VolumeOverlay.RealTimeVolume): volumeOverlayPanel = new RealTimeVolumePanel(); break;
                 default: break;
