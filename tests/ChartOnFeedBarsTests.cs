@@ -128,5 +128,18 @@ namespace Tests.ChartOnFeedBars
                 }
             });
         }
+
+        [Fact]
+        public void The_chart_book_reports_an_order_it_did_not_place_as_refused()
+        {
+            WithChart(5, (form, chart) =>
+            {
+                // a change of the side panel's tab hands the book the chart's order handler; an order that names no
+                // symbol is placed nowhere
+                chart.chartHost.tabControl.SelectedTab = chart.chartHost.secondTab;
+                CtlBaseBook book = chart.chartHost.bookView;
+                Assert.False(book.OnPlaceOrder(book, new OrderRequest { Quantity = 1 }, 0d));
+            });
+        }
     }
 }

@@ -34,16 +34,16 @@ namespace miraFen
             if (IsConfirmationDisabled())
                 request.Confirmed = true;
             Guid orderId = this.PlaceMarketOrder(request, true, price);
-            // An empty Guid means no order was placed. The method then returns true, and a placed
-            // order returns false.
+            // An empty Guid means no order was placed. The method then returns false, as its
+            // other refusals do, and a placed order returns true.
             if (Resources.ctlChart.GuidsEqual(orderId, Guid.Empty, 'Ɨ', 'Ǿ'))
             {
                 Logger.Main.Error(Resources.ctlChart.LocalizedText002());
-                return true;
+                return false;
             }
             var message = string.Format(Resources.ctlChart.LocalizedText003(), this.Title, orderId.ToString());
             Logger.Main.Info(message);
-            return false;
+            return true;
         }
 
         private void RefreshOpenPosition(object state)

@@ -252,8 +252,8 @@ namespace miraFen
         }
 
         /// <summary>
-        /// Switches the shown symbol: it stops the refresh timer, halts the running strategy, and
-        /// saves the order chart before loading the new selection. The save can cancel the switch,
+        /// Switches the shown symbol: it saves the order chart, stops the refresh timer and halts
+        /// the running strategy before loading the new selection. The save can cancel the switch,
         /// and errors are logged instead of being thrown.
         /// </summary>
         public virtual void ChangeChartSelection(ChartSelection cs, bool notifyGroup = false)
@@ -266,12 +266,24 @@ namespace miraFen
                 // Fixed-settings charts ignore selection changes entirely.
                 if (FixedSettings) return;
                 if (cs == null) return;
-                if (objectProperties.RefreshTimer != null)
-                    objectProperties.RefreshTimer.Change(Timeout.Infinite, Timeout.Infinite);
                 // Whether each chart has a strategy is captured before SetSelectedSymbol, so the
                 // checks below act on the strategies of the symbol being left.
                 var currentchange = !ImbalanceStyleEditor.IsNullOrEmptyText(chartHost.priceChart.GetStrategyName(), 398, 511);
                 var lastchange = !ImbalanceStyleEditor.IsNullOrEmptyText(chartHost.orderChart.GetStrategyName(), 673, 720);
+
+                if (lastchange)
+                {
+                    // A failed or declined save aborts the switch and drops any kept template
+                    // before the symbol, the strategy or the refresh timer is touched, so the
+                    // current symbol stays shown with its strategy running and its timer on.
+                    if (chartHost.orderChart.SaveChart(true) == false)
+                    {
+                        AutoApplyTemplate = null;
+                        return;
+                    }
+                }
+                if (objectProperties.RefreshTimer != null)
+                    objectProperties.RefreshTimer.Change(Timeout.Infinite, Timeout.Infinite);
 
                 chartHost.SetSelectedSymbol(cs != null ? cs.SymbolSelection : null);
                 if (currentSelection != null)
@@ -279,16 +291,6 @@ namespace miraFen
 
                 if (currentchange)
                     chartHost.priceChart.SetRunning(false);
-                if (lastchange)
-                {
-                    // A failed or declined save aborts the switch and discards the kept template,
-                    // leaving the current symbol shown.
-                    if (chartHost.orderChart.SaveChart(true) == false)
-                    {
-                        AutoApplyTemplate = null;
-                        return;
-                    }
-                }
                 // The cached open position is cleared before the async lookup, so a stale position
                 // never shows for the new symbol.
                 openPosition.Value = null;
