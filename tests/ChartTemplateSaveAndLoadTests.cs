@@ -41,5 +41,27 @@ namespace Tests.ChartTemplateSaveAndLoad
                 }
             });
         }
+
+        [Fact]
+        public void Template_with_an_indicator_loads_it_and_the_parts_after_it()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "charttemplate_" + Guid.NewGuid() + ".tpl");
+            try
+            {
+                var template = new miraFen.ChartTemplate();
+                var script = new brameDor.ScriptedIndicator((brameDor.ScriptedIndicator)null);
+                template.Indicators[script.ID] = new miraFen.TChartIndicator { Script = script, GroupName = "Bands", PanelIndex = 1 };
+                template.HLines["h"] = new miraFen.ChartHLine { Price = 101.5 };
+                miraFen.ChartTemplate.Save(template, file);
+
+                var loaded = miraFen.ChartTemplate.Load(file);
+                Assert.Equal("Bands", Assert.Single(loaded.Indicators.Values).GroupName);
+                Assert.Equal(101.5, Assert.Single(loaded.HLines.Values).Price);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -239,6 +239,20 @@ namespace Tests.SharedHelpersAndNetwork
             Assert.Equal(1, r.Count);
             Assert.Equal(1.5, r.Items[new DateTime(2024, 5, 1)].DividendAmount);
             Assert.Equal(15, r.Items[new DateTime(2024, 5, 1)].TaxationPercent);
+
+            // A record of the first format, which held the amounts alone (version 1), still loads.
+            var inner = new MemoryStream();
+            var iw = new BinaryWriter(inner);
+            iw.Write(0x03B9A074);
+            iw.Write(1);
+            iw.Write(Guid.NewGuid().ToByteArray());
+            calneVo.LoadSave.WriteObject(iw, new System.Collections.Concurrent.ConcurrentDictionary<DateTime, double> { [new DateTime(2020, 3, 2)] = 0.8 });
+            ms = new MemoryStream();
+            var ow = new BinaryWriter(ms);
+            ow.Write(false);
+            calneVo.LoadSave.Write(ow, inner);
+            ms.Position = 0;
+            Assert.Equal(0.8, renlaVel.SerializationSupport.ReadDividends(new BinaryReader(ms)).Items[new DateTime(2020, 3, 2)].DividendAmount);
         }
     }
 }

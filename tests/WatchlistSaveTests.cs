@@ -72,5 +72,31 @@ namespace Tests.WatchlistSave
                 if (File.Exists(file)) File.Delete(file);
             }
         }
+
+        // The virtual watchlist's document (DataManagerVirtualData): saved to its own file, and beside other parts of a
+        // workspace (lorreRia.SerializationSupport), as MainWindowWorkspace reads it back.
+        [Fact]
+        public void AVirtualWatchlistDocumentIsReadBackFromItsFileAndFromAWorkspace()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "P34v_" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                Assert.True(new DataManagerVirtualData { DocumentTitle = "Tech" }.SaveToFile(file));
+                Assert.Equal("Tech", DataManagerVirtualData.LoadFromFile(file).DocumentTitle);
+
+                var ms = new MemoryStream();
+                var bw = new BinaryWriter(ms);
+                lorreRia.SerializationSupport.Write(bw, new DataManagerVirtualData { DocumentTitle = "Energy" });
+                bw.Write(42);
+                ms.Position = 0;
+                var br = new BinaryReader(ms);
+                Assert.Equal("Energy", lorreRia.SerializationSupport.ReadDataManagerVirtualData(br).DocumentTitle);
+                Assert.Equal(42, br.ReadInt32());
+            }
+            finally
+            {
+                if (File.Exists(file)) File.Delete(file);
+            }
+        }
     }
 }

@@ -254,7 +254,7 @@ namespace lorreRia
                     mbw.Write(ChartGroupName);
 
                     // The whole payload is built in memory first and then handed to LoadSave.Write
-                    // as one block. The reader drains its stream into memory before parsing it.
+                    // as one block. The reader takes that block back with LoadSave.Read.
                     calneVo.LoadSave.Write(bw, ms);
                 }
             }
@@ -306,15 +306,9 @@ namespace lorreRia
 
             using (MemoryStream ms = new MemoryStream())
             {
-                byte[] buf = new byte[1024];
-                int count;
-
-                // The whole decompressed stream is copied into memory before parsing. Any bytes
-                // after the last field are left unread and ignored.
-                while ((count = br.Read(buf, 0, buf.Length)) > 0)
-                {
-                    ms.Write(buf, 0, count);
-                }
+                // Takes the one length-framed payload that SaveToStreamInternal handed to
+                // LoadSave.Write, so what follows it in the stream stays for the caller.
+                calneVo.LoadSave.Read(br, ms);
 
                 ms.Seek(0, SeekOrigin.Begin);
 

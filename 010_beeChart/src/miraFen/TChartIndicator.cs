@@ -117,11 +117,11 @@ namespace miraFen
                 return null;
             }
 
-            // The whole remaining base stream is copied, so this record must be the last thing in
-            // that stream; anything after it is consumed and lost to the caller.
+            // Takes the one length-prefixed block that SaveBinaryWriter handed to LoadSave.Write, so
+            // what follows the record in the stream stays for the caller.
             using (var memorystream = new MemoryStream())
             {
-                br.BaseStream.CopyTo(memorystream);
+                calneVo.LoadSave.Read(br, memorystream);
                 memorystream.Seek(0, SeekOrigin.Begin);
                 using (var binarywriter = new BinaryReader(memorystream))
                 {

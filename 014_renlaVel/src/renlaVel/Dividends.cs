@@ -362,8 +362,7 @@ namespace renlaVel
                     retVal.FObjectID = new Guid(reader.ReadBytes(16));
 
                     // Version 1 holds only amounts keyed by date, read into entries with no tax
-                    // rate. Because 1 is also below 3, the block after this one then reads a
-                    // second dictionary of amount and tax pairs from the same stream.
+                    // rate.
                     if (_version < 2)
                     {
                         var items = calneVo.LoadSave.ReadObject<ConcurrentDictionary<DateTime, double>>(reader);
@@ -378,9 +377,9 @@ namespace renlaVel
                             }
                         }
                     }
-                    if (_version < 3)
+                    else if (_version < 3)
                     {
-                        // Versions below 3 keep entries as a dictionary of (amount, tax percent)
+                        // Version 2 keeps entries as a dictionary of (amount, tax percent)
                         // pairs and carry no realized dividends, so a loaded older file always
                         // starts with none realized.
                         var items = calneVo.LoadSave.ReadObject<ConcurrentDictionary<DateTime, Tuple<double, double>>>(reader);

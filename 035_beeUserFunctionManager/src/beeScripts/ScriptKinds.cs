@@ -89,8 +89,11 @@ namespace beeScripts
                     Outputs.Add(o == null ? null : new TIndicatorOutput(o.Name, o.DefaultColor, o.SecondaryColor, o.LineStyle, o.Width, o.ShowInWatchlist));
         }
 
+        // Reads what SerializationSupport.Write(IndicatorScript) writes: the null flag, then the length-prefixed body.
         public static IndicatorScript ReadAsBinary(BinaryReader br)
         {
+            if (br.ReadBoolean())
+                return null;
             int length = br.ReadInt32();
             using (var ms = new MemoryStream(br.ReadBytes(length)))
                 return (IndicatorScript)new BinaryFormatter().Deserialize(ms);
@@ -184,7 +187,7 @@ namespace beeScripts
 
         public static object ReadIndicatorScript(this BinaryReader br)
         {
-            return br.ReadBoolean() ? null : IndicatorScript.ReadAsBinary(br);
+            return IndicatorScript.ReadAsBinary(br);
         }
 
         public static void Write(this BinaryWriter bw, AlertScript script)
