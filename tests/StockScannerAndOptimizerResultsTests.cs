@@ -103,6 +103,8 @@ namespace Tests.StockScannerAndOptimizerResults
                 Assert.Equal(new[] { 20d, 4, 0 }, new[] { 0, 1, 2 }.Select(k => analyzer.GetMeasureValue(result, k, 1))); // net profit; no trades: 0
                 Assert.Equal(new[] { 2d, 1 }, new[] { 0, 1 }.Select(k => analyzer.GetMeasureValue(result, k, 2))); // trades
                 Assert.Equal(20, analyzer.GetMeasureValue(result, 0, 99)); // an unknown column reads the net profit
+                Assert.Equal(10, analyzer.GetMeasureValue(result, 0, 13)); // average winning trade
+                Assert.Equal(results[0]._502_2_AveragLoosingTrade[0], analyzer.GetMeasureValue(result, 0, 14)); // average losing trade
             }
         }
     }

@@ -127,8 +127,7 @@ namespace lorreRia
                     alert.Speech = ab.Speech;
                     alert.Symbol = ab.Symbol;
 
-                    // Events are set on the source alert ab, not on the new copy.
-                    SetQuickAlertEvents(ab);
+                    SetQuickAlertEvents(alert);
                     QuickAlerts.Add(alert);
                 }
             }

@@ -140,7 +140,7 @@ namespace lorreRia
 
                 // The key joins indicator ID and result index, so each output of each indicator
                 // keeps its own style; AddOrUpdate replaces the style stored on an earlier draw.
-                string indexKey = string.Format("{0} {1}", Indicator.ID, index);
+                string indexKey = string.Format("{0}|{1}", Indicator.ID, index);
                 m_indicatorsStyle.AddOrUpdate(indexKey, style, (key, oldValue) => style);
             }
         }

@@ -120,9 +120,7 @@ namespace beeOptimizer
 
                     case 14:
                         {
-                            // Code 14 reads the same average-winning-trade field as code 13, so
-                            // both codes always return the same number.
-                            IndiceDiRiga = RigaCorrente._502_1_AverageWinningTrade[0];
+                            IndiceDiRiga = RigaCorrente._502_2_AveragLoosingTrade[0];
                             break;
                         }
 

@@ -245,8 +245,7 @@ namespace beeOptimizer
 
                     case 14:
                         {
-                            // Cases 13 and 14 read the same field.
-                            Measure = (oggettoRes as BackTestResultsOptimizzer)._502_1_AverageWinningTrade[0];
+                            Measure = (oggettoRes as BackTestResultsOptimizzer)._502_2_AveragLoosingTrade[0];
                             break;
                         }
 

@@ -283,10 +283,10 @@ namespace torraNix
 					{
 						bars = downloader.FetchQuotes(Symbol);
 					}
-					else
+					else if (QuoteData != null)
 					{
-						// This branch runs only when QuoteData is null, so the indexing here would
-						// throw.
+						// With no stored quotes there is no last date to compare, so nothing is
+						// fetched before the window has passed.
 						DateTime lastDate = QuoteData[QuoteData.Length - 1].QDate;
 						now = QuoteDownloader2.CreateTimestamp(929, 1007);
 						bool beforeToday = QuoteRecord.CompareDates(lastDate, QuoteDownloader3.TruncateToDate(ref now, 568, 580), '\u03C6', '\u038E') < 0;
@@ -314,7 +314,7 @@ namespace torraNix
 					{
 						bars = downloader.FetchQuotes(Symbol);
 					}
-					else
+					else if (!noneStored)
 					{
 						DateTime lastDate = QuoteData[QuoteData.Length - 1].QDate;
 						now = QuoteDownloader2.CreateTimestamp(22, 88);
