@@ -197,6 +197,15 @@ namespace Tests.OptionCalculators
         }
 
         [Fact]
+        public void UpAndInCallWatchedToExpiryIsTheVanillaOnceSpotStandsAtTheBarrier()
+        {
+            var upIn = Fx(new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallWindowUpIn(), 1.30);
+            upIn.Strike = 1.25;
+            upIn.WindowEndDate = upIn.ExpiryDate;
+            Assert.Equal(OptionCalc.BS_Call(1.30, 1.25, 181 / 365.0, 0.03, 0.01, 0.10), upIn.Price, 6);
+        }
+
+        [Fact]
         public void UpAndInPutPaysOnlyAtOrAboveTheBarrierAtMaturity()
         {
             var upIn = Fx(new FXOptionCalcBarrierEuropeanPutUpIn(), 1.40);

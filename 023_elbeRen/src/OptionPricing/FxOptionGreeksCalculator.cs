@@ -154,9 +154,6 @@ namespace OptionPricing
             }
             catch
             {
-            }
-            finally
-            {
                 greeks.HasError = true;
             }
 

@@ -147,8 +147,8 @@ namespace OptionPricing
             }
 
             double atBarrier = spot * yieldDiscount * NormalDistribution.NormalCumulativeDistribution(e1) - strike * rateDiscount * NormalDistribution.NormalCumulativeDistribution(e2);
-            double reflectedStrike = spot * yieldDiscount * power * NormalDistribution.NormalCumulativeDistribution(f1) - strike * rateDiscount * powerLess * NormalDistribution.NormalCumulativeDistribution(f2);
-            double reflectedBarrier = spot * yieldDiscount * power * NormalDistribution.NormalCumulativeDistribution(g1) - strike * rateDiscount * powerLess * NormalDistribution.NormalCumulativeDistribution(g2);
+            double reflectedStrike = spot * yieldDiscount * power * NormalDistribution.NormalCumulativeDistribution(-f1) - strike * rateDiscount * powerLess * NormalDistribution.NormalCumulativeDistribution(-f2);
+            double reflectedBarrier = spot * yieldDiscount * power * NormalDistribution.NormalCumulativeDistribution(-g1) - strike * rateDiscount * powerLess * NormalDistribution.NormalCumulativeDistribution(-g2);
             // This is a three-term combination of closed-form pieces. A NaN or infinite total is
             // mapped to zero, which is the same result every invalid input in this class returns.
             double price = atBarrier - reflectedStrike + reflectedBarrier;

@@ -19,8 +19,6 @@ namespace elbeRen
 
 		public FXOptionCalcBlackScholesCallFendetix()
 		{
-			// The class is set to BinaryPut even though this is a vanilla call; code that switches
-			// on m_class will treat it as a binary put.
 			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.CALL;
 			m_method = OptionCalcMethod.BLACKSCHOLES;

@@ -40,9 +40,9 @@ namespace Cointegration
                 new[] { "Yes", "No" }, this, string.Empty,
                 Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources\\Images", "warning.ico"), false,
                 lorriTix.Resources.Controls.ctlSpreadViewStatistical_it.Ⴅ(6, 0, 7L, 1467884503));
-            // Only a result of 101 counts as consent to reconfigure; any other button or closing
-            // the dialog returns false.
-            return result == 101;
+            // Only a result of 100, the first button (Yes), counts as consent to reconfigure; any
+            // other button or closing the dialog returns false.
+            return result == 100;
         }
 
         private void OnSelectionsRefresh(object c, EventArgs e)

@@ -226,12 +226,14 @@ namespace lorriTix
 						List<Bar> filtered = new List<Bar>();
 						TimeSpan timeFrom = selection.FilterDataFrom.TimeOfDay;
 						TimeSpan timeTo = selection.FilterDataTo.TimeOfDay;
+						// A window that crosses midnight ends on the next day.
+						if (timeTo < timeFrom)
+							timeTo = timeTo.Add(TimeSpan.FromDays(1d));
 						foreach (Bar bar in history)
 						{
 							TimeSpan timeOfDay = bar.Date.TimeOfDay;
 							// The window is inclusive at both ends and compares time of day only,
-							// so the date part of FilterDataFrom and FilterDataTo is ignored; if
-							// From is later than To, no bar passes.
+							// so the date part of FilterDataFrom and FilterDataTo is ignored.
 							if (timeOfDay >= timeFrom && timeOfDay <= timeTo)
 							{
 								filtered.Add(bar);

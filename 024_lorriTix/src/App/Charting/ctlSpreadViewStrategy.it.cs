@@ -228,6 +228,11 @@ namespace App.Charting
 	                TimeSpan filterDataTo = selection.FilterDataTo.TimeOfDay; 
 				
 					TimeSpan ticktime_jumpback = tick.Time.TimeOfDay;
+
+					// A window whose end time is earlier than its start crosses midnight, so a day
+					// is added to the end, as in the tick handler below.
+					if (filterDataTo < filterDataFrom)
+						filterDataTo = filterDataTo.Add(TimeSpan.FromDays(1d));
 				
 					if(ticktime_jumpback < filterDataFrom)
 					{
