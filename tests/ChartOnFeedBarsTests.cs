@@ -19,7 +19,7 @@ namespace Tests.ChartOnFeedBars
     /// </summary>
     public class ChartOpensOnFeedBarsTests
     {
-        private const string FeedName = "TQ27MetaStock";
+        private const string FeedName = "ChartTestMetaStock";
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         // A daily MetaStock data file written with 020's own writer (as tests/MetaStockFeedHistoryTests.cs does): one bar per day

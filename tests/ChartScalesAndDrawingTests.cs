@@ -146,9 +146,9 @@ namespace Tests.ChartScalesAndDrawing
             {
                 var line = new System.Collections.Generic.List<double>();
                 foreach (double c in closes) line.Add(c - 1);
-                chart.AddIndicatorGroup("k80", "K80", "", new System.Collections.Generic.List<string>(), panel);
-                string name = chart.AddIndicatorLine("k80", "k80", "Line", unvell.D2DLib.D2DColor.Yellow, 2);
-                chart.SetIndicatorValues("k80", name, line, null);
+                chart.AddIndicatorGroup("band", "Band", "", new System.Collections.Generic.List<string>(), panel);
+                string name = chart.AddIndicatorLine("band", "band", "Line", unvell.D2DLib.D2DColor.Yellow, 2);
+                chart.SetIndicatorValues("band", name, line, null);
                 chart.Refresh();
                 using (var bmp = new System.Drawing.Bitmap(chart.Width, chart.Height))
                 {
@@ -179,12 +179,12 @@ namespace Tests.ChartScalesAndDrawing
                 double open = i == 0 ? closes[0] : closes[i - 1];
                 bars.Append(new DateTime(2024, 1, 1).AddDays(i), open, Math.Max(open, closes[i]) + 0.5, Math.Min(open, closes[i]) - 0.5, closes[i], 1000);
             }
-            var selection = new DataFeed.ChartSelection { SymbolSelection = new DataFeed.SymbolSelection { Symbol = "K80O" }, Periodicity = DataFeed.Periodicity.Daily, Interval = 1 };
+            var selection = new DataFeed.ChartSelection { SymbolSelection = new DataFeed.SymbolSelection { Symbol = "KSCALE" }, Periodicity = DataFeed.Periodicity.Daily, Interval = 1 };
             OHLCParameters ohlc = null;
             WithChart(PriceStyleEnum.psOHLCBars, bars, selection, 100, (chart, panel) =>
             {
                 // The chart shows the series' own symbol; bar colours apply only to the series they are given for.
-                chart.Symbol = "K80O";
+                chart.Symbol = "KSCALE";
                 chart.Refresh();
                 using (var bmp = new System.Drawing.Bitmap(chart.Width, chart.Height))
                 {
@@ -317,7 +317,7 @@ namespace Tests.ChartScalesAndDrawing
             bars.Append(day2.AddMinutes(60), 104, 105, 103, 104, 100);
             bars.Append(day2.AddMinutes(90), 104, 104, 101, 102, 100);
             bars.Append(day2.AddDays(1), 102, 103, 101, 102, 100);
-            var selection = new DataFeed.ChartSelection { SymbolSelection = new AllDaySymbol { Symbol = "K80TPO" }, Periodicity = DataFeed.Periodicity.Minutely, Interval = 30 };
+            var selection = new DataFeed.ChartSelection { SymbolSelection = new AllDaySymbol { Symbol = "KTPO" }, Periodicity = DataFeed.Periodicity.Minutely, Interval = 30 };
             WithChart(PriceStyleEnum.psTPO, bars, selection, 103, (chart, panel) =>
             {
                 Assert.Equal(2, Plotted(chart));
@@ -358,7 +358,7 @@ namespace Tests.ChartScalesAndDrawing
             }
             for (int day = 0; day < 3; day++)
                 AddDay(day);
-            var selection = new DataFeed.ChartSelection { SymbolSelection = new AllDaySymbol { Symbol = "K80TPW" }, Periodicity = DataFeed.Periodicity.Minutely, Interval = 30 };
+            var selection = new DataFeed.ChartSelection { SymbolSelection = new AllDaySymbol { Symbol = "KTPW" }, Periodicity = DataFeed.Periodicity.Minutely, Interval = 30 };
             WithChart(PriceStyleEnum.psTPO, bars, selection, 100, (chart, panel) =>
             {
                 // The renderer keeps the closed profiles between draws while the chart has not had the focus.

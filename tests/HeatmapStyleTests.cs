@@ -69,7 +69,7 @@ namespace Tests.HeatmapStyle
             depth.BidOrders[1] = new MarketDepthItem(depth, 10, 128);
             depth.AskOrders[0] = new MarketDepthItem(depth, 10, 131);
             depth.AskOrders[1] = new MarketDepthItem(depth, 10, outerAsk);
-            object feed = AvailableDataFeeds.DataFeeds["TQ27MetaStock"];
+            object feed = AvailableDataFeeds.DataFeeds["ChartTestMetaStock"];
             FieldInfo depthEvent = feed.GetType().GetField("UpdateMarketDepthEvent", BindingFlags.Instance | BindingFlags.NonPublic);
             // The chart's series hooks the feed's depth event once its loaded bars are handed on (a queued step).
             var watch = System.Diagnostics.Stopwatch.StartNew();

@@ -13,7 +13,7 @@ namespace Tests.WatchlistRows
         [Fact]
         public void ARowSavedAsRowTagIsReadBackAsAWatchlistItemWithItsManualPosition()
         {
-            var selection = new ChartSelection { SymbolSelection = new SymbolSelection { Symbol = "ESZ6", DataFeed = "TM002cNone" } };
+            var selection = new ChartSelection { SymbolSelection = new SymbolSelection { Symbol = "ESZ6", DataFeed = "WatchlistRowFeed" } };
             var row = new RowTag(selection, false) { UserNotes = "watch the open" };
             row.TakeProfitAmount.Value = 250;
             row.SetManualOpenPosition(2, 101.5);
@@ -35,7 +35,7 @@ namespace Tests.WatchlistRows
         [Fact]
         public void AnIndicatorDrawnOnARowGivesItsCellColoursBack()
         {
-            var row = new RowTag(new ChartSelection { SymbolSelection = new SymbolSelection { Symbol = "ESZ6", DataFeed = "TM002cNone" } }, false);
+            var row = new RowTag(new ChartSelection { SymbolSelection = new SymbolSelection { Symbol = "ESZ6", DataFeed = "WatchlistRowFeed" } }, false);
             var indicator = new DataManagerScriptedIndicator { Script = new brameDor.ScriptedIndicator((brameDor.ScriptedIndicator)null) };
             indicator.Script.ResultsIndexed[0] = new PrinoTec.EasyScript.TaSdkField(2) { Data = new double[] { 4, 5 } };
             indicator.Script.CustomColorsIndexed[0] = new PrinoTec.EasyScript.TaSdkField(2) { Data = new double[] { 0, 0xFF0000 } };

@@ -38,8 +38,8 @@ namespace Tests.WatchlistSave
         [Fact]
         public void ASavedWatchlistHoldsItsRowsInOrderAndItsTitle()
         {
-            DataManager.ConnectedDataFeeds["TP34Feed"] = (IDataFeed)new FeedProxy().GetTransparentProxy();
-            string file = Path.Combine(Path.GetTempPath(), "P34_" + Guid.NewGuid().ToString("N") + ".xml");
+            DataManager.ConnectedDataFeeds["WatchlistTestFeed"] = (IDataFeed)new FeedProxy().GetTransparentProxy();
+            string file = Path.Combine(Path.GetTempPath(), "watchlist_" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
                 using (var form = new Form { Width = 1000, Height = 500 })
@@ -51,7 +51,7 @@ namespace Tests.WatchlistSave
 
                     var loaded = new DataManagerUIData();
                     foreach (var s in new[] { "AAA", "BBB", "CCC" })
-                        loaded.Rows.Add(new RowTag(new SymbolSelection { Symbol = s, Name = s + " Inc", DataFeed = "TP34Feed" }, false));
+                        loaded.Rows.Add(new RowTag(new SymbolSelection { Symbol = s, Name = s + " Inc", DataFeed = "WatchlistTestFeed" }, false));
                     loaded.Columns[0] = new DataManagerUIColumn { ColumnID = (int)dalmeRel.ColumnId.Symbol, Visible = true };
                     grid.LoadData(loaded);
                     for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
@@ -68,7 +68,7 @@ namespace Tests.WatchlistSave
             }
             finally
             {
-                DataManager.ConnectedDataFeeds.TryRemove("TP34Feed", out _);
+                DataManager.ConnectedDataFeeds.TryRemove("WatchlistTestFeed", out _);
                 if (File.Exists(file)) File.Delete(file);
             }
         }
@@ -78,7 +78,7 @@ namespace Tests.WatchlistSave
         [Fact]
         public void AVirtualWatchlistDocumentIsReadBackFromItsFileAndFromAWorkspace()
         {
-            string file = Path.Combine(Path.GetTempPath(), "P34v_" + Guid.NewGuid().ToString("N") + ".xml");
+            string file = Path.Combine(Path.GetTempPath(), "virtualwatchlist_" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
                 Assert.True(new DataManagerVirtualData { DocumentTitle = "Tech" }.SaveToFile(file));
