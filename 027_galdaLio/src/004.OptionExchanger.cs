@@ -542,7 +542,7 @@ namespace galdaLio
                 bw.Write((int)_ExchangeMode);
                 bw.Write(_UnderlyingID.ToByteArray());
                 bw.Write(_Info.FixedRate);
-                _Symbol.Save(bw);
+                bw.Write(_Symbol);
                 bw.Write(_ISOCurrencyCode);
                 // Added in FileVersion 2. Deserialize reads it only when the stored version is
                 // above 1, so new fields must be appended and the version raised.
@@ -581,7 +581,7 @@ namespace galdaLio
                     info._Info.FixedRate = br.ReadDouble();
 
                     {
-                        info._Symbol = SymbolSelection.Load(br, true);
+                        info._Symbol = br.ReadSymbolSelection(true);
                         info._ISOCurrencyCode = br.ReadString();
                     }
 

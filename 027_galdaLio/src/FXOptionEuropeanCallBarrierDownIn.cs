@@ -88,15 +88,15 @@ namespace galdaLio
 		protected override void INT_OnDeserialized()
 		{
 			base.INT_OnDeserialized();
-			// Restored objects get the same -1 lower barrier type the constructors set.
-			m_lowerBarrierType = (BarrierKnockInOutEnum)(-1);
+			// Restored objects get the same knock-in lower barrier type the constructors set.
+			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
 		}
 
 		public FXOptionEuropeanCallBarrierDownIn()
 			: base()
 		{
 			m_securityType = SecurityType.FXOptionEuropeanCallBarrierDownIn;
-			m_lowerBarrierType = (BarrierKnockInOutEnum)(-1);
+			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
 			FOpz = new FXOptionCalcBarrierEuropeanCallDownIn();
 		}
 
@@ -104,7 +104,7 @@ namespace galdaLio
 			: base(df, ss)
 		{
 			m_securityType = SecurityType.FXOptionEuropeanCallBarrierDownIn;
-			m_lowerBarrierType = (BarrierKnockInOutEnum)(-1);
+			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
 			FOpz = new FXOptionCalcBarrierEuropeanCallDownIn();
 		}
 
@@ -112,7 +112,7 @@ namespace galdaLio
 			: base(rhs)
 		{
 			m_securityType = SecurityType.FXOptionEuropeanCallBarrierDownIn;
-			m_lowerBarrierType = (BarrierKnockInOutEnum)(-1);
+			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
 			// Copies take the source's pricing model when it has one, otherwise a fresh model.
 			if (rhs != null && rhs.FOpz != null)
 			{

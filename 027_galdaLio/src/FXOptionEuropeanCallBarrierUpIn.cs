@@ -80,14 +80,14 @@ namespace galdaLio
 		protected override void INT_OnDeserialized()
 		{
 			base.INT_OnDeserialized();
-			// Resets the barrier type to -1 after loading, as every constructor does.
-			m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
+			// Resets the barrier type to knock-in after loading, as every constructor does.
+			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
 		}
 
 		public FXOptionEuropeanCallBarrierUpIn()
 		{
 			m_securityType = global::DataFeed.SecurityType.FXOptionEuropeanCallBarrierUpIn;
-			m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
+			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
 			Calculator = new FXOptionCalcBarrierEuropeanCallUpIn();
 		}
 
@@ -95,7 +95,7 @@ namespace galdaLio
 			: base(df, ss)
 		{
 			m_securityType = global::DataFeed.SecurityType.FXOptionEuropeanCallBarrierUpIn;
-			m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
+			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
 			Calculator = new FXOptionCalcBarrierEuropeanCallUpIn();
 		}
 
@@ -103,7 +103,7 @@ namespace galdaLio
 			: base(rhs)
 		{
 			m_securityType = global::DataFeed.SecurityType.FXOptionEuropeanCallBarrierUpIn;
-			m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
+			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
 			// A null source, or one without a calculator, gets a new up-and-in calculator.
 			if (rhs != null && rhs.Calculator != null)
 			{

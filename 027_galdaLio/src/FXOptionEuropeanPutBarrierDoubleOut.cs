@@ -102,7 +102,7 @@ namespace galdaLio
 
 		public FXOptionEuropeanPutBarrierDoubleOut()
 		{
-			base.m_securityType = SecurityType.FX_Put_Position;
+			base.m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOUBLE_OUT;
 			base.m_lowerBarrierType = BarrierKnockInOutEnum.Out;
 			base.m_upperBarrierType = BarrierKnockInOutEnum.Out;
 			Calculator = new FXOptionCalcBarrierEuropeanPutDoubleOut();
@@ -110,7 +110,7 @@ namespace galdaLio
 
 		public FXOptionEuropeanPutBarrierDoubleOut(IDataFeed df, SymbolSelection ss) : base(df, ss)
 		{
-			base.m_securityType = SecurityType.FX_Put_Position;
+			base.m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOUBLE_OUT;
 			base.m_lowerBarrierType = BarrierKnockInOutEnum.Out;
 			base.m_upperBarrierType = BarrierKnockInOutEnum.Out;
 			Calculator = new FXOptionCalcBarrierEuropeanPutDoubleOut();
@@ -118,7 +118,7 @@ namespace galdaLio
 
 		public FXOptionEuropeanPutBarrierDoubleOut(FXOptionEuropeanPutBarrierDoubleOut rhs) : base(rhs)
 		{
-			base.m_securityType = SecurityType.FX_Put_Position;
+			base.m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOUBLE_OUT;
 			base.m_lowerBarrierType = BarrierKnockInOutEnum.Out;
 			base.m_upperBarrierType = BarrierKnockInOutEnum.Out;
 

@@ -100,19 +100,19 @@ namespace galdaLio
 
         public FXOptionEuropeanPutBarrierUpOut() : base()
         {
-            m_securityType = SecurityType.FXOptionFutureBarrierUpOut;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT;
             m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
             Calculator = new FXOptionCalcBarrierEuropeanPutUpOut();
         }
         public FXOptionEuropeanPutBarrierUpOut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionFutureBarrierUpOut;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT;
             m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
             Calculator = new FXOptionCalcBarrierEuropeanPutUpOut();
         }
         public FXOptionEuropeanPutBarrierUpOut(FXOptionEuropeanPutBarrierUpOut rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FXOptionFutureBarrierUpOut;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT;
             m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             // Copies the source calculator when there is one, otherwise starts a new one.

@@ -3,7 +3,7 @@ namespace galdaLio
     public partial class PayoffChartTemplate
     {
         /// <summary>
-        /// Sets dailyTrade.isDefault to true only when every listed colour has the same ARGB value
+        /// Sets dailyTrade.IsVisible to true only when every listed colour has the same ARGB value
         /// as a freshly constructed template; one differing colour makes it false. A colour added
         /// to the template but not listed here is never checked, so it cannot clear the flag.
         /// </summary>
@@ -103,11 +103,11 @@ namespace galdaLio
 
             // The flag is written only after every comparison has run, so any reader sees a single
             // result for the whole set.
-            dailyTrade.isDefault = equal;
+            dailyTrade.IsVisible = equal;
         }
 
         /// <summary>
-        /// Copies every default colour onto this template, but only while dailyTrade.isDefault is
+        /// Copies every default colour onto this template, but only while dailyTrade.IsVisible is
         /// true; when it is false the method changes nothing. The flag is read as it stands, so
         /// CompareColorsToDefaults must run first if the colours may have changed.
         /// </summary>
@@ -117,7 +117,7 @@ namespace galdaLio
 
             // Without this check, user-chosen colours would be overwritten, since the flag is the
             // only guard on the copy.
-            if (dailyTrade.isDefault)
+            if (dailyTrade.IsVisible)
             {
                 // The defaults come from a new instance built only on this branch, so no template
                 // is constructed when the flag is false.

@@ -29,8 +29,8 @@ namespace galdaLio
 				{
 					ctx.Settings.MontecarloDays = MontecarloAnalysisDays;
 					ctx.Settings.MontecarloStandardDeviations = MontecarloStdDeviations;
+					ctx.Settings.MontecarloETFStandardDeviations = MontecarloEtfStdDeviations;
 				}
-				ctx.Settings.MontecarloETFStandardDeviations = MontecarloEtfStdDeviations;
 
 				// A null list means the caller doesn't want trades collected.
 				if (allTrades != null)

@@ -35,7 +35,7 @@ namespace galdaLio
                     if (portfolioTag == null) portfolioTag = string.Empty;
                     if (PortfolioFileName == null) PortfolioFileName = string.Empty;
 
-                    writer.Write(id.ToString());
+                    writer.Write(id.ToByteArray());
                     writer.Write(Name);
                     writer.Write(Notes);
                     LoadSave.WriteObject(writer, StrategyNames);
@@ -54,6 +54,8 @@ namespace galdaLio
                     writer.Write(CashAmount);
                     SerializationSupport.WritePortfolioSimulationParameters(writer, SimulationParameters);
                     writer.Write(UseCorrelationForMontecarloResults);
+                    writer.Write(portfolioTag);
+                    writer.Write(UseBondsDeltaRatio);
                     writer.Write(MontecarloAnalysisDays);
                     writer.Write(MontecarloStdDeviations);
                     writer.Write(MontecarloEtfStdDeviations);
@@ -61,8 +63,6 @@ namespace galdaLio
                     writer.Write(CurrencyState.Level);
                     writer.Write(UserDefinedRealized);
                     writer.Write(PortfolioFileName);
-                    writer.Write(portfolioTag);
-                    writer.Write(UseBondsDeltaRatio);
 
                     SerializationSupport.WritePortfolioLayout(writer, PortfolioLayout);
 

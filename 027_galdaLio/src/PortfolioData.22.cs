@@ -82,9 +82,9 @@ namespace galdaLio
 
             using (var memory = new MemoryStream())
             {
-                // The whole remaining stream is buffered into memory first so the fields below are
+                // The length-prefixed block is buffered into memory first so the fields below are
                 // read from a seekable copy, not from the decompressing source.
-                r.BaseStream.CopyTo(memory);
+                LoadSave.Read(r, memory);
                 memory.Seek(0, SeekOrigin.Begin);
                 
                 using (var br = new BinaryReader(memory))
@@ -113,10 +113,9 @@ namespace galdaLio
                     };
                     data = pd;
 
-                    // Layout columns are read here only for version 11 and later; a later block
-                    // for versions above 10 reads the layout again and replaces what is built
-                    // here.
-                    if (version >= 11)
+                    // Layout columns are read here only for versions before 11; from version 11
+                    // on the whole layout is read by a later block instead.
+                    if (version < 11)
                     {
                         strategiesCount = PositionTradeList.ReadHeaderInt(br, 'Ȇ', 'ȉ');
                         // A count of zero or less leaves PortfolioLayout unset, so no totals

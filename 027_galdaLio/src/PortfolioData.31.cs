@@ -58,8 +58,8 @@ namespace galdaLio
                         watchState.Context.Settings.ConfidenceLevel = Owner.CurrencyState.Ⴃ;
                         watchState.Context.Settings.HoldingPeriod = Owner.CurrencyState.Ⴓ;
                     }
-                    watchState.Context.Calculate(watchState.Context.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
                     watchState.Context.OnDividendPayment += Owner.OnDividendPayment;
+                    watchState.Context.Calculate(watchState.Context.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
                     if (watchState.Context.Securities != null)
                     {
                         ConcurrentDictionary<string, int> dataFeeds = new ConcurrentDictionary<string, int>();

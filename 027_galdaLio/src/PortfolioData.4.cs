@@ -126,7 +126,7 @@ namespace galdaLio
                 portfolioColumn.HeaderStyles.Default.TextColor = columnSeparatorColor;
                 portfolioColumn.AutoSizeMode = ColumnAutoSizeMode.None;
                 portfolioColumn.Width = 40;
-                portfolioColumn.DisplayIndex = 40;
+                portfolioColumn.MinimumWidth = 40;
                 portfolioColumn.ReadOnly = true;
                 panel.Columns.Add(portfolioColumn);
             }

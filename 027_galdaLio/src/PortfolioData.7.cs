@@ -32,9 +32,9 @@ namespace galdaLio
                     strategy.Settings.ConfidenceLevel = CurrencyState.ConfidenceLevel;
                     strategy.Settings.HoldingPeriod = CurrencyState.HoldingPeriod;
                 }
-                strategy.Calculate(strategy.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
-
                 strategy.OnDividendPayment += HandleDividendPayment;
+
+                strategy.Calculate(strategy.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
 
                 if (strategy.Securities != null)
                 {

@@ -58,9 +58,9 @@ namespace galdaLio
                         context.StartDownloadUnderlyingData();
                     }
                 }
-                context.Calculate(context.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
                 // set handlers
                 context.OnDividendPayment += HandleDividendPayment;
+                context.Calculate(context.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
                 if (context.Securities != null)
                 {
                     // Keys give each distinct feed name once for the connection check and the

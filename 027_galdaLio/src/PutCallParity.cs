@@ -374,6 +374,11 @@ namespace galdaLio
 
                 if (callElement.Symbol == null || putElement.Symbol == null) return false;
 
+                // The new pair's feed is looked up before anything is switched, so a missing feed
+                // leaves the old pair subscribed and the next call tries again.
+                var feed = AvailableDataFeeds.GetBySymbolSelection(callElement.Symbol);
+                if (feed == null) return false;
+
                 _callElement = callElement;
                 _putElement = putElement;
 
@@ -388,9 +393,6 @@ namespace galdaLio
                 _strike = strike;
                 _callSymbol = callElement.Symbol;
                 _putSymbol = putElement.Symbol;
-
-                var feed = AvailableDataFeeds.GetBySymbolSelection(_callSymbol);
-                if (feed == null) return false;
 
                 feed.Subscribe(_callSymbol, false, true, null);
                 feed.Subscribe(_putSymbol, false, true, null);

@@ -78,7 +78,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 
     private ButtonItem DefaultButton;
 
-    private ctlSpreadViewStatistical_it.ChartStyleOptions ChartStyleOptions;
+    private ctlSpreadViewStatistical_it.ChartStyleOptions ChartStyleOptions = new ctlSpreadViewStatistical_it.ChartStyleOptions();
 
     public MainRibbonForm(string title, string baseTitle)
     {

@@ -187,6 +187,11 @@ namespace Cointegration
                     {
                         var dbl_CtlValue = Extensions.ConvertToDouble(e.EditControl.EditorValue);
 
+                        if (Double.IsNaN(dbl_CtlValue))
+                        {
+                            return;
+                        }
+
                         if (dbl_CtlValue > Double.Epsilon)
                         {
                             t.StopLoss = dbl_CtlValue;

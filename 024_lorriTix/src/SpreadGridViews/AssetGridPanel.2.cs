@@ -211,6 +211,9 @@ namespace SpreadGridViews
                     {
                         double stopLoss = calneVo.Extensions.ConvertToDouble(context.EditArgs.EditControl.EditorValue);
 
+                        if (double.IsNaN(stopLoss))
+                            return;
+
                         // Zero, negative, or any value not above double.Epsilon is stored as NaN,
                         // which turns the stop loss off; the edit is still accepted in that case.
                         // For example, entering 0 clears the stop loss, while entering 2.5 sets

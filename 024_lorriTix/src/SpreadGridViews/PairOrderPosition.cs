@@ -280,9 +280,9 @@ namespace SpreadGridViews
             // The feed reports FilledQuantity unsigned; the order side supplies the sign. Any side
             // other than the three buy kinds counts as a sell.
             double filledQuantity = sign * order.FilledQuantity;
-            // An update with nothing filled returns before the status is copied. A cancel or
-            // reject with zero fill is therefore never recorded through this path.
-            if (Math.Abs(filledQuantity) < double.Epsilon)
+            // An update with nothing filled returns before the status is copied, unless the order
+            // was cancelled or rejected.
+            if (Math.Abs(filledQuantity) < double.Epsilon && order.Status != OrderStatus.Cancelled && order.Status != OrderStatus.Rejected)
                 return;
 
             // Pending, Submitted and None return without recalculating. Partial and full fills

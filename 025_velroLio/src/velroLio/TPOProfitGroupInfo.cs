@@ -91,8 +91,8 @@ namespace velroLio
 
                     // The stop time depends on the profile time frame. A minute frame that would
                     // run past midnight is clipped to 23:59:59 of the start day. The day and week
-                    // branches add the frame in seconds and then step back one second. A type not
-                    // listed leaves the stop time equal to the start.
+                    // branches add the frame in days (seven per week) and then step back one
+                    // second. A type not listed leaves the stop time equal to the start.
                     switch (infoParams.Options.ProfileTimeFrameTypeReal)
                     {
                         case ProfileTimeFrameTypeEnum.Minute:
@@ -103,10 +103,10 @@ namespace velroLio
                             }
                             break;
                         case ProfileTimeFrameTypeEnum.Day:
-                            stopTime = XAxisKey.AddSeconds(infoParams.Options.ProfileTimeFrameReal).AddSeconds(-1d);
+                            stopTime = XAxisKey.AddDays(infoParams.Options.ProfileTimeFrameReal).AddSeconds(-1d);
                             break;
                         case ProfileTimeFrameTypeEnum.Week:
-                            stopTime = XAxisKey.AddSeconds(7d * infoParams.Options.ProfileTimeFrameReal).AddSeconds(-1d);
+                            stopTime = XAxisKey.AddDays(7d * infoParams.Options.ProfileTimeFrameReal).AddSeconds(-1d);
                             break;
                     }
 

@@ -20,12 +20,12 @@ namespace galdaLio.Hedging
         }
 
         /// <summary>
-        /// Returns false for any call where fromSuggest is true; otherwise it requires a strategy,
+        /// When fromSuggest is true, only the base checks apply; otherwise it requires a strategy,
         /// its settings and DeltaHedge turned on before deferring to the base checks.
         /// </summary>
         protected override bool CheckHedgeConditions(bool fromSuggest)
         {
-            if (fromSuggest) return false;
+            if (fromSuggest) return base.CheckHedgeConditions(fromSuggest);
 
             if (this.strategy == null)
                 return false;

@@ -68,6 +68,11 @@ namespace Loader
 				return false;
 			}
 
+			// The new legs' feed is looked up before anything is switched, so a missing feed leaves
+			// the old strike subscribed and snapshotTime unchanged, and the next call tries again.
+			var idf = AvailableDataFeeds.GetBySymbolSelection(Call.Symbol);
+			if (idf == null) { return false; }
+
 			SetOptionElement(Call);
 			SetHedgeElement(Put);
 			var underlyingDataFeed = OptionFiniteDiffEuropeanPut.FindDataFeed(GetPrimarySymbol(), 1001, 946);
@@ -80,10 +85,6 @@ namespace Loader
 			SetPrimarySymbol(Call.Symbol);
 			SetSecondarySymbol(Put.Symbol);
 
-			var idf = AvailableDataFeeds.GetBySymbolSelection(GetPrimarySymbol());
-			// By this point the old symbols are already unsubscribed and replaced, so a missing
-			// feed leaves the new strike unsubscribed and snapshotTime unchanged.
-			if (idf == null) { return false; }
 			idf.Subscribe(GetPrimarySymbol(), false, true, null);
 			idf.Subscribe(GetSecondarySymbol(), false, true, null);
 

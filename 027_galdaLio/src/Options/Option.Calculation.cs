@@ -360,7 +360,7 @@ namespace galdaLio.Options
                     var elasticity = GetElasticity();
                     var moneyness = GetMoneyness(analysisDate);
                     var breakEvenPoint = GetBreakEvenPoint();
-                    var breakEvenPercent = GetBreakEvenPercent(bawState.BreakEvenPoint);
+                    var breakEvenPercent = GetBreakEvenPercent(breakEvenPoint);
                     var contractExerciseValue = GetContractExerciseValue();
                     // The exercise amount is the per-contract exercise value times quantity, so
                     // 2.5 × 4 gives 10.

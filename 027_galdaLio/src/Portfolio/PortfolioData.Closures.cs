@@ -290,8 +290,8 @@ namespace galdaLio.Portfolio
                         entry.Context.Settings.ConfidenceLevel = Owner.confidenceLevel;
                         entry.Context.Settings.HoldingPeriod = Owner.Revision;
                     }
-                    entry.Context.Calculate(entry.Context.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
                     entry.Context.OnDividendPayment += Owner.HandleDividendPayment;
+                    entry.Context.Calculate(entry.Context.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
                     if (entry.Context.Securities != null)
                     {
                         // The dictionary is used only as a set of distinct feed names; the value

@@ -279,7 +279,7 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return zk;
+                return MontecarloMean;
             }
             set
             {
@@ -287,7 +287,7 @@ namespace galdaLio.Portfolio
                 // error, and the previous setting stays in effect.
                 if (FXOptionEuropeanVanillaPut.ToInt64Value(value, 'œ', 299))
                 {
-                    zk = value;
+                    MontecarloMean = value;
                 }
             }
         }
@@ -295,15 +295,15 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return zl;
+                return MontecarloEtfStdDevs;
             }
             set
             {
-                // Same rule as MontecarloAnalysisStdDevs: a value that fails the check leaves zl
-                // as it was.
+                // Same rule as MontecarloAnalysisStdDevs: a value that fails the check leaves
+                // MontecarloEtfStdDevs as it was.
                 if (FXOptionEuropeanVanillaPut.ToInt64Value(value, 'Ď', 374))
                 {
-                    zl = value;
+                    MontecarloEtfStdDevs = value;
                 }
             }
         }

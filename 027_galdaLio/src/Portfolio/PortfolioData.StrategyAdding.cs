@@ -54,8 +54,8 @@ namespace galdaLio.Portfolio
                     holder.Context.Settings.HoldingPeriod = Revision;
                 }
 
-                holder.Context.Calculate(holder.Context.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
                 holder.Context.OnDividendPayment += HandleDividendPayment;
+                holder.Context.Calculate(holder.Context.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
 
                 if (holder.Context.Securities != null)
                 {

@@ -56,10 +56,9 @@ namespace galdaLio.Portfolio
                         newFullFileName = newStrategyName + Path.GetExtension(kvp.Key);
                     newFullFileName = Path.Combine(Path.GetDirectoryName(kvp.Key), newFullFileName);
 
-                    // The check runs inside the loop, so for a second portfolio it also sees the
-                    // file the first one just saved, and the rename stops there with false even
-                    // though the first portfolio is already renamed.
-                    if (File.Exists(newFullFileName))
+                    // The check runs only before the first save; later portfolios would see the
+                    // file that save just wrote.
+                    if (!found && File.Exists(newFullFileName))
                     {
                         errorMessage = galdaLio.Resources.PortfolioData.StrategyFileAlreadyExists;
                         Logger.Iceberg.ErrorFormat("PortfolioData.RenameStrategy -> {0}: {1}", errorMessage,

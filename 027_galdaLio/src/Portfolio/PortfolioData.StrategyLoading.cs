@@ -85,8 +85,8 @@ namespace galdaLio.Portfolio
 					}
 				}
 
-				strategyContext.Calculate(strategyContext.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
 				strategyContext.OnDividendPayment += HandleDividendPayment;
+				strategyContext.Calculate(strategyContext.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
 
 				if (strategyContext.Securities != null)
 				{

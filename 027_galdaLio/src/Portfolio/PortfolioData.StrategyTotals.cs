@@ -199,11 +199,11 @@ namespace galdaLio.Portfolio
                             // example, [1,2,3] plus [10,20] gives [11,22], and the caller gets
                             // that shorter array back through ref.
                             portfolioMarginPoints = portfolioMarginPoints.Zip(pd, (p, d) => p + d).ToArray();
-                            // Position margin points are added only when the strategy's multiplier
-                            // differs from 100 percent.
+                            // Position margin points are added, scaled by the strategy's multiplier,
+                            // only when that multiplier differs from 100 percent.
                             if (Math.Abs(portfolioData.MarginMultiplierPercent - 100) > double.Epsilon)
                             {
-                                positionMarginPoints = positionMarginPoints.Zip(portfolioData.MarginPoints, (p, d) => p + d).ToArray();
+                                positionMarginPoints = positionMarginPoints.Zip(portfolioData.MarginPoints, new Func<double, double, double>(new StrategyPortfolioWrapper { SuspendedData = portfolioData }.ApplyMargin)).ToArray();
                             }
                         }
                     }

@@ -239,18 +239,19 @@ namespace galdaLio.Strategies
 	        if (string.IsNullOrEmpty(message))
 		        return;
 
-			DelayedActions.AddAction(2500, () => notificationHandler?.Invoke(this, message));
+			DelayedActions.AddAction(2500, () => messageHandler?.Invoke(this, Name, message, NotificationPriority.Normal));
 		}
 
         /// <summary>
-        /// The priority argument is not used; this behaves like the overload without it.
+        /// Behaves like the overload without a priority, but hands the given priority to the
+        /// handlers.
         /// </summary>
         public void FireOnMessageNotification(string message, NotificationPriority priority)
         {
             if (string.IsNullOrEmpty(message))
                 return;
 
-            DelayedActions.AddAction(2500, () => notificationHandler?.Invoke(this, message));
+            DelayedActions.AddAction(2500, () => messageHandler?.Invoke(this, Name, message, priority));
         }
 
         /// <summary>

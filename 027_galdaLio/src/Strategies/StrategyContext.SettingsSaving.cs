@@ -76,7 +76,7 @@ namespace galdaLio.Strategies
 
                     // Parameters are matched by name, so the order of these Add calls does not
                     // have to follow the column order in the SQL.
-                    cmd.Parameters.Add(new SQLiteParameter("@ID", DbType.Int32) { Value = 0 });
+                    cmd.Parameters.Add(new SQLiteParameter("@ID", DbType.String) { Value = simulationParameters.stateId.ToString() });
                     cmd.Parameters.Add(new SQLiteParameter("@ConnectionId", DbType.Int32) { Value = 0 });
                     cmd.Parameters.Add(new SQLiteParameter("@PaperTradingId", DbType.Int32) { Value = 0 });
                     cmd.Parameters.Add(new SQLiteParameter("@OptionExerciseAutoManual", DbType.String) { Value = string.Empty });

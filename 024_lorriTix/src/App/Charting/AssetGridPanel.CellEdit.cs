@@ -177,8 +177,10 @@ namespace App.Charting
                     try
                     {
                         double stopLoss = calneVo.Extensions.ConvertToDouble(e.EditControl.EditorValue);
-                        // Only a strictly positive stop loss is kept. Zero, negative values and
-                        // NaN (which fails this comparison) fall through to the else branch.
+                        if (double.IsNaN(stopLoss))
+                            return;
+                        // Only a strictly positive stop loss is kept. Zero and negative values
+                        // fall through to the else branch.
                         if (stopLoss > double.Epsilon)
                         {
                             snapshot.StopLoss = stopLoss;

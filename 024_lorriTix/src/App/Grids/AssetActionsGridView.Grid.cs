@@ -184,9 +184,13 @@ namespace App.Grids
                     try
                     {
                         var value = calneVo.Extensions.ConvertToDouble(e.EditControl.EditorValue);
-                        // Zero, negative values and NaN all fail this test and clear the stop loss
-                        // to NaN instead of rejecting the edit. The edit is accepted in both
-                        // cases.
+                        if (double.IsNaN(value))
+                        {
+                            return;
+                        }
+
+                        // Zero and negative values fail this test and clear the stop loss to NaN
+                        // instead of rejecting the edit. The edit is accepted in both cases.
                         if (value > double.Epsilon)
                         {
                             settings.StopLoss = value;

@@ -54,7 +54,7 @@ namespace galdaLio.Options.FX
             base.INT_OnDeserialized();
             // The lower barrier type is reset after loading so the saved value does not carry into
             // this instrument, matching what the constructors set.
-            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
         }
         public override DateTime WindowStartDate
         {
@@ -141,7 +141,7 @@ namespace galdaLio.Options.FX
             : base()
         {
             m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_DOWN_IN;
-            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
             // create the theoretical option calculation object here...
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowDownIn();
         }
@@ -150,7 +150,7 @@ namespace galdaLio.Options.FX
             : base(df, ss)
         {
             m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_DOWN_IN;
-            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
             // create the theoretical option calculation object here...
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowDownIn();
         }
@@ -159,7 +159,7 @@ namespace galdaLio.Options.FX
             : base(rhs)
         {
             m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_DOWN_IN;
-            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
             // A null source or one without a calculator yields a fresh calculator instead of a
             // shared or null one; the source's lock is held while its calculator is copied.
             if (rhs != null && rhs.m_calculator != null)

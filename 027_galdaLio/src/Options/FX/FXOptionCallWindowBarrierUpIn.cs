@@ -119,9 +119,9 @@ namespace galdaLio.Options.FX
         {
             base.INT_OnDeserialized();
 
-            // After loading, the upper barrier type is reset to Undefined, just as every
+            // After loading, the upper barrier type is reset to KnockIn, just as every
             // constructor does, so a saved value is never kept.
-            m_upperBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
         }
 
         #endregion Protected Methods
@@ -224,7 +224,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierUpIn()
         {
             m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_UP_IN;
-            m_upperBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
 
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowUpIn();
         }
@@ -235,7 +235,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierUpIn(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
             m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_UP_IN;
-            m_upperBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
 
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowUpIn();
         }
@@ -246,7 +246,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierUpIn(FXOptionCallWindowBarrierUpIn rhs) : base(rhs)
         {
             m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_UP_IN;
-            m_upperBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
 
             // A copy gets its own clone of the source calculator, taken under the source's lock; a
             // null source or one without a calculator gets a new calculator.

@@ -99,7 +99,7 @@ namespace galdaLio.Options.FX
 			base.INT_OnDeserialized();
 
 			// The barrier type is restored after deserialization, matching every constructor.
-			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;
+			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockIn;
 		}
 
 		#region Constructors / destructors
@@ -107,7 +107,7 @@ namespace galdaLio.Options.FX
 		public FXOptionEuropeanCallBarrierUpIn() : base()
 		{
 			m_securityType = global::DataFeed.SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN;
-			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;
+			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockIn;
 
 			m_calculator = new elbeRen.FXOptionCalcBarrierEuropeanCallUpIn();
 		}
@@ -115,7 +115,7 @@ namespace galdaLio.Options.FX
 		public FXOptionEuropeanCallBarrierUpIn(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss) : base(df, ss)
 		{
 			m_securityType = global::DataFeed.SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN;
-			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;
+			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockIn;
 
 			m_calculator = new elbeRen.FXOptionCalcBarrierEuropeanCallUpIn();
 		}
@@ -123,7 +123,7 @@ namespace galdaLio.Options.FX
 		public FXOptionEuropeanCallBarrierUpIn(FXOptionEuropeanCallBarrierUpIn rhs) : base(rhs)
 		{
 			m_securityType = global::DataFeed.SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN;
-			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;
+			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockIn;
 
 			// The calculator is copied while holding the source's lock so its state cannot change
 			// mid-copy; without a source calculator a fresh one is created.

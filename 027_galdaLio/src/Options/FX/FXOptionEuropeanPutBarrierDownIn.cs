@@ -118,7 +118,7 @@ namespace galdaLio.Options.FX
             // The lower barrier type is reset only after the base callback has restored its state,
             // so this value is the one that stays.
             base.INT_OnDeserialized();
-            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
         }
         #endregion
         #region FXOptionEuropeanPutBarrierDownIn
@@ -128,9 +128,9 @@ namespace galdaLio.Options.FX
         public FXOptionEuropeanPutBarrierDownIn() : base()
         {
             m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_IN;
-            // The barrier type starts as NON_DEFINED in every constructor and after
+            // The barrier type starts as KnockIn in every constructor and after
             // deserialization.
-            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
             m_calculator = new FXOptionCalcBarrierEuropeanPutDownIn();
         }
 
@@ -142,7 +142,7 @@ namespace galdaLio.Options.FX
         public FXOptionEuropeanPutBarrierDownIn(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
             m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_IN;
-            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
             m_calculator = new FXOptionCalcBarrierEuropeanPutDownIn();
         }
 
@@ -153,7 +153,7 @@ namespace galdaLio.Options.FX
         public FXOptionEuropeanPutBarrierDownIn(FXOptionEuropeanPutBarrierDownIn rhs) : base(rhs)
         {
             m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_IN;
-            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
             // A null source, or a source without a calculator, gets a fresh calculator instead of
             // a copy.
             if (rhs != null && rhs.m_calculator != null)

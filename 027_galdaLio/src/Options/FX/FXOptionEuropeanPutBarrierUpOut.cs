@@ -113,14 +113,16 @@ namespace galdaLio.Options.FX
             base.INT_OnDeserialized();
 
             // Only an upper barrier applies, so the lower barrier type is reset after loading
-            // whatever was stored.
+            // whatever was stored, and the upper one is the knock-out.
             m_lowerBarrierType = BarrierKnockInOutEnum.None; 
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
         }
         public FXOptionEuropeanPutBarrierUpOut() : base()
         {
             m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT;
 
             m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             m_calculator = new FXOptionCalcBarrierEuropeanPutUpOut();
         }
@@ -130,6 +132,7 @@ namespace galdaLio.Options.FX
             m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT;
 
             m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             m_calculator = new FXOptionCalcBarrierEuropeanPutUpOut();
         }
@@ -139,6 +142,7 @@ namespace galdaLio.Options.FX
             m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT;
 
             m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             // The source calculator is copied under its own lock so no other thread changes it
             // mid-copy; with no source, a new calculator is built.

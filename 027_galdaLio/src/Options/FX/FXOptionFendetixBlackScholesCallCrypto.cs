@@ -364,9 +364,9 @@ namespace galdaLio.Options.FX
 			            option.Volatility = volatility;
 			            option.UnderlyingPrice = xPrice;
 			            option.CalcEnabled = true;
-			            // The double negation adds the calculator's break-even point back: result
-			            // = (BreakEvenPoint - avgPrice) * ptValue.
-			            finalPrice = -avgPrice * ptValue - -option.BreakEvenPoint * ptValue;
+			            // The double negation adds the copy's model price back: result
+			            // = (Price - avgPrice) * ptValue.
+			            finalPrice = -avgPrice * ptValue - -option.Price * ptValue;
 			            return finalPrice;
 			        }
 			    }

@@ -70,9 +70,9 @@ namespace galdaLio.Options.FX
         {
             base.INT_OnDeserialized();
 
-            // The upper barrier type is reset to -1, outside the enum's named values, after
-            // deserialization as in every constructor.
-            m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
+            // The upper barrier type is reset to KnockIn after deserialization as in every
+            // constructor.
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
         }
 
         /// <summary> 
@@ -175,7 +175,7 @@ namespace galdaLio.Options.FX
         public FXOptionPutWindowBarrierUpIn() : base()
         {
             m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_UP_IN;
-            m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
 
             m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutWindowUpIn();
         }
@@ -183,7 +183,7 @@ namespace galdaLio.Options.FX
         public FXOptionPutWindowBarrierUpIn(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
             m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_UP_IN;
-            m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
 
             m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutWindowUpIn();
         }
@@ -191,7 +191,7 @@ namespace galdaLio.Options.FX
         public FXOptionPutWindowBarrierUpIn(FXOptionPutWindowBarrierUpIn rhs) : base(rhs)
         {
             m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_UP_IN;
-            m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;
 
             if (rhs != null && rhs.m_calculator != null)
             {
