@@ -105,6 +105,21 @@ namespace Tests.MarketProfileChart
         }
 
         [Fact]
+        public void DayAndWeekProfiles_EndASecondBeforeTheirFrameRunsOut()
+        {
+            // A one-day profile spans its day and a one-week profile its seven days, less the last second.
+            foreach (var frame in new[] { (Type: ProfileTimeFrameTypeEnum.Day, Days: 1d), (Type: ProfileTimeFrameTypeEnum.Week, Days: 7d) })
+            {
+                TPOOptions options = Options();
+                options.ProfileTimeFrameTypeReal = frame.Type;
+                options.ProfileTimeFrameReal = 1;
+                TPOProfitGroupInfo profile = Assert.Single(Build(options, new List<TPOPoint> { Bar(Day, 101, 100), Bar(Day.AddMinutes(30), 102, 100) }).Values);
+
+                Assert.Equal(frame.Days - 1d / 86400d, profile.StopAt - profile.StartAt, 6);
+            }
+        }
+
+        [Fact]
         public void ChartControl_OnAForm_TakesBarsAndShows()
         {
             using (var form = new System.Windows.Forms.Form { Width = 800, Height = 500 })

@@ -87,6 +87,22 @@ namespace Tests.PortfolioMonteCarloSettings
             Assert.Equal(30, strategy.Settings.MontecarloDays);
         }
 
+        /// <summary>The portfolio's deviations (stock and ETF) are the ones its calculation hands to each of its strategies.</summary>
+        [Fact]
+        public void CalculationHandsThePortfolioDeviationsToItsStrategies()
+        {
+            var portfolio = new PortfolioData();
+            var strategy = new StrategyContext { Name = "Tech" };
+            portfolio.Strategies["MSFT"] = strategy;
+            portfolio.MontecarloAnalysisStdDevs = 1.5;
+            portfolio.MontecarloAnalysisETFStdDevs = 2.5;
+
+            portfolio.Calculate(DateTime.Today);
+
+            Assert.Equal(1.5, strategy.Settings.MontecarloStandardDeviations);
+            Assert.Equal(2.5, strategy.Settings.MontecarloETFStandardDeviations);
+        }
+
         // StrategyContext.Settings has no public setter; the value it reads is cleared by reflection.
         private static void ClearSettings(StrategyContext strategy)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -67,6 +68,44 @@ namespace Tests.PortfolioStrategiesManager
             Assert.True(Manager(apple).Enabled);
             Assert.False(apple.Settings.DeltaHedge);
             Assert.False(apple.Settings.GlobalHedgeEnable);
+        }
+    }
+
+    /// <summary>Job of 053's strategy rename (PortfolioData.RenameStrategy): a strategy file held by several portfolios is renamed in each of them.</summary>
+    public class PortfolioStrategyRenameTests
+    {
+        [Fact]
+        public void StrategyHeldByTwoPortfoliosIsRenamedInBoth()
+        {
+            // One saved strategy file ("Tech") added to two portfolios, then renamed "Renamed".
+            string folder = Path.Combine(Path.GetTempPath(), "RenameTest_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "Tech.strategy");
+            Assert.True(new StrategyContext { Name = "Tech" }.SaveToFile(file, false));
+            var first = new PortfolioData();
+            var second = new PortfolioData();
+            try
+            {
+                Assert.True(first.AddStrategy(file));
+                Assert.True(second.AddStrategy(file));
+                var strategy = first.Strategies[file];
+                Assert.Same(strategy, second.Strategies[file]);
+
+                Assert.True(PortfolioData.RenameStrategy(strategy, "Renamed", out string renamed, out string error), error);
+
+                Assert.Equal(Path.Combine(folder, "Renamed.strategy"), renamed);
+                Assert.True(File.Exists(renamed));
+                Assert.False(File.Exists(file));
+                Assert.Equal(new[] { renamed }, first.StrategyNames);
+                Assert.Equal(new[] { renamed }, second.StrategyNames);
+                Assert.Same(strategy, second.Strategies[renamed]);
+            }
+            finally
+            {
+                first.Dispose();
+                second.Dispose();
+                Directory.Delete(folder, true);
+            }
         }
     }
 }

@@ -55,5 +55,23 @@ namespace Tests.PortfolioTotalsGrid
                 Assert.False(grid.GetColumnByID(PortfolioData.Properties.Notes).Visible);
             }
         }
+
+        /// <summary>A suspended strategy's margin counts in the adjusted margin scaled by its margin multiplier, and in full in the baseline.</summary>
+        [Fact]
+        public void SuspendedStrategyMarginIsScaledByItsMultiplierInTheAdjustedMargin()
+        {
+            // The suspended strategy's snapshot: a margin of 1000 at each of the ten points, multiplier 50%.
+            var portfolio = new PortfolioData();
+            portfolio.SuspendedStrategies["MSFT"] = new SuspendedStrategyData
+            {
+                MarginMultiplierPercent = 50,
+                MarginPoints = Enumerable.Repeat(-1000.0, 10).ToList(),
+            };
+
+            portfolio.Calculate(DateTime.Today);
+
+            Assert.Equal(1000.0, portfolio.MarginBaseline, 6);
+            Assert.Equal(500.0, portfolio.MarginAdjusted, 6);
+        }
     }
 }

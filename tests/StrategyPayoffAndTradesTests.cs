@@ -76,6 +76,57 @@ namespace Tests.StrategyPayoffAndTrades
         }
 
         [Fact]
+        public void BreakEvenPercentIsTakenFromThisCalculationsBreakEvenPoint()
+        {
+            // The 100 call bought at 5 breaks even at 105, 5 % above the stock's 100, once the trade is taken; bought once more
+            // at 9 it breaks even at 107, 7 % above.
+            MakeSpread(out var longCall, out _);
+            Assert.Equal(5, longCall.BreakEvenPercent, 6);
+            Assert.NotNull(longCall.AddTrade(1, TradeLimitPrice.USER_DEFINED_PRICE, 9));
+            Assert.Equal(7, longCall.BreakEvenPercent, 6);
+        }
+
+        [Fact]
+        public void CryptoCallBeforeExpiryPaysItsModelPriceInCoinLessWhatWasPaid()
+        {
+            // A 40000 call on a coin at 50000, bought at 0.25 coin: its value in coin lies between the 0.2 intrinsic and 1.
+            var strategy = new StrategyContext();
+            var coin = new UnderlyingStock(null, new SymbolSelection());
+            Assert.True(strategy.AddSecurity(coin));
+            coin.Last = 50000;
+            var call = new galdaLio.Options.FX.FXOptionFendetixBlackScholesCallCrypto(null, new SymbolSelection());
+            call.Strike = 40000;
+            call.FixedVolatility = 60;
+            call.ExpiryDate = Expiry;
+            call.Underlying = coin;
+            Assert.True(strategy.AddSecurity(call));
+            Assert.NotNull(call.AddTrade(1, TradeLimitPrice.USER_DEFINED_PRICE, 0.25));
+
+            double perUnit = call.GetPayoffAt(50000, Expiry.AddDays(-120), 50000) / (call.PointValue * call.LotSize);
+            Assert.InRange(perUnit, 0.2 - 0.25, 1 - 0.25);
+        }
+
+        [Fact]
+        public void BarrierOptionsShowTheBarrierKindTheirClassStandsFor()
+        {
+            // Knock-in classes show knock-in, the up-and-out put knock-out, when made and when copied.
+            var options = new (galdaLio.Options.Option Made, Func<galdaLio.Options.Option, galdaLio.Options.Option> Copy, string Kind)[]
+            {
+                (new galdaLio.Options.FX.FXOptionEuropeanCallBarrierUpIn(null, new SymbolSelection()), o => new galdaLio.Options.FX.FXOptionEuropeanCallBarrierUpIn((galdaLio.Options.FX.FXOptionEuropeanCallBarrierUpIn)o), "KnockIn"),
+                (new galdaLio.Options.FX.FXOptionEuropeanPutBarrierDownIn(null, new SymbolSelection()), o => new galdaLio.Options.FX.FXOptionEuropeanPutBarrierDownIn((galdaLio.Options.FX.FXOptionEuropeanPutBarrierDownIn)o), "KnockIn"),
+                (new galdaLio.Options.FX.FXOptionCallWindowBarrierDownIn(null, new SymbolSelection()), o => new galdaLio.Options.FX.FXOptionCallWindowBarrierDownIn((galdaLio.Options.FX.FXOptionCallWindowBarrierDownIn)o), "KnockIn"),
+                (new galdaLio.Options.FX.FXOptionCallWindowBarrierUpIn(null, new SymbolSelection()), o => new galdaLio.Options.FX.FXOptionCallWindowBarrierUpIn((galdaLio.Options.FX.FXOptionCallWindowBarrierUpIn)o), "KnockIn"),
+                (new galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn(null, new SymbolSelection()), o => new galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn((galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn)o), "KnockIn"),
+                (new galdaLio.Options.FX.FXOptionEuropeanPutBarrierUpOut(null, new SymbolSelection()), o => new galdaLio.Options.FX.FXOptionEuropeanPutBarrierUpOut((galdaLio.Options.FX.FXOptionEuropeanPutBarrierUpOut)o), "KnockOut"),
+            };
+            foreach (var option in options)
+            {
+                Assert.Equal(option.Kind, option.Made.FormattedPropertiesMap[galdaLio.Security.Properties.BarrierType]());
+                Assert.Equal(option.Kind, option.Copy(option.Made).FormattedPropertiesMap[galdaLio.Security.Properties.BarrierType]());
+            }
+        }
+
+        [Fact]
         public void OptionsOnAnIndexThatIsNotUsedForHedgingStillMakeTheStrategyPayoff()
         {
             var strategy = new StrategyContext();
@@ -191,6 +242,40 @@ namespace Tests.StrategyPayoffAndTrades
             }
         }
 
+        /// <summary>A dividend paid in the first calculation of a strategy added to a portfolio reaches the portfolio's dividend payment event.</summary>
+        [Fact]
+        public void DividendDueWhenAStrategyIsAddedReachesThePortfolio()
+        {
+            // MSFT 10 bought (paper) 30 days ago; a dividend of 0.5 fell 10 days ago and is not yet booked.
+            var strategy = new StrategyContext();
+            var stock = new UnderlyingStock(null, new SymbolSelection { Symbol = "MSFT" });
+            Assert.True(strategy.AddSecurity(stock));
+            stock.Last = 100;
+            var trade = stock.AddTrade(10, TradeLimitPrice.USER_DEFINED_PRICE, 100).Single();
+            Assert.True(trade.PlacePaperTrading());
+            trade.FilledDateTime = DateTime.Today.AddDays(-30);
+            stock.Dividends.Items[DateTime.Today.AddDays(-10)] = new renlaVel.DividendEntry { DividendAmount = 0.5 };
+            string file = Path.Combine(Path.GetTempPath(), "StrategyTest_" + Guid.NewGuid().ToString("N") + ".strategy");
+            Assert.True(strategy.SaveToFile(file, false));
+            var portfolio = new PortfolioData();
+            var payments = new System.Collections.Generic.List<double>();
+            portfolio.OnDividendPayment += (sender, context, underlying, currentValue, paymentValue) => payments.Add(paymentValue);
+            DataManager.ConnectedDataFeeds["T027"] = (IDataFeed)new FeedProxy().GetTransparentProxy();
+            try
+            {
+                Assert.True(portfolio.AddStrategy(file));
+
+                // 10 shares at 0.5 pay 5.
+                Assert.Equal(5.0, Assert.Single(payments), 9);
+            }
+            finally
+            {
+                DataManager.ConnectedDataFeeds.TryRemove("T027", out _);
+                portfolio.Dispose();
+                File.Delete(file);
+            }
+        }
+
         // A connected feed that reports a long position of 2 in every symbol.
         private sealed class LongTwoFeedProxy : RealProxy
         {
@@ -255,6 +340,62 @@ namespace Tests.StrategyPayoffAndTrades
             {
                 portfolio.Dispose();
             }
+        }
+
+        [Fact]
+        public void MessageNotificationReachesTheListenersWithTheStrategyNameAndPriority()
+        {
+            // A strategy's message reaches the program-wide listeners, titled with its name, at its priority (normal when none is given).
+            var strategy = new StrategyContext { Name = "Iron fly" };
+            var received = new System.Collections.Concurrent.BlockingCollection<Tuple<string, string, NotificationPriority>>();
+            StrategyContext.OnMessageNotificationDelegate listener = (sender, title, message, priority) =>
+            {
+                if (sender == strategy)
+                    received.Add(Tuple.Create(title, message, priority));
+            };
+            // Actions other tests queued while no worker ran are dropped first, so the worker runs only this test's.
+            object pad = typeof(calneVo.DelayedActions).GetField("pad", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            lock (pad)
+                ((System.Collections.IList)typeof(calneVo.DelayedActions).GetField("DelayActions", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            calneVo.DelayedActions.Initialize();
+            StrategyContext.OnMessageNotification += listener;
+            try
+            {
+                strategy.FireOnMessageNotification("Margin above the limit", NotificationPriority.High);
+                Assert.True(received.TryTake(out var first, 10000));
+                Assert.Equal(Tuple.Create("Iron fly", "Margin above the limit", NotificationPriority.High), first);
+
+                strategy.FireOnMessageNotification("Expiry tomorrow");
+                Assert.True(received.TryTake(out var second, 10000));
+                Assert.Equal(Tuple.Create("Iron fly", "Expiry tomorrow", NotificationPriority.Normal), second);
+            }
+            finally
+            {
+                StrategyContext.OnMessageNotification -= listener;
+                calneVo.DelayedActions.Terminate();
+            }
+        }
+
+        [Fact]
+        public void LogDeltaHedgingSuggestsSellingTheHedgeStockAgainstALongCall()
+        {
+            // In log-delta hedging a recalculation suggests a correction on the hedge stock against the legs' log delta, automatic hedging off.
+            var strategy = new StrategyContext();
+            var stock = new UnderlyingStock(null, new SymbolSelection());
+            Assert.True(strategy.AddSecurity(stock));
+            stock.Last = 100;
+            stock.UseForHedge = true;
+            AddCall(strategy, stock, 100, 10, 5);
+            strategy.ChangeHedgingMode(HedgeMode.HEDGE_NORMAL_LOG_DELTA);
+            // What-if mode is in session; the quote filters are off, as the legs have no quotes.
+            strategy.Settings.WHATIF = true;
+            strategy.Settings.VerifyTimeSession = false;
+            strategy.Settings.VerifyTickTimeout = false;
+            strategy.Settings.VerifyZeroTick = false;
+            strategy.Calculate(DateTime.Today);
+
+            // Ten calls at a log delta of about 0.84 are offset by selling 8 shares.
+            Assert.Equal(-8, stock.CorrectionQuantity);
         }
 
         [Fact]
